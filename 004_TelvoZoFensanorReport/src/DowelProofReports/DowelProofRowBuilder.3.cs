@@ -1,0 +1,87 @@
+using System;
+using System.Data;
+using torronia.Controls.XtraReports.Base;
+using ReportingCore;
+using TelvoZo.Fensanor.Entities;
+using TelvoZo.Fensanor.Services;
+
+namespace DowelProofReports
+{
+	internal partial class DowelProofRowBuilder : ProjectReportBase
+	{
+        protected virtual void FillProofRow(DataTable e, int o, int t, ConcreteLoopReinfProof u, ConcreteLoopReinfProof v, string w, DowelSystemType x)
+        {
+            var y = (DataRow)AddDataRow(GetDataTableRows(e), Array.Empty<object>());
+            SetDataRowValue(y, "PositionId", o);
+            SetDataRowValue(y, "JointSectionId", t);
+            if (u != null)
+            {
+                SetDataRowValue(y, "IsHorizontal", v != null ? ReadElementHorizontalLoadDowel(ReadProofPosition(v)) : ReadElementHorizontalLoadDowel(ReadProofPosition(u)));
+                if (!string.IsNullOrWhiteSpace(w))
+                {
+                    SetDataRowValue(y, "ProofName", w);
+                }
+            }
+
+            if (v != null)
+            {
+                SetDataRowValue(y, "isVisible", true);
+            }
+
+            SetDataRowValue(y, "Action_Left", v != null ? (IsNotANumber(ReadProofAction(v)) ? "-" : ConvertForceValue(GetMeasureConverter(), ReadProofAction(v), true)) : "-");
+            SetDataRowValue(y, "ProofState_Left", v != null && ReadProofState(v) == ProofState.Provided ? LocalizeText(GetLocalizer(), "Report.ProofProvided") : LocalizeText(GetLocalizer(), "Report.ProofNotProvided"));
+            SetDataRowValue(y, "Utilization_Left", v != null ? FormatText("{0:P0}", (ReadProofUtilization(v)) / 100d) : "-");
+            SetDataRowValue(y, "Resistance_Left", v != null ? (IsNotANumber(ReadProofResistance(v)) ? "-" : ConvertForceValue(GetMeasureConverter(), ReadProofResistance(v), true)) : "-");
+            SetDataRowValue(y, "A_Left", v != null ? (IsNotANumber(ReadLoopA(v)) ? "-" : ConvertAreaValue(GetMeasureConverter(), ReadLoopA(v), true)) : "-");
+            SetDataRowValue(y, "A_s_req_cap_Left", v != null ? (IsNotANumber(ReadLoopAsReqCap(v)) ? "-" : ConvertAreaValue(GetMeasureConverter(), ReadLoopAsReqCap(v), true)) : "-");
+            SetDataRowValue(y, "A_s_req_loop_Left", v != null ? (IsNotANumber(ReadLoopAsReqLoop(v)) ? "-" : ConvertAreaValue(GetMeasureConverter(), ReadLoopAsReqLoop(v), true)) : "-");
+            SetDataRowValue(y, "B_Left", v != null ? (IsNotANumber(ReadLoopB(v)) ? "-" : ConvertShortLength2(GetMeasureConverter(), ReadLoopB(v))) : "-");
+            SetDataRowValue(y, "F_1_Left", v != null ? (IsNotANumber(ReadLoopF1(v)) ? "-" : ConvertForceValue(GetMeasureConverter(), ReadLoopF1(v), true)) : "-");
+            SetDataRowValue(y, "F_2_Left", v != null ? (IsNotANumber(ReadLoopF2(v)) ? "-" : ConvertForceValue(GetMeasureConverter(), ReadLoopF2(v), true)) : "-");
+            SetDataRowValue(y, "F_ck_Left", v != null ? (IsNotANumber(ReadLoopFck(v)) ? "-" : ConvertStressValue(GetMeasureConverter(), ReadLoopFck(v), true)) : "-");
+            SetDataRowValue(y, "F_yk_Left", v != null ? (IsNotANumber(ReadLoopFyk(v)) ? "-" : ConvertStressValue(GetMeasureConverter(), ReadLoopFyk(v), true)) : "-");
+            SetDataRowValue(y, "F_cd_Left", v != null ? (IsNotANumber(ReadLoopFcd(v)) ? "-" : ConvertStressValue(GetMeasureConverter(), ReadLoopFcd(v), true)) : "-");
+            SetDataRowValue(y, "F_yd_Left", v != null ? (IsNotANumber(ReadLoopFyd(v)) ? "-" : ConvertStressValue(GetMeasureConverter(), ReadLoopFyd(v), true)) : "-");
+            SetDataRowValue(y, "A_s_tot_cap_Left", v != null ? (IsNotANumber(ReadLoopAsTotCap(v)) ? "-" : ConvertAreaValue(GetMeasureConverter(), ReadLoopAsTotCap(v), true)) : "-");
+            SetDataRowValue(y, "A_s_tot_loop_Left", v != null ? (IsNotANumber(ReadLoopAsTotLoop(v)) ? "-" : ConvertAreaValue(GetMeasureConverter(), ReadLoopAsTotLoop(v), true)) : "-");
+            SetDataRowValue(y, "Gamma_c_Left", v != null ? (IsNotANumber(ReadLoopGammaC(v)) ? "-" : ConvertNumberValue(GetMeasureConverter(), ReadLoopGammaC(v))) : "-");
+            SetDataRowValue(y, "Gamma_s_Left", v != null ? (IsNotANumber(ReadLoopGammaS(v)) ? "-" : ConvertNumberValue(GetMeasureConverter(), ReadLoopGammaS(v))) : "-");
+            SetDataRowValue(y, "Sigma_Ed_loop_Left", v != null ? (IsNotANumber(ReadLoopSigmaEdLoop(v)) ? "-" : ConvertStressValue(GetMeasureConverter(), ReadLoopSigmaEdLoop(v), true)) : "-");
+            SetDataRowValue(y, "V_Ed_Left", v != null ? (IsNotANumber(ReadLoopVEd(v)) ? "-" : ConvertForceValue(GetMeasureConverter(), ReadLoopVEd(v), true)) : "-");
+            SetDataRowValue(y, "alpha_Left", v != null ? (IsNotANumber(ReadLoopAlphaCc(v)) ? "-" : ConvertNumberScaled(GetMeasureConverter(), ReadLoopAlphaCc(v), 0)) : "-");
+            SetDataRowValue(y, "d_loop_Left", v != null ? (IsNotANumber(ReadLoopDLoop(v)) ? "-" : ConvertShortLength2(GetMeasureConverter(), ReadLoopDLoop(v))) : "-");
+            SetDataRowValue(y, "d_cap_Left", v != null ? (IsNotANumber(ReadLoopDCap(v)) ? "-" : ConvertShortLength2(GetMeasureConverter(), ReadLoopDCap(v))) : "-");
+            SetDataRowValue(y, "n_l_loop_Left", v != null ? (IsNotANumber(ReadLoopNLegsLoop(v)) ? "-" : ConvertNumberScaled(GetMeasureConverter(), ReadLoopNLegsLoop(v), 0)) : "-");
+            SetDataRowValue(y, "n_l_cap_Left", v != null ? (IsNotANumber(ReadLoopNLegsCap(v)) ? "-" : ConvertNumberScaled(GetMeasureConverter(), ReadLoopNLegsCap(v), 0)) : "-");
+            SetDataRowValue(y, "n_loop_Left", v != null ? (IsNotANumber(ReadLoopNLoop(v)) ? "-" : ConvertNumberScaled(GetMeasureConverter(), ReadLoopNLoop(v), 0)) : "-");
+            SetDataRowValue(y, "n_cap_Left", v != null ? (IsNotANumber(ReadLoopNCap(v)) ? "-" : ConvertNumberScaled(GetMeasureConverter(), ReadLoopNCap(v), 0)) : "-");
+            SetDataRowValue(y, "Action_Right", u != null ? (IsNotANumber(ReadProofAction(u)) ? "-" : ConvertForceValue(GetMeasureConverter(), ReadProofAction(u), true)) : "-");
+            SetDataRowValue(y, "ProofState_Right", u != null && ReadProofState(u) == ProofState.Provided ? LocalizeText(GetLocalizer(), "Report.ProofProvided") : LocalizeText(GetLocalizer(), "Report.ProofNotProvided"));
+            SetDataRowValue(y, "Utilization_Right", u != null ? FormatText("{0:P0}", (ReadProofUtilization(u)) / 100d) : "-");
+            SetDataRowValue(y, "Resistance_Right", u != null ? (IsNotANumber(ReadProofResistance(u)) ? "-" : ConvertForceValue(GetMeasureConverter(), ReadProofResistance(u), true)) : "-");
+            SetDataRowValue(y, "A_Right", u != null ? (IsNotANumber(ReadLoopA(u)) ? "-" : ConvertAreaValue(GetMeasureConverter(), ReadLoopA(u), true)) : "-");
+            SetDataRowValue(y, "A_s_req_cap_Right", u != null ? (IsNotANumber(ReadLoopAsReqCap(u)) ? "-" : ConvertAreaValue(GetMeasureConverter(), ReadLoopAsReqCap(u), true)) : "-");
+            SetDataRowValue(y, "A_s_req_loop_Right", u != null ? (IsNotANumber(ReadLoopAsReqLoop(u)) ? "-" : ConvertAreaValue(GetMeasureConverter(), ReadLoopAsReqLoop(u), true)) : "-");
+            SetDataRowValue(y, "B_Right", u != null ? (IsNotANumber(ReadLoopB(u)) ? "-" : ConvertShortLength2(GetMeasureConverter(), ReadLoopB(u))) : "-");
+            SetDataRowValue(y, "F_1_Right", u != null ? (IsNotANumber(ReadLoopF1(u)) ? "-" : ConvertForceValue(GetMeasureConverter(), ReadLoopF1(u), true)) : "-");
+            SetDataRowValue(y, "F_2_Right", u != null ? (IsNotANumber(ReadLoopF2(u)) ? "-" : ConvertForceValue(GetMeasureConverter(), ReadLoopF2(u), true)) : "-");
+            SetDataRowValue(y, "F_ck_Right", u != null ? (IsNotANumber(ReadLoopFck(u)) ? "-" : ConvertStressValue(GetMeasureConverter(), ReadLoopFck(u), true)) : "-");
+            SetDataRowValue(y, "F_yk_Right", u != null ? (IsNotANumber(ReadLoopFyk(u)) ? "-" : ConvertStressValue(GetMeasureConverter(), ReadLoopFyk(u), true)) : "-");
+            SetDataRowValue(y, "F_cd_Right", u != null ? (IsNotANumber(ReadLoopFcd(u)) ? "-" : ConvertStressValue(GetMeasureConverter(), ReadLoopFcd(u), true)) : "-");
+            SetDataRowValue(y, "F_yd_Right", u != null ? (IsNotANumber(ReadLoopFyd(u)) ? "-" : ConvertStressValue(GetMeasureConverter(), ReadLoopFyd(u), true)) : "-");
+            SetDataRowValue(y, "A_s_tot_cap_Right", u != null ? (IsNotANumber(ReadLoopAsTotCap(u)) ? "-" : ConvertAreaValue(GetMeasureConverter(), ReadLoopAsTotCap(u), true)) : "-");
+            SetDataRowValue(y, "A_s_tot_loop_Right", u != null ? (IsNotANumber(ReadLoopAsTotLoop(u)) ? "-" : ConvertAreaValue(GetMeasureConverter(), ReadLoopAsTotLoop(u), true)) : "-");
+            SetDataRowValue(y, "Gamma_c_Right", u != null ? (IsNotANumber(ReadLoopGammaC(u)) ? "-" : ConvertNumberValue(GetMeasureConverter(), ReadLoopGammaC(u))) : "-");
+            SetDataRowValue(y, "Gamma_s_Right", u != null ? (IsNotANumber(ReadLoopGammaS(u)) ? "-" : ConvertNumberValue(GetMeasureConverter(), ReadLoopGammaS(u))) : "-");
+            SetDataRowValue(y, "Sigma_Ed_loop_Right", u != null ? (IsNotANumber(ReadLoopSigmaEdLoop(u)) ? "-" : ConvertStressValue(GetMeasureConverter(), ReadLoopSigmaEdLoop(u), true)) : "-");
+            SetDataRowValue(y, "V_Ed_Right", u != null ? (IsNotANumber(ReadLoopVEd(u)) ? "-" : ConvertForceValue(GetMeasureConverter(), ReadLoopVEd(u), true)) : "-");
+            SetDataRowValue(y, "alpha_Right", u != null ? (IsNotANumber(ReadLoopAlphaCc(u)) ? "-" : ConvertNumberScaled(GetMeasureConverter(), ReadLoopAlphaCc(u), 0)) : "-");
+            SetDataRowValue(y, "d_loop_Right", u != null ? (IsNotANumber(ReadLoopDLoop(u)) ? "-" : ConvertShortLength2(GetMeasureConverter(), ReadLoopDLoop(u))) : "-");
+            SetDataRowValue(y, "d_cap_Right", u != null ? (IsNotANumber(ReadLoopDCap(u)) ? "-" : ConvertShortLength2(GetMeasureConverter(), ReadLoopDCap(u))) : "-");
+            SetDataRowValue(y, "n_l_loop_Right", u != null ? (IsNotANumber(ReadLoopNLegsLoop(u)) ? "-" : ConvertNumberScaled(GetMeasureConverter(), ReadLoopNLegsLoop(u), 0)) : "-");
+            SetDataRowValue(y, "n_l_cap_Right", u != null ? (IsNotANumber(ReadLoopNLegsCap(u)) ? "-" : ConvertNumberScaled(GetMeasureConverter(), ReadLoopNLegsCap(u), 0)) : "-");
+            SetDataRowValue(y, "n_loop_Right", u != null ? (IsNotANumber(ReadLoopNLoop(u)) ? "-" : ConvertNumberScaled(GetMeasureConverter(), ReadLoopNLoop(u), 0)) : "-");
+            SetDataRowValue(y, "n_cap_Right", u != null ? (IsNotANumber(ReadLoopNCap(u)) ? "-" : ConvertNumberScaled(GetMeasureConverter(), ReadLoopNCap(u), 0)) : "-");
+        }
+	}
+}

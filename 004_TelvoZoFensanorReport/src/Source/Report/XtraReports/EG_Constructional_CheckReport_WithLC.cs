@@ -1,0 +1,157 @@
+using System;
+using System.Data;
+using System.Runtime.CompilerServices;
+using TelvoZo.Fensanor.Entities;
+using ReportingCore;
+
+namespace DowelProofReports
+{
+	internal partial class DowelProofRowBuilder : ProjectReportBase
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected virtual void AddProofRows(DataTable dataTable, int positionId, int jointSectionId, ConcreteEdgeProof concreteEdgeProofRight, ConcreteEdgeProof concreteEdgeProofLeft, string proofName, DowelSystemType activeSystemType)
+		{
+			const string formulaFctkUpToC50 = "f_{ctk,0,05} = 0.7 f_{ctm} = 0.7 \\cdot{}  0.3 \\cdot{} f_{ck}^{   \\fract{2}{3}}   up to C50/60";
+			const string formulaFctkAboveC50 = "f_{ctk,0,05} = 0.7 f_{ctm} = 0.7 \\cdot{} 2.12 \\cdot{} ln\\bracket{rect}{()}{1 + \\bracket{round}{()}{ \\fract{f_{cm}}{10}}} \\lte{} 3.048 \\gt{} C50/60";
+
+			DataRow row = dataTable.Rows.Add();
+
+			// Position
+			row["PositionId"] = positionId;
+
+			// Joint
+			row["JointSectionId"] = jointSectionId;
+
+			// Horizontal
+			row["IsHorizontal"] = concreteEdgeProofLeft != null ? ReadElementHorizontalLoadDowel(ReadProofPosition(concreteEdgeProofLeft)) : ReadElementHorizontalLoadDowel(ReadProofPosition(concreteEdgeProofRight));
+
+			// Title to display
+			row["ProofName"] = proofName;
+
+			string shortLength = (string)ConvertShortLength2(GetMeasureConverter(), 0.0);
+			string forceUnit = (string)ConvertForceValue(GetMeasureConverter(), 0.0, true);
+			row["ShortLength_Unit"] = "[" + shortLength.Substring(2) + "]";
+			row["Force_Unit"] = "[" + forceUnit.Substring(4) + "]";
+
+			row["RowName_lc_dst"] = activeSystemType == DowelSystemType.System_lfd ? "d_{st}" : "l_{c}";
+
+			if (concreteEdgeProofLeft != null || concreteEdgeProofRight != null)
+			{
+				// Make sure the title (proof name) is ALWAYS displayed e.g. it may not be so for lfd joints
+				row["isVisible"] = true;
+			}
+
+			// Left side
+			row["Action_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.Action) ? "-" : ConvertForceValue(GetMeasureConverter(), concreteEdgeProofLeft.Action, true);
+			row["ProofState_Left"] = concreteEdgeProofLeft != null && concreteEdgeProofLeft.ProofState == ProofState.OK ? LocalizeText(GetLocalizer(), "Report.ProofProvided") : LocalizeText(GetLocalizer(), "Report.ProofNotProvided");
+			row["Utilization_Left"] = concreteEdgeProofLeft != null ? string.Format("{0:P0}", concreteEdgeProofLeft.Utilization / 100.0) : "-";
+			row["Resistance_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.Resistance) ? "-" : ConvertForceValue(GetMeasureConverter(), concreteEdgeProofLeft.Resistance, true);
+			row["A_s_i_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.A_s_i) ? "-" : ConvertAreaValue(GetMeasureConverter(), concreteEdgeProofLeft.A_s_i, true);
+			row["Alpha_ct_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.Alpha_ct) ? "-" : ConvertNumberScaled(GetMeasureConverter(), concreteEdgeProofLeft.Alpha_ct, 2);
+			row["C_1_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.C_1) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofLeft.C_1);
+			row["C_nom_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.C_nom) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofLeft.C_nom);
+			row["D_s_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.D_s) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofLeft.D_s);
+			row["D_br_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.D_br) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofLeft.D_br);
+			row["Eta_1_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.Eta_1) ? "-" : ConvertNumberValue(GetMeasureConverter(), concreteEdgeProofLeft.Eta_1);
+			row["Eta_2_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.Eta_2) ? "-" : ConvertNumberValue(GetMeasureConverter(), concreteEdgeProofLeft.Eta_2);
+			row["F_bd_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.F_bd) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofLeft.F_bd, true);
+			row["F_ck_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.F_ck) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofLeft.F_ck, true);
+			row["F_cm_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.F_cm) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofLeft.F_cm, true);
+			row["F_ctd_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.F_ctd) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofLeft.F_ctd, true);
+			row["F_ctk_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.F_ctk) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofLeft.F_ctk, true);
+			row["F_ctm_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.F_ctm) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofLeft.F_ctm, true);
+			row["F_stroke_mu_c_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.F_stroke_mu_c) ? "-" : ConvertNumberValue(GetMeasureConverter(), concreteEdgeProofLeft.F_stroke_mu_c);
+			row["F_yk_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.F_yk) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofLeft.F_yk, true);
+			row["Gamma_mc_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.Gamma_mc) ? "-" : ConvertNumberValue(GetMeasureConverter(), concreteEdgeProofLeft.Gamma_mc);
+			row["H_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.H) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofLeft.H);
+			row["L_c_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.L_c) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofLeft.L_c);
+			row["MovementType_Left"] = concreteEdgeProofLeft == null ? "-" : concreteEdgeProofLeft.MovementType.ToString();
+			row["S_1_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.S_1) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofLeft.S_1);
+			row["S_2_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.S_2) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofLeft.S_2);
+			row["V_Ed_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.V_Ed) ? "-" : ConvertForceValue(GetMeasureConverter(), concreteEdgeProofLeft.V_Ed, true);
+			row["V_Rd_ce_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.V_Rd_ce) ? "-" : ConvertForceValue(GetMeasureConverter(), concreteEdgeProofLeft.V_Rd_ce, true);
+			row["Alpha_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.Alpha) ? "-" : ConvertNumberValue(GetMeasureConverter(), concreteEdgeProofLeft.Alpha);
+			row["H_CE_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.H_CE) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofLeft.H_CE);
+			row["L_CE_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.L_CE) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofLeft.L_CE);
+
+			if (concreteEdgeProofLeft == null)
+			{
+				row["Formula_f_ctk_Left"] = "-";
+			}
+			else
+			{
+				row["L_1i_Left"] = ConvertNumbersToStrings(concreteEdgeProofLeft.L_1i);
+				row["L_ci_Left"] = ConvertNumbersToStrings(concreteEdgeProofLeft.L_ci);
+				row["L_stroke_1i_Left"] = ConvertNumbersToStrings(concreteEdgeProofLeft.L_stroke_1i);
+				row["Psi_i_Left"] = ConvertNumbersToStrings(concreteEdgeProofLeft.Psi_i);
+				row["V_Rd_1i_Left"] = ConvertNumbersToStrings(concreteEdgeProofLeft.V_Rd_1i);
+				row["V_Rd_2i_Left"] = ConvertNumbersToStrings(concreteEdgeProofLeft.V_Rd_2i);
+
+				row["Formula_f_ctk_Left"] = concreteEdgeProofLeft.F_ck > 50 ? formulaFctkAboveC50 : formulaFctkUpToC50;
+			}
+
+			// Right side
+			row["Action_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.Action) ? "-" : ConvertForceValue(GetMeasureConverter(), concreteEdgeProofRight.Action, true);
+			row["ProofState_Right"] = concreteEdgeProofRight != null && concreteEdgeProofRight.ProofState == ProofState.OK ? LocalizeText(GetLocalizer(), "Report.ProofProvided") : LocalizeText(GetLocalizer(), "Report.ProofNotProvided");
+			row["Utilization_Right"] = concreteEdgeProofRight != null ? string.Format("{0:P0}", concreteEdgeProofRight.Utilization / 100.0) : "-";
+			row["Resistance_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.Resistance) ? "-" : ConvertForceValue(GetMeasureConverter(), concreteEdgeProofRight.Resistance, true);
+			row["A_s_i_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.A_s_i) ? "-" : ConvertAreaValue(GetMeasureConverter(), concreteEdgeProofRight.A_s_i, true);
+			row["Alpha_ct_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.Alpha_ct) ? "-" : ConvertNumberScaled(GetMeasureConverter(), concreteEdgeProofRight.Alpha_ct, 2);
+			row["C_1_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.C_1) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofRight.C_1);
+			row["C_nom_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.C_nom) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofRight.C_nom);
+			row["D_s_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.D_s) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofRight.D_s);
+			row["D_br_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.D_br) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofRight.D_br);
+			row["Eta_1_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.Eta_1) ? "-" : ConvertNumberValue(GetMeasureConverter(), concreteEdgeProofRight.Eta_1);
+			row["Eta_2_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.Eta_2) ? "-" : ConvertNumberValue(GetMeasureConverter(), concreteEdgeProofRight.Eta_2);
+			row["F_bd_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.F_bd) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofRight.F_bd, true);
+			row["F_ck_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.F_ck) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofRight.F_ck, true);
+			row["F_cm_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.F_cm) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofRight.F_cm, true);
+			row["F_ctd_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.F_ctd) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofRight.F_ctd, true);
+			row["F_ctk_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.F_ctk) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofRight.F_ctk, true);
+			row["F_ctm_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.F_ctm) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofRight.F_ctm, true);
+			row["F_stroke_mu_c_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.F_stroke_mu_c) ? "-" : ConvertNumberValue(GetMeasureConverter(), concreteEdgeProofRight.F_stroke_mu_c);
+			row["F_yk_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.F_yk) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofRight.F_yk, true);
+			row["Gamma_mc_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.Gamma_mc) ? "-" : ConvertNumberValue(GetMeasureConverter(), concreteEdgeProofRight.Gamma_mc);
+			row["H_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.H) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofRight.H);
+			row["L_c_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.L_c) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofRight.L_c);
+			row["MovementType_Right"] = concreteEdgeProofRight == null ? "-" : concreteEdgeProofRight.MovementType.ToString();
+			row["S_1_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.S_1) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofRight.S_1);
+			row["S_2_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.S_2) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofRight.S_2);
+			row["V_Ed_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.V_Ed) ? "-" : ConvertForceValue(GetMeasureConverter(), concreteEdgeProofRight.V_Ed, true);
+			row["V_Rd_ce_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.V_Rd_ce) ? "-" : ConvertForceValue(GetMeasureConverter(), concreteEdgeProofRight.V_Rd_ce, true);
+			row["Alpha_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.Alpha) ? "-" : ConvertNumberValue(GetMeasureConverter(), concreteEdgeProofRight.Alpha);
+			row["H_CE_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.H_CE) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofRight.H_CE);
+			row["L_CE_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.L_CE) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofRight.L_CE);
+
+			if (concreteEdgeProofRight == null)
+			{
+				row["Formula_f_ctk_Right"] = "-";
+			}
+			else
+			{
+				row["L_1i_Right"] = ConvertNumbersToStrings(concreteEdgeProofRight.L_1i);
+				row["L_ci_Right"] = ConvertNumbersToStrings(concreteEdgeProofRight.L_ci);
+				row["L_stroke_1i_Right"] = ConvertNumbersToStrings(concreteEdgeProofRight.L_stroke_1i);
+				row["Psi_i_Right"] = ConvertNumbersToStrings(concreteEdgeProofRight.Psi_i);
+				row["V_Rd_1i_Right"] = ConvertNumbersToStrings(concreteEdgeProofRight.V_Rd_1i);
+				row["V_Rd_2i_Right"] = ConvertNumbersToStrings(concreteEdgeProofRight.V_Rd_2i);
+
+				row["Formula_f_ctk_Right"] = concreteEdgeProofRight.F_ck > 50 ? formulaFctkAboveC50 : formulaFctkUpToC50;
+			}
+
+			// Specialized tex formula
+			switch (activeSystemType)
+			{
+				case DowelSystemType.System_lfd:
+					row["Formula_V_Ed"] = "V_{Ed} \\lte{} f'_{u,c} \\cdot{} V_{Rd,ce}";
+					break;
+				case DowelSystemType.System_Standard:
+					row["Formula_V_Ed"] = "V_{Ed} \\lte{} V_{Rd,ce}";
+					break;
+				case DowelSystemType.System_Heavy:
+					row["Formula_V_Ed"] = "V_{Ed} \\lte{} V_{Rd,ce}";
+					break;
+			}
+		}
+	}
+}

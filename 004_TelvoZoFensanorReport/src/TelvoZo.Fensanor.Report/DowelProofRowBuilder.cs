@@ -1,0 +1,357 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using DevExpress.Data;
+using DevExpress.XtraReports.UI;
+using TelvoZo.Fensanor.Entities;
+using TelvoZo.Fensanor.Services;
+using TelvoZo.Fensanor.Visualization;
+using torronia.Toolkit.Localization;
+using ReportingCore;
+
+
+namespace DowelProofReports
+{
+#pragma warning disable CS1591
+
+    internal partial class DowelProofRowBuilder : ProjectReportBase
+    {
+        [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
+        ]
+        protected virtual void FillGeometryRows(DataTable table, FensanorProject project, IEnumerable <ProjectPosition> selectedPositions)
+		{
+			bool      isWallToEndOfWall = false;
+			bool      isSlabToSlab = false;
+
+            for (int positionIndex = 0; positionIndex < project.Positions.Count(); positionIndex++)
+			{
+                ProjectPosition position = project.Positions.ElementAt(positionIndex);
+                if (selectedPositions.Contains(position))
+                {
+                    for (int sectionIndex = 0; sectionIndex < position.ExpansionJoint.Sections.Count; sectionIndex++)
+                    {
+                        ExpansionJointSection section  = position.ExpansionJoint.Sections.ElementAt(sectionIndex);
+                        ExpansionJointPathNode startNode = section.StartNode;
+                        ExpansionJointPathNode endNode = section.EndNode;
+
+                        string[]                    sectionNames = new string[]
+                        {
+                            "A",
+                            "B",
+                            "C",
+                            "D",
+                            "E",
+                            "F",
+                            "G",
+                            "H",
+                            "I",
+                            "J",
+                            "K",
+                            "L",
+                            "M",
+                            "N",
+                            "O",
+                            "P",
+                            "Q",
+                            "R",
+                            "S",
+                            "T",
+                            "U",
+                            "V",
+                            "W",
+                            "X",
+                            "Y",
+                            "Z"
+                        };
+                        DataRow                     row          = table.Rows.Add();
+
+                        row["PositionId"]                     = positionIndex + 1;
+                        row["JointSectionId"]                 = sectionIndex + 1;
+                        row["JointSectionName"]                 = sectionNames[sectionIndex];
+
+                        row["isWallToFaceOfWall"]             = false;
+                        row["isWallToEndOfWall"]              = false;
+                        row["isSlabToWall"]                   = false;
+                        row["isSlabToGirder"]                 = false;
+                        row["isSlabToSlab"]                   = false;
+
+                        isWallToEndOfWall = false;
+                        isSlabToSlab = false;
+
+                        if (position is WallToFaceOfWallPosition)
+                        {
+                            WallToFaceOfWallPosition wallToFaceOfWall = position as WallToFaceOfWallPosition;
+
+                            row["isWallToFaceOfWall"] = true;
+
+                        row["StartNodeThicknessConcreteElementLeft"]      = double.IsNaN(startNode.ThicknessConcreteElementLeft) || startNode.ThicknessConcreteElementLeft == 0 ? "-" : GetMeasureConverter().ConvertShortLength(startNode.ThicknessConcreteElementLeft);
+                        row["StartNodeThicknessConcreteElementRight"]     = double.IsNaN(wallToFaceOfWall.WallThickness) || wallToFaceOfWall.WallThickness == 0 ? "-" : GetMeasureConverter().ConvertShortLength(wallToFaceOfWall.WallThickness);
+                        row["EndNodeThicknessConcreteElementLeft"]        = double.IsNaN(endNode.ThicknessConcreteElementLeft) || endNode.ThicknessConcreteElementLeft == 0 ? "-" : GetMeasureConverter().ConvertShortLength(endNode.ThicknessConcreteElementLeft);
+                        row["EndNodeThicknessConcreteElementRight"]       = double.IsNaN(wallToFaceOfWall.WallThickness) || wallToFaceOfWall.WallThickness == 0 ? "-" : GetMeasureConverter().ConvertShortLength(wallToFaceOfWall.WallThickness);
+
+                        row["WallHeight"]                                 = double.IsNaN(section.Length) || section.Length == 0 ? "-" : GetMeasureConverter().ConvertLength(section.Length, true);
+                            row["WallLength"]                             = double.IsNaN(wallToFaceOfWall.WallLength) || wallToFaceOfWall.WallLength == 0 ? "-" : GetMeasureConverter().ConvertLength(wallToFaceOfWall.WallLength, true);
+                            row["JointPosition"]                          = double.IsNaN(wallToFaceOfWall.JointPosition) || wallToFaceOfWall.JointPosition == 0 ? "-" : GetMeasureConverter().ConvertLength(wallToFaceOfWall.JointPosition, true);
+                        }
+
+                        else if (position is SlabToWallPosition)
+                        {
+                            SlabToWallPosition slabToWall = position as SlabToWallPosition;
+
+                            row["isSlabToWall"] = true;
+							
+                        row["StartNodeThicknessConcreteElementLeft"]      = double.IsNaN(startNode.ThicknessConcreteElementLeft) || startNode.ThicknessConcreteElementLeft == 0 ? "-" : GetMeasureConverter().ConvertShortLength(startNode.ThicknessConcreteElementLeft);
+                        row["StartNodeThicknessConcreteElementRight"]     = double.IsNaN(slabToWall.WallThickness) || slabToWall.WallThickness == 0 ? "-" : GetMeasureConverter().ConvertShortLength(slabToWall.WallThickness);
+                        row["EndNodeThicknessConcreteElementLeft"]        = double.IsNaN(endNode.ThicknessConcreteElementLeft) || endNode.ThicknessConcreteElementLeft == 0 ? "-" : GetMeasureConverter().ConvertShortLength(endNode.ThicknessConcreteElementLeft);
+                        row["EndNodeThicknessConcreteElementRight"]       = double.IsNaN(slabToWall.WallThickness) || slabToWall.WallThickness == 0 ? "-" : GetMeasureConverter().ConvertShortLength(slabToWall.WallThickness);
+
+		        			row["WallHeight"]                             = double.IsNaN(slabToWall.WallHeight) || slabToWall.WallHeight == 0 ? "-" : GetMeasureConverter().ConvertLength(slabToWall.WallHeight, true);
+		        			row["WallLength"]                             = double.IsNaN(section.Length) || section.Length == 0 ? "-" : GetMeasureConverter().ConvertLength(section.Length, true);
+		        			row["JointPosition"]                          = double.IsNaN(slabToWall.JointPosition) || slabToWall.JointPosition == 0 ? "-" : GetMeasureConverter().ConvertLength(slabToWall.JointPosition, true);
+                            row["DesignMethod"]                           = slabToWall.DesignMethod == SlabToWallDesignMethodType.TelvoZoApproach
+                                                                               ? GetLocalizer().Localize("Report.Geometry.TelvoZoApproach")
+                                                                               : GetLocalizer().Localize("Report.Geometry.Approval");
+                        }
+
+                        else if (position is SlabToGirderPosition)
+                        {
+                            SlabToGirderPosition slabToGirder = position as SlabToGirderPosition;
+
+                            row["isSlabToGirder"] = true;
+
+                        row["StartNodeThicknessConcreteElementLeft"]      = double.IsNaN(startNode.ThicknessConcreteElementLeft) || startNode.ThicknessConcreteElementLeft == 0 ? "-" : GetMeasureConverter().ConvertShortLength(startNode.ThicknessConcreteElementLeft);
+                        row["StartNodeThicknessConcreteElementRight"]     = double.IsNaN(startNode.ThicknessConcreteElementRight) || startNode.ThicknessConcreteElementRight == 0 ? "-" : GetMeasureConverter().ConvertShortLength(startNode.ThicknessConcreteElementRight);
+                        row["EndNodeThicknessConcreteElementLeft"]        = double.IsNaN(endNode.ThicknessConcreteElementLeft) || endNode.ThicknessConcreteElementLeft == 0 ? "-" : GetMeasureConverter().ConvertShortLength(endNode.ThicknessConcreteElementLeft);
+                        row["EndNodeThicknessConcreteElementRight"]       = double.IsNaN(endNode.ThicknessConcreteElementRight) || endNode.ThicknessConcreteElementRight == 0 ? "-" : GetMeasureConverter().ConvertShortLength(endNode.ThicknessConcreteElementRight);
+
+		        			row["HeigthOffset"]                           = double.IsNaN(slabToGirder.HeightOffset) || slabToGirder.HeightOffset == 0 ? "-" : GetMeasureConverter().ConvertLength(slabToGirder.HeightOffset, true);
+		        			row["GirderWidth"]                            = double.IsNaN(slabToGirder.GirderWidth) || slabToGirder.GirderWidth == 0 ? "-" : GetMeasureConverter().ConvertLength(slabToGirder.GirderWidth, true);
+		        			row["WallLength"]                             = double.IsNaN(section.Length) || section.Length == 0 ? "-" : GetMeasureConverter().ConvertLength(section.Length, true);
+                        }
+
+                        else if (position is WallToEndOfWallPosition)
+                        {
+                            isWallToEndOfWall = true;
+                            WallToEndOfWallPosition wallToEndOfWall = position as WallToEndOfWallPosition;
+
+                            row["isWallToEndOfWall"] = true;
+
+				row["HorizontalOffset"]                           = double.IsNaN(wallToEndOfWall.HorizontalOffset) || wallToEndOfWall.HorizontalOffset == 0 ? "-" : GetMeasureConverter().ConvertShortLength(wallToEndOfWall.HorizontalOffset);
+
+                                                        row["WallHeight"] = double.IsNaN (wallToEndOfWall.ExpansionJoint.Sections.First ().EndNode.Position.X) || wallToEndOfWall.ExpansionJoint.Sections.First ().EndNode.Position.X == 0 ? "-" : GetMeasureConverter().ConvertLength (wallToEndOfWall.ExpansionJoint.Sections.First ().EndNode.Position.X, true);
+                        }
+
+                        else if (position is SlabToSlabPosition)
+                        {
+                            isSlabToSlab = true;
+                            SlabToSlabPosition slabToSlab = position as SlabToSlabPosition;
+
+                        row["isSlabToSlab"]                  = true;
+                        row["HeigthOffset"]                  = double.IsNaN(slabToSlab.HeightOffset) || slabToSlab.HeightOffset == 0 ? "-" : GetMeasureConverter().ConvertLength(slabToSlab.HeightOffset, true);
+                        }
+
+                        row["IsPictureWall"]                 = position.InstallationType == InstallationType.DowelConnectionVerticalWall || position.InstallationType == InstallationType.FreeMovementVerticalWall || position.InstallationType == InstallationType.FreeMovementVerticalWall2;
+                        row["IsPicturePlate"]                = position.InstallationType == InstallationType.DowelDesignDowelConnection || position.InstallationType == InstallationType.DowelConnectionOrizontalWall;
+
+                        row["DowelConn"]                     = section.DowelConnection != null;
+
+                        row["Installationtyp"]               = position.InstallationType;
+                        row["LoadTypeCharac"]                = position.LoadType == LoadType.Characteristic;
+                        row["Doweltype"]                     = position.DowelSystemType;
+
+                        row["FireResistance"]                = position.WithFireResistance;
+
+                        row["SectionStartNodeX"]             = double.IsNaN(startNode.Position.X) ? "-" : GetMeasureConverter().ConvertLength(startNode.Position.X, true);
+                        row["SectionStartNodeY"]             = double.IsNaN(startNode.Position.Y) ? "-" : GetMeasureConverter().ConvertLength(startNode.Position.Y, true);
+                        row["SectionEndNodeX"]               = double.IsNaN(endNode.Position.X) ? "-" : GetMeasureConverter().ConvertLength(endNode.Position.X, true);
+                        row["SectionEndNodeY"]               = double.IsNaN(endNode.Position.Y) ? "-" : GetMeasureConverter().ConvertLength(endNode.Position.Y, true);
+
+                        if (isWallToEndOfWall | isSlabToSlab)
+                        {
+                        row["StartNodeThicknessConcreteElementLeft"]      = double.IsNaN(startNode.ThicknessConcreteElementLeft) || startNode.ThicknessConcreteElementLeft == 0 ? "-" : GetMeasureConverter().ConvertShortLength(startNode.ThicknessConcreteElementLeft);
+                        row["StartNodeThicknessConcreteElementRight"]     = double.IsNaN(startNode.ThicknessConcreteElementRight) || startNode.ThicknessConcreteElementRight == 0 ? "-" : GetMeasureConverter().ConvertShortLength(startNode.ThicknessConcreteElementRight);
+                        row["EndNodeThicknessConcreteElementLeft"]        = double.IsNaN(endNode.ThicknessConcreteElementLeft) || endNode.ThicknessConcreteElementLeft == 0 ? "-" : GetMeasureConverter().ConvertShortLength(endNode.ThicknessConcreteElementLeft);
+                        row["EndNodeThicknessConcreteElementRight"]       = double.IsNaN(endNode.ThicknessConcreteElementRight) || endNode.ThicknessConcreteElementRight == 0 ? "-" : GetMeasureConverter().ConvertShortLength(endNode.ThicknessConcreteElementRight);
+                        }
+
+                        row["IsDowelConnection"] = section.DowelConnection != null;
+                        if (position.DowelSystemType == DowelSystemType.Sollabex)
+                        {
+                            row["Egcodübel"] = true;
+                            switch (position.SleeveMaterialType)
+                            {
+                                case MaterialType.NormalSteel:
+                                    row["SleeveMaterialType"] = GetLocalizer().Localize("Report.Geometry.NormalSteel");
+                                    break;
+
+                                case MaterialType.Plastic:
+                                    row["SleeveMaterialType"] = GetLocalizer().Localize("Report.Geometry.Plastic");
+                                    break;
+
+                                case MaterialType.HighGradeSteel:
+                                    row["SleeveMaterialType"] = GetLocalizer().Localize("Report.Geometry.StainlessSteel");
+                                    break;
+                            }
+
+                            switch (position.CoatingMaterialType)
+                            {
+                                case MaterialType.NormalSteel:
+                                    row["CoatingMaterialType"] = GetLocalizer().Localize("Report.Geometry.NormalSteel");
+                                    break;
+
+                                case MaterialType.Plastic:
+                                    row["CoatingMaterialType"] = GetLocalizer().Localize("Report.Geometry.Plastic");
+                                    break;
+
+                                case MaterialType.HighGradeSteel:
+                                    row["CoatingMaterialType"] = GetLocalizer().Localize("Report.Geometry.StainlessSteel");
+                                    break;
+                            }
+
+                            switch (position.SollabexApplicationType)
+                            {
+                                case SollabexApplicationType.InSitu:
+                                    row["ApplicationType"] = GetLocalizer().Localize("Report.Geometry.InSituConcrete");
+                                    break;
+
+                                case SollabexApplicationType.Fertigteil:
+                                    row["ApplicationType"] = GetLocalizer().Localize("Report.Geometry.PreCastElement");
+                                    break;
+                            }
+                        }
+
+                        if (position.DowelSystemType != DowelSystemType.Sollabex)
+                        {
+                            row["Egcodübel"] = false;
+                        }
+
+                        BitmapExporter BitmapDrawingWall  = new BitmapExporter { BitmapHeight = 1700, BitmapWidth = 1700, IsOptimizedForPrint = true, UseOrthographicProjection = true };
+                        BitmapExporter BitmapDrawingPlate = new BitmapExporter { BitmapHeight = 850, BitmapWidth = 1700, IsOptimizedForPrint = true, UseOrthographicProjection = true };
+
+                        row["IsPictureWall"]  = position.InstallationType == InstallationType.DowelConnectionVerticalWall || position.InstallationType == InstallationType.FreeMovementVerticalWall || position.InstallationType == InstallationType.FreeMovementVerticalWall2;
+                        row["IsPicturePlate"] = position.InstallationType == InstallationType.DowelDesignDowelConnection || position.InstallationType == InstallationType.DowelConnectionOrizontalWall;
+
+                        switch (position.InstallationType)
+                        {
+                            case InstallationType.DesignJointGeometry:
+                                break;
+                            case InstallationType.DowelDesignDowelConnection:
+                                row["GeometryDrawing"] = BitmapDrawingPlate.ExportConcreteDimensionsScene(position, section);
+                                break;
+                            case InstallationType.DowelConnectionOrizontalWall:
+                                row["GeometryDrawing"] = BitmapDrawingPlate.ExportConcreteDimensionsScene(position, section);
+                                break;
+                            case InstallationType.DowelConnectionVerticalWall:
+                                row["GeometryDrawing"] = BitmapDrawingWall.ExportConcreteDimensionsScene(position, section);
+                                break;
+                            case InstallationType.FreeMovementVerticalWall:
+                                row["GeometryDrawing"] = BitmapDrawingWall.ExportConcreteDimensionsScene(position, section);
+                                break;
+                            case InstallationType.FreeMovementVerticalWall2:
+                                row["GeometryDrawing"] = BitmapDrawingWall.ExportConcreteDimensionsScene(position, section);
+                                break;
+                        }
+                    }
+				}
+            }
+		}
+		
+        [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
+        ]
+        protected virtual DataTable CreateSupportGeometryTable()
+		{
+            DataTable table = new DataTable ("SupportGeometry");
+			table.Columns.Add ("PositionId", typeof (int));
+			table.Columns.Add ("JointSectionId", typeof (int));
+			table.Columns.Add ("isWallToFaceOfWall", typeof (bool));
+			table.Columns.Add ("isSlabToFaceOfWall", typeof (bool));
+			table.Columns.Add ("isSlabToFaceOfGirder", typeof (bool));
+
+			table.Columns.Add ("Supports", typeof (string));
+
+			return table;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
+		]
+		protected virtual void FillSupportRows(DataTable table, FensanorProject project, IEnumerable <ProjectPosition> selectedPositions)
+		{
+			for (int positionIndex = 0; positionIndex < project.Positions.Count(); positionIndex++)
+			{
+				ProjectPosition position = project.Positions.ElementAt(positionIndex);
+				if (selectedPositions.Contains(position))
+				{
+					for (int sectionIndex = 0; sectionIndex < position.ExpansionJoint.Sections.Count; sectionIndex++)
+                    {
+                        if (position is WallToFaceOfWallPosition)
+                        {
+                            WallToFaceOfWallPosition wallToFaceOfWall  = position as WallToFaceOfWallPosition;
+                            for (int supportIndex = 0; supportIndex < wallToFaceOfWall.Supports.Count(); supportIndex++)
+                            {
+                                DataRow        row = table.Rows.Add();
+
+                                row["PositionId"]                = positionIndex + 1;
+                                row["JointSectionId"]            = sectionIndex + 1;
+                                row["Supports"]                  = wallToFaceOfWall.Supports[supportIndex].Position;
+                                row["isWallToFaceOfWall"]        = true;
+                                row["isSlabToFaceOfWall"]        = false;
+                                row["isSlabToFaceOfGirder"]      = false;
+                            }
+                        }
+
+                        if (position is SlabToWallPosition)
+                        {
+                            SlabToWallPosition slabToWall = position as SlabToWallPosition;
+
+                            for (int supportIndex = 0; supportIndex < slabToWall.Supports.Count(); supportIndex++)
+                            {
+                                DataRow         row         = table.Rows.Add();
+
+                                row["isWallToFaceOfWall"]   = true;
+                                row["isSlabToFaceOfWall"]   = false;
+                                row["isSlabToFaceOfGirder"] = false;
+
+                                row["PositionId"]           = positionIndex + 1;
+                                row["JointSectionId"]       = sectionIndex + 1;
+                                row["Supports"]             = slabToWall.Supports[supportIndex].Position;
+                            }
+                        }
+					}
+				}
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)
+        ]
+        protected virtual DataTable CreateJointPropertyTable()
+		{
+            DataTable table = new DataTable ("JointProperty");
+			table.Columns.Add ("PositionId", typeof (int));
+			table.Columns.Add ("JointSectionId", typeof (int));
+			table.Columns.Add ("JointSectionName", typeof (string));
+			table.Columns.Add ("IsDowelConnection", typeof (bool));
+			table.Columns.Add ("JointWith", typeof (string));
+			table.Columns.Add ("MovementType", typeof (string));
+			table.Columns.Add ("LongitudinalMovement", typeof (string));
+			table.Columns.Add ("LateralMovement", typeof (string));
+			table.Columns.Add ("ConcreteCoverBottom", typeof (string));
+			table.Columns.Add ("ConcreteCoverSide", typeof (string));
+			table.Columns.Add ("ConcreteCoverTop", typeof (string));
+			table.Columns.Add ("JointGeometryScene", typeof (byte []));
+			table.Columns.Add ("TotalJointWidth", typeof (string));
+			table.Columns.Add ("FireResistance", typeof (bool));
+			table.Columns.Add ("SleeveMaterialType", typeof (string));
+			table.Columns.Add ("CoatingMaterialType", typeof (string));
+			table.Columns.Add ("ApplicationType", typeof (string));
+			table.Columns.Add ("Egcodübel", typeof (bool));
+			table.Columns.Add ("Installationtyp", typeof (string));
+			table.Columns.Add ("Doweltype", typeof (string));
+
+
+            return table;
+		}
+	}
+
+#pragma warning restore CS1591
+}

@@ -1,0 +1,179 @@
+using System;
+using System.Data;
+using System.Runtime.CompilerServices;
+using TelvoZo.Fensanor.Entities;
+using ReportingCore;
+
+namespace DowelProofReports
+{
+    internal partial class DowelProofRowBuilder : ProjectReportBase
+    {
+        /// <summary>
+        /// Define the DataTable for Joint Proofs
+        /// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        protected virtual DataTable CreateProofTable()
+        {
+            DataTable table = new DataTable("DndSteelNotDynamicProof");
+
+            table.Columns.Add("PositionId", typeof(int));
+
+            table.Columns.Add("JointSectionId", typeof(int));
+
+            table.Columns.Add("IsHorizontal", typeof(bool));
+
+            table.Columns.Add("ProofName", typeof(string));
+
+            table.Columns.Add("isVisible", typeof(bool));
+
+            table.Columns.Add("Action_Left", typeof(string));
+
+            table.Columns.Add("ProofState_Left", typeof(string));
+
+            table.Columns.Add("Utilization_Left", typeof(string));
+
+            table.Columns.Add("Resistance_Left", typeof(string));
+
+            table.Columns.Add("isDynamicA_Left", typeof(bool));
+
+            table.Columns.Add("V_Ed_Left", typeof(string));
+
+            table.Columns.Add("V_Rd_s_Left", typeof(string));
+
+
+            table.Columns.Add("Action_Right", typeof(string));
+
+            table.Columns.Add("ProofState_Right", typeof(string));
+
+            table.Columns.Add("Utilization_Right", typeof(string));
+
+            table.Columns.Add("Resistance_Right", typeof(string));
+
+            table.Columns.Add("isDynamicA_Right", typeof(bool));
+
+            table.Columns.Add("V_Ed_Right", typeof(string));
+
+            table.Columns.Add("V_Rd_s_Right", typeof(string));
+
+            return table;
+        }
+
+        /// <summary>
+        /// Define a DataRow
+        /// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        protected virtual void FillProofRow(DataTable table, int positionId, int jointSectionId, DndSteelProof rightProof,
+            DndSteelProof leftProof, string proofName, DowelSystemType system)
+        {
+            DataRow dataRow = table.Rows.Add();
+
+            dataRow["PositionId"] = positionId;
+
+            dataRow["JointSectionId"] = jointSectionId;
+
+            dataRow["IsHorizontal"] = leftProof != null ? leftProof.JointSection.IsHorizontalSection : rightProof.JointSection.IsHorizontalSection;
+
+            dataRow["ProofName"] = proofName;
+
+            if (leftProof != null || rightProof != null)
+                dataRow["isVisible"] = true;
+
+            dataRow["isDynamicA_Left"] = leftProof == null ? false : leftProof.Dnd_Steel.IsDynamicForceActionsConsidered;
+
+            dataRow["Action_Left"] = leftProof != null ? (double.IsNaN(leftProof.Action) ?
+                "-" : ConvertForceValue(GetMeasureConverter(), leftProof.Action, true)) : "-";
+
+            dataRow["ProofState_Left"] = leftProof != null && leftProof.State == ProofState.Fulfilled ?
+                LocalizeText(GetLocalizer(), "Report.ProofProvided") : LocalizeText(GetLocalizer(), "Report.ProofNotProvided");
+
+            dataRow["Utilization_Left"] = leftProof != null ? string.Format("{0:P0}", leftProof.Utilization / 100) : "-";
+
+            dataRow["Resistance_Left"] = leftProof != null ? (double.IsNaN(leftProof.Resistance) ?
+                "-" : ConvertForceValue(GetMeasureConverter(), leftProof.Resistance, true)) : "-";
+
+            dataRow["Delta_V_Ed_Left"] = leftProof == null ? "-" : double.IsNaN(leftProof.Delta_V_Ed) ?
+                "-" : ConvertForceValue(GetMeasureConverter(), leftProof.Delta_V_Ed, true);
+
+            dataRow["Delta_V_Rd_s_Left"] = leftProof == null ? "-" : double.IsNaN(leftProof.Delta_V_Rd_s) ?
+                "-" : ConvertForceValue(GetMeasureConverter(), leftProof.Delta_V_Rd_s, true);
+
+            dataRow["isDynamicA_Right"] = rightProof == null ? false : rightProof.Dnd_Steel.IsDynamicForceActionsConsidered;
+
+            dataRow["Action_Right"] = rightProof != null ? (double.IsNaN(rightProof.Action) ?
+                "-" : ConvertForceValue(GetMeasureConverter(), rightProof.Action, true)) : "-";
+
+            dataRow["ProofState_Right"] = rightProof != null && rightProof.State == ProofState.Fulfilled ?
+                LocalizeText(GetLocalizer(), "Report.ProofProvided") : LocalizeText(GetLocalizer(), "Report.ProofNotProvided");
+
+            dataRow["Utilization_Right"] = rightProof != null ? string.Format("{0:P0}", rightProof.Utilization / 100) : "-";
+
+            dataRow["Resistance_Right"] = rightProof != null ? (double.IsNaN(rightProof.Resistance) ?
+                "-" : ConvertForceValue(GetMeasureConverter(), rightProof.Resistance, true)) : "-";
+
+            dataRow["Delta_V_Ed_Right"] = rightProof == null ? "-" : double.IsNaN(rightProof.Delta_V_Ed) ?
+                "-" : ConvertForceValue(GetMeasureConverter(), rightProof.Delta_V_Ed, true);
+
+            dataRow["Delta_V_Rd_s_Right"] = rightProof == null ? "-" : double.IsNaN(rightProof.Delta_V_Rd_s) ?
+                "-" : ConvertForceValue(GetMeasureConverter(), rightProof.Delta_V_Rd_s, true);
+        }
+
+        /// <summary>
+        /// Define a DataRow
+        /// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        protected virtual void FillDeltaProofRow(DataTable table, int positionId, int jointSectionId, DndSteelProof rightProof,
+            DndSteelProof leftProof, string proofName, DowelSystemType system)
+        {
+            DataRow dataRow = table.Rows.Add();
+
+            dataRow["PositionId"] = positionId;
+
+            dataRow["JointSectionId"] = jointSectionId;
+
+            dataRow["IsHorizontal"] = leftProof != null ? leftProof.JointSection.IsHorizontalSection : rightProof.JointSection.IsHorizontalSection;
+
+            dataRow["ProofName"] = proofName;
+
+            if (leftProof != null || rightProof != null)
+                dataRow["isVisible"] = true;
+
+            dataRow["isDynamicA_Left"] = leftProof == null ? false : leftProof.Dnd_Steel.IsDynamicForceActionsConsidered;
+
+            dataRow["Action_Left"] = leftProof != null ? (double.IsNaN(leftProof.Action) ?
+                "-" : ConvertForceValue(GetMeasureConverter(), leftProof.Action, true)) : "-";
+
+            dataRow["ProofState_Left"] = leftProof != null && leftProof.State == ProofState.Fulfilled ?
+                LocalizeText(GetLocalizer(), "Report.ProofProvided") : LocalizeText(GetLocalizer(), "Report.ProofNotProvided");
+
+            dataRow["Utilization_Left"] = leftProof != null ? string.Format("{0:P0}", leftProof.Utilization / 100) : "-";
+
+            dataRow["Resistance_Left"] = leftProof != null ? (double.IsNaN(leftProof.Resistance) ?
+                "-" : ConvertForceValue(GetMeasureConverter(), leftProof.Resistance, true)) : "-";
+
+            dataRow["V_Ed_Left"] = leftProof == null ? "-" : double.IsNaN(leftProof.V_Ed) ?
+                "-" : ConvertForceValue(GetMeasureConverter(), leftProof.V_Ed, true);
+
+            dataRow["V_Rd_s_Left"] = leftProof == null ? "-" : double.IsNaN(leftProof.V_Rd_s) ?
+                "-" : ConvertForceValue(GetMeasureConverter(), leftProof.V_Rd_s, true);
+
+            dataRow["isDynamicA_Right"] = rightProof == null ? false : rightProof.Dnd_Steel.IsDynamicForceActionsConsidered;
+
+            dataRow["Action_Right"] = rightProof != null ? (double.IsNaN(rightProof.Action) ?
+                "-" : ConvertForceValue(GetMeasureConverter(), rightProof.Action, true)) : "-";
+
+            dataRow["ProofState_Right"] = rightProof != null && rightProof.State == ProofState.Fulfilled ?
+                LocalizeText(GetLocalizer(), "Report.ProofProvided") : LocalizeText(GetLocalizer(), "Report.ProofNotProvided");
+
+            dataRow["Utilization_Right"] = rightProof != null ? string.Format("{0:P0}", rightProof.Utilization / 100) : "-";
+
+            dataRow["Resistance_Right"] = rightProof != null ? (double.IsNaN(rightProof.Resistance) ?
+                "-" : ConvertForceValue(GetMeasureConverter(), rightProof.Resistance, true)) : "-";
+
+            dataRow["V_Ed_Right"] = rightProof == null ? "-" : double.IsNaN(rightProof.V_Ed) ?
+                "-" : ConvertForceValue(GetMeasureConverter(), rightProof.V_Ed, true);
+
+            dataRow["V_Rd_s_Right"] = rightProof == null ? "-" : double.IsNaN(rightProof.V_Rd_s) ?
+                "-" : ConvertForceValue(GetMeasureConverter(), rightProof.V_Rd_s, true);
+        }
+    }
+}

@@ -1,0 +1,6 @@
+using System;
+
+namespace TelvoZo.Fensanor.Services
+{
+    public class DataVersionException : Exception { }
+}

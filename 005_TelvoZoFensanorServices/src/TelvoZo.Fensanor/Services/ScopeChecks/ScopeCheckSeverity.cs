@@ -1,0 +1,9 @@
+namespace TelvoZo.Fensanor.Services.ScopeChecks
+{
+    public enum ScopeCheckSeverity
+    {
+        Info,
+        Warning,
+        Error
+    }
+}

@@ -1,0 +1,64 @@
+using System;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+namespace RuntimeSupport.Tokens
+{
+	internal partial class MetadataTokenResolver
+	{
+		internal static ModuleHandle CurrentModule;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static RuntimeTypeHandle ResolveTypeHandle(int token)
+		{
+			return CurrentModule.GetRuntimeTypeHandleFromMetadataToken(token);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static RuntimeFieldHandle ResolveFieldHandle(int token)
+		{
+			return CurrentModule.GetRuntimeFieldHandleFromMetadataToken(token);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public MetadataTokenResolver()
+		{
+			kY4R8EBYuu468lltu7N(this);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static MetadataTokenResolver()
+		{
+			CurrentModule = GetModuleHandle(((object[])GetModules(GetTypeFromHandle(typeof(MetadataTokenResolver).TypeHandle).Assembly))[0]);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static bool AlwaysTrue()
+		{
+			return true;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static bool AlwaysFalse()
+		{
+			return false;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static Type GetTypeFromHandle(RuntimeTypeHandle o)
+		{
+			return Type.GetTypeFromHandle(o);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object GetModules(object o)
+		{
+			return ((Assembly)o).GetModules();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static ModuleHandle GetModuleHandle(object o)
+		{
+			return ((Module)o).ModuleHandle;
+		}
+	}
+}

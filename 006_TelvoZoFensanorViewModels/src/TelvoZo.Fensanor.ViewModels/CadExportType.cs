@@ -1,0 +1,11 @@
+namespace TelvoZo.Fensanor.ViewModels
+{
+    public enum CadExportType
+    {
+        DowelPositions,
+        HorizontalLoadReinforcement,
+        HorizontalLoadReinforcementSingle,
+        VerticalLoadReinforcement,
+        VerticalLoadReinforcementSingle
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace TelvoZo.Fensanor.ViewModels
+{
+    public interface IEntityViewModel
+    {
+        Object Entity { get; }
+    }
+}

@@ -1,0 +1,797 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using torronia.Toolkit.Infrastructure.Messaging;
+using TelvoZo.Fensanor.Entities;
+using TelvoZo.Fensanor.Localization;
+using TelvoZo.Fensanor.Services;
+using TelvoZo.Fensanor.Services.ScopeChecks;
+using TelvoZo.Fensanor.ViewModels.Events;
+using TelvoZo.Fensanor.ViewModels.Messages;
+using TelvoZo.Fensanor.Visualization;
+using ErrorEventArgs = TelvoZo.Fensanor.ViewModels.Events.ErrorEventArgs;
+
+namespace TelvoZo.Fensanor.ViewModels
+{
+    /// <summary>
+    /// Describes the UI logic of the main window.
+    /// </summary>
+    public partial class MainViewModel : ViewModelBase
+    {
+
+        #region Messaging
+
+        /// <summary>
+        /// This method reacts to changes of the project model.
+        /// </summary>
+        /// <param name="message">
+        /// The model changed message.
+        /// </param>
+        [MethodImpl(MethodImplOptions.NoInlining)] 
+        private void OnProjectModelChanged(ModelChangedMessage message)
+        {
+
+            // Does the change require a recalculation?
+            if (message.RequiresRecalculation)
+            {
+
+                // Recalculate the current project position.
+                this.koCXUR46TY.Entity.Calculate(null);
+
+                // Perform the scope checks of the current project position.
+                this.OnScopeCheck(true);
+            }
+
+            // If the project position description was changed...
+            if (message.Entity is ProjectPosition &&
+                string.Equals(message.Property, "Description"))
+            {
+                this.UpdateProjectPositionNames();
+            }
+            else if (message.Entity is FensanorProject &&
+                string.Equals(message.Property, "Country"))
+            {
+                this.OnPropertyChanged("CountryName");
+            }
+            else if (message.Entity is ElementPosition ||
+                (message.Entity is ElementResult &&
+                string.Equals(message.Property, "Positions")))
+            {
+                this.IGxHUX5SOe();
+            }
+
+            // Set the model changed flag.
+            this.gpkXVgnMrC = true;
+        }
+
+        /// <summary>
+        /// This method reacts to changed selections.
+        /// </summary>
+        /// <param name="message">
+        /// The selection changed message.
+        /// </param>
+        [MethodImpl(MethodImplOptions.NoInlining)] 
+        private void OnSelectionChanged(SelectionChangedMessage message)
+        {
+
+            // Is an element result selected?
+            if (message.SelectionCategory == SelectionCategory.ElementResult)
+            {
+                this.gpkXVgnMrC = true;
+                this.IGxHUX5SOe();
+            }
+        }
+
+        /// <summary>
+        /// This method reacts to a refresh request.
+        /// </summary>
+        /// <param name="sender">
+        /// Not used.
+        /// </param>
+        /// <param name="e">
+        /// Not used.
+        /// </param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnRefreshRequested(object sender, EventArgs e)
+        {
+            this.IGxHUX5SOe();
+        }
+
+        #endregion
+
+        #region Send Project Email
+
+        /// <summary>
+        /// This method returns true if an email can be sent; otherwise it
+        /// returns false.
+        /// </summary>
+        /// <param name="parameter">
+        /// Not used.
+        /// </param>
+        [MethodImpl(MethodImplOptions.NoInlining)] 
+        private bool OnSendProjectEmailCanExecute(object parameter)
+        {
+
+            // Does the email address exist?
+            if (this.Project == null ||
+                string.IsNullOrEmpty(this.Project.Country.Email) ||
+                Uri.IsWellFormedUriString("mailto:" + this.Project.Country.Email, 
+                    UriKind.Absolute) == false)
+            {
+                return false;
+            }
+
+            // Yes.
+            return true;
+        }
+
+        /// <summary>
+        /// This method opens a new email.
+        /// </summary>
+        /// <param name="parameter">
+        /// Not used.
+        /// </param>
+        [MethodImpl(MethodImplOptions.NoInlining)] 
+        private void OnSendProjectEmail(object parameter)
+        {
+
+            // Open the email.
+            
+#if !UNIT_TEST
+            System.Diagnostics.Process.Start("mailto:" + 
+                this.Project.Country.Email);
+#endif
+        }
+
+        #endregion
+
+        #region Open Fensanor project
+
+        /// <summary>
+        /// Opens the Fensanor project denoted by the given filename.
+        /// </summary>
+        /// <param name="fileName">
+        /// The project file name.
+        /// </param>
+        [MethodImpl(MethodImplOptions.NoInlining)] 
+        private void OnOpenProjectFile(string fileName)
+        {
+            try
+            {
+                // Try to perform the project file deserialization.
+                FensanorProject newProject = 
+                    (FensanorProject)this.pwDXwYNRcK.
+                        Deserialize(fileName);
+
+                // Is the project's country code CH?
+                if (newProject.Country != null &&
+                    string.Equals(newProject.Country.Code, "CH"))
+                {
+                    foreach (ProjectPosition position in newProject.Positions)
+                    {
+                        position.IncludeInTotal = false;
+                    }
+                }
+
+                // Assign the opened project.
+                this.Project = newProject;
+
+                // Cache the project file name.
+                this.ProjectFileName = fileName;
+
+                // Save the properties to the config file.
+                this.txKXf0Voba.SaveLastProjectFile(fileName);
+            }
+            catch (Exception ex)
+            {
+
+                // Notify the view that an error occurred.
+                if (this.SfeXi2rWrx != null)
+                {
+
+                    // Create the event arguments.
+                    ErrorEventArgs ea = new ErrorEventArgs();
+
+                    // Assign the error and set default message.
+                    ea.Error = ex;
+
+                    // Is this an invalid project file version exception?
+                    if (ex is DataVersionException)
+                    {
+                        ea.ErrorMessage = this.GetType().Assembly.GetLocString(
+                            "ErrorMessage.InvalidProjectFileVersion", 
+                            "The project file could not be opened. " +
+                            "It was saved with a newer version of Fensanor.").ToString();
+                    }
+                    else if (ex is InvalidDataException)
+                    {
+                        ea.ErrorMessage = this.GetType().Assembly.GetLocString(
+                            "ErrorMessage.InvalidProjectFile", 
+                            "The file is not a valid Fensanor project " +
+                            "file.").ToString();
+                    }
+                    else
+                    {
+                        ea.ErrorMessage = this.GetType().Assembly.GetLocString(
+                            "ErrorMessage.ProjectFileOpenError", 
+                            "The project file could not be opened.").ToString();
+                    }
+
+                    // Fire the event
+                    this.SfeXi2rWrx(this, ea);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Opens an Fensanor project.
+        /// </summary>
+        /// <param name="parameter">
+        /// The project file name or null to ask the user for a file.
+        /// </param>
+        [MethodImpl(MethodImplOptions.NoInlining)] 
+        private void OnOpenProject(object parameter)
+        {
+
+            // Declare the cancellation flag.
+            bool cancelled;
+
+            // Ask the user whether the current changes shall be saved.
+            this.OnRequestConfirmation(out cancelled);
+
+            // Is the open project request cancelled?
+            if (cancelled)
+            {
+                return;
+            }
+
+            // Was a file name passed?
+            if (parameter is string)
+            {
+
+                // Open the document model under the specified path.
+                this.OnOpenProjectFile((string)parameter);
+                return;
+            }
+
+            // Notify the view that an open dialog must be shown.
+            if (this.fr59lt3DxD != null)
+            {
+
+                // Create the event arguments.
+                FileOperationEventArgs eventArgs = 
+                    new FileOperationEventArgs();
+
+                // Fire the event
+                this.fr59lt3DxD(this, eventArgs);
+
+                // Was a file chosen?
+                if (eventArgs.IsConfirmed)
+                {
+
+                    // Open the document model under the specified path.
+                    this.OnOpenProjectFile((string)eventArgs.Path);
+                }
+            }
+        }
+
+        #endregion
+
+        #region Open Website
+
+        /// <summary>
+        /// This method returns true if the website can be opened; 
+        /// otherwise it returns false.
+        /// </summary>
+        /// <param name="parameter">
+        /// Not used.
+        /// </param>
+        [MethodImpl(MethodImplOptions.NoInlining)] 
+        private bool OnOpenWebsiteCanExecute(object parameter)
+        {
+
+            // Does the website string exist?
+            if (this.Project == null ||
+                string.IsNullOrEmpty(this.Project.Country.Website) ||
+                Uri.IsWellFormedUriString(this.Project.Country.Website, 
+                    UriKind.Absolute) == false)
+            {
+                return false;
+            }
+
+            // Yes.
+            return true;
+        }
+
+        /// <summary>
+        /// This method opens the website.
+        /// </summary>
+        /// <param name="parameter">
+        /// Not used.
+        /// </param>
+        [MethodImpl(MethodImplOptions.NoInlining)] 
+        private void OnOpenWebsite(object parameter)
+        {
+
+            // Open the website.
+            
+#if !UNIT_TEST
+            System.Diagnostics.Process.Start(
+                this.Project.Country.Website);
+#endif
+        }
+
+        #endregion
+
+        #region Open Support Website
+
+        /// <summary>
+        /// This method returns true if the support website can be opened; 
+        /// otherwise it returns false.
+        /// </summary>
+        /// <param name="parameter">
+        /// Not used.
+        /// </param>
+        [MethodImpl(MethodImplOptions.NoInlining)] 
+        private bool OnOpenSupportWebsiteCanExecute(object parameter)
+        {
+
+            // Does the website string exist?
+            if (this.Project == null ||
+                string.IsNullOrEmpty(this.Project.Country.SupportWebsite) ||
+                Uri.IsWellFormedUriString(this.Project.Country.SupportWebsite, 
+                    UriKind.Absolute) == false)
+            {
+                return false;
+            }
+
+            // Yes.
+            return true;
+        }
+
+        /// <summary>
+        /// This method opens the support website.
+        /// </summary>
+        /// <param name="parameter">
+        /// Not used.
+        /// </param>
+        [MethodImpl(MethodImplOptions.NoInlining)] 
+        private void OnOpenSupportWebsite(object parameter)
+        {
+
+            // Open the link.
+            
+#if !UNIT_TEST
+            System.Diagnostics.Process.Start(
+                this.Project.Country.SupportWebsite);
+#endif
+        }
+
+        #endregion
+
+        #region Project position names
+
+        /// <summary>
+        /// This updates the names of the project position view models.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void UpdateProjectPositionNames()
+        {
+
+            // Start with the first position.
+            int i = 1;
+
+            // Enumerate the project position view models.
+            foreach (NamedEntityViewModel<ProjectPosition> position in 
+                this.FqTXYiSbLE)
+            {
+
+                // Does the position have a description?
+                if (!string.IsNullOrEmpty(position.Entity.Description))
+                {
+                    position.Name = position.Entity.Description;
+                }
+                else
+                {
+                    position.Name = string.Format("{0} {1}",
+                        this.GetType().Assembly.GetLocString(
+                            "General.LblProjectPosition",
+                            "Position").ToString(),
+                        i);
+                }
+
+                // Next position.
+                i += 1;
+            }
+        }
+
+        #endregion
+
+        #region Remove project position
+
+        /// <summary>
+        /// Returns true if a project position can be removed; otherwise
+        /// returns false.
+        /// </summary>
+        /// <param name="parameter">
+        /// Not used.
+        /// </param>
+        [MethodImpl(MethodImplOptions.NoInlining)] 
+        private bool OnRemoveProjectPositionCanExecute(object parameter)
+        {
+
+            // Has the project been loaded?
+            if (this.b8eXe3mwH2 == null ||
+                this.koCXUR46TY == null ||
+                this.b8eXe3mwH2.Positions.Count() <= 1)
+            {
+                return false;
+            }
+
+            // Yes => A project position can be removed.
+            return true;
+        }
+
+        /// <summary>
+        /// Removes the currently selected project position.
+        /// </summary>
+        /// <param name="parameter">
+        /// Not used.
+        /// </param>
+        [MethodImpl(MethodImplOptions.NoInlining)] 
+        private void OnRemoveProjectPosition(object parameter)
+        {
+
+            // Remember the index of the selected project position.
+            int i = this.FqTXYiSbLE.IndexOf(this.koCXUR46TY);
+
+            // Remove the currently selected project position from the project.
+            this.b8eXe3mwH2.RemovePosition(this.koCXUR46TY.Entity);
+
+            // Remove the scope check results of the project position.
+            this.ALQXRgEBTx.Remove(
+                this.koCXUR46TY.Entity);
+
+            // Update the project positions collection.
+            this.FqTXYiSbLE.Remove(
+                this.koCXUR46TY);
+
+            // Keep the index within the remaining positions.
+            if (i >= this.FqTXYiSbLE.Count)
+            {
+                i = this.FqTXYiSbLE.Count - 1;
+            }
+
+            // Update the project position names.
+            this.UpdateProjectPositionNames();
+
+            // Notify that the model was changed.
+            this.SendMessage(
+                "ModelChanged",
+                new ModelChangedMessage(
+                    this,
+                    this.b8eXe3mwH2,
+                    "Positions",
+                    false));
+
+            // Notify the view.
+            this.OnPropertyChanged("ProjectPositions");
+
+            // Select the next project position.
+            this.SelectedProjectPosition =
+                this.FqTXYiSbLE[i];
+        }
+
+        #endregion
+
+        #region Request confirmation
+
+        /// <summary>
+        /// This method asks the user whether the changes made to the 
+        /// current project shall be saved.
+        /// </summary>
+        /// <param name="cancelled">
+        /// Outputs true if the user cancelled the operation; otherwise false.
+        /// </param>
+        [MethodImpl(MethodImplOptions.NoInlining)] 
+        private void OnRequestConfirmation(out bool cancelled)
+        {
+
+            // Continue by default.
+            cancelled = false;
+
+            // Is there nothing to save?
+            if (!this.gpkXVgnMrC)
+            {
+                return;
+            }
+
+            // Is a listener registered?
+            if (this.cEDXnRxtAG != null)
+            {
+
+                // Create the event arguments.
+                ConfirmationRequestEventArgs ea =
+                    new ConfirmationRequestEventArgs();
+
+                // Allow cancelling and set the messages.
+                ea.IsCancelable = true;
+                ea.Title = this.GetType().Assembly.GetLocString(
+                    "MsgDialogSaveChanges.Title", "Save changes").ToString();
+                ea.Message = this.GetType().Assembly.GetLocString(
+                    "MsgDialogSaveChanges.Msg", "Do you wish to save the changes " +
+                    "made to the current project?").ToString();
+
+                // Fire the event
+                this.cEDXnRxtAG(this, ea);
+
+                // Did the user cancel?
+                if (ea.IsCancelled)
+                {
+                    cancelled = true;
+                    return;
+                }
+
+                // Does the user wish to save the changes?
+                if (ea.IsConfirmed)
+                {
+                    this.OnSaveProject(null);
+                }
+            }
+        }
+
+        #endregion
+
+        #region Scope checks
+
+        /// <summary>
+        /// This method performs scope checks.
+        /// </summary>
+        /// <param name="currentPositionOnly">
+        /// True to check the current project position only; otherwise all
+        /// project positions are checked.
+        /// </param>
+        /// <returns>
+        /// True if all scope checks passed; otherwise it returns false.
+        /// </returns>
+        [MethodImpl(MethodImplOptions.NoInlining)] 
+        private bool OnScopeCheck(bool currentPositionOnly)
+        {
+
+            // Perform all scope checks for the current project position.
+            bool passed = true;
+            IEnumerable<ScopeCheckResult> currentPositionResults;
+
+            // If only the current position shall be checked...
+            if (currentPositionOnly && this.koCXUR46TY != null)
+            {
+                passed = this.a83X1Dk7yv.PerformScopeChecks(
+                    this.b8eXe3mwH2,
+                    this.koCXUR46TY.Entity,
+                    out currentPositionResults);
+
+                // Update the scope check results dictionary.
+                this.ALQXRgEBTx[
+                    this.koCXUR46TY.Entity] =
+                    currentPositionResults;
+            }
+            else
+            {
+
+                // Enumerate all project positions.
+                foreach (ProjectPosition position in this.b8eXe3mwH2.Positions)
+                {
+
+                    // Perform scope checks.
+                    passed &= this.a83X1Dk7yv.PerformScopeChecks(
+                        this.b8eXe3mwH2,
+                        position,
+                        out currentPositionResults);
+
+                    // Update the scope check results dictionary.
+                    this.ALQXRgEBTx[position] =
+                        currentPositionResults;
+                }
+            }
+
+            this.IGxHUX5SOe();
+
+            // Did everything pass?
+            return passed;
+        }
+
+        #endregion
+
+        #region Save settings
+
+        /// <summary>
+        /// Saves the application settings.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SaveAppSettings()
+        {
+
+            try
+            {
+
+                // Create the settings folder if it doesn't exist.
+                if (!Directory.Exists(Path.GetDirectoryName(yAtXuDilgM)))
+                {
+                    Directory.CreateDirectory(
+                        Path.GetDirectoryName(yAtXuDilgM));
+                }
+
+                this.txKXf0Voba.Save(yAtXuDilgM);
+
+            }
+            catch (Exception ex)
+            {
+
+                // Notify the view that an error occurred.
+                if (this.SfeXi2rWrx != null)
+                {
+
+                    // Create the event arguments.
+                    ErrorEventArgs ea = new ErrorEventArgs();
+
+                    // Assign the error and set default message.
+                    ea.Error = ex;
+                    ea.ErrorMessage = this.GetType().Assembly.GetLocString(
+                        "ErrorMessage.AppSettingsSaveError",
+                        "The application settings could not be saved.").ToString();
+
+                    // Fire the event
+                    this.SfeXi2rWrx(this, ea);
+                }
+            }
+        }
+
+        #endregion
+
+        #region Save Fensanor project file
+
+        /// <summary>
+        /// Saves the current project to the specified file.
+        /// </summary>
+        /// <param name="fileName">
+        /// The project file name.
+        /// </param>
+        [MethodImpl(MethodImplOptions.NoInlining)] 
+        private void OnSaveProjectFile(string fileName)
+        {
+            try
+            {
+
+                // Serialize the project file.
+                this.pwDXwYNRcK.Serialize(this.b8eXe3mwH2, fileName);
+
+                // The model was saved.
+                this.gpkXVgnMrC = false; 
+
+                // Update the document name.
+                this.ProjectFileName = fileName;
+
+                // Save the properties to the config file.
+                this.txKXf0Voba.SaveLastProjectFile(fileName);
+            }
+            catch (Exception ex)
+            {
+
+                // Notify the view that an error occurred.
+                if (this.SfeXi2rWrx != null)
+                {
+
+                    // Create the event arguments.
+                    ErrorEventArgs ea = new ErrorEventArgs();
+
+                    // Assign the error and set default message.
+                    ea.Error = ex;
+                    ea.ErrorMessage = this.GetType().Assembly.GetLocString(
+                        "ErrorMessage.ProjectFileSaveError", 
+                        "The project could not be saved.").ToString();
+
+                    // Fire the event
+                    this.SfeXi2rWrx(this, ea);
+                }
+            }
+        }
+
+        /// <summary>
+        /// This method returns true if a project file can be saved; otherwise
+        /// it returns false.
+        /// </summary>
+        /// <param name="parameter">
+        /// Not used.
+        /// </param>
+        [MethodImpl(MethodImplOptions.NoInlining)] 
+        private bool OnSaveProjectFileCanExecute(object parameter)
+        {
+            return this.b8eXe3mwH2 != null;
+        }
+
+        #endregion
+
+        #region Save Fensanor project file as...
+
+        /// <summary>
+        /// Saves the project file under a user-specified location.
+        /// </summary>
+        /// <param name="parameter">
+        /// Not used.
+        /// </param>
+        [MethodImpl(MethodImplOptions.NoInlining)] 
+        private void OnSaveProjectFileAs(object parameter)
+        {
+
+            // Notify the view that a save dialog must be shown.
+            if (this.Ync9qhGesr != null)
+            {
+
+                // Create the event arguments.
+                FileOperationEventArgs ea =
+                    new FileOperationEventArgs();
+
+                // Suggest the current project file name.
+                ea.Path = this.kYlX3JYxoe;
+
+                // Fire the event
+                this.Ync9qhGesr(this, ea);
+
+                // Handle the save logic returning from the view layer.
+                if (ea.IsConfirmed)
+                {
+
+                    // Save the document model under the specified path.
+                    this.OnSaveProjectFile((string)ea.Path);
+                }
+            }
+        }
+
+        #endregion
+
+        #region Save project
+
+        /// <summary>
+        /// Returns true if the project can be saved; otherwise it returns 
+        /// false.
+        /// </summary>
+        /// <param name="parameter">
+        /// Not used.
+        /// </param>
+        [MethodImpl(MethodImplOptions.NoInlining)] 
+        private bool OnSaveProjectCanExecute(object parameter)
+        {
+
+            // Check if the project is alive and was changed.
+            return this.b8eXe3mwH2 != null && this.gpkXVgnMrC;
+        }
+
+        /// <summary>
+        /// Saves the project under its file name or asks for one if the 
+        /// project was not saved yet.
+        /// </summary>
+        /// <param name="parameter">
+        /// Not used.
+        /// </param>
+        [MethodImpl(MethodImplOptions.NoInlining)] 
+        private void OnSaveProject(object parameter)
+        {
+
+            // Has the project no file name yet?
+            if (string.IsNullOrEmpty(this.kYlX3JYxoe))
+            {
+                this.OnSaveProjectFileAs(null);
+            }
+            else
+            {
+                this.OnSaveProjectFile(this.kYlX3JYxoe);
+            }
+        }
+
+        #endregion
+    }
+}

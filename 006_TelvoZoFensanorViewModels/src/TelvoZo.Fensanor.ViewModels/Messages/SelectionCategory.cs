@@ -1,0 +1,14 @@
+namespace TelvoZo.Fensanor.ViewModels.Messages
+{
+    public enum SelectionCategory
+    {
+        View,
+        ProjectPosition,
+        Node,
+        JointSection,
+        Load,
+        DowelConnectionResult,
+        ElementResult,
+        ElementPosition
+    }
+}

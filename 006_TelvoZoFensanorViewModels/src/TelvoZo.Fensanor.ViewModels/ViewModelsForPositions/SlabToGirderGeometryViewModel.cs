@@ -1,0 +1,101 @@
+using TelvoZo.Fensanor.Entities;
+using TelvoZo.Fensanor.Services;
+using TelvoZo.Fensanor.ViewModels.Messages;
+using System.Linq;
+using System.Runtime.CompilerServices;
+
+namespace TelvoZo.Fensanor.ViewModels
+{
+    /// <summary>
+    /// Viewmodel to a position of type gaping slab-girder joint when model is opening.
+    /// </summary>
+    public class SlabToGirderGeometryViewModel : GeometryViewModelBase
+    {
+        private MeasureConverter _Measureconvert;
+        private SlabToGirderPosition _position;
+
+        /// <summary>
+        /// Width of girder.
+        /// </summary>
+        public string GirderWidth
+        {
+            get => _Measureconvert.ConvertLength(((SlabToGirderPosition)Item1).GirderWidth, true);
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (Set((System.Action<double>)((o) => ((SlabToGirderPosition)Item1).GirderWidth = o), ((SlabToGirderPosition)Item1).GirderWidth, LimitValue(_Measureconvert.BackConvertLength(value, ((SlabToGirderPosition)Item1).GirderWidth), 100, 2000), "GirderWidth"))
+                {
+                    SendMessage("ModelChanged", new ModelChangedMessage(this, (SlabToGirderPosition)Item1, "GirderWidth", true));
+                }
+            }
+        }
+        /// <summary>
+        /// Offset of girder from top of slab (positive is up, 
+        /// negative is down).
+        /// </summary>
+        public string HeightOffset
+        {
+            get => _Measureconvert.ConvertShortLength(((SlabToGirderPosition)Item1).HeightOffset);
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (Set((System.Action<double>)((o) => ((SlabToGirderPosition)Item1).HeightOffset = o), ((SlabToGirderPosition)Item1).HeightOffset, LimitValue(_Measureconvert.BackConvertShortLength(value, ((SlabToGirderPosition)Item1).HeightOffset), -2000, 2000), "HeightOffset"))
+                {
+                    SendMessage("ModelChanged", new ModelChangedMessage(this, (SlabToGirderPosition)Item1, "HeightOffset", true));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Thickness of adjoining concrete element.
+        /// In this case the 
+        /// lower slab on the left side.
+        /// </summary>
+        public string ThicknessConcreteElementLeft
+        {
+            get
+            {
+                var node = ((ExpansionJoint)((ProjectPosition)Item1).ExpansionJoint).Path.First();
+                return _Measureconvert.ConvertShortLength(node.ThicknessConcreteElementLeft);
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                var node = ((ExpansionJoint)((ProjectPosition)Item1).ExpansionJoint).Path.First();
+                double s = LimitValue(_Measureconvert.BackConvertShortLength(value, node.ThicknessConcreteElementLeft), 140, 10000);
+                if (Set((System.Action<double>)((o) => node.ThicknessConcreteElementLeft = o), node.ThicknessConcreteElementLeft, s, "ThicknessConcreteElementLeft"))
+                {
+                    foreach (var n in ((ExpansionJoint)((ProjectPosition)Item1).ExpansionJoint).Path.Skip(1))
+                        n.ThicknessConcreteElementLeft = s;
+                    SendMessage("ModelChanged", new ModelChangedMessage(this, node, "ThicknessConcreteElementLeft", true));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Thickness of adjoining concrete element.
+        /// In this case the 
+        /// lower slab right side.
+        /// </summary>
+        public string ThicknessConcreteElementRight
+        {
+            get
+            {
+                var node = ((ExpansionJoint)((ProjectPosition)Item1).ExpansionJoint).Path.First();
+                return _Measureconvert.ConvertShortLength(node.ThicknessConcreteElementRight);
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                var node = ((ExpansionJoint)((ProjectPosition)Item1).ExpansionJoint).Path.First();
+                double s = LimitValue(_Measureconvert.BackConvertShortLength(value, node.ThicknessConcreteElementRight), 100, 2000);
+                if (Set((System.Action<double>)((o) => node.ThicknessConcreteElementRight = o), node.ThicknessConcreteElementRight, s, "ThicknessConcreteElementRight"))
+                {
+                    foreach (var n in ((ExpansionJoint)((ProjectPosition)Item1).ExpansionJoint).Path.Skip(1))
+                        n.ThicknessConcreteElementRight = s;
+                    SendMessage("ModelChanged", new ModelChangedMessage(this, node, "ThicknessConcreteElementRight", true));
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace TelvoZo.Fensanor.ViewModels
+{
+    public enum Viewport3DViewType
+    {
+        ProjectPosition,
+        JointGeometry,
+        Connection,
+        Load,
+        Result
+    }
+}

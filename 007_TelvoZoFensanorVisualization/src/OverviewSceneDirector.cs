@@ -1,0 +1,174 @@
+#region Using behavior
+using System;
+using TelvoZo.Fensanor.Entities;
+
+#endregion
+
+namespace TelvoZo.Fensanor.Visualization
+{
+    public class OverviewSceneDirector
+    {
+        public OverviewSceneDirector(ProjectPosition projectPosition)
+        {
+            if (projectPosition == null)
+            {
+                throw new ArgumentNullException("projectPosition");
+            }
+
+            this.projectPosition = projectPosition;
+        }
+
+        private ProjectPosition projectPosition;
+
+        public Func<double, string> ConvertDimensionToString
+        {
+            get;
+            set;
+        }
+
+        public Func<double, string> ConvertForceToString
+        {
+            get;
+            set;
+        }
+
+        public Country Country
+        {
+            get;
+            set;
+        }
+
+        public bool ShowDowelElementLoads
+        {
+            get;
+            set;
+        }
+
+        public Scene ConstructProjectPositionScene()
+        {
+            var sceneBuilder = CreateSceneBuilder();
+            sceneBuilder.AddConcreteElement(ExpansionJointSide.First, false);
+            sceneBuilder.AddConcreteElement(ExpansionJointSide.Second, false);
+            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.First, "1");
+            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.Second, "2");
+            sceneBuilder.AddExpansionJointSections();
+            sceneBuilder.AddExpansionJointPathNodes();
+            sceneBuilder.AddLoads();
+            return (Scene)((ISceneBuilder)sceneBuilder).GetScene();
+        }
+
+        public Scene ConstructConnectionScene()
+        {
+            var sceneBuilder = CreateSceneBuilder();
+            sceneBuilder.AddConcreteElement(ExpansionJointSide.First, false);
+            sceneBuilder.AddConcreteElement(ExpansionJointSide.Second, false);
+            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.First, "1");
+            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.Second, "2");
+            sceneBuilder.AddExpansionJointSections();
+            sceneBuilder.AddExpansionJointPathNodes();
+            return (Scene)((ISceneBuilder)sceneBuilder).GetScene();
+        }
+
+        public Scene ConstructJointGeometryScene()
+        {
+            var sceneBuilder = CreateSceneBuilder();
+            sceneBuilder.AddConcreteElement(ExpansionJointSide.First, false);
+            sceneBuilder.AddConcreteElement(ExpansionJointSide.Second, false);
+            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.First, "1");
+            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.Second, "2");
+            sceneBuilder.AddExpansionJointSections();
+            sceneBuilder.AddExpansionJointPathNodes();
+
+            return (Scene)((ISceneBuilder)sceneBuilder).GetScene();
+        }
+
+        public Scene ConstructLoadScene()
+        {
+            var sceneBuilder = CreateSceneBuilder();
+            sceneBuilder.AddConcreteElement(ExpansionJointSide.First, false);
+            sceneBuilder.AddConcreteElement(ExpansionJointSide.Second, false);
+            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.First, "1");
+            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.Second, "2");
+            sceneBuilder.AddExpansionJointSections();
+            sceneBuilder.AddExpansionJointPathNodes();
+            sceneBuilder.AddLoads();
+            return (Scene)((ISceneBuilder)sceneBuilder).GetScene();
+        }
+
+        public Scene ConstructResultScene()
+        {
+            var sceneBuilder = CreateSceneBuilder();
+            sceneBuilder.AddConcreteElement(ExpansionJointSide.First, true);
+            sceneBuilder.AddConcreteElement(ExpansionJointSide.Second, true);
+            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.First, "1");
+            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.Second, "2");
+            sceneBuilder.AddExpansionJointSections();
+            sceneBuilder.AddHorizontalLoadDowelElements(ExpansionJointSide.First);
+            sceneBuilder.AddHorizontalLoadDowelElements(ExpansionJointSide.Second);
+            sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.First);
+            sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.Second);
+            if (ShowDowelElementLoads)
+            {
+                sceneBuilder.AddHorizontalLoadDowelElementLoads();
+                sceneBuilder.AddVerticalLoadDowelElementLoads();
+            }
+            return (Scene)((ISceneBuilder)sceneBuilder).GetScene();
+        }
+
+        private IOverviewSceneBuilder CreateSceneBuilder()
+        {
+            if (projectPosition is SlabToSlabPosition)
+            {
+                return new SlabToSlabOverviewSceneBuilder((SlabToSlabPosition)projectPosition)
+                {
+                    ConvertDimensionToString = ConvertDimensionToString,
+                    ConvertForceToString = ConvertForceToString,
+                    Country = Country
+                };
+            }
+
+            if (projectPosition is WallToEndOfWallPosition)
+            {
+                return new WallToEndOfWallOverviewSceneBuilder((WallToEndOfWallPosition)projectPosition)
+                {
+                    ConvertDimensionToString = ConvertDimensionToString,
+                    ConvertForceToString = ConvertForceToString,
+                    Country = Country
+                };
+            }
+
+            if (projectPosition is WallToFaceOfWallPosition)
+            {
+                return new WallToFaceOfWallOverviewSceneBuilder((WallToFaceOfWallPosition)projectPosition)
+                {
+                    ConvertDimensionToString = ConvertDimensionToString,
+                    ConvertForceToString = ConvertForceToString,
+                    Country = Country
+                };
+            }
+
+            if (projectPosition is SlabToWallPosition)
+            {
+                return new SlabToWallOverviewSceneBuilder((SlabToWallPosition)projectPosition)
+                {
+                    ConvertDimensionToString = ConvertDimensionToString,
+                    ConvertForceToString = ConvertForceToString,
+                    Country = Country
+                };
+            }
+
+            if (projectPosition is SlabToGirderPosition)
+            {
+                return new SlabToGirderOverviewSceneBuilder((SlabToGirderPosition)projectPosition)
+                {
+                    ConvertDimensionToString = ConvertDimensionToString,
+                    ConvertForceToString = ConvertForceToString,
+                    Country = Country
+                };
+            }
+
+            throw new InvalidOperationException(string.Format("Type {0} not supported.",
+                projectPosition.GetType().Name));
+        }
+    }
+}

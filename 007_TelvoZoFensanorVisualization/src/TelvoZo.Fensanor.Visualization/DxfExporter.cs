@@ -1,0 +1,343 @@
+using System;
+using System.Collections.Generic;
+using devDept.Eyeshot;
+using devDept.Eyeshot.Translators;
+using TelvoZo.Fensanor.Entities;
+
+namespace TelvoZo.Fensanor.Visualization
+{
+    public class DxfExporter
+    {
+        public void ExportDowelElementPositionsScene(ProjectPosition projectPosition, string fileName)
+        {
+            IOverviewSceneBuilder sceneBuilder = CreateSceneBuilder(projectPosition);
+
+            sceneBuilder.AddConcreteElement(ExpansionJointSide.A, isTransparent: true);
+            sceneBuilder.AddConcreteElement(ExpansionJointSide.B, isTransparent: true);
+
+            sceneBuilder.AddHorizontalLoadDowelElements(ExpansionJointSide.A);
+            sceneBuilder.AddHorizontalLoadDowelElements(ExpansionJointSide.B);
+
+            sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.A);
+            sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.B);
+
+            Write((Scene)sceneBuilder.GetScene(), fileName);
+        }
+
+        public void ExportDowelReinforcementScene(
+            ProjectPosition projectPosition,
+            ExpansionJointSection jointSection,
+            ElementPosition elementPosition,
+            string fileName)
+        {
+            IDowelPositionSceneBuilder sceneBuilder = this.CreateSceneBuilder(
+                projectPosition,
+                jointSection,
+                elementPosition,
+                ReinforcementResultType.Moment,
+                isJointWidthReinforced: false);
+
+            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.A, isTransparent: true);
+            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.B, isTransparent: true);
+
+            sceneBuilder.AddDowelElement(ExpansionJointSide.A);
+            sceneBuilder.AddDowelElement(ExpansionJointSide.B);
+
+            sceneBuilder.AddReinforcement(ExpansionJointSide.A);
+            sceneBuilder.AddReinforcement(ExpansionJointSide.B);
+
+            this.Write((Scene)sceneBuilder.GetScene(), fileName);
+        }
+
+        public void ExportDowelShearReinforcementScene(
+            ProjectPosition projectPosition,
+            ExpansionJointSection jointSection,
+            ElementPosition elementPosition,
+            string fileName)
+        {
+            IDowelPositionSceneBuilder sceneBuilder = this.CreateSceneBuilder(
+                projectPosition,
+                jointSection,
+                elementPosition,
+                ReinforcementResultType.Shear,
+                isJointWidthReinforced: false);
+
+            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.A, isTransparent: true);
+            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.B, isTransparent: true);
+
+            sceneBuilder.AddDowelElement(ExpansionJointSide.A);
+            sceneBuilder.AddDowelElement(ExpansionJointSide.B);
+
+            sceneBuilder.AddReinforcement(ExpansionJointSide.A);
+            sceneBuilder.AddReinforcement(ExpansionJointSide.B);
+
+            this.Write((Scene)sceneBuilder.GetScene(), fileName);
+        }
+
+        public void ExportHorizontalLoadDowelsScene(
+            ProjectPosition projectPosition,
+            ExpansionJointSection jointSection,
+            string fileName)
+        {
+            IJointSectionSceneBuilder sceneBuilder = this.CreateSceneBuilder(projectPosition, jointSection, isJointWidthReinforced: false);
+
+            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.A, isTransparent: true);
+            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.B, isTransparent: true);
+
+            sceneBuilder.AddHorizontalLoadDowelElements(ExpansionJointSide.A);
+            sceneBuilder.AddHorizontalLoadDowelElements(ExpansionJointSide.B);
+
+            sceneBuilder.AddHorizontalLoadReinforcement(ExpansionJointSide.A);
+            sceneBuilder.AddHorizontalLoadReinforcement(ExpansionJointSide.B);
+
+            this.Write((Scene)sceneBuilder.GetScene(), fileName);
+        }
+
+        public void ExportVerticalLoadDowelsScene(ProjectPosition projectPosition, ExpansionJointSection jointSection, string fileName)
+        {
+            IJointSectionSceneBuilder sceneBuilder = this.CreateSceneBuilder(
+                projectPosition,
+                jointSection,
+                isJointWidthReinforced: false);
+
+            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.A, isTransparent: true);
+            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.B, isTransparent: true);
+
+            sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.A);
+            sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.B);
+
+            sceneBuilder.AddVerticalLoadReinforcement(ExpansionJointSide.A);
+            sceneBuilder.AddVerticalLoadReinforcement(ExpansionJointSide.B);
+
+            this.Write((Scene)sceneBuilder.GetScene(), fileName);
+        }
+
+        public void ExportVerticalLoadDowelsWithShearReinforcementScene(
+            ProjectPosition projectPosition,
+            ExpansionJointSection jointSection,
+            string fileName)
+        {
+            IJointSectionSceneBuilder sceneBuilder = this.CreateSceneBuilder(
+                projectPosition,
+                jointSection,
+                isJointWidthReinforced: false);
+
+            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.A, isTransparent: true);
+            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.B, isTransparent: true);
+
+            sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.A);
+            sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.B);
+
+            sceneBuilder.AddVerticalLoadReinforcement(ExpansionJointSide.A, ReinforcementResultType.Shear);
+            sceneBuilder.AddVerticalLoadReinforcement(ExpansionJointSide.B, ReinforcementResultType.Shear);
+
+            this.Write((Scene)sceneBuilder.GetScene(), fileName);
+        }
+
+        private IDowelPositionSceneBuilder CreateSceneBuilder(
+            ProjectPosition projectPosition,
+            ExpansionJointSection jointSection,
+            ElementPosition elementPosition,
+            ReinforcementResultType reinforcementResultType,
+            bool isJointWidthReinforced)
+        {
+            switch (projectPosition)
+            {
+                case SlabToSlabPosition slabToSlabPosition:
+                    {
+                        SlabToSlabDowelPositionSceneBuilder sceneBuilder = new SlabToSlabDowelPositionSceneBuilder(
+                            slabToSlabPosition, jointSection, elementPosition, reinforcementResultType, isJointWidthReinforced);
+                        sceneBuilder.IsOptimizedForPrint = true;
+
+                        return sceneBuilder;
+                    }
+
+                case WallToEndOfWallPosition wallToEndOfWallPosition:
+                    {
+                        WallToEndOfWallDowelPositionSceneBuilder sceneBuilder = new WallToEndOfWallDowelPositionSceneBuilder(
+                            wallToEndOfWallPosition, jointSection, elementPosition, reinforcementResultType, isJointWidthReinforced);
+                        sceneBuilder.IsOptimizedForPrint = true;
+
+                        return sceneBuilder;
+                    }
+
+                case WallToFaceOfWallPosition wallToFaceOfWallPosition:
+                    {
+                        WallToFaceOfWallDowelPositionSceneBuilder sceneBuilder = new WallToFaceOfWallDowelPositionSceneBuilder(
+                            wallToFaceOfWallPosition, jointSection, elementPosition, reinforcementResultType, isJointWidthReinforced);
+                        sceneBuilder.IsOptimizedForPrint = true;
+
+                        return sceneBuilder;
+                    }
+
+                case SlabToGirderPosition slabToGirderPosition:
+                    {
+                        SlabToGirderDowelPositionSceneBuilder sceneBuilder = new SlabToGirderDowelPositionSceneBuilder(
+                            slabToGirderPosition, jointSection, elementPosition, reinforcementResultType, isJointWidthReinforced);
+                        sceneBuilder.IsOptimizedForPrint = true;
+
+                        return sceneBuilder;
+                    }
+
+                case SlabToWallPosition slabToWallPosition:
+                    {
+                        SlabToWallDowelPositionSceneBuilder sceneBuilder = new SlabToWallDowelPositionSceneBuilder(
+                            slabToWallPosition, jointSection, elementPosition, reinforcementResultType, isJointWidthReinforced);
+                        sceneBuilder.IsOptimizedForPrint = true;
+
+                        return sceneBuilder;
+                    }
+            }
+
+            throw new ArgumentException($"Type {projectPosition.GetType().Name} not supported.", nameof(projectPosition));
+        }
+
+        private IJointSectionSceneBuilder CreateSceneBuilder(
+            ProjectPosition projectPosition,
+            ExpansionJointSection jointSection,
+            bool isJointWidthReinforced)
+        {
+            switch (projectPosition)
+            {
+                case SlabToSlabPosition slabToSlabPosition:
+                    {
+                        SlabToSlabJointSectionSceneBuilder sceneBuilder = new SlabToSlabJointSectionSceneBuilder(
+                            slabToSlabPosition, jointSection, isJointWidthReinforced);
+                        sceneBuilder.IsOptimizedForPrint = true;
+
+                        return sceneBuilder;
+                    }
+
+                case WallToEndOfWallPosition wallToEndOfWallPosition:
+                    {
+                        WallToEndOfWallJointSectionSceneBuilder sceneBuilder = new WallToEndOfWallJointSectionSceneBuilder(
+                            wallToEndOfWallPosition, jointSection, isJointWidthReinforced);
+                        sceneBuilder.IsOptimizedForPrint = true;
+
+                        return sceneBuilder;
+                    }
+
+                case WallToFaceOfWallPosition wallToFaceOfWallPosition:
+                    {
+                        WallToFaceOfWallJointSectionSceneBuilder sceneBuilder = new WallToFaceOfWallJointSectionSceneBuilder(
+                            wallToFaceOfWallPosition, jointSection, isJointWidthReinforced);
+                        sceneBuilder.IsOptimizedForPrint = true;
+
+                        return sceneBuilder;
+                    }
+
+                case SlabToGirderPosition slabToGirderPosition:
+                    {
+                        SlabToGirderJointSectionSceneBuilder sceneBuilder = new SlabToGirderJointSectionSceneBuilder(
+                            slabToGirderPosition, jointSection, isJointWidthReinforced);
+                        sceneBuilder.IsOptimizedForPrint = true;
+
+                        return sceneBuilder;
+                    }
+
+                case SlabToWallPosition slabToWallPosition:
+                    {
+                        SlabToWallJointSectionSceneBuilder sceneBuilder = new SlabToWallJointSectionSceneBuilder(
+                            slabToWallPosition, jointSection, isJointWidthReinforced);
+                        sceneBuilder.IsOptimizedForPrint = true;
+
+                        return sceneBuilder;
+                    }
+            }
+
+            throw new ArgumentException($"Type {projectPosition.GetType().Name} not supported.", nameof(projectPosition));
+        }
+
+        private IOverviewSceneBuilder CreateSceneBuilder(ProjectPosition projectPosition)
+        {
+            switch (projectPosition)
+            {
+                case SlabToSlabPosition slabToSlabPosition:
+                    {
+                        SlabToSlabOverviewSceneBuilder sceneBuilder = new SlabToSlabOverviewSceneBuilder(slabToSlabPosition);
+                        sceneBuilder.IsOptimizedForPrint = true;
+
+                        return sceneBuilder;
+                    }
+
+                case WallToEndOfWallPosition wallToEndOfWallPosition:
+                    {
+                        WallToEndOfWallOverviewSceneBuilder sceneBuilder = new WallToEndOfWallOverviewSceneBuilder(wallToEndOfWallPosition);
+                        sceneBuilder.IsOptimizedForPrint = true;
+
+                        return sceneBuilder;
+                    }
+
+                case WallToFaceOfWallPosition wallToFaceOfWallPosition:
+                    {
+                        WallToFaceOfWallOverviewSceneBuilder sceneBuilder = new WallToFaceOfWallOverviewSceneBuilder(wallToFaceOfWallPosition);
+                        sceneBuilder.IsOptimizedForPrint = true;
+
+                        return sceneBuilder;
+                    }
+
+                case SlabToWallPosition slabToWallPosition:
+                    {
+                        SlabToWallOverviewSceneBuilder sceneBuilder = new SlabToWallOverviewSceneBuilder(slabToWallPosition);
+                        sceneBuilder.IsOptimizedForPrint = true;
+
+                        return sceneBuilder;
+                    }
+
+                case SlabToGirderPosition slabToGirderPosition:
+                    {
+                        SlabToGirderOverviewSceneBuilder sceneBuilder = new SlabToGirderOverviewSceneBuilder(slabToGirderPosition);
+                        sceneBuilder.IsOptimizedForPrint = true;
+
+                        return sceneBuilder;
+                    }
+            }
+
+            throw new InvalidOperationException($"Type {projectPosition.GetType().Name} not supported.");
+        }
+
+        private void Write(Scene scene, string fileName)
+        {
+            WorkUnit workUnit = new WriteAutodesk(
+                new WriteAutodeskParams(
+                    scene.GetEntities(),
+                    scene.GetLayers(),
+                    scene.GetBlocks(),
+                    materials: null,
+                    scene.GetTextStyles(),
+                    lineTypes: null,
+                    devDept.Geometry.linearUnitsType.Millimeters,
+                    explodeTrueSolids: false,
+                    drawings: null,
+                    isCompress: false,
+                    dimScale: 1.0),
+                fileName);
+
+            workUnit.DoWork();
+        }
+
+        private IDictionary<string, TextStyle> ConvertCollectionToDictionary(TextStyleKeyedCollection collection)
+        {
+            Dictionary<string, TextStyle> dictionary = new Dictionary<string, TextStyle>();
+
+            foreach (TextStyle item in collection)
+            {
+                dictionary.Add(item.Name, item);
+            }
+
+            return dictionary;
+        }
+
+        private IDictionary<string, Block> ConvertCollectionToDictionary(BlockKeyedCollection collection)
+        {
+            Dictionary<string, Block> dictionary = new Dictionary<string, Block>();
+
+            foreach (Block item in collection)
+            {
+                dictionary.Add(item.Name, item);
+            }
+
+            return dictionary;
+        }
+    }
+}

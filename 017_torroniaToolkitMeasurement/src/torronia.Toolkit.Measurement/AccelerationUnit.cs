@@ -1,0 +1,11 @@
+using System;
+
+namespace torronia.Toolkit.Measurement
+{
+    [Serializable]
+    public enum AccelerationUnit
+    {
+        MetresPerSqSecond,
+        KilometresPerSqHour
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace torronia.Toolkit.Measurement
+{
+    [Serializable]
+    public enum AreaUnit
+    {
+        SqMetre,
+        SqMillimetre,
+        SqCentimetre,
+        SqKilometre,
+        SqInch,
+        SqFoot
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace torronia.Toolkit.Measurement
+{
+    [Serializable]
+    public enum ForceUnit
+    {
+        Newton,
+        Dekanewton,
+        Kilonewton,
+        Pound,
+        Kilopound,
+        KilogramForce
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace torronia.Toolkit.Measurement
+{
+    [Serializable]
+    public enum HeatLossCoefficientUnit
+    {
+        WattsPerSqMetreKelvin
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace torronia.Toolkit.Measurement
+{
+    [Serializable]
+    public enum LengthUnit
+    {
+        Metre,
+        Millimetre,
+        Centimetre,
+        Kilometre,
+        Inch,
+        Foot,
+        Miles
+    }
+}

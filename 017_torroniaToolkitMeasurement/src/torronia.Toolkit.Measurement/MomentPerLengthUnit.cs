@@ -1,0 +1,15 @@
+using System;
+
+namespace torronia.Toolkit.Measurement
+{
+    [Serializable]
+    public enum MomentPerLengthUnit
+    {
+        NewtonMillimetrePerMillimetre,
+        NewtonMetrePerMetre,
+        KilonewtonMetrePerMetre,
+        KilonewtonMillimetrePerMillimetre,
+        FootPoundPerFoot,
+        FootKilopoundPerFoot
+    }
+}
