@@ -34,6 +34,8 @@ namespace torronia.Toolkit.Geometry
 		#region Public Properties
 
 		private double TOLERANCE;
+
+		static partial void InitializeInstance(Polygon2d polygon);
 		private List<Point2d> _vertices;
 
 		/// <summary>
@@ -105,11 +107,11 @@ namespace torronia.Toolkit.Geometry
 					w -= (_vertices[index].Y - _vertices[i].Y)*(_vertices[v].X - _vertices[index].X);
 
 					// remember the turning directions that occurred
-					if (w - TOLERANCE < 0)
+					if (w < -TOLERANCE)
 					{
 						num |= 1;
 					}
-					else if (w + TOLERANCE > 0)
+					else if (w > TOLERANCE)
 					{
 						num |= 2;
 					}

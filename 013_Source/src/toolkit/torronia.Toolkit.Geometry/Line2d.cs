@@ -11,6 +11,11 @@ namespace torronia.Toolkit.Geometry
 		private Point2d _start;
 		private double _tolerance;
 
+		private void AssureTolerance()
+		{
+			if (_tolerance == 0) _tolerance = 0.0001d;
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public double AngleToLine(Line2d line)
 		{
