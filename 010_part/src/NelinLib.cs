@@ -294,12 +294,12 @@ namespace torronia.Nelin
             for (int m = 1; m <= nodeCount; m++)
             {
                 Node node = ((NelinModel)(*(object*)nelinmodel_)).GetNode(m + -1);
-                *(double*)(m * 8 + -8L + (nint)rf1) = node.Fx;
-                *(double*)((nodeDim + 1L + m) * 8L + -8L + (nint)rf1) = node.Fy;
-                *(double*)(((nodeDim + 1L) * 2 + m) * 8 + -8L + (nint)rf1) = node.Fz;
-                *(double*)(((nodeDim + 1L) * 3 + m) * 8 + -8L + (nint)rf1) = node.Mx;
-                *(double*)(((nodeDim + 1L) * 4 + m) * 8 + -8L + (nint)rf1) = node.My;
-                *(double*)(((nodeDim + 1L) * 5 + m) * 8 + -8L + (nint)rf1) = node.Mz;
+                *(double*)(m * 8 + -8L + (nint)rf1) = node.ForceX;
+                *(double*)((nodeDim + 1L + m) * 8L + -8L + (nint)rf1) = node.ForceY;
+                *(double*)(((nodeDim + 1L) * 2 + m) * 8 + -8L + (nint)rf1) = node.ForceZ;
+                *(double*)(((nodeDim + 1L) * 3 + m) * 8 + -8L + (nint)rf1) = node.MomentX;
+                *(double*)(((nodeDim + 1L) * 4 + m) * 8 + -8L + (nint)rf1) = node.MomentY;
+                *(double*)(((nodeDim + 1L) * 5 + m) * 8 + -8L + (nint)rf1) = node.MomentZ;
             }
             if (!(*(int*)extra == 1))
             {
@@ -1033,7 +1033,7 @@ namespace torronia.Nelin
                 for (int j = 1; j <= 6; j++)
                 {
                     BearingCondition bearingCondition = node.GetBearingCondition(j + -1);
-                    if (bearingCondition.BearingType == BearingType.PrescribedDisplacementFixed || bearingCondition.BearingType == BearingType.PrescribedDisplacementFree)
+                    if (bearingCondition.BearingType == BearingType.FreeWithDisplacement)
                     {
                         *nzpom = *nzpom + 1;
                     }
@@ -1080,71 +1080,71 @@ namespace torronia.Nelin
             {
                 Node node = ((NelinModel)(*(object*)nelinmodel_)).GetNode(i + -1);
                 NodeResult nodeResult = ((NelinResult)(*(object*)nelinresult_)).GetNodeResult(i + -1);
-                nodeResult.Tx = *(double*)(i * 8 + -8L + (nint)dd);
-                nodeResult.Ty = *(double*)(((nodeDim + 1L) + i) * 8 + -8L + (nint)dd);
-                nodeResult.Tz = *(double*)((((nodeDim + 1L) * 2L) + i) * 8 + -8L + (nint)dd);
-                nodeResult.Rx = *(double*)((((nodeDim + 1L) * 3L) + i) * 8 + -8L + (nint)dd);
-                nodeResult.Ry = *(double*)((((nodeDim + 1L) * 4L) + i) * 8 + -8L + (nint)dd);
-                nodeResult.Rz = *(double*)((((nodeDim + 1L) * 5L) + i) * 8 + -8L + (nint)dd);
-                nodeResult.Fx = 0.0;
+                nodeResult.TranslationX = *(double*)(i * 8 + -8L + (nint)dd);
+                nodeResult.TranslationY = *(double*)(((nodeDim + 1L) + i) * 8 + -8L + (nint)dd);
+                nodeResult.TranslationZ = *(double*)((((nodeDim + 1L) * 2L) + i) * 8 + -8L + (nint)dd);
+                nodeResult.RotationX = *(double*)((((nodeDim + 1L) * 3L) + i) * 8 + -8L + (nint)dd);
+                nodeResult.RotationY = *(double*)((((nodeDim + 1L) * 4L) + i) * 8 + -8L + (nint)dd);
+                nodeResult.RotationZ = *(double*)((((nodeDim + 1L) * 5L) + i) * 8 + -8L + (nint)dd);
+                nodeResult.ForceX = 0.0;
                 if (!(System.Math.Abs(*(double*)(i * 8 + -8L + (nint)reac)) <= tolerance))
                 {
-                    nodeResult.Fx = *(double*)(i * 8 + -8L + (nint)reac);
+                    nodeResult.ForceX = *(double*)(i * 8 + -8L + (nint)reac);
                 }
                 BearingCondition bearingCondition = node.GetBearingCondition(0);
                 if (bearingCondition.BearingType == BearingType.Fixed)
                 {
-                    nodeResult.Fx = nodeResult.Fx - node.Fx;
+                    nodeResult.ForceX = nodeResult.ForceX - node.ForceX;
                 }
-                nodeResult.Fy = 0.0;
+                nodeResult.ForceY = 0.0;
                 if (!(System.Math.Abs(*(double*)(((nodeDim + 1L) + i) * 8 + -8L + (nint)reac)) <= tolerance))
                 {
-                    nodeResult.Fy = *(double*)(((nodeDim + 1L) + i) * 8 + -8L + (nint)reac);
+                    nodeResult.ForceY = *(double*)(((nodeDim + 1L) + i) * 8 + -8L + (nint)reac);
                 }
                 bearingCondition = node.GetBearingCondition(1);
                 if (bearingCondition.BearingType == BearingType.Fixed)
                 {
-                    nodeResult.Fy = nodeResult.Fy - node.Fy;
+                    nodeResult.ForceY = nodeResult.ForceY - node.ForceY;
                 }
-                nodeResult.Fz = 0.0;
+                nodeResult.ForceZ = 0.0;
                 if (!(System.Math.Abs(*(double*)((((nodeDim + 1L) * 2L) + i) * 8 + -8L + (nint)reac)) <= tolerance))
                 {
-                    nodeResult.Fz = *(double*)((((nodeDim + 1L) * 2L) + i) * 8 + -8L + (nint)reac);
+                    nodeResult.ForceZ = *(double*)((((nodeDim + 1L) * 2L) + i) * 8 + -8L + (nint)reac);
                 }
                 bearingCondition = node.GetBearingCondition(2);
                 if (bearingCondition.BearingType == BearingType.Fixed)
                 {
-                    nodeResult.Fz = nodeResult.Fz - node.Fz;
+                    nodeResult.ForceZ = nodeResult.ForceZ - node.ForceZ;
                 }
-                nodeResult.Mx = 0.0;
+                nodeResult.MomentX = 0.0;
                 if (!(System.Math.Abs(*(double*)((((nodeDim + 1L) * 3L) + i) * 8 + -8L + (nint)reac)) <= tolerance))
                 {
-                    nodeResult.Mx = *(double*)((((nodeDim + 1L) * 3L) + i) * 8 + -8L + (nint)reac);
+                    nodeResult.MomentX = *(double*)((((nodeDim + 1L) * 3L) + i) * 8 + -8L + (nint)reac);
                 }
                 bearingCondition = node.GetBearingCondition(3);
                 if (bearingCondition.BearingType == BearingType.Fixed)
                 {
-                    nodeResult.Mx = nodeResult.Mx - node.Mx;
+                    nodeResult.MomentX = nodeResult.MomentX - node.MomentX;
                 }
-                nodeResult.My = 0.0;
+                nodeResult.MomentY = 0.0;
                 if (!(System.Math.Abs(*(double*)((((nodeDim + 1L) * 4L) + i) * 8 + -8L + (nint)reac)) <= tolerance))
                 {
-                    nodeResult.My = *(double*)((((nodeDim + 1L) * 4L) + i) * 8 + -8L + (nint)reac);
+                    nodeResult.MomentY = *(double*)((((nodeDim + 1L) * 4L) + i) * 8 + -8L + (nint)reac);
                 }
                 bearingCondition = node.GetBearingCondition(4);
                 if (bearingCondition.BearingType == BearingType.Fixed)
                 {
-                    nodeResult.My = nodeResult.My - node.My;
+                    nodeResult.MomentY = nodeResult.MomentY - node.MomentY;
                 }
-                nodeResult.Mz = 0.0;
+                nodeResult.MomentZ = 0.0;
                 if (!(System.Math.Abs(*(double*)((((nodeDim + 1L) * 5L) + i) * 8 + -8L + (nint)reac)) <= tolerance))
                 {
-                    nodeResult.Mz = *(double*)((((nodeDim + 1L) * 5L) + i) * 8 + -8L + (nint)reac);
+                    nodeResult.MomentZ = *(double*)((((nodeDim + 1L) * 5L) + i) * 8 + -8L + (nint)reac);
                 }
                 bearingCondition = node.GetBearingCondition(5);
                 if (bearingCondition.BearingType == BearingType.Fixed)
                 {
-                    nodeResult.Mz = nodeResult.Mz - node.Mz;
+                    nodeResult.MomentZ = nodeResult.MomentZ - node.MomentZ;
                 }
             }
             int elementTotal = *numelg;
