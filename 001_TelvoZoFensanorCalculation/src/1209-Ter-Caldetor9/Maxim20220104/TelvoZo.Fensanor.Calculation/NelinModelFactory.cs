@@ -69,24 +69,24 @@ namespace TelvoZo.Fensanor.Calculation
             node.AddTag("S");
             node.X = jointStartPosition;
             node.Y = 0;
-            node.SetBearingCondition(Direction.OnX, new BearingCondition(BearingType.FixationByForce));
-            node.SetBearingCondition(Direction.OnY, new BearingCondition(BearingType.FixationByDisplacement));
-            node.SetBearingCondition(Direction.Angular, new BearingCondition(BearingType.FixationByForce));
-            node.SetBearingCondition(Direction.NormalStress, new BearingCondition(BearingType.FixationByDisplacement));
-            node.SetBearingCondition(Direction.ShearStress, new BearingCondition(BearingType.FixationByForce));
-            node.SetBearingCondition(Direction.Torque, new BearingCondition(BearingType.FixationByForce));
+            node.SetBearingCondition(Direction.X, new BearingCondition(BearingType.Free));
+            node.SetBearingCondition(Direction.Y, new BearingCondition(BearingType.Fixed));
+            node.SetBearingCondition(Direction.Z, new BearingCondition(BearingType.Free));
+            node.SetBearingCondition(Direction.RotationX, new BearingCondition(BearingType.Fixed));
+            node.SetBearingCondition(Direction.RotationY, new BearingCondition(BearingType.Free));
+            node.SetBearingCondition(Direction.RotationZ, new BearingCondition(BearingType.Free));
             allJoinNodes.Add(node);
 
             node = new Node("E");
             node.AddTag("E");
             node.X = jointEndPosition;
             node.Y = 0;
-            node.SetBearingCondition(Direction.OnX, new BearingCondition(BearingType.FixationByForce));
-            node.SetBearingCondition(Direction.OnY, new BearingCondition(BearingType.FixationByDisplacement));
-            node.SetBearingCondition(Direction.Angular, new BearingCondition(BearingType.FixationByForce));
-            node.SetBearingCondition(Direction.NormalStress, new BearingCondition(BearingType.FixationByDisplacement));
-            node.SetBearingCondition(Direction.ShearStress, new BearingCondition(BearingType.FixationByForce));
-            node.SetBearingCondition(Direction.Torque, new BearingCondition(BearingType.FixationByForce));
+            node.SetBearingCondition(Direction.X, new BearingCondition(BearingType.Free));
+            node.SetBearingCondition(Direction.Y, new BearingCondition(BearingType.Fixed));
+            node.SetBearingCondition(Direction.Z, new BearingCondition(BearingType.Free));
+            node.SetBearingCondition(Direction.RotationX, new BearingCondition(BearingType.Fixed));
+            node.SetBearingCondition(Direction.RotationY, new BearingCondition(BearingType.Free));
+            node.SetBearingCondition(Direction.RotationZ, new BearingCondition(BearingType.Free));
             allJoinNodes.Add(node);
 
             #endregion
@@ -100,17 +100,17 @@ namespace TelvoZo.Fensanor.Calculation
                 node.Y = 0;
                 if (i == 0)
                 {
-                    node.SetBearingCondition(Direction.OnX, new BearingCondition(BearingType.FixationByDisplacement));
+                    node.SetBearingCondition(Direction.X, new BearingCondition(BearingType.Fixed));
                 }
                 else
                 {
-                    node.SetBearingCondition(Direction.OnX, new BearingCondition(BearingType.FixationByForce));
+                    node.SetBearingCondition(Direction.X, new BearingCondition(BearingType.Free));
                 }
-                node.SetBearingCondition(Direction.OnY, new BearingCondition(BearingType.FixationByDisplacement));
-                node.SetBearingCondition(Direction.Angular, new BearingCondition(BearingType.FixationByDisplacement));
-                node.SetBearingCondition(Direction.NormalStress, new BearingCondition(BearingType.FixationByDisplacement));
-                node.SetBearingCondition(Direction.ShearStress, new BearingCondition(BearingType.FixationByForce));
-                node.SetBearingCondition(Direction.Torque, new BearingCondition(BearingType.FixationByForce));
+                node.SetBearingCondition(Direction.Y, new BearingCondition(BearingType.Fixed));
+                node.SetBearingCondition(Direction.Z, new BearingCondition(BearingType.Fixed));
+                node.SetBearingCondition(Direction.RotationX, new BearingCondition(BearingType.Fixed));
+                node.SetBearingCondition(Direction.RotationY, new BearingCondition(BearingType.Free));
+                node.SetBearingCondition(Direction.RotationZ, new BearingCondition(BearingType.Free));
                 allJoinNodes.Add(node);
             }
             #endregion
@@ -186,7 +186,7 @@ namespace TelvoZo.Fensanor.Calculation
                     {
                         if (node1.X == ((PointLoadCombination)loadCombination).KeyLoadPoint.Position)
                         {
-                            node1.Fz += -((PointLoadCombination)loadCombination).KeyLoadPoint.Value;
+                            node1.ForceZ += -((PointLoadCombination)loadCombination).KeyLoadPoint.Value;
                         }
 
                     }
@@ -212,7 +212,7 @@ namespace TelvoZo.Fensanor.Calculation
                         {
                             if (tempNodes[i].X == node1.X)
                             {
-                                node1.Fz += -((UniformLoadCombination)loadCombination).FirstKeyLoadPoint.Value * R8;
+                                node1.ForceZ += -((UniformLoadCombination)loadCombination).FirstKeyLoadPoint.Value * R8;
                             }
                         }
                     }
@@ -249,7 +249,7 @@ namespace TelvoZo.Fensanor.Calculation
                             {
                                 if (tempNodes[i].X == node1.X)
                                 {
-                                    node1.Fz += -(teta + beta * (tempNodes[i].X - LoadXFrom)) * R8;
+                                    node1.ForceZ += -(teta + beta * (tempNodes[i].X - LoadXFrom)) * R8;
                                 }
                             }
                         }
@@ -271,23 +271,23 @@ namespace TelvoZo.Fensanor.Calculation
                 Element element = new Element((i + 1).ToString(),
                 nodesAllTrue[i], nodesAllTrue[i + 1]);
 
-                element.ElementType = ElementType.General2D;
+                element.ElementType = ElementType.Bar;
                 element.ConstructingHistoryActive = true;
                 element.CrossSection = nelinModel.GetCrossSection(0);
                 element.Material = nelinModel.GetMaterial(0);
                 element.Ryz = 1;
-                element.SetStartJointCondition(Direction.OnX, JointCondition.WelldedStrongly);
-                element.SetStartJointCondition(Direction.OnY, JointCondition.WelldedStrongly);
-                element.SetStartJointCondition(Direction.Angular, JointCondition.WelldedStrongly);
-                element.SetStartJointCondition(Direction.NormalStress, JointCondition.WelldedStrongly);
-                element.SetStartJointCondition(Direction.ShearStress, JointCondition.WelldedStrongly);
-                element.SetStartJointCondition(Direction.Torque, JointCondition.WelldedStrongly);
-                element.SetEndJointCondition(Direction.OnX, JointCondition.WelldedStrongly);
-                element.SetEndJointCondition(Direction.OnY, JointCondition.WelldedStrongly);
-                element.SetEndJointCondition(Direction.Angular, JointCondition.WelldedStrongly);
-                element.SetEndJointCondition(Direction.NormalStress, JointCondition.WelldedStrongly);
-                element.SetEndJointCondition(Direction.ShearStress, JointCondition.WelldedStrongly);
-                element.SetEndJointCondition(Direction.Torque, JointCondition.WelldedStrongly);
+                element.SetStartJointCondition(Direction.X, JointCondition.Fixed);
+                element.SetStartJointCondition(Direction.Y, JointCondition.Fixed);
+                element.SetStartJointCondition(Direction.Z, JointCondition.Fixed);
+                element.SetStartJointCondition(Direction.RotationX, JointCondition.Fixed);
+                element.SetStartJointCondition(Direction.RotationY, JointCondition.Fixed);
+                element.SetStartJointCondition(Direction.RotationZ, JointCondition.Fixed);
+                element.SetEndJointCondition(Direction.X, JointCondition.Fixed);
+                element.SetEndJointCondition(Direction.Y, JointCondition.Fixed);
+                element.SetEndJointCondition(Direction.Z, JointCondition.Fixed);
+                element.SetEndJointCondition(Direction.RotationX, JointCondition.Fixed);
+                element.SetEndJointCondition(Direction.RotationY, JointCondition.Fixed);
+                element.SetEndJointCondition(Direction.RotationZ, JointCondition.Fixed);
 
                 nelinModel.AddElement(element);
             }
@@ -312,16 +312,16 @@ namespace TelvoZo.Fensanor.Calculation
             double as1 = Math.Min(h_1, h_2);
             double as2 = Math.Min(1.5 * as1, (a / 2));            
 
-            newSection.A = as1 * as2;
-            newSection.Iz = as2 * (Math.Pow(as1, 3) / 12);
-            newSection.Iy = as1 * (Math.Pow(as2, 3) / 12);
-            newSection.It = as1 * as2 * (Math.Pow(as1, 2) + Math.Pow(as2, 2)) / 12;
+            newSection.Area = as1 * as2;
+            newSection.MomentOfInertiaZ = as2 * (Math.Pow(as1, 3) / 12);
+            newSection.MomentOfInertiaY = as1 * (Math.Pow(as2, 3) / 12);
+            newSection.TorsionalConstant = as1 * as2 * (Math.Pow(as1, 2) + Math.Pow(as2, 2)) / 12;
 
             return newSection;
         }
-        private Material CreateMaterialConcrete(string materialName, double eModulus, double poissonNumber)
+        private torronia.Nelin.Intf.Material CreateMaterialConcrete(string materialName, double eModulus, double poissonNumber)
         {
-            Material newMaterial = new Material(materialName);
+            torronia.Nelin.Intf.Material newMaterial = new torronia.Nelin.Intf.Material(materialName);
             newMaterial.ModElasticityLinear = eModulus;
             newMaterial.PoissonsRatio = poissonNumber;
             return newMaterial;
@@ -335,24 +335,24 @@ namespace TelvoZo.Fensanor.Calculation
             node.AddTag("S");
             node.X = 0;
             node.Y = 0;
-            node.SetBearingCondition(Direction.OnX, new BearingCondition(BearingType.FixationByForce));
-            node.SetBearingCondition(Direction.OnY, new BearingCondition(BearingType.FixationByForce));
-            node.SetBearingCondition(Direction.Angular, new BearingCondition(BearingType.FixationByForce));
-            node.SetBearingCondition(Direction.NormalStress, new BearingCondition(BearingType.FixationByForce));
-            node.SetBearingCondition(Direction.ShearStress, new BearingCondition(BearingType.FixationByForce));
-            node.SetBearingCondition(Direction.Torque, new BearingCondition(BearingType.FixationByForce));
+            node.SetBearingCondition(Direction.X, new BearingCondition(BearingType.Free));
+            node.SetBearingCondition(Direction.Y, new BearingCondition(BearingType.Free));
+            node.SetBearingCondition(Direction.Z, new BearingCondition(BearingType.Free));
+            node.SetBearingCondition(Direction.RotationX, new BearingCondition(BearingType.Free));
+            node.SetBearingCondition(Direction.RotationY, new BearingCondition(BearingType.Free));
+            node.SetBearingCondition(Direction.RotationZ, new BearingCondition(BearingType.Free));
             RememberNodeInCollection(node);
 
             node = new Node("E");
             node.AddTag("E");
             node.X = section.Length;
             node.Y = 0;
-            node.SetBearingCondition(Direction.OnX, new BearingCondition(BearingType.FixationByForce));
-            node.SetBearingCondition(Direction.OnY, new BearingCondition(BearingType.FixationByForce));
-            node.SetBearingCondition(Direction.Angular, new BearingCondition(BearingType.FixationByForce));
-            node.SetBearingCondition(Direction.NormalStress, new BearingCondition(BearingType.FixationByForce));
-            node.SetBearingCondition(Direction.ShearStress, new BearingCondition(BearingType.FixationByForce));
-            node.SetBearingCondition(Direction.Torque, new BearingCondition(BearingType.FixationByForce));
+            node.SetBearingCondition(Direction.X, new BearingCondition(BearingType.Free));
+            node.SetBearingCondition(Direction.Y, new BearingCondition(BearingType.Free));
+            node.SetBearingCondition(Direction.Z, new BearingCondition(BearingType.Free));
+            node.SetBearingCondition(Direction.RotationX, new BearingCondition(BearingType.Free));
+            node.SetBearingCondition(Direction.RotationY, new BearingCondition(BearingType.Free));
+            node.SetBearingCondition(Direction.RotationZ, new BearingCondition(BearingType.Free));
             RememberNodeInCollection(node);
             
             /* Узлы - по центру оси компасрана и скрепелок */
@@ -364,24 +364,24 @@ namespace TelvoZo.Fensanor.Calculation
                 node.AddTag(string.Format("{0}-{1}", "Sec", secCounter));
                 node.X = dowelConnector.From;
                 node.Y = 0;
-                node.SetBearingCondition(Direction.OnX, new BearingCondition(BearingType.FixationByForce));
-                node.SetBearingCondition(Direction.OnY, new BearingCondition(BearingType.FixationByForce));
-                node.SetBearingCondition(Direction.Angular, new BearingCondition(BearingType.FixationByForce));
-                node.SetBearingCondition(Direction.NormalStress, new BearingCondition(BearingType.FixationByForce));
-                node.SetBearingCondition(Direction.ShearStress, new BearingCondition(BearingType.FixationByForce));
-                node.SetBearingCondition(Direction.Torque, new BearingCondition(BearingType.FixationByForce));
+                node.SetBearingCondition(Direction.X, new BearingCondition(BearingType.Free));
+                node.SetBearingCondition(Direction.Y, new BearingCondition(BearingType.Free));
+                node.SetBearingCondition(Direction.Z, new BearingCondition(BearingType.Free));
+                node.SetBearingCondition(Direction.RotationX, new BearingCondition(BearingType.Free));
+                node.SetBearingCondition(Direction.RotationY, new BearingCondition(BearingType.Free));
+                node.SetBearingCondition(Direction.RotationZ, new BearingCondition(BearingType.Free));
                 RememberNodeInCollection(node);
 
                 node = new Node(string.Format("{0}-{1}-{2}", "S-", secCounter, "-E"));
                 node.AddTag(string.Format("{0}-{1}", "Sec", secCounter));
                 node.X = dowelConnector.To;
                 node.Y = 0;
-                node.SetBearingCondition(Direction.OnX, new BearingCondition(BearingType.FixationByForce));
-                node.SetBearingCondition(Direction.OnY, new BearingCondition(BearingType.FixationByForce));
-                node.SetBearingCondition(Direction.Angular, new BearingCondition(BearingType.FixationByForce));
-                node.SetBearingCondition(Direction.NormalStress, new BearingCondition(BearingType.FixationByForce));
-                node.SetBearingCondition(Direction.ShearStress, new BearingCondition(BearingType.FixationByForce));
-                node.SetBearingCondition(Direction.Torque, new BearingCondition(BearingType.FixationByForce));
+                node.SetBearingCondition(Direction.X, new BearingCondition(BearingType.Free));
+                node.SetBearingCondition(Direction.Y, new BearingCondition(BearingType.Free));
+                node.SetBearingCondition(Direction.Z, new BearingCondition(BearingType.Free));
+                node.SetBearingCondition(Direction.RotationX, new BearingCondition(BearingType.Free));
+                node.SetBearingCondition(Direction.RotationY, new BearingCondition(BearingType.Free));
+                node.SetBearingCondition(Direction.RotationZ, new BearingCondition(BearingType.Free));
                 RememberNodeInCollection(node);
             }
             return new NelinModel();
@@ -431,12 +431,12 @@ namespace TelvoZo.Fensanor.Calculation
             node.AddTag(loadName);
             node.X = LoadPosition;
             node.Y = 0;
-            node.SetBearingCondition(Direction.OnX, new BearingCondition(BearingType.FixationByForce));
-            node.SetBearingCondition(Direction.OnY, new BearingCondition(BearingType.FixationByDisplacement));
-            node.SetBearingCondition(Direction.Angular, new BearingCondition(BearingType.FixationByForce));
-            node.SetBearingCondition(Direction.NormalStress, new BearingCondition(BearingType.FixationByDisplacement));
-            node.SetBearingCondition(Direction.ShearStress, new BearingCondition(BearingType.FixationByForce));
-            node.SetBearingCondition(Direction.Torque, new BearingCondition(BearingType.FixationByForce));
+            node.SetBearingCondition(Direction.X, new BearingCondition(BearingType.Free));
+            node.SetBearingCondition(Direction.Y, new BearingCondition(BearingType.Fixed));
+            node.SetBearingCondition(Direction.Z, new BearingCondition(BearingType.Free));
+            node.SetBearingCondition(Direction.RotationX, new BearingCondition(BearingType.Fixed));
+            node.SetBearingCondition(Direction.RotationY, new BearingCondition(BearingType.Free));
+            node.SetBearingCondition(Direction.RotationZ, new BearingCondition(BearingType.Free));
 
             return node;
         }
@@ -454,12 +454,12 @@ namespace TelvoZo.Fensanor.Calculation
 
                 node.X = StartP.X + i * subSegLength;
                 node.Y = 0;
-                node.SetBearingCondition(Direction.OnX, new BearingCondition(BearingType.FixationByForce));
-                node.SetBearingCondition(Direction.OnY, new BearingCondition(BearingType.FixationByDisplacement));
-                node.SetBearingCondition(Direction.Angular, new BearingCondition(BearingType.FixationByForce));
-                node.SetBearingCondition(Direction.NormalStress, new BearingCondition(BearingType.FixationByDisplacement));
-                node.SetBearingCondition(Direction.ShearStress, new BearingCondition(BearingType.FixationByForce));
-                node.SetBearingCondition(Direction.Torque, new BearingCondition(BearingType.FixationByForce));
+                node.SetBearingCondition(Direction.X, new BearingCondition(BearingType.Free));
+                node.SetBearingCondition(Direction.Y, new BearingCondition(BearingType.Fixed));
+                node.SetBearingCondition(Direction.Z, new BearingCondition(BearingType.Free));
+                node.SetBearingCondition(Direction.RotationX, new BearingCondition(BearingType.Fixed));
+                node.SetBearingCondition(Direction.RotationY, new BearingCondition(BearingType.Free));
+                node.SetBearingCondition(Direction.RotationZ, new BearingCondition(BearingType.Free));
                 nodes.Add(node);
             }
             return nodes;
@@ -487,7 +487,7 @@ namespace TelvoZo.Fensanor.Calculation
             for (int i = 0; i < this.nelinModel.NodeCount; i++)
             {
                 if (this.nelinModel.GetNode(i).Id.Contains("T"))
-                    ForcesAtDowels.Add(nelinResult.GetNodeResult(i).Fz);
+                    ForcesAtDowels.Add(nelinResult.GetNodeResult(i).ForceZ);
             }
             return ForcesAtDowels;
         }
