@@ -182,9 +182,9 @@ namespace torronia.Nelin
                         (double*)0, (double*)0, (double*)0, (double*)0, (double*)0, (double*)0, (double*)0, (double*)0, (double*)0, (Character*)0,
                         (double*)0, (double*)0, (double*)0, (double*)0, (double*)0, &nelinResult, &trans, &duzina, &pomak, &popr, &nod, &mgnel, &mpp, &its,
                         &contr, &dbet, &dcel, &dcelp, &mitwirkung, nakt, 1);
-                    for (int f = 0; f < 12; f++)
+                    for (int i = 0; i < 12; i++)
                     {
-                        fse[f * numelg + k] = forces[f];
+                        fse[i * numelg + k] = forces[i];
                     }
                 }
                 int nl = 1;
