@@ -10,8 +10,8 @@ namespace torronia.Toolkit.Measurement
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public AreaPerLengthConverter() : base(AreaPerLengthUnit.SqMillimetrePerMetre)
 		{
-			RegisterConversion(AreaPerLengthUnit.SqCentimetrePerMetre, o => o * 1e-6, o => o * 1e+3);
-			RegisterConversion(AreaPerLengthUnit.SqInchPerFoot, o => o * 0.0001, o => o * 100);
+			RegisterConversion(AreaPerLengthUnit.SqCentimetrePerMetre, o => o * 100, o => o * 0.01);
+			RegisterConversion(AreaPerLengthUnit.SqInchPerFoot, o => o * 645.16 / 0.3048, o => o * 0.3048 / 645.16);
 		}
 	}
 }

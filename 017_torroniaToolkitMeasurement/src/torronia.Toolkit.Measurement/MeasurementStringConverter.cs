@@ -301,14 +301,14 @@ namespace torronia.Toolkit.Measurement
                     {
                         return o.BaseType != null 
                             && o.BaseType.IsGenericType
-                            && o.BaseType.GetGenericTypeDefinition() == typeof(LinearUnitConverter<>)
+                            && o.BaseType.GetGenericTypeDefinition() == typeof(UnitInfo<>)
                             && !o.IsAbstract
                             && o.BaseType.GetGenericArguments()[0] == type.BaseType.GetGenericArguments()[0];
                     });
                     if(convunitconv != null)
                     {
                         var convunitconvobj = Activator.CreateInstance(convunitconv);
-                        var formatterobj = convunitconvobj == null ? null : Activator.CreateInstance(typeof(StandardUnitStringFormatter<>).MakeGenericType(type.BaseType.GetGenericArguments()[0]), convunitconvobj);
+                        var formatterobj = convunitconvobj == null ? null : Activator.CreateInstance(typeof(UnitStringFormatter<>).MakeGenericType(type.BaseType.GetGenericArguments()[0]), convunitconvobj);
                         var converterobj = Activator.CreateInstance(type);
 
                         if (converterobj != null && formatterobj != null)

@@ -5,7 +5,7 @@ namespace torronia.Toolkit.Measurement
     /// </summary>
     public class AccelerationConverter : UnitConverter<AccelerationUnit> {
         public AccelerationConverter() : base(AccelerationUnit.MetresPerSqSecond) {
-            RegisterConversion(AccelerationUnit.KilometresPerSqHour, o => o * 3.6e6, o => o / 3.6e6);
+            RegisterConversion(AccelerationUnit.KilometresPerSqHour, o => o / 12960, o => o * 12960);
         }
     }
 }

@@ -1,6 +1,5 @@
 namespace torronia.Toolkit.Measurement
 {
-    using torronia.Toolkit.Measurement.Converters;
 
     /// <summary>
     /// Mass converter.

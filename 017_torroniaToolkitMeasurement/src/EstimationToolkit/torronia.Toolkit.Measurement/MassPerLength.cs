@@ -1,8 +1,6 @@
 namespace torronia.Toolkit.Measurement
 {
     using System;
-    using torronia.Toolkit.Measurement.UnitSystem;
-    using torronia.Toolkit.Measurement.Converters;
 
     /// <summary>
     /// Mass per Length quantity.

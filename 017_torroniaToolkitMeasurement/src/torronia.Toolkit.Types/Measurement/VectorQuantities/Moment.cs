@@ -1,5 +1,4 @@
 using System;
-using torronia.Toolkit.Measurement.DerivedUnits;
 using torronia.Toolkit.Measurement.UnitConverters;
 
 namespace torronia.Toolkit.Measurement

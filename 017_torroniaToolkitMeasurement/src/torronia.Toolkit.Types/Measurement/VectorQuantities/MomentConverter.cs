@@ -1,4 +1,3 @@
-using torronia.Toolkit.Measurement.DerivedUnits;
 
 namespace torronia.Toolkit.Measurement.UnitConverters
 {
