@@ -8,6 +8,10 @@ namespace torronia.Toolkit.Collections
 		private static readonly int DEFAULTCAPACITY = 16;
 		private BinaryHeap<T> _heap;
 
+		public PriorityQueue(IComparer<T> comparer) : this(DEFAULTCAPACITY, comparer)
+		{
+		}
+
 		public PriorityQueue(int capacity, IComparer<T> comparer)
 		{
 			_heap = new BinaryHeap<T>(capacity, comparer);
