@@ -1,5 +1,3 @@
-using TelvoZo.Fensanor.Entities.Abstraction;
-using TelvoZo.Fensanor.Entities.Abstraction.Concrete;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 

@@ -83,7 +83,7 @@ namespace TelvoZo.Fensanor.Entities
         {
             foreach (var item in this.GetConcreteProofs())
             {
-                if (resultType == ReinforcementResultType.Shear && (item is ConcreteLongReinfProof || item is ConcreteLoopReinfProof))
+                if (resultType == ReinforcementResultType.Shear && (item is SiaConcreteLongReinfProof || item is ConcreteLoopReinfProof))
                 {
                     continue;
                 }

@@ -1,4 +1,3 @@
-using torronia.Toolkit.Geometry.Analytic;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 

@@ -24,6 +24,16 @@ namespace TelvoZo.Fensanor.Entities
         #endregion
         #region Конструкторы
         public UniformLineLoad() : base() { }
+        protected UniformLineLoad(UniformLineLoad other) : this()
+        {
+            this._charPermanentLoad = other._charPermanentLoad;
+            this._charVariableLoad = other._charVariableLoad;
+            this._designLoad = other._designLoad;
+            this._dynamicLoad = other._dynamicLoad;
+            this._dynamicLoadAmplitude = other._dynamicLoadAmplitude;
+            this._endPosition = other._endPosition;
+            this._startPosition = other._startPosition;
+        }
         #endregion
         #region Свойства
         public double CharPermanentLoad

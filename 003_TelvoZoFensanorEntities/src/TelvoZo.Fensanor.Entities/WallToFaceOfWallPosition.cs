@@ -18,6 +18,19 @@ namespace TelvoZo.Fensanor.Entities
         [DataMember(Name = "WallThickness", Order = 4)]
         private double _wallThickness;
         #endregion
+        #region Конструкторы
+        public WallToFaceOfWallPosition()
+        {
+            this._supports = new List<Support>();
+        }
+        protected WallToFaceOfWallPosition(WallToFaceOfWallPosition other) : base(other)
+        {
+            this._jointPosition = other._jointPosition;
+            this._supports = other._supports.Select(o => (Support)o.Clone()).ToList();
+            this._wallLength = other._wallLength;
+            this._wallThickness = other._wallThickness;
+        }
+        #endregion
         #region Свойства
         public override ConcreteElementType ConcreteElementTypeLeft { get { return (ConcreteElementType.EndOfWall); } }
         public override ConcreteElementType ConcreteElementTypeRight { get { return (ConcreteElementType.FaceOfWall); } }

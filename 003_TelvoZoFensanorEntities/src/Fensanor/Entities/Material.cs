@@ -20,6 +20,8 @@ namespace TelvoZo.Fensanor.Entities
             this.OnCreated();
         }
 
+        partial void OnCreated();
+
         public int Id
         {
             get

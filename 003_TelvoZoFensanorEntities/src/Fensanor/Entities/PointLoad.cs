@@ -27,6 +27,18 @@ namespace TelvoZo.Fensanor.Entities
             this.OnCreated();
         }
 
+        protected PointLoad(PointLoad other) : this()
+        {
+            this.charPermanentLoad = other.charPermanentLoad;
+            this.charVariableLoad = other.charVariableLoad;
+            this.designLoad = other.designLoad;
+            this.dynamicLoad = other.dynamicLoad;
+            this.dynamicLoadAmplitude = other.dynamicLoadAmplitude;
+            this.position = other.position;
+        }
+
+        partial void OnCreated();
+
         public double CharPermanentLoad
         {
             get

@@ -19,6 +19,14 @@ namespace TelvoZo.Fensanor.Entities
 		{
 			OnCreated();
 		}
+
+		protected SlabToGirderPosition(SlabToGirderPosition other) : base(other)
+		{
+			_girderWidth = other._girderWidth;
+			_heightOffset = other._heightOffset;
+		}
+
+		partial void OnCreated();
 		#endregion // Constructors
 
 		public override ConcreteElementType ConcreteElementTypeLeft => ConcreteElementType.Slab;

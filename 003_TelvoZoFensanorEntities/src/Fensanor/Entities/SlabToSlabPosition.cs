@@ -15,6 +15,13 @@ namespace TelvoZo.Fensanor.Entities
 		{
 			OnCreated();
 		}
+
+		protected SlabToSlabPosition(SlabToSlabPosition other) : base(other)
+		{
+			_heightOffset = other._heightOffset;
+		}
+
+		partial void OnCreated();
 		#endregion // Constructors
 
 		public override ConcreteElementType ConcreteElementTypeLeft => ConcreteElementType.Slab;

@@ -23,6 +23,20 @@ namespace TelvoZo.Fensanor.Entities
 
 		#endregion // Fields
 
+		public SlabToWallPosition()
+		{
+			_supports = new List<Support>();
+		}
+
+		protected SlabToWallPosition(SlabToWallPosition other) : base(other)
+		{
+			_designMethod = other._designMethod;
+			_jointPosition = other._jointPosition;
+			_supports = other._supports.Select(o => (Support)o.Clone()).ToList();
+			_wallHeight = other._wallHeight;
+			_wallThickness = other._wallThickness;
+		}
+
 		public SlabToWallDesignMethodType DesignMethod
 		{
 			get { return _designMethod; }

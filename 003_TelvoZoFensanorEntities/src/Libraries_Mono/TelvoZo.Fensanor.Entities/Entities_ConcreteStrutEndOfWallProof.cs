@@ -3,7 +3,6 @@ using torronia.Toolkit.Geometry;
 using System.Runtime.Serialization;
 using torronia.Toolkit.Collections;
 using System.Runtime.CompilerServices;
-using torronia.Toolkit.Infrastructure.Messaging;
 
 namespace TelvoZo.Fensanor.Entities
 {

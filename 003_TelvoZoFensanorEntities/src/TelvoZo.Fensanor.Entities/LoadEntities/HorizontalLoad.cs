@@ -47,6 +47,19 @@ namespace TelvoZo.Fensanor.Entities
         }
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="HorizontalLoad" /> class.
+        /// </summary>
+        /// <param name="other">The other load.</param>
+        protected HorizontalLoad(HorizontalLoad other)
+        {
+            this._charPermanentLoad = other._charPermanentLoad;
+            this._charVariableLoad = other._charVariableLoad;
+            this._designLoad = other._designLoad;
+            this._dynamicLoad = other._dynamicLoad;
+            this._dynamicLoadAmplitude = other._dynamicLoadAmplitude;
+        }
+
+        /// <summary>
         ///     Gets or sets the permanent load (kN/m²)
         /// </summary>
         public double CharPermanentLoad

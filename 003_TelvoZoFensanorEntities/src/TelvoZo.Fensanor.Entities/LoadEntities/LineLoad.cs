@@ -17,6 +17,23 @@ namespace TelvoZo.Fensanor.Entities
         private List<LineLoadWaypoint> _waypoints;
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="LineLoad" /> class.
+        /// </summary>
+        public LineLoad()
+        {
+            this._waypoints = new List<LineLoadWaypoint>();
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="LineLoad" /> class.
+        /// </summary>
+        /// <param name="other">The other load.</param>
+        protected LineLoad(LineLoad other)
+        {
+            this._waypoints = other._waypoints.Select(o => (LineLoadWaypoint)o.Clone()).ToList();
+        }
+
+        /// <summary>
         /// Gets  the list of waypoints
         /// </summary>
         /// <value>The waypoints</value>

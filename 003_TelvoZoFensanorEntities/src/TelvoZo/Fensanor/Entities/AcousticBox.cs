@@ -108,5 +108,7 @@ namespace TelvoZo.Fensanor.Entities
         {
             AcousticBox.ApplyDefaults(this);
         }
+
+        static partial void ApplyDefaults(AcousticBox acousticBox);
     }
 }

@@ -54,5 +54,7 @@ namespace TelvoZo.Fensanor.Entities
         {
             AnchorBody.ApplyDefaults(this);
         }
+
+        static partial void ApplyDefaults(AnchorBody anchorBody);
     }
 }

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
-using torronia.Toolkit.Collections.Generic;
-using torronia.Toolkit.Entities;
 using torronia.Toolkit.Geometry;
-using torronia.Toolkit.Geometry.Movements;
 namespace TelvoZo.Fensanor.Entities
 {
     [DataContract]
