@@ -45,7 +45,7 @@ namespace TelvoZo.Fensanor.Data
                         elem.DowelDiameter = DataRecordExtensions.GetDoubleOrNaN(reader, "DowelDiameter", double.NaN);
                         elem.DowelCoreDiameter = DataRecordExtensions.GetDoubleOrNaN(reader, "DowelCoreDiameter", double.NaN);
                         elem.AnchorLoopCorrectionValue = DataRecordExtensions.GetIntOrDefault(reader, "AnchorLoopCorrectionValue", -1);
-                        elem.AnchorLoopCw = DataRecordExtensions.GetDoubleOrNaN(reader, "AnchorBodyHeight", double.NaN);
+                        elem.AnchorBodyHeight = DataRecordExtensions.GetDoubleOrNaN(reader, "AnchorBodyHeight", double.NaN);
                         elem.DowelEmbedmentLength = DataRecordExtensions.GetDoubleOrNaN(reader, "DowelEmbedmentLength", double.NaN);
                         elem.LoopMaxOuterSpacing = DataRecordExtensions.GetDoubleOrNaN(reader, "LoopMaxOuterSpacing", double.NaN);
                         elem.MinDistance = DataRecordExtensions.GetDoubleOrNaN(reader, "MinDistance", double.NaN);
@@ -53,13 +53,13 @@ namespace TelvoZo.Fensanor.Data
                         elem.MaxSlabThickness = DataRecordExtensions.GetDoubleOrNaN(reader, "MaxSlabThickness", double.NaN);
                         elem.AnchorBody = GetAnchorBody(DataRecordExtensions.GetIntOrDefault(reader, "AnchorBodyID", -1));
                         elem.CapReinfDiameter = DataRecordExtensions.GetDoubleOrNaN(reader, "CapReinfDiameter", double.NaN);
-                        elem.UnitPrice = ResolveHelperDecimal(reader, "UnitPrice", decimal.Zero);
+                        elem.UnitPrice = DataRecordExtensions.GetDecimalOrDefault(reader, "UnitPrice", decimal.Zero);
                         appType = (string)reader["ApplicationType"];
 
                         switch (appType)
                         {
-                            case "I": elem.ApplicationType = SollabexApplicationType.SlabInternal; break;
-                            case "P": elem.ApplicationType = SollabexApplicationType.SlabPerimeter; break;
+                            case "I": elem.ApplicationType = SollabexApplicationType.InSituConcrete; break;
+                            case "P": elem.ApplicationType = SollabexApplicationType.PreCastElement; break;
                             default: throw new DataException($"Invalid application type \"{appType}\"");
                         }
 
@@ -123,8 +123,8 @@ namespace TelvoZo.Fensanor.Data
                         appType = (string)reader["ApplicationType"];
                         switch (appType)
                         {
-                            case "I": elem.ApplicationType = SollabexApplicationType.SlabInternal; break;
-                            case "P": elem.ApplicationType = SollabexApplicationType.SlabPerimeter; break;
+                            case "I": elem.ApplicationType = SollabexApplicationType.InSituConcrete; break;
+                            case "P": elem.ApplicationType = SollabexApplicationType.PreCastElement; break;
                             default: throw new DataException($"Invalid application type \"{appType}\"");
                         }
                         elem.CoatingMaterial = GetMaterial(DataRecordExtensions.GetIntOrDefault(reader, "CoatingMaterialID", -1));
@@ -135,8 +135,8 @@ namespace TelvoZo.Fensanor.Data
                         elem.MinDistance = DataRecordExtensions.GetDoubleOrNaN(reader, "MinDistance", double.NaN);
                         elem.MinSlabThickness = DataRecordExtensions.GetDoubleOrNaN(reader, "MinSlabThickness", double.NaN);
                         elem.MinSlabThicknessFire = DataRecordExtensions.GetDoubleOrNaN(reader, "MinSlabThicknessFire", double.NaN);
-                        elem.SuspendedReinfDistance = DataRecordExtensions.GetDoubleOrNaN(reader, "SuspendedReinfDistance", double.NaN);
-                        elem.UnitPrice = ResolveHelperDecimal(reader, "UnitPrice", decimal.Zero);
+                        elem.SuspendedReinforcementDistance = DataRecordExtensions.GetDoubleOrNaN(reader, "SuspendedReinfDistance", double.NaN);
+                        elem.UnitPrice = DataRecordExtensions.GetDecimalOrDefault(reader, "UnitPrice", decimal.Zero);
 
                         LoadJointWidthRangeData(dbConnection, DataRecordExtensions.GetIntOrDefault(reader, "JointWidthRangeID", -1), elem);
                     }
@@ -194,13 +194,13 @@ namespace TelvoZo.Fensanor.Data
                         string matType = (string)reader["Type"];
                         switch (matType)
                         {
-                            case "NS": mat.Type = MaterialType.Nonalloyed; break;
-                            case "SS": mat.Type = MaterialType.StainlessSteel; break;
-                            case "PL": mat.Type = MaterialType.Plastic; break;
+                            case "NS": mat.MaterialType = MaterialType.NormalSteel; break;
+                            case "SS": mat.MaterialType = MaterialType.StainlessSteel; break;
+                            case "PL": mat.MaterialType = MaterialType.Plastic; break;
                             default: throw new DataException($"Invalid material type specification \"{matType}\"");
                         }
-                        mat.ModElasticity = DataRecordExtensions.GetDoubleOrNaN(reader, "ModElasticity", double.NaN);
-                        mat.UltTensileStrength = DataRecordExtensions.GetDoubleOrNaN(reader, "UltTensileStrength", double.NaN);
+                        mat.ModulusOfElasticity = DataRecordExtensions.GetDoubleOrNaN(reader, "ModElasticity", double.NaN);
+                        mat.UltimateTensileStrength = DataRecordExtensions.GetDoubleOrNaN(reader, "UltTensileStrength", double.NaN);
                         mat.YieldStrength = DataRecordExtensions.GetDoubleOrNaN(reader, "YieldStrength", double.NaN);
                     }
                 }

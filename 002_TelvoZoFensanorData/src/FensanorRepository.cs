@@ -69,7 +69,7 @@ namespace TelvoZo.Fensanor.Data
                 using (OleDbDataReader dbReader = (OleDbDataReader)dbCountryCommand.ExecuteReader())
                 {
                     // Ausgelesene Kombinationen hinzufügen
-                    if (dbReader.Read())
+                    while (dbReader.Read())
                     {
                         Country country = GetCountry(dbReader.GetIntOrDefault("CountryID", -1));
 
@@ -125,11 +125,11 @@ namespace TelvoZo.Fensanor.Data
                     if (dbReader.Read())
                     {
                         result = new AnchorBody();
-                        result.ID = dbReader.GetIntOrDefault("ID", -1);
-                        result.SetMaterial(GetMaterial(dbReader.GetIntOrDefault("MaterialID", -1)));
-                        result.SetBarDiameter(dbReader.GetDoubleOrNaN("BarDiameter", double.NaN));
-                        result.SetEmbedmentLength(dbReader.GetDoubleOrNaN("EmbedmentLength", double.NaN));
-                        result.SetSupportWidth(dbReader.GetDoubleOrNaN("SupportWidth", double.NaN));
+                        result.Id = dbReader.GetIntOrDefault("ID", -1);
+                        result.Material = GetMaterial(dbReader.GetIntOrDefault("MaterialID", -1));
+                        result.BarDiameter = dbReader.GetDoubleOrNaN("BarDiameter", double.NaN);
+                        result.EmbedmentLength = dbReader.GetDoubleOrNaN("EmbedmentLength", double.NaN);
+                        result.SupportWidth = dbReader.GetDoubleOrNaN("SupportWidth", double.NaN);
                     }
 
                     // im Fehlerfall null zurückliefern
@@ -174,11 +174,11 @@ namespace TelvoZo.Fensanor.Data
                     if (dbReader.Read())
                     {
                         result = new ConcreteClass();
-                        result.ID = dbReader.GetIntOrDefault("ID", -1);
+                        result.Id = dbReader.GetIntOrDefault("ID", -1);
                         result.Name = dbReader.GetStringOrDefault("Name");
-                        result.SetMeanCylinderCompStrength(dbReader.GetDoubleOrNaN("MeanCylinderCompStrength", double.NaN));
-                        result.SetCharCylinderCompStrength(dbReader.GetDoubleOrNaN("CharCylinderCompStrength", double.NaN));
-                        result.SetModElasticity (dbReader.GetDoubleOrNaN("ModElasticity", double.NaN));
+                        result.MeanCylinderCompressiveStrength = dbReader.GetDoubleOrNaN("MeanCylinderCompStrength", double.NaN);
+                        result.CharCylinderCompressiveStrength = dbReader.GetDoubleOrNaN("CharCylinderCompStrength", double.NaN);
+                        result.ModulusOfElasticity = dbReader.GetDoubleOrNaN("ModElasticity", double.NaN);
                     }
 
                     // im Fehlerfall null zurückliefern

@@ -27,24 +27,24 @@ namespace TelvoZo.Fensanor.Data
           {
             result = new Country()
             {
-              MaterialSafetyFactorConcrete = rdrCountry.GetDoubleOrNaN("MaterialSafetyFactorConcrete", double.NaN),
-              MaterialSafetyFactorReinforcement = rdrCountry.GetDoubleOrNaN("MaterialSafetyFactorReinforcement", double.NaN),
-              MaterialSafetyFactorSteel = rdrCountry.GetDoubleOrNaN("MaterialSafetyFactorSteel", double.NaN),
-              ID = rdrCountry.GetIntOrDefault("ID", -1),
+              DefaultMaterialSafetyFactorConcrete = rdrCountry.GetDoubleOrNaN("MaterialSafetyFactorConcrete", double.NaN),
+              DefaultMaterialSafetyFactorReinforcement = rdrCountry.GetDoubleOrNaN("MaterialSafetyFactorReinforcement", double.NaN),
+              DefaultMaterialSafetyFactorSteel = rdrCountry.GetDoubleOrNaN("MaterialSafetyFactorSteel", double.NaN),
+              Id = rdrCountry.GetIntOrDefault("ID", -1),
               Name = rdrCountry.GetStringOrDefault("Name"),
-              CompStrutStressStateFactor = rdrCountry.GetDoubleOrNaN("CompStrutStressStateFactor", double.NaN),
-              SafetyFactorPermLoad = rdrCountry.GetDoubleOrNaN("SafetyFactorPermLoad", double.NaN),
-              ReductionFactorPermLoad = rdrCountry.GetDoubleOrNaN("ReductionFactorPermLoad", double.NaN),
-              SafetyFactorVarLoad = rdrCountry.GetDoubleOrNaN("SafetyFactorVarLoad", double.NaN),
-              ReductionFactorVarLoad = rdrCountry.GetDoubleOrNaN("ReductionFactorVarLoad", double.NaN),
-              ShearCrackRedFactor = rdrCountry.GetDoubleOrNaN("ShearCrackRedFactor", double.NaN),
-              ShearCapacityReductionFactor = rdrCountry.GetDoubleOrNaN("ShearCapacityReductionFactor", double.NaN),
-              MaxLongReinfPercentage = rdrCountry.GetDoubleOrNaN("MaxLongReinfPercentage", double.NaN),
+              CompressiveStrutStressStateFactor = rdrCountry.GetDoubleOrNaN("CompStrutStressStateFactor", double.NaN),
+              DefaultSafetyFactorPermLoad = rdrCountry.GetDoubleOrNaN("SafetyFactorPermLoad", double.NaN),
+              DefaultReductionFactorPermLoad = rdrCountry.GetDoubleOrNaN("ReductionFactorPermLoad", double.NaN),
+              DefaultSafetyFactorVarLoad = rdrCountry.GetDoubleOrNaN("SafetyFactorVarLoad", double.NaN),
+              DefaultReductionFactorVarLoad = rdrCountry.GetDoubleOrNaN("ReductionFactorVarLoad", double.NaN),
+              ShearCrackReductionFactor = rdrCountry.GetDoubleOrNaN("ShearCrackRedFactor", double.NaN),
+              DefaultShearCapacityReductionFactor = rdrCountry.GetDoubleOrNaN("ShearCapacityReductionFactor", double.NaN),
+              MaxReinforcementPercentagePunching = rdrCountry.GetDoubleOrNaN("MaxLongReinfPercentage", double.NaN),
               ReductionFactorConcreteMaterial = rdrCountry.GetDoubleOrNaN("ReductionFactorConcreteMaterial", double.NaN),
               BetaFactorPunchingOuterSupport = rdrCountry.GetDoubleOrNaN("BetaFactorPunchingOuterSupport", double.NaN),
               BetaFactorPunchingInnerSupport = rdrCountry.GetDoubleOrNaN("BetaFactorPunchingInnerSupport", double.NaN),
-              ReinfBarDiameterFactorLe32 = rdrCountry.GetDoubleOrNaN("ReinfBarDiameterFactorLe32", double.NaN),
-              ReinforcementMaterial = GetMaterial(rdrCountry.GetIntOrDefault("ReinforcementMaterial", -1)),
+              ReinforcementBarDiameterFactorLe32 = rdrCountry.GetDoubleOrNaN("ReinfBarDiameterFactorLe32", double.NaN),
+              DefaultReinforcementMaterial = GetMaterial(rdrCountry.GetIntOrDefault("ReinforcementMaterial", -1)),
               MfoCompanyName = rdrCountry.GetStringOrDefault("MfoCompanyName"),
               MfoContactPerson = rdrCountry.GetStringOrDefault("MfoContactPerson"),
               MfoStreet = rdrCountry.GetStringOrDefault("MfoStreet"),
@@ -54,18 +54,18 @@ namespace TelvoZo.Fensanor.Data
               MfoPhoneNumber = rdrCountry.GetStringOrDefault("MfoPhoneNumber"),
               MfoFaxNumber = rdrCountry.GetStringOrDefault("MfoFaxNumber"),
               MfoEmail = rdrCountry.GetStringOrDefault("MfoEmail"),
-              HomepageURL = rdrCountry.GetStringOrDefault("HomepageURL"),
-              TenderTextsURL = rdrCountry.GetStringOrDefault("TenderTextsURL"),
-              TechDocsURL = rdrCountry.GetStringOrDefault("TechDocsURL"),
-              CharLongReinfShearResistanceConst = rdrCountry.GetDoubleOrNaN("CharLongReinfShearResistanceConst", double.NaN),
+              HomepageUrl = rdrCountry.GetStringOrDefault("HomepageURL"),
+              TenderTextsUrl = rdrCountry.GetStringOrDefault("TenderTextsURL"),
+              TechDocsUrl = rdrCountry.GetStringOrDefault("TechDocsURL"),
+              CharLongitudinalReinforcementShearResistanceConst = rdrCountry.GetDoubleOrNaN("CharLongReinfShearResistanceConst", double.NaN),
               CharPunchingResistanceConst = rdrCountry.GetDoubleOrNaN("CharPunchingResistanceConst", double.NaN),
-              FrictionFactorCoLongitudinal = rdrCountry.GetDoubleOrNaN("FrictionFactorCoLongitudinal", double.NaN),
-              FrictionFactorStLongitudinal = rdrCountry.GetDoubleOrNaN("FrictionFactorStLongitudinal", double.NaN),
-              FrictionFactorCoLateral = rdrCountry.GetDoubleOrNaN("FrictionFactorCoLateral", double.NaN),
-              FrictionFactorStLateral = rdrCountry.GetDoubleOrNaN("FrictionFactorStLateral", double.NaN),
+              FrictionFactorConcreteLongitudinal = rdrCountry.GetDoubleOrNaN("FrictionFactorCoLongitudinal", double.NaN),
+              FrictionFactorSteelLongitudinal = rdrCountry.GetDoubleOrNaN("FrictionFactorStLongitudinal", double.NaN),
+              FrictionFactorConcreteLateral = rdrCountry.GetDoubleOrNaN("FrictionFactorCoLateral", double.NaN),
+              FrictionFactorSteelLateral = rdrCountry.GetDoubleOrNaN("FrictionFactorStLateral", double.NaN),
               BondConditionFactorGood = rdrCountry.GetDoubleOrNaN("BondConditionFactorGood", double.NaN),
               BondConditionFactorPoor = rdrCountry.GetDoubleOrNaN("BondConditionFactorPoor", double.NaN),
-              CompStrutAngle = rdrCountry.GetDoubleOrNaN("CompStrutAngle", double.NaN),
+              CompressiveStrutAngle = rdrCountry.GetDoubleOrNaN("CompStrutAngle", double.NaN),
               MinShearResistanceFactor = rdrCountry.GetDoubleOrNaN("MinShearResistanceFactor", double.NaN),
               IsoCountryCode = rdrCountry.GetStringOrDefault("IsoCountryCode")
             };
@@ -83,7 +83,7 @@ namespace TelvoZo.Fensanor.Data
           using (OleDbDataReader rdrReinfDiameters = (OleDbDataReader)cmdReinfDiameters.ExecuteReader())
           {
             while (rdrReinfDiameters.Read())
-              result.AvailableReinforcementDiameters.Add(rdrReinfDiameters.GetDoubleOrNaN("Diameter", double.NaN));
+              result.AddAvailableReinforcementDiameter(rdrReinfDiameters.GetDoubleOrNaN("Diameter", double.NaN));
           }
         }
         using (OleDbCommand cmdConcreteClasses = (OleDbCommand)dbConnection.CreateCommand())
@@ -93,7 +93,7 @@ namespace TelvoZo.Fensanor.Data
           using (OleDbDataReader rdrConcreteClasses = (OleDbDataReader)cmdConcreteClasses.ExecuteReader())
           {
             while (rdrConcreteClasses.Read())
-              result.AvailableConcreteClasses.Add(GetConcreteClass(rdrConcreteClasses.GetIntOrDefault("ConcreteClassID", -1)));
+              result.AddAvailableConcreteClass(GetConcreteClass(rdrConcreteClasses.GetIntOrDefault("ConcreteClassID", -1)));
           }
         }
         
@@ -120,7 +120,7 @@ namespace TelvoZo.Fensanor.Data
           {
             result = new FensanorDndElement()
             {
-              ID = rdrDndElement.GetIntOrDefault("ID", -1),
+              Id = rdrDndElement.GetIntOrDefault("ID", -1),
               Name = rdrDndElement.GetStringOrDefault("Name"),
               MinSlabThickness = rdrDndElement.GetDoubleOrNaN("MinSlabThickness", double.NaN),
               RearMetalSheetLength = rdrDndElement.GetDoubleOrNaN("RearMetalSheetLength", double.NaN),
@@ -130,7 +130,7 @@ namespace TelvoZo.Fensanor.Data
               RearMetalSheetThickness = rdrDndElement.GetDoubleOrNaN("RearMetalSheetThickness", double.NaN),
               DowelCoreDiameter = rdrDndElement.GetDoubleOrNaN("DowelCoreDiameter", double.NaN),
               DowelDiameter = rdrDndElement.GetDoubleOrNaN("DowelDiameter", double.NaN),
-              SuspendedReinfDistance = rdrDndElement.GetDoubleOrNaN("SuspendedReinfDistance", double.NaN),
+              SuspendedReinforcementDistance = rdrDndElement.GetDoubleOrNaN("SuspendedReinfDistance", double.NaN),
               UnitPrice = rdrDndElement.GetDecimalOrDefault("UnitPrice", decimal.Zero)
             };
             LoadJointWidthRangeData(dbConnection, rdrDndElement.GetIntOrDefault("JointWidthRangeID", -1), result);
@@ -150,8 +150,8 @@ namespace TelvoZo.Fensanor.Data
             while (rdrDesignValues.Read())
             {
               var jointWidth = rdrDesignValues.GetDoubleOrNaN("JointWidth", double.NaN);
-              result.SetDesignValueSteelAmplitude(jointWidth, rdrDesignValues.GetDoubleOrNaN("ShearForceAmplitudeSteel", double.NaN));
-              result.SetDesignValueSteelBearingCapacity(jointWidth, rdrDesignValues.GetDoubleOrNaN("ShearForceBearingCapacitySteel", double.NaN));
+              result.SetShearForceAmplitudeSteel(jointWidth, rdrDesignValues.GetDoubleOrNaN("ShearForceAmplitudeSteel", double.NaN));
+              result.SetShearForceBearingCapacitySteel(jointWidth, rdrDesignValues.GetDoubleOrNaN("ShearForceBearingCapacitySteel", double.NaN));
             }
           }
         }
@@ -164,7 +164,7 @@ namespace TelvoZo.Fensanor.Data
           {
             while (rdrCountries.Read())
             {
-              result.AddCountryName(GetCountry(rdrCountries.GetIntOrDefault("CountryID", -1)), rdrCountries.GetStringOrDefault("CountrySpecificName"));
+              result.AddCountry(GetCountry(rdrCountries.GetIntOrDefault("CountryID", -1)), rdrCountries.GetStringOrDefault("CountrySpecificName"));
             }
           }
         }

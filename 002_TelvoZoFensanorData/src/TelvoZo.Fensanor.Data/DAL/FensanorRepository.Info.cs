@@ -29,7 +29,7 @@ namespace TelvoZo.Fensanor.Data
                 {
                     if(cachingEnabled)
                     {
-                        cache.Put(retVal.GetId(), retVal);
+                        cache.Put(retVal.Id, retVal);
                     }
                 }
 
@@ -61,7 +61,7 @@ namespace TelvoZo.Fensanor.Data
                 {
                     if(cachingEnabled)
                     {
-                        cache.Put(retVal.GetId(), retVal);
+                        cache.Put(retVal.Id, retVal);
                     }
                 }
 
@@ -93,7 +93,7 @@ namespace TelvoZo.Fensanor.Data
                 {
                     if(cachingEnabled)
                     {
-                        cache.Put(retVal.GetId(), retVal);
+                        cache.Put(retVal.Id, retVal);
                     }
                 }
 
@@ -125,7 +125,7 @@ namespace TelvoZo.Fensanor.Data
                 {
                     if(cachingEnabled)
                     {
-                        cache.Put(retVal.GetId(), retVal);
+                        cache.Put(retVal.Id, retVal);
                     }
                 }
 
@@ -157,7 +157,7 @@ namespace TelvoZo.Fensanor.Data
                 {
                     if(cachingEnabled)
                     {
-                        cache.Put(retVal.GetId(), retVal);
+                        cache.Put(retVal.Id, retVal);
                     }
                 }
 
@@ -189,7 +189,7 @@ namespace TelvoZo.Fensanor.Data
                 {
                     if(cachingEnabled)
                     {
-                        cache.Put(retVal.GetId(), retVal);
+                        cache.Put(retVal.Id, retVal);
                     }
                 }
 
@@ -221,7 +221,7 @@ namespace TelvoZo.Fensanor.Data
                 {
                     if(cachingEnabled)
                     {
-                        cache.Put(retVal.GetId(), retVal);
+                        cache.Put(retVal.Id, retVal);
                     }
                 }
 
@@ -253,7 +253,7 @@ namespace TelvoZo.Fensanor.Data
                 {
                     if(cachingEnabled)
                     {
-                        cache.Put(retVal.GetId(), retVal);
+                        cache.Put(retVal.Id, retVal);
                     }
                 }
 
@@ -287,17 +287,17 @@ namespace TelvoZo.Fensanor.Data
                     {
                         retVal = new AcousticBox();
 
-                        retVal.SetMinSlabThicknessExcentric(DataRecordExtensions.GetDoubleOrNaN(reader, "MinSlabThicknessExc", double.NaN));
-                        retVal.SetAllowsUpliftForces(DataRecordExtensions.GetBoolOrDefault(reader, "AllowsUpliftForces", false));
-                        retVal.SetBearingCapacityElastomer(DataRecordExtensions.GetDoubleOrNaN(reader, "BearingCapacityElastomer", double.NaN));
-                        retVal.SetId(DataRecordExtensions.GetIntOrDefault(reader, "ID", -1));
-                        retVal.SetMinDistance(DataRecordExtensions.GetDoubleOrNaN(reader, "MinDistance", double.NaN));
-                        retVal.SetMinEdgeDistance(DataRecordExtensions.GetDoubleOrNaN(reader, "MinEdgeDistance", double.NaN));
-                        retVal.SetMinSlabThickness(DataRecordExtensions.GetDoubleOrNaN(reader, "MinSlabThickness", double.NaN));
-                        retVal.SetLength(DataRecordExtensions.GetDoubleOrNaN(reader, "Length", double.NaN));
-                        retVal.SetName(reader.ReadSafe("Name"));
-                        retVal.SetSuspendedReinfDistance(DataRecordExtensions.GetDoubleOrNaN(reader, "SuspendedReinfDistance", double.NaN));
-                        retVal.SetSupportLength(DataRecordExtensions.GetDoubleOrNaN(reader, "SupportLength", double.NaN));
+                        retVal.MinSlabThicknessExcentric = DataRecordExtensions.GetDoubleOrNaN(reader, "MinSlabThicknessExc", double.NaN);
+                        retVal.AllowsUpliftForces = DataRecordExtensions.GetBoolOrDefault(reader, "AllowsUpliftForces", false);
+                        retVal.BearingCapacityElastomer = DataRecordExtensions.GetDoubleOrNaN(reader, "BearingCapacityElastomer", double.NaN);
+                        retVal.Id = DataRecordExtensions.GetIntOrDefault(reader, "ID", -1);
+                        retVal.MinDistance = DataRecordExtensions.GetDoubleOrNaN(reader, "MinDistance", double.NaN);
+                        retVal.MinEdgeDistance = DataRecordExtensions.GetDoubleOrNaN(reader, "MinEdgeDistance", double.NaN);
+                        retVal.MinSlabThickness = DataRecordExtensions.GetDoubleOrNaN(reader, "MinSlabThickness", double.NaN);
+                        retVal.Length = DataRecordExtensions.GetDoubleOrNaN(reader, "Length", double.NaN);
+                        retVal.Name = reader.GetStringOrDefault("Name");
+                        retVal.SuspendedReinforcementDistance = DataRecordExtensions.GetDoubleOrNaN(reader, "SuspendedReinfDistance", double.NaN);
+                        retVal.SupportLength = DataRecordExtensions.GetDoubleOrNaN(reader, "SupportLength", double.NaN);
                     }
                 }
             }

@@ -37,7 +37,7 @@ namespace TelvoZo.Fensanor.Data
                 this.cachingEnabled = value;
                 if (!value)
                 {
-                    this.ResetBoxedValue(this.cache);
+                    this.cache.Clear();
                 }
             }
         }
@@ -54,7 +54,7 @@ namespace TelvoZo.Fensanor.Data
                 if (this.databasePath != value)
                 {
                     this.databasePath = value;
-                    this.ResetBoxedValue(this.cache);
+                    this.cache.Clear();
                 }
             }
         }
@@ -99,6 +99,7 @@ namespace TelvoZo.Fensanor.Data
             this.databasePath = dataBasePath;
             this.dbPassword = dataBasePassword;
             this.cache = new TypedCache<int>();
+            this.cachingEnabled = true;
         }
 
         public IEnumerable<FensanorElement> FindFensanorElements(
@@ -148,7 +149,7 @@ namespace TelvoZo.Fensanor.Data
                         while (reader.Read())
                         {
                             var id = DataRecordExtensions.GetIntOrDefault(reader, "ID", -1);
-                            if (this.cache.IsCached<ConcreteClass>(id))
+                            if (this.cache.Contains<ConcreteClass>(id))
                             {
                                 concreteClases.Add(this.cache.Retrieve<ConcreteClass>(id));
                                 continue;
@@ -186,7 +187,7 @@ namespace TelvoZo.Fensanor.Data
                         while (reader.Read())
                         {
                             var id = DataRecordExtensions.GetIntOrDefault(reader, "ID", -1);
-                            if (this.cache.IsCached<Country>(id))
+                            if (this.cache.Contains<Country>(id))
                             {
                                 countries.Add(this.cache.Retrieve<Country>(id));
                                 continue;
@@ -224,7 +225,7 @@ namespace TelvoZo.Fensanor.Data
                         while (reader.Read())
                         {
                             var id = DataRecordExtensions.GetIntOrDefault(reader, "ID", -1);
-                            if (this.cache.IsCached<FensanorDndElement>(id))
+                            if (this.cache.Contains<FensanorDndElement>(id))
                             {
                                 fensanorDndElements.Add(this.cache.Retrieve<FensanorDndElement>(id));
                                 continue;
@@ -262,7 +263,7 @@ namespace TelvoZo.Fensanor.Data
                         while (reader.Read())
                         {
                             var id = DataRecordExtensions.GetIntOrDefault(reader, "ID", -1);
-                            if (this.cache.IsCached<FensanorElement>(id))
+                            if (this.cache.Contains<FensanorElement>(id))
                             {
                                 fensanorElements.Add(this.cache.Retrieve<FensanorElement>(id));
                                 continue;
@@ -300,7 +301,7 @@ namespace TelvoZo.Fensanor.Data
                         while (reader.Read())
                         {
                             var id = DataRecordExtensions.GetIntOrDefault(reader, "ID", -1);
-                            if (this.cache.IsCached<EgcodubelElement>(id))
+                            if (this.cache.Contains<EgcodubelElement>(id))
                             {
                                 egcodubelElements.Add(this.cache.Retrieve<EgcodubelElement>(id));
                                 continue;
@@ -338,7 +339,7 @@ namespace TelvoZo.Fensanor.Data
                         while (reader.Read())
                         {
                             var id = DataRecordExtensions.GetIntOrDefault(reader, "ID", -1);
-                            if (this.cache.IsCached<SollabexElement>(id))
+                            if (this.cache.Contains<SollabexElement>(id))
                             {
                                 sollabexElements.Add(this.cache.Retrieve<SollabexElement>(id));
                                 continue;
@@ -376,7 +377,7 @@ namespace TelvoZo.Fensanor.Data
                         while (reader.Read())
                         {
                             var id = DataRecordExtensions.GetIntOrDefault(reader, "ID", -1);
-                            if (this.cache.IsCached<SollabexLightElement>(id))
+                            if (this.cache.Contains<SollabexLightElement>(id))
                             {
                                 sollabexLightElements.Add(this.cache.Retrieve<SollabexLightElement>(id));
                                 continue;
@@ -414,7 +415,7 @@ namespace TelvoZo.Fensanor.Data
                         while (reader.Read())
                         {
                             var id = DataRecordExtensions.GetIntOrDefault(reader, "ID", -1);
-                            if (this.cache.IsCached<Material>(id))
+                            if (this.cache.Contains<Material>(id))
                             {
                                 materials.Add(this.cache.Retrieve<Material>(id));
                                 continue;
@@ -437,7 +438,7 @@ namespace TelvoZo.Fensanor.Data
 
         public ConcreteClass GetConcreteClass(int id)
         {
-            if (this.cache.IsCached<ConcreteClass>(id))
+            if (this.cache.Contains<ConcreteClass>(id))
             {
                 return this.cache.Retrieve<ConcreteClass>(id);
             }
@@ -456,7 +457,7 @@ namespace TelvoZo.Fensanor.Data
 
         public Country GetCountry(int id)
         {
-            if (this.cache.IsCached<Country>(id))
+            if (this.cache.Contains<Country>(id))
             {
                 return this.cache.Retrieve<Country>(id);
             }
@@ -475,7 +476,7 @@ namespace TelvoZo.Fensanor.Data
 
         public FensanorDndElement GetFensanorDndElement(int id)
         {
-            if (this.cache.IsCached<FensanorDndElement>(id))
+            if (this.cache.Contains<FensanorDndElement>(id))
             {
                 return this.cache.Retrieve<FensanorDndElement>(id);
             }

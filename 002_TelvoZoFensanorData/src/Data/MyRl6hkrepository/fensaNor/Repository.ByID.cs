@@ -27,14 +27,14 @@ namespace TelvoZo.Fensanor.Data
                     {
                         element = new FensanorElement()
                         {
-                            ID = reader.GetIntOrDefault("ID", -1),
-                            Name = reader.GetString("Name"),
+                            Id = reader.GetIntOrDefault("ID", -1),
+                            Name = reader.GetStringOrDefault("Name"),
                             MaxSlabThickness = reader.GetDoubleOrNaN("MaxSlabThickness", double.NaN),
                             SleeveEmbedmentLength = reader.GetDoubleOrNaN("SleeveEmbedmentLength", double.NaN),
                             AllowsLateralMovement = reader.GetBoolOrDefault("AllowsLateralMovement", false),
                             AnchorBody = GetAnchorBody(reader.GetIntOrDefault("AnchorBodyID", -1)),
-                            SuspendedReinfMinDiameter = reader.GetDoubleOrNaN("SuspendedReinfMinDiameter", double.NaN),
-                            SuspendedReinfMinCount = reader.GetUIntOrDefault("SuspendedReinfMinCount", 0),
+                            SuspendedReinforcementMinDiameter = reader.GetDoubleOrNaN("SuspendedReinfMinDiameter", double.NaN),
+                            SuspendedReinforcementMinCount = reader.GetUIntOrDefault("SuspendedReinfMinCount", 0),
                             MinWallThickness = reader.GetDoubleOrNaN("MinWallThickness", double.NaN),
                             DowelDiameter = reader.GetDoubleOrNaN("DowelDiameter", double.NaN),
                             MinSlabThickness = reader.GetDoubleOrNaN("MinSlabThickness", double.NaN),
@@ -45,11 +45,11 @@ namespace TelvoZo.Fensanor.Data
                             CoatingMaterial = GetMaterial(reader.GetIntOrDefault("CoatingMaterialID", -1)),
                             CoreMaterial = GetMaterial(reader.GetIntOrDefault("CoreMaterialID", -1)),
                             MinSlabThicknessOmitCapReinf = reader.GetDoubleOrNaN("MinSlabThicknessOmitCapReinf", double.NaN),
-                            SuspendedReinfMaxDistance = reader.GetDoubleOrNaN("SuspendedReinfMaxDistance", double.NaN),
-                            MinEdgeDistanceOrtho = reader.GetDoubleOrNaN("MinEdgeDistanceOrtho", double.NaN),
+                            SuspendedReinforcementMaxDistance = reader.GetDoubleOrNaN("SuspendedReinfMaxDistance", double.NaN),
+                            MinEdgeDistanceOrthogonal = reader.GetDoubleOrNaN("MinEdgeDistanceOrtho", double.NaN),
                             MinEdgeDistance = reader.GetDoubleOrNaN("MinEdgeDistance", double.NaN),
                             DowelEmbedmentLength = reader.GetDoubleOrNaN("DowelEmbedmentLength", double.NaN),
-                            UnitPrice = reader.GetDecimal("UnitPrice", decimal.Zero)
+                            UnitPrice = reader.GetDecimalOrDefault("UnitPrice", decimal.Zero)
                         };
                         LoadJointWidthRangeData(dbConnection, reader.GetIntOrDefault("JointWidthRangeID", -1), element);
                     }
@@ -69,9 +69,9 @@ namespace TelvoZo.Fensanor.Data
                 {
                     while (reader.Read())
                     {
-                        element.NamesByCountry.Add(
+                        element.AddCountry(
                             GetCountry(reader.GetIntOrDefault("CountryID", -1)),
-                            reader.GetString("CountrySpecificName"));
+                            reader.GetStringOrDefault("CountrySpecificName"));
                     }
                 }
             }
@@ -97,22 +97,22 @@ namespace TelvoZo.Fensanor.Data
                     {
                         element = new EgcodubelElement()
                         {
-                            ID = reader.GetIntOrDefault("ComID", -1),
-                            Name = reader.GetString("Name"),
+                            Id = reader.GetIntOrDefault("ComID", -1),
+                            Name = reader.GetStringOrDefault("Name"),
                             MinSlabThickness = reader.GetDoubleOrNaN("MinSlabThickness", double.NaN),
-                            SuspendedReinfDistance = reader.GetDoubleOrNaN("SuspendedReinfDistance", double.NaN),
+                            SuspendedReinforcementDistance = reader.GetDoubleOrNaN("SuspendedReinfDistance", double.NaN),
                             SpallingFactor = reader.GetDoubleOrNaN("SpallingFactor", double.NaN),
                             MinDowelDistance = reader.GetDoubleOrNaN("MinDowelDistance", double.NaN),
                             SleeveLength = reader.GetDoubleOrNaN("SleeveLength", double.NaN),
-                            EgcodubelSleeve = GetEgcodubelSleeve(reader.GetIntOrDefault("EgcodubelSleeveID", -1)),
+                            Sleeve = GetEgcodubelSleeve(reader.GetIntOrDefault("EgcodubelSleeveID", -1)),
                             CoatingMaterial = GetMaterial(reader.GetIntOrDefault("CoatingMaterialID", -1)),
-                            DowelLength = reader.GetDoubleOrNaN("DowelLength", double.NaN),
+                            Length = reader.GetDoubleOrNaN("DowelLength", double.NaN),
 
-                            DubelID = reader.GetIntOrDefault("DubelID", -1),
-                            UnitPrice = reader.GetDecimal("UnitPrice", decimal.Zero),
-                            DowelDiameter = reader.GetDoubleOrNaN("DowelDiameter", double.NaN),
+                            DubelId = reader.GetIntOrDefault("DubelID", -1),
+                            UnitPrice = reader.GetDecimalOrDefault("UnitPrice", decimal.Zero),
+                            Diameter = reader.GetDoubleOrNaN("DowelDiameter", double.NaN),
                             CoreMaterial = GetMaterial(reader.GetIntOrDefault("CoreMaterialID", -1)),
-                            DowelCoreDiameter = reader.GetDoubleOrNaN("DowelCoreDiameter", double.NaN)
+                            CoreDiameter = reader.GetDoubleOrNaN("DowelCoreDiameter", double.NaN)
                         };
                         LoadJointWidthRangeData(dbConnection, reader.GetIntOrDefault("JointWidthRangeID", -1), element);
                     }
@@ -127,14 +127,14 @@ namespace TelvoZo.Fensanor.Data
             using (OleDbCommand command = (OleDbCommand)dbConnection.CreateCommand())
             {
                 command.CommandText = "SELECT * FROM Egcodubel_Country WHERE EgcodubelID = @Id";
-                command.Parameters.AddWithValue("@ID", element.DubelID);
+                command.Parameters.AddWithValue("@ID", element.DubelId);
                 using (OleDbDataReader reader = (OleDbDataReader)command.ExecuteReader())
                 {
                     while (reader.Read())
                     {
-                        element.NamesByCountry.Add(
+                        element.AddCountry(
                             GetCountry(reader.GetIntOrDefault("CountryID", -1)),
-                            reader.GetString("CountrySpecificName"));
+                            reader.GetStringOrDefault("CountrySpecificName"));
                     }
                 }
             }
@@ -159,8 +159,8 @@ namespace TelvoZo.Fensanor.Data
                     {
                         element = new EgcodubelSleeve()
                         {
-                            ID = reader.GetIntOrDefault("ID", -1),
-                            Name = reader.GetString("Name"),
+                            Id = reader.GetIntOrDefault("ID", -1),
+                            Name = reader.GetStringOrDefault("Name"),
                             AllowsLateralMovement = reader.GetBoolOrDefault("AllowsLateralMovement", false),
                             Material = GetMaterial(reader.GetIntOrDefault("MaterialID", -1))
                         };
@@ -181,9 +181,9 @@ namespace TelvoZo.Fensanor.Data
                 {
                     while (reader.Read())
                     {
-                        element.NamesByCountry.Add(
+                        element.AddCountry(
                             GetCountry(reader.GetIntOrDefault("CountryID", -1)),
-                            reader.GetString("CountrySpecificName"));
+                            reader.GetStringOrDefault("CountrySpecificName"));
                     }
                 }
             }

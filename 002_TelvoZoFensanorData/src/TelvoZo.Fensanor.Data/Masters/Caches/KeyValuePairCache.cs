@@ -8,7 +8,7 @@ namespace Caching
     /// </summary>
     internal class TypedCache<K>
     {
-        private Dictionary<Type, Dictionary<K, object>> mainCache;
+        private Dictionary<Type, Dictionary<K, object>> mainCache = new Dictionary<Type, Dictionary<K, object>>();
         
         public void Put<V>(K key, V value) where V : class
         {

@@ -100,7 +100,7 @@ namespace DbReaderHelpers
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string GetStringOrDefault(this object record, object columnName, object defaultValue)
+        public static string GetStringOrDefault(this object record, object columnName, object defaultValue = null)
         {
             var ordinal = GetColumnOrdinal(record, columnName);
 
