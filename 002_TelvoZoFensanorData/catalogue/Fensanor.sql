@@ -1,7 +1,8 @@
 -- Catalogue of the dowel system elements, countries and materials that FensanorRepository reads.
 -- The build makes the database file Fensanor.mdb from this text (sqlite3 Fensanor.mdb < Fensanor.sql).
 -- Lengths in mm, strengths and moduli in N/mm², forces in kN, angles in degrees, prices in EUR.
--- Country.IsoCountryCode 'AS' is Australia, as the program compares it.
+-- Country.IsoCountryCode 'AS' is Australia, as the program compares it. The Sollabex link tables hold '' for "no
+-- country-specific name": their reader takes CountrySpecificName as a plain string.
 
 CREATE TABLE Material (ID INTEGER PRIMARY KEY, Name TEXT, Type TEXT, ModElasticity DOUBLE, UltTensileStrength DOUBLE, YieldStrength DOUBLE);
 INSERT INTO Material VALUES
