@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using torronia.InfluenceLines;
 using TelvoZo.Fensanor.Entities;
-using torronia.Geometry;
 
 namespace TelvoZo.Fensanor.Calculation
 {

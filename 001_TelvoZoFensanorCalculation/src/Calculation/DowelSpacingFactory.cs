@@ -7,6 +7,7 @@ using torronia.InfluenceLines.Calc;
 using torronia.Nelin.Intf;
 using nItec = torronia.Nelin.Core;
 using TelvoZo.Fensanor.Entities;
+using ElementResult = TelvoZo.Fensanor.Entities.ElementResult;
 
 namespace TelvoZo.Fensanor.Calculation
 {
@@ -2511,6 +2512,12 @@ namespace TelvoZo.Fensanor.Calculation
 
         private partial class GapSegment : SpacingSegmentBase
         {
+        }
+
+        private enum DowelPointKind
+        {
+            Vertical,
+            Horizontal
         }
 
         private class DowelLayout

@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
-using TelvoZo.Fensanor.Calculation.Spacelink;
 using TelvoZo.Fensanor.Entities;
 using torronia.InfluenceLines;
-using torronia.Toolkit.Geometry.IO;
 using TelvoZo.Fensanor.Data;
 
 namespace TelvoZo.Fensanor.Calculation

@@ -1,7 +1,6 @@
 using TelvoZo.Fensanor.Entities;
 using System.Collections.Generic;
 using torronia.Nelin.Intf;
-using torronia.Nelin.Core;
 using torronia.Toolkit.Geometry;
 
 namespace TelvoZo.Fensanor.Calculation

@@ -1,7 +1,4 @@
 using torronia.Toolkit.Geometry;
-using TelvoZo.Fensanor.Entities.FM;
-using TelvoZo.Fensanor.Entities.FM.Projection;
-using TelvoZo.Fensanor.Entities.FM.OutlineRepresentation;
 using TelvoZo.Fensanor.Data;
 
 namespace TelvoZo.Fensanor.Calculation

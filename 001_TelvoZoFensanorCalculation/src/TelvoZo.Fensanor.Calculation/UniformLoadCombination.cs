@@ -1,7 +1,5 @@
-using Toolkit.Geometry;
 using TelvoZo.Fensanor.Data;
 using TelvoZo.Fensanor.Entities;
-using Nelin.Core;
 
 
 namespace TelvoZo.Fensanor.Calculation
