@@ -15,13 +15,13 @@ namespace TelvoZo.Fensanor.Services.ScopeChecks
             if (project == null) throw new ArgumentNullException(nameof(project));
             if (position == null) throw new ArgumentNullException(nameof(position));
 
-            if (position.DowelSystemType != DowelSystemType.VariableAdjustable &&
-                position.DowelSystemType != DowelSystemType.VariableFixed) yield break;
+            if (position.DowelSystemType != DowelSystemType.Sollabex &&
+                position.DowelSystemType != DowelSystemType.SollabexLight) yield break;
 
             foreach(var jointSection in position.ExpansionJoint.Sections)
             {
 
-                if (jointSection.DowelConnection == null || (jointSection.DowelConnection.MovementType == MovementType.OnlyLongitudinalMovement &&
+                if (jointSection.DowelConnection == null || (jointSection.DowelConnection.MovementType == MovementType.Longitudinal &&
                     !(jointSection.DowelConnection.LongitudinalMovement > 0))) continue;
 
                 var result = CreateResult();

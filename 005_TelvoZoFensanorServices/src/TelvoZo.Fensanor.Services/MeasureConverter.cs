@@ -36,12 +36,12 @@ namespace TelvoZo.Fensanor.Services
         /// <summary>
         /// Gets or sets the base unit for short length values. Default is 'millimeter' ('mm').
         /// </summary>
-        public LengthUnit ShortLengthBaseUnit { get; set; } = LengthUnit.Millimeter;
+        public LengthUnit ShortLengthBaseUnit { get; set; } = LengthUnit.Millimetre;
 
         /// <summary>
         /// Gets or sets the display unit for short length values. Default is 'millimeter' ('mm').
         /// </summary>
-        public LengthUnit ShortLengthDisplayUnit { get; set; } = LengthUnit.Millimeter;
+        public LengthUnit ShortLengthDisplayUnit { get; set; } = LengthUnit.Millimetre;
 
         /// <summary>
         /// Gets or sets the default number of fraction digits for short lengths. Default is 1.
@@ -52,12 +52,12 @@ namespace TelvoZo.Fensanor.Services
         /// <summary>
         /// Gets or sets the base unit for deflection values. Default is 'millimeter' ('mm').
         /// </summary>
-        public LengthUnit DeflectionBaseUnit { get; set; } = LengthUnit.Millimeter;
+        public LengthUnit DeflectionBaseUnit { get; set; } = LengthUnit.Millimetre;
 
         /// <summary>
         /// Gets or sets the display unit for deflection values. Default is 'millimeter' ('mm').
         /// </summary>
-        public LengthUnit DeflectionDisplayUnit { get; set; } = LengthUnit.Millimeter;
+        public LengthUnit DeflectionDisplayUnit { get; set; } = LengthUnit.Millimetre;
 
         /// <summary>
         /// Gets or sets the default number of fraction digits for deflections. Default is 2.

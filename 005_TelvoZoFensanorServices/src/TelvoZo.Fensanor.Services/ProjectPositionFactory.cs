@@ -17,7 +17,7 @@ namespace TelvoZo.Fensanor.Services
         /// <param name="country">The <see cref="Entities.Country"/> for which the project position should be generated.</param>
         public ProjectPositionFactory(IMaterialRepository materialRepository, Country country) {
             Country = country;
-            DefaultDowelSystemType = DowelSystemType.P15;
+            DefaultDowelSystemType = DowelSystemType.Fensanor;
             MaterialRepository = materialRepository; // may be null
         }
 

@@ -25,10 +25,10 @@ namespace TelvoZo.Fensanor.Services.ScopeChecks
             if (position == null)
                 throw new ArgumentNullException(nameof(position));
 
-            if (position.DowelSystemType != DowelSystemType.IndividualCustomProduct)
+            if (position.DowelSystemType != DowelSystemType.FensanorDnd)
                 yield break;
 
-            if (position.LoadType == LoadType.Equivalent)
+            if (position.LoadType == LoadType.Characteristic)
             {
                 ScopeCheckResult result = CreateResult();
                 result.SetParameter("ProjectPosition", position);

@@ -21,7 +21,7 @@ namespace TelvoZo.Fensanor.Services.ScopeChecks
                 if (connection == null)
                     continue;
 
-                if (connection.ConstantDowelElementSpacingType != ConstantDowelElementSpacingType.FixedSpacing)
+                if (connection.ConstantDowelElementSpacingType != ConstantDowelElementSpacingType.CustomFixedValue)
                     continue;
 
                 if (!(connection.CustomDowelElementSpacing >= section.Length))

@@ -2,5 +2,8 @@ using System;
 
 namespace TelvoZo.Fensanor.Services
 {
-    public class DataVersionException : Exception { }
+    public class DataVersionException : Exception
+    {
+        public DataVersionException(string message) : base(message) { }
+    }
 }

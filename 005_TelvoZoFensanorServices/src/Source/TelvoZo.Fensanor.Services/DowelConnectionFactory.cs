@@ -12,7 +12,7 @@ namespace TelvoZo.Fensanor.Services
                 ConcreteCoverBottom = 25,
                 ConcreteCoverSide = 30,
                 ConcreteCoverTop = 25,
-                ConstantDowelElementSpacingType = ConstantDowelElementSpacingType.Half,
+                ConstantDowelElementSpacingType = ConstantDowelElementSpacingType.SlabThicknessDependent,
                 CustomDowelElementSpacing = 10,
                 CustomReinforcementDiameterX = 0,
                 CustomReinforcementDiameterY = 0,
@@ -22,7 +22,7 @@ namespace TelvoZo.Fensanor.Services
                 IsDowelElementSpacingVariable = false,
                 LateralMovement = 0,
                 LongitudinalMovement = 0,
-                MovementType = MovementType.Fixed,
+                MovementType = MovementType.Longitudinal,
                 UseCustomReinforcementDiameter = false
             };
             return dowelConnection;

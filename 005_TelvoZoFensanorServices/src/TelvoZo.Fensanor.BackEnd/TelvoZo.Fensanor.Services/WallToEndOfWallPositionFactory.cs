@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 
+using TelvoZo.Fensanor.Data;
 using TelvoZo.Fensanor.Entities;
 
 using torronia.Toolkit.Geometry;
@@ -11,6 +12,8 @@ namespace TelvoZo.Fensanor.Services
 	public class WallToEndOfWallPositionFactory
 		: ProjectPositionFactory
 	{
+		public WallToEndOfWallPositionFactory(IMaterialRepository materialRepository, Country country) : base(materialRepository, country) { }
+
 		public Double DefaultWallThickness { get; set; }
 		public Double DefaultExpansionJointLength { get; set; }
 		public Double DefaultExpansionJointWidth { get; set; }
@@ -30,7 +33,7 @@ namespace TelvoZo.Fensanor.Services
 
 			position.IdenticalPositionsCount = 1;
 			position.IncludeInOrderList = true;
-			position.LoadType = LoadType.Static;
+			position.LoadType = LoadType.Characteristic;
 			position.MaterialSafetyFactorConcrete = Country.DefaultMaterialSafetyFactorConcrete;
 			position.MaterialSafetyFactorReinforcement = Country.DefaultMaterialSafetyFactorReinforcement;
 			position.MaterialSafetyFactorSteel = Country.DefaultMaterialSafetyFactorSteel;

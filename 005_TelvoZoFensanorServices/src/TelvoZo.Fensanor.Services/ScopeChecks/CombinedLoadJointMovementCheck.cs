@@ -46,7 +46,7 @@ namespace TelvoZo.Fensanor.Services.ScopeChecks
                 var hasNonHoriLoad = connection.Loads.Any(o => !(o is HorizontalLoad));
 
 
-                if (hasHoriLoad && hasNonHoriLoad && connection.MovementType != MovementType.BrokenDowel)
+                if (hasHoriLoad && hasNonHoriLoad && connection.MovementType != MovementType.LongitudinalAndLateral)
                 {
                     var result = CreateResult();
                     result.SetParameter(nameof(DowelConnection), connection);

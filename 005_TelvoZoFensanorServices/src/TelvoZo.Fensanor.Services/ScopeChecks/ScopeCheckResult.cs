@@ -33,6 +33,17 @@ namespace TelvoZo.Fensanor.Services.ScopeChecks
         }
 
         /// <summary>
+        ///     Initializes a new instance of the <see cref="ScopeCheckResult" /> class for the given check.
+        /// </summary>
+        /// <param name="scopeCheckId">The scope check ID.</param>
+        /// <param name="severity">The severity of the scope check violation.</param>
+        public ScopeCheckResult(string scopeCheckId, ScopeCheckSeverity severity) : this()
+        {
+            this.ScopeCheckId = scopeCheckId;
+            this.Severity = severity;
+        }
+
+        /// <summary>
         ///     Gets the scope check parameters.
         /// </summary>
         public ICollection<ScopeCheckParameter> Parameters

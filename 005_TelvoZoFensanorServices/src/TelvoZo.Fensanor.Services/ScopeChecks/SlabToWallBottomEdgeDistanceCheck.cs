@@ -52,7 +52,7 @@ namespace TelvoZo.Fensanor.Services.ScopeChecks
                 throw new ArgumentNullException("position");
             }
 
-            if (position.InstallationType == InstallationType.SlabToWall)
+            if (position.InstallationType == InstallationType.PlateToWall)
             {
                 var swPosition = position as SlabToWallPosition;
 

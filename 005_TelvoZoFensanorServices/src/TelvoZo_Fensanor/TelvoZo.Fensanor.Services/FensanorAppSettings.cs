@@ -443,16 +443,10 @@ namespace TelvoZo.Fensanor.Services
         {
             switch (unit)
             {
-                case AreaUnit.CentimeterSquared:
+                case AreaUnit.SqCentimetre:
                     return 0;
-                case AreaUnit.CentimeterSquaredPerMeter:
-                    return 2;
-                case AreaUnit.MillimeterSquared:
+                case AreaUnit.SqMillimetre:
                     return 1;
-                case AreaUnit.MillimeterSquaredPerMeter:
-                    return 3;
-                case AreaUnit.MillimeterSquaredPerSquareMillimeter:
-                    return 4;
                 default:
                     return 3;
             }
@@ -475,18 +469,10 @@ namespace TelvoZo.Fensanor.Services
         {
             switch (unit)
             {
-                case ForcePerLengthUnit.DecaNewtonPerDecameter:
-                    return 3;
-                case ForcePerLengthUnit.KilonewtonPerCentimeter:
-                    return 1;
-                case ForcePerLengthUnit.KilonewtonPerMeter:
+                case ForcePerLengthUnit.KilonewtonPerMetre:
                     return 2;
-                case ForcePerLengthUnit.KilonewtonPerMillimeter:
+                case ForcePerLengthUnit.KilonewtonPerMillimetre:
                     return 3;
-                case ForcePerLengthUnit.OnePerSecondSquared:
-                    return 1;
-                case ForcePerLengthUnit.SquareMeterPerSecond:
-                    return 1;
                 default:
                     return 3;
             }
@@ -509,14 +495,10 @@ namespace TelvoZo.Fensanor.Services
         {
             switch (unit)
             {
-                case ForceUnit.Kilogram:
-                    return 0;
                 case ForceUnit.KilogramForce:
                     return 1;
-                case ForceUnit.KiloNewton:
+                case ForceUnit.Kilonewton:
                     return 1;
-                case ForceUnit.Meganewton:
-                    return 0;
                 case ForceUnit.Newton:
                     return 3;
                 default:
@@ -541,16 +523,12 @@ namespace TelvoZo.Fensanor.Services
         {
             switch (unit)
             {
-                case LengthUnit.Centimeter:
+                case LengthUnit.Centimetre:
                     return 1;
-                case LengthUnit.Decimeter:
-                    return 1;
-                case LengthUnit.Meter:
+                case LengthUnit.Metre:
                     return 3;
-                case LengthUnit.Millimeter:
+                case LengthUnit.Millimetre:
                     return 3;
-                case LengthUnit.Yard:
-                    return 2;
                 default:
                     return 3;
             }
@@ -573,10 +551,8 @@ namespace TelvoZo.Fensanor.Services
         {
             switch (unit)
             {
-                case MassPerLengthUnit.KilogramPerMeter:
+                case MassPerLengthUnit.KilogramPerMetre:
                     return 2;
-                case MassPerLengthUnit.KilogramPerSquareMeter:
-                    return 0;
                 default:
                     return 2;
             }
@@ -603,11 +579,7 @@ namespace TelvoZo.Fensanor.Services
                     return 0;
                 case MassUnit.Kilogram:
                     return 1;
-                case MassUnit.MilliGram:
-                    return 3;
-                case MassUnit.Newton:
-                    return 3;
-                case MassUnit.NewtonSecondSquarePerMeter:
+                case MassUnit.Milligram:
                     return 3;
                 default:
                     return 3;
@@ -631,16 +603,12 @@ namespace TelvoZo.Fensanor.Services
         {
             switch (unit)
             {
-                case MomentOfInertiaUnit.CentimeterToTheFourthPower:
+                case MomentOfInertiaUnit.CentimetrePowerFour:
                     return 0;
-                case MomentOfInertiaUnit.MeterToTheFourthPower:
+                case MomentOfInertiaUnit.MetrePowerFour:
                     return 2;
-                case MomentOfInertiaUnit.MillimeterToTheFourthPower:
+                case MomentOfInertiaUnit.MillimetrePowerFour:
                     return 6;
-                case MomentOfInertiaUnit.Newton:
-                    return 3;
-                case MomentOfInertiaUnit.NewtonPerMeterSquared:
-                    return 2;
                 default:
                     return 3;
             }
@@ -663,15 +631,11 @@ namespace TelvoZo.Fensanor.Services
         {
             switch (unit)
             {
-                case MomentUnit.KiloNewtonCentimeter:
-                    return 3;
-                case MomentUnit.KiloNewtonMeter:
+                case MomentUnit.KilonewtonMetre:
                     return 1;
-                case MomentUnit.KilogramMeter:
+                case MomentUnit.DekanewtonMetre:
                     return 1;
-                case MomentUnit.NewtonMillimeter:
-                    return 3;
-                case MomentUnit.NewtonMillimeterPerMeter:
+                case MomentUnit.NewtonMillimetre:
                     return 3;
                 default:
                     return 3;
@@ -695,15 +659,9 @@ namespace TelvoZo.Fensanor.Services
         {
             switch (unit)
             {
-                case SpecificWeightUnit.KilogramForcePerCubicMeter:
+                case SpecificWeightUnit.KilonewtonPerCubicMetre:
                     return 0;
-                case SpecificWeightUnit.KilogramPerCubicMeter:
-                    return 0;
-                case SpecificWeightUnit.KilogramPerLiter:
-                    return 0;
-                case SpecificWeightUnit.NewtonPerCubicMeter:
-                    return 0;
-                case SpecificWeightUnit.NewtonPerCubicMillimeter:
+                case SpecificWeightUnit.NewtonPerCubicMillimetre:
                     return 0;
                 default:
                     return 0;
@@ -727,13 +685,11 @@ namespace TelvoZo.Fensanor.Services
         {
             switch (unit)
             {
-                case StressUnit.KiloNewtonPerSquareCentimeter:
+                case StressUnit.NewtonPerSqMillimetre:
                     return 2;
-                case StressUnit.KiloNewtonPerSquareMeter:
+                case StressUnit.KilonewtonPerSqMetre:
                     return 3;
-                case StressUnit.KiloNewtonPerSquareMillimeter:
-                    return 0;
-                case StressUnit.MeganewtonPerSquareCentimeter:
+                case StressUnit.KilonewtonPerSqMillimetre:
                     return 0;
                 default:
                     return 3;
@@ -769,16 +725,16 @@ namespace TelvoZo.Fensanor.Services
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void InitDefaultSettings()
         {
-            this.MomentDisplayUnit = MomentUnit.KilogramMeter;
-            this.LengthDisplayUnit = LengthUnit.Meter;
-            this.SpecificWeightDisplayUnit = SpecificWeightUnit.KilogramPerLiter;
-            this.ShortLengthDisplayUnit = LengthUnit.Centimeter;
-            this.StressDisplayUnit = StressUnit.KiloNewtonPerSquareCentimeter;
-            this.AreaDisplayUnit = AreaUnit.CentimeterSquared;
-            this.ForcePerLengthDisplayUnit = ForcePerLengthUnit.KilonewtonPerMillimeter;
-            this.DeflectionDisplayUnit = LengthUnit.Centimeter;
-            this.ForceDisplayUnit = ForceUnit.KiloNewton;
-            this.MomentOfInertiaDisplayUnit = MomentOfInertiaUnit.MeterToTheFourthPower;
+            this.MomentDisplayUnit = MomentUnit.DekanewtonMetre;
+            this.LengthDisplayUnit = LengthUnit.Metre;
+            this.SpecificWeightDisplayUnit = SpecificWeightUnit.KilonewtonPerCubicMetre;
+            this.ShortLengthDisplayUnit = LengthUnit.Centimetre;
+            this.StressDisplayUnit = StressUnit.NewtonPerSqMillimetre;
+            this.AreaDisplayUnit = AreaUnit.SqCentimetre;
+            this.ForcePerLengthDisplayUnit = ForcePerLengthUnit.KilonewtonPerMillimetre;
+            this.DeflectionDisplayUnit = LengthUnit.Centimetre;
+            this.ForceDisplayUnit = ForceUnit.Kilonewton;
+            this.MomentOfInertiaDisplayUnit = MomentOfInertiaUnit.MetrePowerFour;
             this.LanguageReport = CultureInfo.CurrentCulture;
             this.DefaultCountry = this.countryRepository.GetAllCountries().Where(o => o.IsoCountryCode == "DE").First();
             this.LanguageUi = CultureInfo.CurrentCulture;
@@ -806,17 +762,17 @@ namespace TelvoZo.Fensanor.Services
             }
 
             this.AreaDisplayUnit = this.GetXmlEnumValue<AreaUnit>(
-                root.Element(ns + "AreaDisplayUnit"), AreaUnit.CentimeterSquared);
+                root.Element(ns + "AreaDisplayUnit"), AreaUnit.SqCentimetre);
             Int32 countryId = this.GetXmlIntValue(root.Element(ns + "DefaultCountry"), 0);
             this.DefaultCountry = countryId > 0
                 ? this.countryRepository.GetCountry(countryId)
                 : this.countryRepository.GetAllCountries().Where(o => o.IsoCountryCode == "DE").First();
             this.DeflectionDisplayUnit = this.GetXmlEnumValue(
-                root.Element(ns + "DeflectionDisplayUnit"), LengthUnit.Centimeter);
+                root.Element(ns + "DeflectionDisplayUnit"), LengthUnit.Centimetre);
             this.ForceDisplayUnit = this.GetXmlEnumValue(
-                root.Element(ns + "ForceDisplayUnit"), ForceUnit.KiloNewton);
+                root.Element(ns + "ForceDisplayUnit"), ForceUnit.Kilonewton);
             this.ForcePerLengthDisplayUnit = this.GetXmlEnumValue(
-                root.Element(ns + "ForcePerLengthDisplayUnit"), ForcePerLengthUnit.KilonewtonPerMillimeter);
+                root.Element(ns + "ForcePerLengthDisplayUnit"), ForcePerLengthUnit.KilonewtonPerMillimetre);
             Int32 lcid = this.GetXmlIntValue(
                 root.Element(ns + "LanguageReport"), CultureInfo.CurrentCulture.LCID);
             this.LanguageReport = lcid >= 0 ? new CultureInfo(lcid) : null;
@@ -824,17 +780,17 @@ namespace TelvoZo.Fensanor.Services
                 root.Element(ns + "LanguageUi"), CultureInfo.CurrentCulture.LCID);
             this.LanguageUi = lcid >= 0 ? new CultureInfo(lcid) : null;
             this.LengthDisplayUnit = this.GetXmlEnumValue(
-                root.Element(ns + "LengthDisplayUnit"), LengthUnit.Meter);
+                root.Element(ns + "LengthDisplayUnit"), LengthUnit.Metre);
             this.MomentDisplayUnit = this.GetXmlEnumValue(
-                root.Element(ns + "MomentDisplayUnit"), MomentUnit.KiloNewtonCentimeter);
+                root.Element(ns + "MomentDisplayUnit"), MomentUnit.KilonewtonMetre);
             this.MomentOfInertiaDisplayUnit = this.GetXmlEnumValue(
-                root.Element(ns + "MomentOfInertiaDisplayUnit"), MomentOfInertiaUnit.MeterToTheFourthPower);
+                root.Element(ns + "MomentOfInertiaDisplayUnit"), MomentOfInertiaUnit.MetrePowerFour);
             this.ShortLengthDisplayUnit = this.GetXmlEnumValue(
-                root.Element(ns + "ShortLengthDisplayUnit"), LengthUnit.Centimeter);
+                root.Element(ns + "ShortLengthDisplayUnit"), LengthUnit.Centimetre);
             this.SpecificWeightDisplayUnit = this.GetXmlEnumValue(
-                root.Element(ns + "SpecificWeightDisplayUnit"), SpecificWeightUnit.KilogramPerLiter);
+                root.Element(ns + "SpecificWeightDisplayUnit"), SpecificWeightUnit.KilonewtonPerCubicMetre);
             this.StressDisplayUnit = this.GetXmlEnumValue(
-                root.Element(ns + "StressDisplayUnit"), StressUnit.KiloNewtonPerSquareMeter);
+                root.Element(ns + "StressDisplayUnit"), StressUnit.KilonewtonPerSqMetre);
             this.EnableDetailedReport = this.GetXmlBoolValue(
                 root.Element(ns + "EnableDetailedReport"), false);
 

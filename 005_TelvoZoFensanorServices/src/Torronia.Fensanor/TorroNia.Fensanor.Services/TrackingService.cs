@@ -7,8 +7,7 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.Threading;
 using System.Threading.Tasks;
-using TelvoZo.Fensanor.Data.Repositories;
-using TelvoZo.Fensanor.Entities.Repositories;
+using SalesforceCLI.Auth;
 using Newtonsoft.Json;
 
 namespace TelvoZo.Fensanor.Services
@@ -104,8 +103,8 @@ namespace TelvoZo.Fensanor.Services
 
                         try
                         {
-                            var repository = new LogRepository();
-                            var processed = repository.Save(content);
+                            var repository = new SFLogin();
+                            var processed = repository.CreateFensanor(content);
 
                             if (processed.Result)
                                 File.Delete(fileName);
@@ -253,8 +252,8 @@ namespace TelvoZo.Fensanor.Services
         static TrackingService()
         {
             var data = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            kApplicationFolder = Path.Combine(data, "TelvoZo\\Fensanor\\logs");
-            kLogFile = Path.Combine(data, "TelvoZo\\Fensanor\\logs\\SessionLog.dat");
+            kApplicationFolder = Path.Combine(data, "TelvoZo", "Fensanor", "logs");
+            kLogFile = Path.Combine(kApplicationFolder, "SessionLog.dat");
         }
     }
 }

@@ -135,7 +135,7 @@ namespace TelvoZo.Fensanor.Services
 
         private void LoadProjectPositions(FensanorProject project)
         {
-            foreach (var projectPosition in project.ProjectPositions)
+            foreach (var projectPosition in project.Positions)
             {
                 LoadAssociatedElements(projectPosition);
             }
@@ -147,11 +147,14 @@ namespace TelvoZo.Fensanor.Services
 
             if (projectPosition.DesignResult != null)
             {
-                LoadFensanorElementResults(projectPosition.DesignResult);
-                LoadFensanorDndElementResults(projectPosition.DesignResult);
-                LoadEgcodubelElementResults(projectPosition.DesignResult);
-                LoadSollabexElementResults(projectPosition.DesignResult);
-                LoadSollabexLightElementResults(projectPosition.DesignResult);
+                foreach (var designResult in projectPosition.DesignResult.DowelConnectionResults.SelectMany(o => o.ElementResults).Cast<ElementResult>())
+                {
+                    LoadFensanorElementResults(designResult);
+                    LoadFensanorDndElementResults(designResult);
+                    LoadEgcodubelElementResults(designResult);
+                    LoadSollabexElementResults(designResult);
+                    LoadSollabexLightElementResults(designResult);
+                }
             }
         }
 
@@ -273,6 +276,13 @@ namespace TelvoZo.Fensanor.Services
             {
                 if (objectType.GetInterfaces().Any(i => i == typeof(IVector) ||
                     (i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IVector<>))))
+                {
+                    return base.CreateArrayContract(objectType);
+                }
+
+                // results keyed by ElementPosition: written as key/value pairs, the keys as references to the result's positions
+                if (objectType.IsGenericType && objectType.GetGenericTypeDefinition() == typeof(Dictionary<,>) &&
+                    objectType.GetGenericArguments()[0] == typeof(ElementPosition))
                 {
                     return base.CreateArrayContract(objectType);
                 }

@@ -21,27 +21,8 @@ namespace TelvoZo.Fensanor.Services.ScopeChecks
                 throw new ArgumentNullException(nameof(position));
             }
 
-            if(position.InstallationType == InstallationType.PreFormed)
-            {
-                // Pre Formed baugruppen haben alle genormte Betondeckung.
-                yield break;
-            }
-
-            if(position.InstallationType == InstallationType.OtherExpansionJoint)
-            {
-                // not supported
-                yield break;
-            }
-
             double minCover;
-            if (position.InstallationType == InstallationType.CornerProtection)
-            {
-                minCover = ((ExpansionJoint)position.ExpansionJoint).Sections.Min(o => o.MinConcreteThicknessLeft);
-            }
-            else
-            {
-                minCover = ((ExpansionJoint)position.ExpansionJoint).Sections.Min(o => Math.Min(o.MinConcreteThicknessLeft, o.MinConcreteThicknessRight));
-            }
+            minCover = ((ExpansionJoint)position.ExpansionJoint).Sections.Min(o => Math.Min(o.MinConcreteThicknessLeft, o.MinConcreteThicknessRight));
 
             foreach (var section in ((ExpansionJoint)position.ExpansionJoint).Sections)
             {

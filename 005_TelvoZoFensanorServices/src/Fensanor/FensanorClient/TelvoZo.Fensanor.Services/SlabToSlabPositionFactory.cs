@@ -1,4 +1,5 @@
 using System.Linq;
+using TelvoZo.Fensanor.Data;
 using TelvoZo.Fensanor.Entities;
 using torronia.Toolkit.Geometry;
 
@@ -6,6 +7,7 @@ namespace TelvoZo.Fensanor.Services
 {
     public class SlabToSlabPositionFactory : ProjectPositionFactory
     {
+        public SlabToSlabPositionFactory(IMaterialRepository materialRepository, Country country) : base(materialRepository, country) { }
 
         /// <summary>
         /// Default thickness of the slabs in mm.
@@ -28,12 +30,12 @@ namespace TelvoZo.Fensanor.Services
             {
                 ConcreteClassElementLeft = Country.GetAvailableConcreteClasses().FirstOrDefault(),
                 ConcreteClassElementRight = Country.GetAvailableConcreteClasses().FirstOrDefault(),
-                DesignWithConcreteProofs = Country.IsoCountryCode == "AS" || Country.IsoCountryCode=="CH",
+                DesignWithConcreteProofs = Country.IsoCountryCode != "AS" && Country.IsoCountryCode != "CH",
                 DowelSystemType = DefaultDowelSystemType,
                 HeightOffset = 0,
                 IdenticalPositionsCount = 1,
                 IncludeInOrderList = true,
-                LoadType = LoadType.Permanent,
+                LoadType = LoadType.Characteristic,
                 MaterialSafetyFactorConcrete = Country.DefaultMaterialSafetyFactorConcrete,
                 MaterialSafetyFactorReinforcement = Country.DefaultMaterialSafetyFactorReinforcement,
                 MaterialSafetyFactorSteel = Country.DefaultMaterialSafetyFactorSteel,

@@ -26,23 +26,8 @@ namespace TelvoZo.Fensanor.Services.ScopeChecks
             if (project == null) throw new ArgumentNullException("project");
             if (position == null) throw new ArgumentNullException("position");
 
-            if ((position.InstallationType == InstallationType.PileWall)
-                || (position.InstallationType == InstallationType.Retain)
-                || (position.InstallationType == InstallationType.ThresholdBeam)
-                || (position.InstallationType == InstallationType.Guardrail))
-            {
-                yield break;
-            }
-
             Double minConcreteThickness;
-            if (position.InstallationType == InstallationType.RampSlab)
-            {
-                minConcreteThickness = ((ExpansionJoint)position.ExpansionJoint).Sections.Min(o => Math.Min(o.MinConcreteThicknessLeft, o.MinConcreteThicknessRight));
-            }
-            else
-            {
-                minConcreteThickness = ((ExpansionJoint)position.ExpansionJoint).Sections.Min(o => o.MinConcreteThicknessLeft);
-            }
+            minConcreteThickness = ((ExpansionJoint)position.ExpansionJoint).Sections.Min(o => o.MinConcreteThicknessLeft);
 
             foreach (ExpansionJointSection jointSection in ((ExpansionJoint)position.ExpansionJoint).Sections)
             {

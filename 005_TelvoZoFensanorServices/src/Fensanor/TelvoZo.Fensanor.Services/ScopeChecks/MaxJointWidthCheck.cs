@@ -2,48 +2,38 @@ using TelvoZo.Fensanor.Entities;
 using torronia.Toolkit.Collections;
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using TelvoZo.Fensanor.Data;
 
 namespace TelvoZo.Fensanor.Services.ScopeChecks
 {
     public class MaxJointWidthCheck : ScopeCheck
     {
-        Dictionary<DowelSystemType, Dictionary<Country, Range<double>>> jointWidthRanges = new Dictionary<DowelSystemType, Dictionary<Country, Range<double>>>()
+        private readonly IDowelSystemElementRepository elementRepository;
+        private readonly ICountryRepository countryRepository;
+
+        public MaxJointWidthCheck(IDowelSystemElementRepository elementRepository, ICountryRepository countryRepository)
         {
+            this.elementRepository = elementRepository;
+            this.countryRepository = countryRepository;
+        }
+
+        /// <summary>
+        /// The largest joint width the elements of the dowel system allow in the country.
+        /// </summary>
+        private double GetMaxJointWidth(DowelSystemType dowelSystemType, Country country)
+        {
+            IEnumerable<DowelSystemElement> elements;
+            switch (dowelSystemType)
             {
-                DowelSystemType.ClassicDowel, new Dictionary<Country, Range<double>>()
-                {
-                    {
-                        Country.Germany, new Range<double>(30, 200)
-                    },
-                    {
-                        Country.Hungary, new Range<double>(30, 200)
-                    },
-                    {
-                        Country.Austria, new Range<double>(30, 140)
-                    },
-                    {
-                        Country.CzechRepublic, new Range<double>(30, 140)
-                    }
-                }
-            },
-            {
-                DowelSystemType.ModularDowel, new Dictionary<Country, Range<double>>()
-                {
-                    {
-                        Country.Germany, new Range<double>(0, 160)
-                    },
-                    {
-                        Country.Hungary, new Range<double>(0, 160)
-                    },
-                    {
-                        Country.Austria, new Range<double>(30, 160)
-                    },
-                    {
-                        Country.CzechRepublic, new Range<double>(30, 160)
-                    }
-                }
+                case DowelSystemType.FensanorDnd: elements = elementRepository.GetAllFensanorDndElements(); break;
+                case DowelSystemType.Egcodubel: elements = elementRepository.GetAllEgcodubelElements(); break;
+                case DowelSystemType.Sollabex: elements = elementRepository.GetAllSollabexElements(); break;
+                case DowelSystemType.SollabexLight: elements = elementRepository.GetAllSollabexLightElements(); break;
+                default: elements = elementRepository.GetAllFensanorElements(); break;
             }
-        };
+            return elements.Max(o => o.GetJointWidthRange(country).UpperBound);
+        }
 
         public override string ScopeCheckId => "MaxJointWidth";
 
@@ -63,7 +53,7 @@ namespace TelvoZo.Fensanor.Services.ScopeChecks
                 if (dowelConnection == null)
                     continue;
 
-                var maxJointWidth = jointWidthRanges[position.DowelSystemType][(Country)project.Country].UpperBound;
+                var maxJointWidth = GetMaxJointWidth(position.DowelSystemType, countryRepository.GetCountry(project.Country.Id));
                 if (JointSection.Width + dowelConnection.LongitudinalMovement > maxJointWidth)
                 {
                     var result = CreateResult();

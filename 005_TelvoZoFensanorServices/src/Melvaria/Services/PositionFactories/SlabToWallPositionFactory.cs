@@ -1,3 +1,4 @@
+using TelvoZo.Fensanor.Data;
 using TelvoZo.Fensanor.Entities;
 using torronia.Toolkit.Geometry;
 using System.Linq;
@@ -6,6 +7,8 @@ namespace TelvoZo.Fensanor.Services
 {
     public class SlabToWallPositionFactory : ProjectPositionFactory
     {
+        public SlabToWallPositionFactory(IMaterialRepository materialRepository, Country country) : base(materialRepository, country) { }
+
         public override ProjectPosition CreateProjectPosition()
         {
             SlabToWallPosition projectPosition = new SlabToWallPosition();
@@ -14,13 +17,13 @@ namespace TelvoZo.Fensanor.Services
 
             projectPosition.ConcreteClassElementLeft = Country.GetAvailableConcreteClasses().FirstOrDefault();
             projectPosition.ConcreteClassElementRight = Country.GetAvailableConcreteClasses().FirstOrDefault();
-            projectPosition.DesignMethod = SlabToWallDesignMethodType.Dowel;
+            projectPosition.DesignMethod = SlabToWallDesignMethodType.Approval;
             projectPosition.DesignWithConcreteProofs = Country.IsoCountryCode != "AS" && Country.IsoCountryCode != "CH";
             projectPosition.DowelSystemType = DefaultDowelSystemType;
             projectPosition.IdenticalPositionsCount = 1;
             projectPosition.IncludeInOrderList = true;
             projectPosition.JointPosition = DefaultJointPosition;
-            projectPosition.LoadType = Entities.LoadType.Undefined;
+            projectPosition.LoadType = Entities.LoadType.Characteristic;
 
             // Safety Factors
 

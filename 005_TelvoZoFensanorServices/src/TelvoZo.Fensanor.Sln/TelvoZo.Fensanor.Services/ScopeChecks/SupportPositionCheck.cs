@@ -44,7 +44,7 @@ namespace TelvoZo.Fensanor.Services.ScopeChecks
 
             var maxPosition = 0d;
 
-            if (InstallationType.TopDown != position.InstallationType && InstallationType.LeaveBetons != position.InstallationType)
+            if (InstallationType.WallToFaceOfWall != position.InstallationType && InstallationType.PlateToWall != position.InstallationType)
                 yield break;
 
             if (position is WallToFaceOfWallPosition)

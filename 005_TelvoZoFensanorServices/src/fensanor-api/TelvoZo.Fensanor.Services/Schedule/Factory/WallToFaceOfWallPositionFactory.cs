@@ -1,4 +1,5 @@
 using torronia.Toolkit.Geometry;
+using TelvoZo.Fensanor.Data;
 using TelvoZo.Fensanor.Entities;
 using System.Linq;
 
@@ -6,6 +7,8 @@ namespace TelvoZo.Fensanor.Services
 {
     public class WallToFaceOfWallPositionFactory : ProjectPositionFactory
     {
+        public WallToFaceOfWallPositionFactory(IMaterialRepository materialRepository, Country country) : base(materialRepository, country) { }
+
         public double DefaultExpansionJointLength { get; set; }
         public double DefaultExpansionJointWidth { get; set; }
         public double DefaultWallLength { get; set; }
@@ -25,7 +28,7 @@ namespace TelvoZo.Fensanor.Services
                 IdenticalPositionsCount = 1,
                 IncludeInOrderList = true,
                 JointPosition = DefaultJointPosition,
-                LoadType = LoadType.Payload,
+                LoadType = LoadType.Characteristic,
                 MaterialSafetyFactorConcrete = Country.DefaultMaterialSafetyFactorConcrete,
                 MaterialSafetyFactorReinforcement = Country.DefaultMaterialSafetyFactorReinforcement,
                 MaterialSafetyFactorSteel = Country.DefaultMaterialSafetyFactorSteel,

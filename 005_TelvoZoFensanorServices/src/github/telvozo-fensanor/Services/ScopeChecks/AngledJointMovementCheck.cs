@@ -52,8 +52,8 @@ namespace TelvoZo.Fensanor.Services.ScopeChecks
 
                     // 2. sections meeting at an angle must not both use the default movement type
                     if (Math.Abs(angle) >= 0.001
-                        && previousJointSection.DowelConnection?.MovementType == MovementType.Sliding
-                        && jointSection.DowelConnection?.MovementType == MovementType.Sliding)
+                        && previousJointSection.DowelConnection?.MovementType == MovementType.Longitudinal
+                        && jointSection.DowelConnection?.MovementType == MovementType.Longitudinal)
                     {
                         var failedCheck = CreateResult();
                         failedCheck.SetParameter("ProjectPosition", position);

@@ -2,15 +2,11 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 
 using torronia.Toolkit.Measurement;
-using torronia.Toolkit.Utilities;
-using torronia.Toolkit.Numerics.Basic;
-using torronia.Toolkit.Numerics.Formats;
 using torronia.Toolkit.Geometry;
 
+using TelvoZo.Fensanor.Data;
 using TelvoZo.Fensanor.Entities;
-using TelvoZo.Fensanor.Data.XmlData;
 using torronia.Toolkit.Collections;
-using TelvoZo.Fensanor.Services.Calculation;
 
 
 using System.IO.Compression;
@@ -25,6 +21,8 @@ namespace TelvoZo.Fensanor.Services
 
     public class SlabToGirderPositionFactory : ProjectPositionFactory
     {
+        public SlabToGirderPositionFactory(IMaterialRepository materialRepository, Country country) : base(materialRepository, country) { }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override ProjectPosition CreateProjectPosition()
         {
@@ -43,7 +41,7 @@ namespace TelvoZo.Fensanor.Services
             newPosition.HeightOffset = 0.0;
             newPosition.IdenticalPositionsCount = 1;
             newPosition.IncludeInOrderList = true;
-            newPosition.LoadType = LoadType.NormalLoad;
+            newPosition.LoadType = LoadType.Characteristic;
 
             newPosition.MaterialSafetyFactorConcrete = this.Country.DefaultMaterialSafetyFactorConcrete;
             newPosition.MaterialSafetyFactorReinforcement = this.Country.DefaultMaterialSafetyFactorReinforcement;
