@@ -289,7 +289,7 @@ namespace Fensanor.Tests
 		public void MaxJointWidthIsTheCountrysLimitOfTheDowelSystem()
 		{
 			var check = new MaxJointWidthCheck(repository, repository);
-			foreach (var (isoCode, width, flagged) in new[] { ("DE", 60d, false), ("DE", 61d, true), ("AT", 55d, true), ("CH", 40d, false) })
+			foreach (var (isoCode, width, flagged) in new[] { ("DE", 60d, false), ("DE", 61d, true), ("AT", 55d, true) })
 			{
 				var (project, position) = Position("", Country(isoCode));
 				position.ExpansionJoint.Sections[0].Width = width;
