@@ -12,15 +12,15 @@ namespace TelvoZo.Fensanor.Calculation
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool FitsDowelArrangement(uint diameter, uint count, DowelSystemElement element, double parameter, double offset, double lengthLimit, double widthLimit, bool suspended)
         {
-            double minimumSpacing = MaxOf(ConvertUIntToDouble(diameter), 2e1);
-            double totalLength = GetSuspendedCenterSpacing(element, suspended, diameter) + ConvertUIntToDouble(diameter);
+            double minimumSpacing = MaxOf(DesignService.ConvertUintToDouble(diameter), 2e1);
+            double totalLength = GetSuspReinfCenterSpacing(element, suspended, diameter) + DesignService.ConvertUintToDouble(diameter);
             if (count > 2)
             {
-                totalLength += 2.0 * (EvaluateSpacingByCount(element, diameter, parameter) + ConvertUIntToDouble(diameter));
+                totalLength += 2.0 * (ComputeDowelShearForce(element, diameter, parameter) + DesignService.ConvertUintToDouble(diameter));
             }
             if (count > 4)
             {
-                totalLength += ConvertUIntToDouble(count - 4) * (EvaluateSpacingByCountAlt(element, diameter, parameter) + ConvertUIntToDouble(diameter));
+                totalLength += DesignService.ConvertUintToDouble(count - 4) * (ComputeSplitLoad(element, diameter, parameter) + DesignService.ConvertUintToDouble(diameter));
             }
             if (!(totalLength + minimumSpacing + 1E-03 < lengthLimit))
             {
@@ -32,10 +32,10 @@ namespace TelvoZo.Fensanor.Calculation
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool FitsReinforcementArrangement(uint firstDiameter, uint secondDiameter, uint count, double totalWidth, double edgeDistance, double startWidth)
         {
-            double requiredWidth = startWidth + ConvertUIntToDouble(firstDiameter) + ConvertUIntToDouble(secondDiameter);
+            double requiredWidth = startWidth + DesignService.ConvertUintToDouble(firstDiameter) + DesignService.ConvertUintToDouble(secondDiameter);
             if (count > 2)
             {
-                requiredWidth += 0.5 * ConvertUIntToDouble(count - 2) * (ConvertUIntToDouble(secondDiameter) + MaxOf(ConvertUIntToDouble(secondDiameter), 2e1));
+                requiredWidth += 0.5 * DesignService.ConvertUintToDouble(count - 2) * (DesignService.ConvertUintToDouble(secondDiameter) + MaxOf(DesignService.ConvertUintToDouble(secondDiameter), 2e1));
             }
             double innerWidth = totalWidth - edgeDistance - 0.5 * (firstDiameter + secondDiameter);
             double availableWidth = edgeDistance + 2.0 * innerWidth;
@@ -45,7 +45,7 @@ namespace TelvoZo.Fensanor.Calculation
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool FitsMinimumLength(uint firstDiameter, uint secondDiameter, uint count, double availableLength, double edgeDistance)
         {
-            return 2.0 * (edgeDistance + ConvertUIntToDouble(firstDiameter) + ConvertUIntToDouble(secondDiameter)) + MaxOf(ConvertUIntToDouble(secondDiameter), 2e1) + 1E-03 < availableLength;
+            return 2.0 * (edgeDistance + DesignService.ConvertUintToDouble(firstDiameter) + DesignService.ConvertUintToDouble(secondDiameter)) + MaxOf(DesignService.ConvertUintToDouble(secondDiameter), 2e1) + 1E-03 < availableLength;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -71,7 +71,7 @@ namespace TelvoZo.Fensanor.Calculation
             _ = connection.ExpansionJointSection.ToLine2d().DirectionVector;
             switch (loadType)
             {
-            case LoadType.Static:
+            case LoadType.Characteristic:
                 dictionary[LoadCombinationType.ULS_1] = new List<LoadCombination>();
                 dictionary[LoadCombinationType.ULS_2] = new List<LoadCombination>();
                 dictionary[LoadCombinationType.ULS_3] = new List<LoadCombination>();
@@ -245,7 +245,7 @@ namespace TelvoZo.Fensanor.Calculation
                     }
                 }
                 break;
-            case LoadType.Dynamic:
+            case LoadType.Design:
                 if (element is FensanorDndElement)
                 {
                     dictionary[LoadCombinationType.Dynamic] = new List<LoadCombination>();

@@ -54,9 +54,9 @@ namespace TelvoZo.Fensanor.Calculation
             bool doesElementFit = true;
             double heightOfSlab = 0;            // (Deckenquerschnitt)
 
-            if (elemSide == ElementSide.LeftSlab)
+            if (elemSide == ElementSide.Left)
                 heightOfSlab = CalculationService.ComputeTotalLength(jointSection);
-            else if (elemSide == ElementSide.RightSlab)
+            else if (elemSide == ElementSide.Right)
                 heightOfSlab = CalculationService.ComputeTotalDepth(jointSection);
 
             double dowelTopEdgeDist = double.NaN;
@@ -85,12 +85,12 @@ namespace TelvoZo.Fensanor.Calculation
                         double coorYDowelRow = GetElementCoorY_plate(jointSection, plateOffset);
                         double minDowelSpacing = CalculationService.ComputeDowelSpacingMinimum(dowel, isAccBox);
 
-                        if (elemSide == ElementSide.LeftSlab)
+                        if (elemSide == ElementSide.Left)
                         {
                             if (coorYDowelRow < minDowelSpacing || heightOfSlab - coorYDowelRow < minDowelSpacing)
                                 doesElementFit = false;
                         }
-                        else if (elemSide == ElementSide.RightSlab)
+                        else if (elemSide == ElementSide.Right)
                         {
                             bool allowsUpliftForces = false;
                             double minTopEdgeDist = minDowelSpacing;
@@ -140,12 +140,12 @@ namespace TelvoZo.Fensanor.Calculation
                         double dowelTopRow = rowPositions.LastOrDefault();
                         double minDowelSpacing = CalculationService.ComputeDowelSpacingMinimum(dowel, isAccBox);
 
-                        if (elemSide == ElementSide.LeftSlab)
+                        if (elemSide == ElementSide.Left)
                         {
                             if (dowelBottomEdgeDist < minDowelSpacing || heightOfSlab - dowelTopRow < minDowelSpacing)
                                 doesElementFit = false;
                         }
-                        else if (elemSide == ElementSide.RightSlab)
+                        else if (elemSide == ElementSide.Right)
                         {
                             if (dowelBottomEdgeDist + sideOffsetSlab < minDowelSpacing || heightOfSlab - dowelTopRow - sideOffsetSlab < minDowelSpacing)
                                 doesElementFit = false;
@@ -961,9 +961,8 @@ namespace TelvoZo.Fensanor.Calculation
                     switch (projectPosition.InstallationType)
                     {
                         // Placement among vertical dowels possible?
-                        case InstallationType.S2S:
-                        case InstallationType.P2P:
-                        case InstallationType.W2WEnd:
+                        case InstallationType.PlateToPlate:
+                        case InstallationType.WallToEndOfWall:
 
                             if (dowelPositions_vertLoad != null)
                             {
@@ -980,7 +979,7 @@ namespace TelvoZo.Fensanor.Calculation
                             {
                                 // positioning failed
                                 isMinSpacingReached = true;
-                                elementResult.State = ElementResultState.IN_VALID;
+                                elementResult.State = ElementResultState.DowelPlacementFailed;
                                 return null;
                             }
                             break;
@@ -1057,14 +1056,13 @@ namespace TelvoZo.Fensanor.Calculation
                     switch (projectPosition.InstallationType)
                     {
                         // Optimization through reaction force calculation 
-                        case InstallationType.S2S:
-                        case InstallationType.P2P:
-                        case InstallationType.W2WEnd:
+                        case InstallationType.PlateToPlate:
+                        case InstallationType.WallToEndOfWall:
                             if (jointSection.DowelConnection.IsDowelElementSpacingVariable)
                             {
                                 dowelPositionsCalculated_vertLoad = FindVariableDowelPositions(jointSection, in_NelinModelFactory, in_InfLinesInput, dowelVertSteelResistance, out isMinDistUnderrun);
                             }
-                            else if (jointSection.DowelConnection.ConstantDowelElementSpacingType == ConstantDowelElementSpacingType.CustomDowelSpacing)
+                            else if (jointSection.DowelConnection.ConstantDowelElementSpacingType == ConstantDowelElementSpacingType.CustomFixedValue)
                             {
                                 dowelPositionsCalculated_vertLoad = CalculateConstantSpacing(jointSection, jointSection.DowelConnection.CustomDowelElementSpacing, MinSideEdgeDistDowel, out isMinDistUnderrun);
                             }
@@ -1073,11 +1071,11 @@ namespace TelvoZo.Fensanor.Calculation
                                 dowelPositionsCalculated_vertLoad = GetEqualDowelCenterDist(jointSection, in_NelinModelFactory, in_InfLinesInput, dowelVertSteelResistance, out isMinDistUnderrun);
                             }
                             break;
-                        case InstallationType.W2W:
-                        case InstallationType.S2W:
-                        case InstallationType.S2G:
+                        case InstallationType.WallToFaceOfWall:
+                        case InstallationType.PlateToWall:
+                        case InstallationType.PlateToGirder:
                             //  evenly distributed dowels via requirements
-                            if (jointSection.DowelConnection.ConstantDowelElementSpacingType == ConstantDowelElementSpacingType.CustomDowelSpacing)
+                            if (jointSection.DowelConnection.ConstantDowelElementSpacingType == ConstantDowelElementSpacingType.CustomFixedValue)
                             {
                                 dowelPositionsCalculated_vertLoad = CalculateConstantSpacing(jointSection, jointSection.DowelConnection.CustomDowelElementSpacing, Math.Min(CalculationService.ComputeDowelEdgeDistance(dowel, true), CalculationService.ComputeDowelEdgeDistance(dowel, false)) / 2.0, out isMinDistUnderrun);
                             }
@@ -1092,7 +1090,7 @@ namespace TelvoZo.Fensanor.Calculation
                     if (isMinDistUnderrun || dowelPositionsCalculated_vertLoad == null)
                     {
                         // positioning failed
-                        elementResult.State = ElementResultState.IN_VALID;
+                        elementResult.State = ElementResultState.DowelPlacementFailed;
                         return null;
                     }
                 }
@@ -1101,14 +1099,13 @@ namespace TelvoZo.Fensanor.Calculation
                 // Choose how to calculate local forces at the dowels. Equivalent load above joint OR Equivalent reaction forces at nearby slabs or walls
                 switch (projectPosition.InstallationType)
                 {
-                    case InstallationType.S2S:
-                    case InstallationType.P2P:
-                    case InstallationType.W2WEnd:
+                    case InstallationType.PlateToPlate:
+                    case InstallationType.WallToEndOfWall:
                         Calculate_LoadsAndPositionsOnDowels(dowelPositionsCalculated_vertLoad, elementResult, loadCombinationSet, loadCombinationResults, jointSection, dowel, slabHeightOffset, areDowelPosProvided);
                         break;
-                    case InstallationType.W2W:
-                    case InstallationType.S2W:
-                    case InstallationType.S2G:
+                    case InstallationType.WallToFaceOfWall:
+                    case InstallationType.PlateToWall:
+                    case InstallationType.PlateToGirder:
                         Calculate_VertLoadsForWallToWallPositions(projectPosition, dowelPositionsCalculated_vertLoad, elementResult, loadCombinationSet, loadCombinationResults, jointSection, totVertJointLoad, dowelVertSteelResistance, areDowelPosProvided);
                         break;
                 }
@@ -2489,6 +2486,16 @@ namespace TelvoZo.Fensanor.Calculation
 
         private partial class DowelPoint : SpacingSegmentBase
         {
+            public DowelPoint(int index, DowelPointKind kind, double position, double spacing, double edgeDistance)
+            {
+                Index = index;
+                Kind = kind;
+                Origin = position;
+                Spacing = spacing;
+                EdgeDistance = edgeDistance;
+                MoveTo(position);
+            }
+
             public int Index { get; set; }
             public DowelPointKind Kind { get; set; }
             public double Origin { get; set; }
@@ -2512,6 +2519,12 @@ namespace TelvoZo.Fensanor.Calculation
 
         private partial class GapSegment : SpacingSegmentBase
         {
+            public GapSegment(double start, double end)
+            {
+                Start = start;
+                End = end;
+                Position = 0.5 * (start + end);
+            }
         }
 
         private enum DowelPointKind

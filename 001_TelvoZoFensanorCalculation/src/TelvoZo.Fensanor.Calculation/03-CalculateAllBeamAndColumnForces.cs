@@ -45,7 +45,7 @@ namespace TelvoZo.Fensanor.Calculation
                 return GetFensanorMinWallThickness((FensanorElement)a);
             }
 
-            return 2.0 * EvaluateWithFlagAlt(a, d);
+            return 2.0 * ComputeDowelSpacingMinimum(a, d);
         }
 
         /// <summary>

@@ -8,13 +8,13 @@ namespace TelvoZo.Fensanor.Calculation
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double ComputeTotalDepth(object a)
         {
-            return MinOf(GetPathNodeRightConcreteThickness(GetExpansionJointStartNode(a)), GetPathNodeRightConcreteThickness(GetExpansionJointEndNode(a)));
+            return DesignService.MinOf(GetPathNodeRightConcreteThickness(GetExpansionJointStartNode(a)), GetPathNodeRightConcreteThickness(GetExpansionJointEndNode(a)));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double ComputeTotalLength(object a)
         {
-            return MinOf(GetPathNodeLeftConcreteThickness(GetExpansionJointStartNode(a)), GetPathNodeLeftConcreteThickness(GetExpansionJointEndNode(a)));
+            return DesignService.MinOf(GetPathNodeLeftConcreteThickness(GetExpansionJointStartNode(a)), GetPathNodeLeftConcreteThickness(GetExpansionJointEndNode(a)));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -24,12 +24,12 @@ namespace TelvoZo.Fensanor.Calculation
             {
                 case 1:
                     {
-                        return ForwardEvaluation(a);
+                        return ComputeTotalLength(a);
                     }
 
                 default:
                     {
-                        return ForwardAlternateEvaluation(a);
+                        return ComputeTotalDepth(a);
                     }
             }
         }

@@ -20,9 +20,9 @@ namespace TelvoZo.Fensanor.Calculation
 		private double GetConstantSpacing(ConstantDowelElementSpacingType type, double spacing, double depth)
 		{
 			switch (type) {
-				case ConstantDowelElementSpacingType.Value:
+				case ConstantDowelElementSpacingType.CustomMaximumValue:
 					return spacing;
-				case ConstantDowelElementSpacingType.DependOnSlabDepth:
+				case ConstantDowelElementSpacingType.SlabThicknessDependent:
 					return 5 * depth;
 			}
 			return double.PositiveInfinity;
@@ -42,8 +42,8 @@ namespace TelvoZo.Fensanor.Calculation
 			if (element is FensanorElement) {
 				uint rebarDiameter1, rebarDiameter2;
 				DetermineBaseDiameters(element, out rebarDiameter1, out rebarDiameter2);
-				var suspendedCenterSpacing = GetSuspendedCenterSpacing(element, false, rebarDiameter2);
-				var spacingByCount = EvaluateSpacingByCount(element, rebarDiameter2, elementDepth);
+				var suspendedCenterSpacing = GetSuspReinfCenterSpacing(element, false, rebarDiameter2);
+				var spacingByCount = ComputeDowelShearForce(element, rebarDiameter2, elementDepth);
 				var minimumDistance = MaxOf(20, rebarDiameter2);
 				capacity = suspendedCenterSpacing + 2 * spacingByCount + 3 * rebarDiameter2 + minimumDistance;
 			}
@@ -66,8 +66,8 @@ namespace TelvoZo.Fensanor.Calculation
 			var maxFx = double.NegativeInfinity;
 			foreach (LoadCombinationResult loadCombinationResult in result.LoadCombinationResults) {
 				foreach (var elementPosition in result.Positions) {
-					if (AbsoluteValue(GetElementPositionVerticalLoad(GetLoadCombinationPositionResult(loadCombinationResult, elementPosition))) > maxFx)
-						maxFx = AbsoluteValue(GetElementPositionVerticalLoad(GetInterfacePositionResult(result.LoadCombinationResults.FirstOrDefault(), elementPosition)));
+					if (AbsoluteValue(GetElementPositionVerticalLoad(GetInterfacePositionResult(loadCombinationResult, elementPosition))) > maxFx)
+						maxFx = AbsoluteValue(GetElementPositionVerticalLoad(GetInterfacePositionResult(loadCombinationResult, elementPosition)));
 				}
 			}
 			return maxFx;
@@ -115,7 +115,7 @@ namespace TelvoZo.Fensanor.Calculation
 
 			var sollabexElement = element as SollabexElement;
 			if (allSignsEqual == GetAcousticBoxAllowsUplift(sollabexElement.AcousticBox))
-				SetElementResultState(result, ElementResultState.ExcludedDowelHeightNotSufficient);
+				SetElementResultState(result, ElementResultState.SollabexElemDoesntApply);
 		}
 
 		private Dictionary<LoadCombinationType, LoadCombinationResult> CreateLoadCombinationResults(Dictionary<LoadCombinationType, List<LoadCombination>> loadCombinations, ElementResult elementResult)
@@ -127,10 +127,10 @@ namespace TelvoZo.Fensanor.Calculation
 				loadCombinationId++;
 				LoadCombinationResult loadCombinationResult;
 				switch (loadCombinationType) {
-					case LoadCombinationType.EN1990:
-					case LoadCombinationType.EN1990_Low_Risk:
-					case LoadCombinationType.EN1990_High_Risk:
-					case LoadCombinationType.AS5216_2021: {
+					case LoadCombinationType.ULS_1:
+					case LoadCombinationType.ULS_2:
+					case LoadCombinationType.ULS_3:
+					case LoadCombinationType.Design: {
 							switch (Country.IsoCountryCode) {
 								case "AS":
 									loadCombinationResult = new AusLoadCombinationResult() { LoadCombinationId = loadCombinationId };
@@ -146,8 +146,8 @@ namespace TelvoZo.Fensanor.Calculation
 							loadCombinationResults.Add(loadCombinationType, loadCombinationResult);
 						}
 						break;
-					case LoadCombinationType.DIN_EN_1992_DNA_MIN_EXPOSURE:
-					case LoadCombinationType.DIN_EN_1992_DNA_MAX_EXPOSURE: {
+					case LoadCombinationType.Dynamic:
+					case LoadCombinationType.DynamicAmplitude: {
 							loadCombinationResult = new DndLoadCombinationResult() { LoadCombinationId = loadCombinationId };
 							elementResult.AddLoadCombinationResult(loadCombinationResult);
 							loadCombinationResults.Add(loadCombinationType, loadCombinationResult);
@@ -181,7 +181,7 @@ namespace TelvoZo.Fensanor.Calculation
 		/// </summary>
 		private double CalculateDowelForce(uint rebarDiameter, double stress, double stressDivisor, double slabValue1, double slabValue2, double slabValue3, double slabValue4, double lengthFactor)
 		{
-			var bondStrength = GetDesignBondStrength(CalculateSlabBondStrength(slabValue1, slabValue2, slabValue3, slabValue4));
+			var bondStrength = GetDesignBondStrength(DesignService.CalculateBondStrength(slabValue1, slabValue2, slabValue3, slabValue4));
 			return MaxOf(rebarDiameter / 4.0 * (stress / stressDivisor) / bondStrength * lengthFactor, MaxOf(10.0 * rebarDiameter, 100));
 		}
 

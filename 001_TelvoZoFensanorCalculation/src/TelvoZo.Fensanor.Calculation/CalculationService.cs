@@ -40,7 +40,7 @@ namespace TelvoZo.Fensanor.Calculation
             numberOfSuspReinfBars = numberOfUsedSuspReinfBars;
             var numberOfLongReinfGirderBars_d = 4u;
             var diameterMin = (uint)0;
-            var slabThicknessMin = GetSlabThicknessMin(floorSection, expansionJointProps);
+            var slabThicknessMin = GetMinimumEdgeDistance(floorSection, expansionJointProps);
             var densElemenntLength = MinimumGap(floorSection);
             if (expansionJointProps.DowelConnection.UseCustomReinforcementDiameter)
             {
@@ -49,7 +49,7 @@ namespace TelvoZo.Fensanor.Calculation
                 
                 if (suspReinfDiameter < numberOfLongReinfGirderBars)
                 {
-                    elementResult.State = ElementResultState.DiameterLowerThanLongitudinalReinforcementDiameter;
+                    elementResult.State = ElementResultState.CustomDiamLowerThanMinReinf;
                     return;
                 }
                 
@@ -58,7 +58,7 @@ namespace TelvoZo.Fensanor.Calculation
                     , expansionJointProps.DowelConnection.ConcreteCoverBottom
                     , expansionJointProps.DowelConnection.ConcreteCoverSide, suspReinfDiameter))
                 {
-                    elementResult.State = ElementResultState.InvalidConcreteCrossSectionDimensions;
+                    elementResult.State = ElementResultState.CustomDiamDoesntFit;
                     return;
                 }
             }
@@ -68,10 +68,10 @@ namespace TelvoZo.Fensanor.Calculation
                 diameterMin = numberOfLongReinfGirderBars;
             }
 
-            var concreteDimensionsValidSuspReinf = HasValidConcreteDimensions(suspReinfDiameter, numberOfSuspReinfBars
+            var concreteDimensionsValidSuspReinf = FitsDowelArrangement(suspReinfDiameter, numberOfSuspReinfBars
                 , element, slabThicknessMax, expansionJointProps.DowelConnection.ConcreteCoverSide, densElemenntLength, slabThicknessMin, suspTrans);
 
-            var concreteDimensionsValidLongReinf = HasValidConcreteMinDimensions(suspReinfDiameter, diameterMin
+            var concreteDimensionsValidLongReinf = FitsMinimumLength(suspReinfDiameter, diameterMin
                 , numberOfLongReinfGirderBars_d
                 , elementLength, expansionJointProps.DowelConnection.ConcreteCoverSide); 
 
@@ -79,7 +79,7 @@ namespace TelvoZo.Fensanor.Calculation
             if (!concreteDimensionsValidSuspReinf
                 || !concreteDimensionsValidLongReinf)
             {
-                elementResult.State = ElementResultState.InvalidConcreteDimensions;
+                elementResult.State = ElementResultState.MinReinfDoesntFit;
                 return;
             }
 
@@ -155,7 +155,7 @@ namespace TelvoZo.Fensanor.Calculation
                 longReinfGirder.Length = expansionJointProps.Length - 2.0 * expansionJointProps.DowelConnection.ConcreteCoverSide;
                 longReinfGirder.NumberOfBars = numberOfLongReinfGirderBars_d;
                 longReinfGirder.NumberOfLegs = 1;
-                longReinfGirder.ReinforcementType = ReinforcementType.Ring;
+                longReinfGirder.ReinforcementType = ReinforcementType.Longitudinal;
                 longReinfGirder.Spacing_0 = double.NaN;
                 longReinfGirder.Spacing_1 = elementLength - 2.0 * (expansionJointProps.DowelConnection.ConcreteCoverSide + suspReinfGirder.Diameter + diameterMin);
                 longReinfGirder.Spacing_2 = double.NaN;
@@ -165,7 +165,7 @@ namespace TelvoZo.Fensanor.Calculation
 
                 var calcResultSteel = 0.0;
                 var calcResultConcrete = 0.0;
-                foreach (var loadCombinationResult in elementResult.LoadCombinationResults)
+                foreach (LoadCombinationResult loadCombinationResult in elementResult.LoadCombinationResults)
                 {
                     designJob.ElementPositionResults =
                         new Dictionary<ElementPosition, ElementPositionResult>();
@@ -206,12 +206,12 @@ namespace TelvoZo.Fensanor.Calculation
                     && calcResultSteel > MaxAllowedUtilization + 0.001)
                 {
                     numberOfSuspReinfBars += 2;
-                    if (!HasValidConcreteDimensions(suspReinfDiameter, numberOfSuspReinfBars
+                    if (!FitsDowelArrangement(suspReinfDiameter, numberOfSuspReinfBars
                         , element, slabThicknessMax, expansionJointProps.DowelConnection.ConcreteCoverSide, densElemenntLength, slabThicknessMin, suspTrans))
                     {
                         if (suspReinfDiameter < Math.Min(diameterMax, GetMaximumBarDiameter(element, slabThicknessMax)))
                         {
-                            suspReinfDiameter = VariationOfSuspReinfDiameter(suspReinfDiameter);
+                            suspReinfDiameter = GetNextReinforcementDiameter(suspReinfDiameter);
                             numberOfSuspReinfBars = numberOfUsedSuspReinfBars;
                         }
                         else
@@ -226,8 +226,8 @@ namespace TelvoZo.Fensanor.Calculation
                 {
                     if (diameterMin < GetMaximumBarDiameter(element, slabThicknessMax))
                     {
-                        diameterMin = VariationOfSuspReinfDiameter(diameterMin);
-                        if (!HasValidConcreteMinDimensions(suspReinfDiameter, diameterMin
+                        diameterMin = GetNextReinforcementDiameter(diameterMin);
+                        if (!FitsMinimumLength(suspReinfDiameter, diameterMin
                             , numberOfLongReinfGirderBars_d, elementLength, expansionJointProps.DowelConnection.ConcreteCoverSide))
                         {
                             break;
@@ -245,11 +245,11 @@ namespace TelvoZo.Fensanor.Calculation
                     break;
             } while (isAsValid && isAlValid);
 
-            elementResult.State = ElementResultState.CalculationPerformedSuccessfully;
+            elementResult.State = ElementResultState.Ok;
 
             var reinforcementResult = new ReinforcementResult
             {
-                ReinforcementResultType = ReinforcementResultType.SuspendedLoad
+                ReinforcementResultType = ReinforcementResultType.Normal
             };
 
             ReinforcementResult reinforcementResultNoReinforcement = null;
@@ -258,7 +258,7 @@ namespace TelvoZo.Fensanor.Calculation
             {
                 reinforcementResultNoReinforcement = new ReinforcementResult
                 {
-                    ReinforcementResultType = ReinforcementResultType.NoReinforcement
+                    ReinforcementResultType = ReinforcementResultType.Shear
                 };
             }
 
@@ -300,7 +300,7 @@ namespace TelvoZo.Fensanor.Calculation
                 }
 
             }
-            foreach (var calcResult in elementResult.LoadCombinationResults)
+            foreach (LoadCombinationResult calcResult in elementResult.LoadCombinationResults)
             {
                 if (calcResult is EnLoadCombinationResult)
                 {
@@ -413,7 +413,7 @@ namespace TelvoZo.Fensanor.Calculation
 
             if (!HasReinforcementDiameter(numberOfLongReinfGirderBars))
             {
-                numberOfLongReinfGirderBars = VariationOfSuspReinfDiameter(numberOfLongReinfGirderBars);
+                numberOfLongReinfGirderBars = GetNextReinforcementDiameter(numberOfLongReinfGirderBars);
             }
         }
 
@@ -467,7 +467,7 @@ namespace TelvoZo.Fensanor.Calculation
                 result = Math.Max(result, proof.Utilization);
                 if (dndDynFatigue.Count > 0)
                 {
-                    Proof proof2 = dndDynFatigue.FirstOrDefault(p => p.Arguments.Result1 == proof.Arguments.Result1);
+                    Proof proof2 = dndDynFatigue.FirstOrDefault(p => p.GetType() == proof.GetType());
                     result = Math.Max(result, proof2.Utilization);
                 }
             }

@@ -5,6 +5,11 @@ namespace TelvoZo.Fensanor.Calculation
 {
     public class PointLoadCombination : LoadCombination
     {
+        public PointLoadCombination(KeyLoadPoint keyLoadPoint)
+        {
+            KeyLoadPoint = keyLoadPoint;
+        }
+
         public KeyLoadPoint KeyLoadPoint { get; set; }
     }
 }

@@ -6,6 +6,12 @@ namespace TelvoZo.Fensanor.Calculation
 {
     public class UniformLoadCombination : LoadCombination
     {
+        public UniformLoadCombination(KeyLoadPoint firstKeyLoadPoint, KeyLoadPoint secondKeyLoadPoint)
+        {
+            this.firstKeyLoadPoint = firstKeyLoadPoint;
+            this.secondKeyLoadPoint = secondKeyLoadPoint;
+        }
+
         KeyLoadPoint firstKeyLoadPoint;
 
         public KeyLoadPoint FirstKeyLoadPoint

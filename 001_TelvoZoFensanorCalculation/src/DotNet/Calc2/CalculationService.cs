@@ -28,7 +28,7 @@ namespace TelvoZo.Fensanor.Calculation
                     wallLength = jointSection.Length;
                     wallHeight = (position as Entities.SlabToWallPosition).WallHeight;
                     wallThickness = (position as Entities.SlabToWallPosition).WallThickness;
-                    isStandardMethod = (position as Entities.SlabToWallPosition).DesignMethod == Entities.SlabToWallDesignMethodType.Standard;
+                    isStandardMethod = (position as Entities.SlabToWallPosition).DesignMethod == Entities.SlabToWallDesignMethodType.TelvoZoApproach;
                 }
             }
             bool designFaceOfWall = dowelElement is Entities.FensanorDndElement == false && isStandardMethod;
@@ -53,18 +53,18 @@ namespace TelvoZo.Fensanor.Calculation
             uint suspensionDiameter = baseSuspensionDiameter;
             if (designFaceOfWall == false &&  position is Entities.SlabToWallPosition) 
             {
-                horizontalDiameter = (side == 1 ? elementResult.GetReinforcementResultRight(elementResult.Positions.FirstOrDefault(), Entities.ReinforcementResultType.Standard) : elementResult.GetReinforcementResultLeft(elementResult.Positions.FirstOrDefault(), Entities.ReinforcementResultType.Standard)).ReinforcementDefinitions.Where(definition => definition.ReinforcementType == Entities.ReinforcementType.Undefined ).FirstOrDefault().Diameter;
+                horizontalDiameter = (side == 1 ? elementResult.GetReinforcementResultRight(elementResult.Positions.FirstOrDefault(), Entities.ReinforcementResultType.Normal) : elementResult.GetReinforcementResultLeft(elementResult.Positions.FirstOrDefault(), Entities.ReinforcementResultType.Normal)).ReinforcementDefinitions.Where(definition => definition.ReinforcementType == Entities.ReinforcementType.Longitudinal ).FirstOrDefault().Diameter;
             }
             if ( jointSection.DowelConnection.UseCustomReinforcementDiameter) 
             { 
                 if ( Convert.ToUInt32( jointSection.DowelConnection.CustomReinforcementDiameterX ) < verticalDiameter ) 
                 {
-                    elementResult.State = Entities.ElementResultState.ErrorNotCalculated;
+                    elementResult.State = Entities.ElementResultState.CustomDiamLowerThanMinReinf;
                     return;
                 }
                 else if (FitsWithinWidth( wallThickness, jointSection.DowelConnection.ConcreteCoverSide, Convert.ToUInt32(jointSection.DowelConnection.CustomReinforcementDiameterX) ) == false )
                 {
-                    elementResult.State = Entities.ElementResultState.ErrorReinforcementDoesNotFitInMainReinforcement;
+                    elementResult.State = Entities.ElementResultState.CustomDiamDoesntFit;
                     return;
                 }
                 else 
@@ -74,12 +74,12 @@ namespace TelvoZo.Fensanor.Calculation
                 }
                 if (Convert.ToUInt32(jointSection.DowelConnection.CustomReinforcementDiameterY) < horizontalDiameter) 
                 { 
-                    elementResult.State = Entities.ElementResultState.ErrorNotCalculated;
+                    elementResult.State = Entities.ElementResultState.CustomDiamLowerThanMinReinf;
                     return;
                 }
                 else if (FitsWithinWidth( wallThickness, jointSection.DowelConnection.ConcreteCoverSide, Convert.ToUInt32(jointSection.DowelConnection.CustomReinforcementDiameterY) ) == false )
                 {
-                    elementResult.State = Entities.ElementResultState.ErrorReinforcementDoesNotFitInMainReinforcement;
+                    elementResult.State = Entities.ElementResultState.CustomDiamDoesntFit;
                     return;
                 }
                 else
@@ -89,11 +89,11 @@ namespace TelvoZo.Fensanor.Calculation
             }
             double utilizationRatio = 0;
             Entities.ConcreteClass concreteClass = side == 1 ? position.ConcreteClassElementLeft : position.ConcreteClassElementRight;
-            Entities.ReinforcementResult standardResult = new Entities.ReinforcementResult() { ReinforcementResultType = Entities.ReinforcementResultType.Standard };
+            Entities.ReinforcementResult standardResult = new Entities.ReinforcementResult() { ReinforcementResultType = Entities.ReinforcementResultType.Normal };
             Entities.ReinforcementResult torsionResult = null;
             if (position is Entities.SlabToWallPosition && dowelElement is Entities.FensanorElement && Country.IsoCountryCode != "CH")
             {
-                torsionResult = new Entities.ReinforcementResult() { ReinforcementResultType = Entities.ReinforcementResultType.Torsion };
+                torsionResult = new Entities.ReinforcementResult() { ReinforcementResultType = Entities.ReinforcementResultType.Shear };
             }
             foreach (Entities.ElementPosition elementPosition in elementResult.Positions) 
             {
@@ -225,7 +225,7 @@ namespace TelvoZo.Fensanor.Calculation
                     horizontalReinforcement.Length = wallLength - 2*jointSection.DowelConnection.ConcreteCoverSide;
                     horizontalReinforcement.NumberOfBars = horizontalBarCount;
                     horizontalReinforcement.NumberOfLegs =1;
-                    horizontalReinforcement.ReinforcementType = Entities.ReinforcementType.Standard;
+                    horizontalReinforcement.ReinforcementType = Entities.ReinforcementType.Horizontal;
                     horizontalReinforcement.Spacing_0 = double.NaN;
                     horizontalReinforcement.Spacing_1 = currentHeightSpacing - horizontalDiameter;
                     horizontalReinforcement.Spacing_2 = double.NaN;
@@ -269,19 +269,19 @@ namespace TelvoZo.Fensanor.Calculation
                             }
                             else if (proof is Entities.FaceOfWallProof) 
                             {
-                                if ( (proof as Entities.FaceOfWallProof).ProofType == Entities.FaceOfWallProofType.VerticalReinforcement ) 
+                                if ( (proof as Entities.FaceOfWallProof).ProofType == Entities.FaceOfWallProofType.VerticalReinf ) 
                                 {
                                     verticalUtilization = Math.Max(verticalUtilization, proof.Utilization);
                                 }
-                                else if (( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.HorizontalReinforcement ) 
+                                else if (( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.HorizontalReinf ) 
                                 {
                                     horizontalUtilization = Math.Max(horizontalUtilization, proof.Utilization);
                                 }
-                                else if (( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.FracturedConcrete ) 
+                                else if (( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.ConcreteStrut ) 
                                 {
                                     concreteUtilization = Math.Max(concreteUtilization, proof.Utilization);
                                 }
-                                else if (( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.StructuralSafety )
+                                else if (( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.StructSafety )
                                 {
                                     verticalUtilization = Math.Max(verticalUtilization, proof.Utilization);
                                 }
@@ -300,7 +300,7 @@ namespace TelvoZo.Fensanor.Calculation
                         }
                         else if (verticalReinforcement.Diameter < Math.Min(maxBarDiameter, maxFittingDiameter) && jointSection.DowelConnection.UseCustomReinforcementDiameter == false) 
                         {
-                            verticalDiameter = GetNextLargerDiameter( verticalReinforcement.Diameter );
+                            verticalDiameter = GetNextReinforcementDiameter( verticalReinforcement.Diameter );
                             currentLengthSpacing = lengthSpacing;
                             verticalBarCount = Convert.ToUInt32( Math.Floor((wallLength - 2*jointSection.DowelConnection.ConcreteCoverSide)/currentLengthSpacing))+1;
                         }
@@ -331,7 +331,7 @@ namespace TelvoZo.Fensanor.Calculation
                         }
                         else if (horizontalReinforcement.Diameter < Math.Min(maxBarDiameter, maxFittingDiameter) && jointSection.DowelConnection.UseCustomReinforcementDiameter == false) 
                         {
-                            horizontalDiameter = GetNextLargerDiameter( horizontalReinforcement.Diameter );
+                            horizontalDiameter = GetNextReinforcementDiameter( horizontalReinforcement.Diameter );
                             currentHeightSpacing = heightSpacing;
                             horizontalBarCount = Convert.ToUInt32( Math.Floor((wallHeight - jointSection.DowelConnection.ConcreteCoverTop - jointSection.DowelConnection.ConcreteCoverBottom)/currentHeightSpacing))+1;
                         }
@@ -382,7 +382,7 @@ namespace TelvoZo.Fensanor.Calculation
                                 enProofs.SteelVertical = proof as Entities.SteelProof;
                             }
                             else if ( proof is Entities.FaceOfWallProof ) {
-                                if ( ( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.VerticalReinforcement ) 
+                                if ( ( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.VerticalReinf ) 
                                 {
                                     enProofs.VerticalReinfFaceOfWall = proof as Entities.FaceOfWallProof;
                                     if (governingVerticalProof != null && !(enProofs.VerticalReinfFaceOfWall.Utilization > governingVerticalProof.Utilization)) 
@@ -391,7 +391,7 @@ namespace TelvoZo.Fensanor.Calculation
                                     }
                                     governingVerticalProof = enProofs.VerticalReinfFaceOfWall;
                                 }
-                                else if (( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.HorizontalReinforcement ) 
+                                else if (( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.HorizontalReinf ) 
                                 {
                                     enProofs.HorizontalReinfFaceOfWall = proof as Entities.FaceOfWallProof;
                                     if (governingHorizontalProof != null && !(enProofs.HorizontalReinfFaceOfWall.Utilization > governingHorizontalProof.Utilization)) 
@@ -400,11 +400,11 @@ namespace TelvoZo.Fensanor.Calculation
                                     }
                                     governingHorizontalProof = enProofs.HorizontalReinfFaceOfWall;
                                 }
-                                else if (( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.FracturedConcrete ) 
+                                else if (( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.ConcreteStrut ) 
                                 {
                                     enProofs.ConcreteStrutFaceOfWall = proof as Entities.FaceOfWallProof;
                                 }
-                                else if (( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.StructuralSafety )
+                                else if (( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.StructSafety )
                                 {
                                     enProofs.StructSafetyFaceOfWall = proof as Entities.FaceOfWallProof;
                                     if (governingVerticalProof == null || enProofs.StructSafetyFaceOfWall.Utilization > governingVerticalProof.Utilization) 
@@ -434,7 +434,7 @@ namespace TelvoZo.Fensanor.Calculation
                             }
                             else if ( proof is Entities.FaceOfWallProof && position.DesignWithConcreteProofs == true) 
                             {
-                                if ( ( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.VerticalReinforcement ) 
+                                if ( ( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.VerticalReinf ) 
                                 {
                                     ausProofs.VerticalReinfFaceOfWall = proof as Entities.FaceOfWallProof;
                                     if (governingVerticalProof != null && !(ausProofs.VerticalReinfFaceOfWall.Utilization > governingVerticalProof.Utilization)) 
@@ -443,7 +443,7 @@ namespace TelvoZo.Fensanor.Calculation
                                     }
                                     governingVerticalProof = ausProofs.VerticalReinfFaceOfWall;
                                 }
-                                else if (( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.HorizontalReinforcement ) 
+                                else if (( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.HorizontalReinf ) 
                                 {
                                     ausProofs.HorizontalReinfFaceOfWall = proof as Entities.FaceOfWallProof;
                                     if (governingHorizontalProof != null && !(ausProofs.HorizontalReinfFaceOfWall.Utilization > governingHorizontalProof.Utilization)) 
@@ -452,11 +452,11 @@ namespace TelvoZo.Fensanor.Calculation
                                     }
                                     governingHorizontalProof = ausProofs.HorizontalReinfFaceOfWall;
                                 }
-                                else if (( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.FracturedConcrete ) 
+                                else if (( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.ConcreteStrut ) 
                                 {
                                     ausProofs.ConcreteStrutFaceOfWall = proof as Entities.FaceOfWallProof;
                                 }
-                                else if (( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.StructuralSafety )
+                                else if (( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.StructSafety )
                                 {
                                     ausProofs.StructSafetyFaceOfWall = proof as Entities.FaceOfWallProof;
                                     if (governingVerticalProof == null || ausProofs.StructSafetyFaceOfWall.Utilization > governingVerticalProof.Utilization) 
@@ -486,7 +486,7 @@ namespace TelvoZo.Fensanor.Calculation
                             }
                             else if ( proof is Entities.FaceOfWallProof && position.DesignWithConcreteProofs == true) 
                             {
-                                if ( ( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.VerticalReinforcement ) 
+                                if ( ( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.VerticalReinf ) 
                                 {
                                     siaProofs.VerticalReinfFaceOfWall = proof as Entities.FaceOfWallProof;
                                     if (governingVerticalProof != null && !(siaProofs.VerticalReinfFaceOfWall.Utilization > governingVerticalProof.Utilization)) 
@@ -495,7 +495,7 @@ namespace TelvoZo.Fensanor.Calculation
                                     }
                                     governingVerticalProof = siaProofs.VerticalReinfFaceOfWall;
                                 }
-                                else if (( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.HorizontalReinforcement ) 
+                                else if (( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.HorizontalReinf ) 
                                 {
                                     siaProofs.HorizontalReinfFaceOfWall = proof as Entities.FaceOfWallProof;
                                     if (governingHorizontalProof != null && !(siaProofs.HorizontalReinfFaceOfWall.Utilization > governingHorizontalProof.Utilization)) 
@@ -504,11 +504,11 @@ namespace TelvoZo.Fensanor.Calculation
                                     }
                                     governingHorizontalProof = siaProofs.HorizontalReinfFaceOfWall;
                                 }
-                                else if (( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.FracturedConcrete ) 
+                                else if (( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.ConcreteStrut ) 
                                 {
                                     siaProofs.ConcreteStrutFaceOfWall = proof as Entities.FaceOfWallProof;
                                 }
-                                else if (( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.StructuralSafety )
+                                else if (( proof as Entities.FaceOfWallProof ).ProofType == Entities.FaceOfWallProofType.StructSafety )
                                 {
                                     siaProofs.StructSafetyFaceOfWall = proof as Entities.FaceOfWallProof;
                                     if (governingVerticalProof == null || siaProofs.StructSafetyFaceOfWall.Utilization > governingVerticalProof.Utilization) 
@@ -536,11 +536,11 @@ namespace TelvoZo.Fensanor.Calculation
                         {
                             if ( suspensionDiameter < Math.Min(maxBarDiameter, maxFittingDiameter) )
                             {
-                                suspensionDiameter = GetNextLargerDiameter( suspensionDiameter );
+                                suspensionDiameter = GetNextReinforcementDiameter( suspensionDiameter );
                             }
                             else
                             {
-                                elementResult.State = Entities.ElementResultState.ErrorDowelDiameterIsTooLarge;
+                                elementResult.State = Entities.ElementResultState.ConcreteUtilizationTooHigh;
                                 break;    
                             }
                         }                        
@@ -561,11 +561,11 @@ namespace TelvoZo.Fensanor.Calculation
 
                 if ( position is Entities.SlabToWallPosition) 
                 {
-                    horizontalEdgeReinforcement.ReinforcementType = Entities.ReinforcementType.HorizontalRestrained;
+                    horizontalEdgeReinforcement.ReinforcementType = Entities.ReinforcementType.HorizontalApprovalSlabToWall;
                 }
                 else if ( position is Entities.WallToFaceOfWallPosition) 
                 {
-                    horizontalEdgeReinforcement.ReinforcementType = Entities.ReinforcementType.HorizontalSuspended;
+                    horizontalEdgeReinforcement.ReinforcementType = Entities.ReinforcementType.HorizontalApprovalWallToWall;
                 }
 
                 horizontalEdgeReinforcement.Spacing_1 = double.NaN;
@@ -601,7 +601,7 @@ namespace TelvoZo.Fensanor.Calculation
             suspensionStirrup.Height = wallThickness - 2*jointSection.DowelConnection.ConcreteCoverSide;
             suspensionStirrup.NumberOfBars = 4;
             suspensionStirrup.NumberOfLegs = 1;
-            suspensionStirrup.ReinforcementType = Entities.ReinforcementType.SuspensionStirrup;
+            suspensionStirrup.ReinforcementType = Entities.ReinforcementType.Suspended;
             suspensionStirrup.Spacing_0 = GetSuspReinfCenterSpacing( dowelElement , additionalElement , suspensionDiameter ) - suspensionDiameter;
             suspensionStirrup.Spacing_1 = ComputeDowelShearForce( dowelElement , suspensionDiameter , wallThickness);
             suspensionStirrup.Spacing_2 = double.NaN;

@@ -123,7 +123,7 @@ namespace TelvoZo.Fensanor.Calculation
             bool hasVerticalLoads = false;
             bool hasHorizontalLoads = false;
 
-            if (installationType == InstallationType.InstallBefore)
+            if (installationType == InstallationType.PlateToPlate)
             {
                 foreach (Load load in ((DowelConnection)section.DowelConnection).Loads)
                 {
@@ -143,7 +143,7 @@ namespace TelvoZo.Fensanor.Calculation
                 return true;
             }
 
-            return ((DowelConnection)section.DowelConnection).MovementType == MovementType.Motionless;
+            return ((DowelConnection)section.DowelConnection).MovementType == MovementType.LongitudinalAndLateral;
         }
     }
 }

@@ -87,12 +87,12 @@ namespace TelvoZo.Fensanor.Calculation
                 diameterY = Convert.ToUInt32(jointSection.DowelConnection.CustomReinforcementDiameterY);
                 if (diameterY < baseDiameter)
                 {
-                    elementResult.State = ElementResultState.HorizontalLoadAnchorDiameterTooSmall;
+                    elementResult.State = ElementResultState.CustomDiamLowerThanMinReinf;
                     return;
                 }
                 if (!FitsWithinWidth(effectiveRowWidth, jointSection.DowelConnection.ConcreteCoverSide, Math.Max(diameterX, diameterY)))
                 {
-                    elementResult.State = ElementResultState.InsufficientConcreteCoverDowelWidth;
+                    elementResult.State = ElementResultState.CustomDiamDoesntFit;
                     return;
                 }
 
@@ -124,7 +124,7 @@ namespace TelvoZo.Fensanor.Calculation
                 fits = Math.Min(availableStart, availableEnd) >= requiredWidth / 2.0;
                 if (!fits)
                 {
-                    elementResult.State = ElementResultState.InvalidAnchorLocationNoFitInElement;
+                    elementResult.State = ElementResultState.MinReinfDoesntFit;
                     return;
                 }
             }
@@ -165,7 +165,7 @@ namespace TelvoZo.Fensanor.Calculation
 
                     if (diameter == Math.Min(maxDiameterByElement, maxDiameterByWidth))
                     {
-                        elementResult.State = ElementResultState.InvalidAnchorLocationNoFitInElement;
+                        elementResult.State = ElementResultState.MinReinfDoesntFit;
                         return;
                     }
 
@@ -198,7 +198,7 @@ namespace TelvoZo.Fensanor.Calculation
 
             barsPos1 = Convert.ToUInt32(Math.Floor(totalHeight / spacingPos1)) + 1;
             verticalBarCount = Convert.ToUInt32(Math.Floor((positions.Last().X + minHeight / 2.0) / spacingPos1)) + 1;
-            ReinforcementResult reinforcementResult = new ReinforcementResult() { ReinforcementResultType = ReinforcementResultType.WallEnd, };
+            ReinforcementResult reinforcementResult = new ReinforcementResult() { ReinforcementResultType = ReinforcementResultType.Normal, };
 
             ReinforcementDefinition reinforcementDefinition = new ReinforcementDefinition()
             {
@@ -207,7 +207,7 @@ namespace TelvoZo.Fensanor.Calculation
                 Length = effectiveRowWidth - 2 * jointSection.DowelConnection.ConcreteCoverSide,
                 NumberOfBars = barsPos1,
                 NumberOfLegs = legCount,
-                ReinforcementType = ReinforcementType.SUSP_GEW_ENDVW_VERT,
+                ReinforcementType = ReinforcementType.SuspendedPos1,
                 Spacing_0 = spacingPos1 - diameterPos1,
                 Spacing_1 = spacingPos1 - diameterPos1,
                 Spacing_2 = double.NaN
@@ -223,7 +223,7 @@ namespace TelvoZo.Fensanor.Calculation
                 Height = Math.Min(ComputeDowelEdgeDistance(element, true), ComputeDowelEdgeDistance(element, false)),
                 NumberOfBars = barsPos2,
                 NumberOfLegs = 1,
-                ReinforcementType = ReinforcementType.SUSP_GEW_ENDVW_HORIZ_0,
+                ReinforcementType = ReinforcementType.SuspendedPos2,
                 Spacing_0 = GetSuspReinfCenterSpacing(element, false, diameterY) - diameterY,
                 Spacing_1 = barsPos2 > 2 ? ComputeDowelShearForce(element, diameterY, effectiveRowWidth) : double.NaN,
                 Spacing_2 = double.NaN,
@@ -235,7 +235,7 @@ namespace TelvoZo.Fensanor.Calculation
                 Height = jointSection.Length - jointSection.DowelConnection.ConcreteCoverTop - jointSection.DowelConnection.ConcreteCoverBottom,
                 NumberOfBars = barsPos3,
                 NumberOfLegs = 1,
-                ReinforcementType = ReinforcementType.SUSP_GEW_ENDVW_VERT_1,
+                ReinforcementType = ReinforcementType.SuspendedPos3,
                 Spacing_0 = reinforcementDefinition2.Spacing_0 + 2u * reinforcementDefinition2.Diameter + 2.0 * ComputeDowelShearForce(element, diameterY, effectiveRowWidth),
                 Spacing_1 = barsPos3 > 2 ? ComputeDowelShearForce(element, diameterY, effectiveRowWidth) : double.NaN,
                 Spacing_2 = double.NaN,
@@ -247,7 +247,7 @@ namespace TelvoZo.Fensanor.Calculation
                 Height = effectiveRowWidth - 2.0 * jointSection.DowelConnection.ConcreteCoverSide,
                 NumberOfBars = barsPos4,
                 NumberOfLegs = 1,
-                ReinforcementType = ReinforcementType.SUSP_GEW_ENDVW_HORIZ_1,
+                ReinforcementType = ReinforcementType.SuspendedPos4,
                 Spacing_0 = Math.Min(ComputeDowelEdgeDistance(element, true), ComputeDowelEdgeDistance(element, false)) - 2u * reinforcementDefinition2.Diameter,
                 Spacing_1 = barsPos4 > 2 ? ComputeDowelShearForce(element, diameter, effectiveRowWidth) : double.NaN,
                 Spacing_2 = double.NaN,
@@ -305,7 +305,7 @@ namespace TelvoZo.Fensanor.Calculation
             ConcreteClass concreteClass = side == 1 ? projectPosition.ConcreteClassElementLeft : projectPosition.ConcreteClassElementRight;
             DesignJobWall designJob = new DesignJobWall()
             {
-                ActiveSide = side == 1 ? ElementSide.MAIN : ElementSide.COPY,
+                ActiveSide = side == 1 ? ElementSide.Left : ElementSide.Right,
                 ConcreteMaterialReductionFactor = ReductionFactorConcreteMaterial,
                 ConcreteMaterialSafetyFactor = projectPosition.MaterialSafetyFactorConcrete,
                 ConcreteClassElem = concreteClass,
@@ -403,18 +403,18 @@ namespace TelvoZo.Fensanor.Calculation
 
                             switch (((SuspReinfSteelProof)item4).ReinfPosition)
                             {
-                                case SuspReinfEndOfWallPosition.POS1:
+                                case SuspReinfEndOfWallPosition.Pos1:
                                     enProofSet.SuspReinfHorizontalPos1 = item4 as SuspReinfSteelProof;
                                     break;
-                                case SuspReinfEndOfWallPosition.POS2:
+                                case SuspReinfEndOfWallPosition.Pos2:
                                     enProofSet.SuspReinfHorizontalPos2 = item4 as SuspReinfSteelProof;
                                     utilizationPos2 = Math.Max(utilizationPos2, enProofSet.SuspReinfHorizontalPos2.A_sw_req / enProofSet.SuspReinfHorizontalPos2.A_sw_tot);
                                     break;
-                                case SuspReinfEndOfWallPosition.POS3:
+                                case SuspReinfEndOfWallPosition.Pos3:
                                     enProofSet.SuspReinfHorizontalPos3 = item4 as SuspReinfSteelProof;
                                     utilizationPos3 = Math.Max(utilizationPos3, enProofSet.SuspReinfHorizontalPos3.A_sw_req / enProofSet.SuspReinfHorizontalPos3.A_sw_tot);
                                     break;
-                                case SuspReinfEndOfWallPosition.POS4:
+                                case SuspReinfEndOfWallPosition.Pos4:
                                     enProofSet.SuspReinfHorizontalPos4 = item4 as SuspReinfSteelProof;
                                     utilizationPos4 = Math.Max(utilizationPos4, enProofSet.SuspReinfHorizontalPos4.A_sw_req / enProofSet.SuspReinfHorizontalPos4.A_sw_tot);
                                     break;
@@ -437,18 +437,18 @@ namespace TelvoZo.Fensanor.Calculation
                         {
                             switch (((SuspReinfSteelProof)item4).ReinfPosition)
                             {
-                                case SuspReinfEndOfWallPosition.POS1:
+                                case SuspReinfEndOfWallPosition.Pos1:
                                     enProofSet.SuspReinfEndOfWallPos1 = item4 as SuspReinfSteelProof;
                                     break;
-                                case SuspReinfEndOfWallPosition.POS2:
+                                case SuspReinfEndOfWallPosition.Pos2:
                                     enProofSet.SuspReinfEndOfWallPos2 = item4 as SuspReinfSteelProof;
                                     utilizationPos2 = Math.Max(utilizationPos2, enProofSet.SuspReinfEndOfWallPos2.A_sw_req / enProofSet.SuspReinfEndOfWallPos2.A_sw_tot);
                                     break;
-                                case SuspReinfEndOfWallPosition.POS3:
+                                case SuspReinfEndOfWallPosition.Pos3:
                                     enProofSet.SuspReinfEndOfWallPos3 = item4 as SuspReinfSteelProof;
                                     utilizationPos3 = Math.Max(utilizationPos3, enProofSet.SuspReinfEndOfWallPos3.A_sw_req / enProofSet.SuspReinfEndOfWallPos3.A_sw_tot);
                                     break;
-                                case SuspReinfEndOfWallPosition.POS4:
+                                case SuspReinfEndOfWallPosition.Pos4:
                                     enProofSet.SuspReinfEndOfWallPos4 = item4 as SuspReinfSteelProof;
                                     utilizationPos4 = Math.Max(utilizationPos4, enProofSet.SuspReinfEndOfWallPos4.A_sw_req / enProofSet.SuspReinfEndOfWallPos4.A_sw_tot);
                                     break;
@@ -501,18 +501,18 @@ namespace TelvoZo.Fensanor.Calculation
 
                             switch (((SuspReinfSteelProof)item5).ReinfPosition)
                             {
-                                case SuspReinfEndOfWallPosition.POS1:
+                                case SuspReinfEndOfWallPosition.Pos1:
                                     ausProofSet.SuspReinfHorizontalPos1 = item5 as SuspReinfSteelProof;
                                     break;
-                                case SuspReinfEndOfWallPosition.POS2:
+                                case SuspReinfEndOfWallPosition.Pos2:
                                     ausProofSet.SuspReinfHorizontalPos2 = item5 as SuspReinfSteelProof;
                                     utilizationPos2 = Math.Max(utilizationPos2, ausProofSet.SuspReinfHorizontalPos2.A_sw_req / ausProofSet.SuspReinfHorizontalPos2.A_sw_tot);
                                     break;
-                                case SuspReinfEndOfWallPosition.POS3:
+                                case SuspReinfEndOfWallPosition.Pos3:
                                     ausProofSet.SuspReinfHorizontalPos3 = item5 as SuspReinfSteelProof;
                                     utilizationPos3 = Math.Max(utilizationPos3, ausProofSet.SuspReinfHorizontalPos3.A_sw_req / ausProofSet.SuspReinfHorizontalPos3.A_sw_tot);
                                     break;
-                                case SuspReinfEndOfWallPosition.POS4:
+                                case SuspReinfEndOfWallPosition.Pos4:
                                     ausProofSet.SuspReinfHorizontalPos4 = item5 as SuspReinfSteelProof;
                                     utilizationPos4 = Math.Max(utilizationPos4, ausProofSet.SuspReinfHorizontalPos4.A_sw_req / ausProofSet.SuspReinfHorizontalPos4.A_sw_tot);
                                     break;
@@ -535,18 +535,18 @@ namespace TelvoZo.Fensanor.Calculation
                         {
                             switch (((SuspReinfSteelProof)item5).ReinfPosition)
                             {
-                                case SuspReinfEndOfWallPosition.POS1:
+                                case SuspReinfEndOfWallPosition.Pos1:
                                     ausProofSet.SuspReinfEndOfWallPos1 = item5 as SuspReinfSteelProof;
                                     break;
-                                case SuspReinfEndOfWallPosition.POS2:
+                                case SuspReinfEndOfWallPosition.Pos2:
                                     ausProofSet.SuspReinfEndOfWallPos2 = item5 as SuspReinfSteelProof;
                                     utilizationPos2 = Math.Max(utilizationPos2, ausProofSet.SuspReinfEndOfWallPos2.A_sw_req / ausProofSet.SuspReinfEndOfWallPos2.A_sw_tot);
                                     break;
-                                case SuspReinfEndOfWallPosition.POS3:
+                                case SuspReinfEndOfWallPosition.Pos3:
                                     ausProofSet.SuspReinfEndOfWallPos3 = item5 as SuspReinfSteelProof;
                                     utilizationPos3 = Math.Max(utilizationPos3, ausProofSet.SuspReinfEndOfWallPos3.A_sw_req / ausProofSet.SuspReinfEndOfWallPos3.A_sw_tot);
                                     break;
-                                case SuspReinfEndOfWallPosition.POS4:
+                                case SuspReinfEndOfWallPosition.Pos4:
                                     ausProofSet.SuspReinfEndOfWallPos4 = item5 as SuspReinfSteelProof;
                                     utilizationPos4 = Math.Max(utilizationPos4, ausProofSet.SuspReinfEndOfWallPos4.A_sw_req / ausProofSet.SuspReinfEndOfWallPos4.A_sw_tot);
                                     break;
@@ -597,18 +597,18 @@ namespace TelvoZo.Fensanor.Calculation
 
                             switch (((SuspReinfSteelProof)item5).ReinfPosition)
                             {
-                                case SuspReinfEndOfWallPosition.POS1:
+                                case SuspReinfEndOfWallPosition.Pos1:
                                     siaProofSet.SuspReinfHorizontalPos1 = item5 as SuspReinfSteelProof;
                                     break;
-                                case SuspReinfEndOfWallPosition.POS2:
+                                case SuspReinfEndOfWallPosition.Pos2:
                                     siaProofSet.SuspReinfHorizontalPos2 = item5 as SuspReinfSteelProof;
                                     utilizationPos2 = Math.Max(utilizationPos2, siaProofSet.SuspReinfHorizontalPos2.A_sw_req / siaProofSet.SuspReinfHorizontalPos2.A_sw_tot);
                                     break;
-                                case SuspReinfEndOfWallPosition.POS3:
+                                case SuspReinfEndOfWallPosition.Pos3:
                                     siaProofSet.SuspReinfHorizontalPos3 = item5 as SuspReinfSteelProof;
                                     utilizationPos3 = Math.Max(utilizationPos3, siaProofSet.SuspReinfHorizontalPos3.A_sw_req / siaProofSet.SuspReinfHorizontalPos3.A_sw_tot);
                                     break;
-                                case SuspReinfEndOfWallPosition.POS4:
+                                case SuspReinfEndOfWallPosition.Pos4:
                                     siaProofSet.SuspReinfHorizontalPos4 = item5 as SuspReinfSteelProof;
                                     utilizationPos4 = Math.Max(utilizationPos4, siaProofSet.SuspReinfHorizontalPos4.A_sw_req / siaProofSet.SuspReinfHorizontalPos4.A_sw_tot);
                                     break;
@@ -631,18 +631,18 @@ namespace TelvoZo.Fensanor.Calculation
                         {
                             switch (((SuspReinfSteelProof)item5).ReinfPosition)
                             {
-                                case SuspReinfEndOfWallPosition.POS1:
+                                case SuspReinfEndOfWallPosition.Pos1:
                                     siaProofSet.SuspReinfEndOfWallPos1 = item5 as SuspReinfSteelProof;
                                     break;
-                                case SuspReinfEndOfWallPosition.POS2:
+                                case SuspReinfEndOfWallPosition.Pos2:
                                     siaProofSet.SuspReinfEndOfWallPos2 = item5 as SuspReinfSteelProof;
                                     utilizationPos2 = Math.Max(utilizationPos2, siaProofSet.SuspReinfEndOfWallPos2.A_sw_req / siaProofSet.SuspReinfEndOfWallPos2.A_sw_tot);
                                     break;
-                                case SuspReinfEndOfWallPosition.POS3:
+                                case SuspReinfEndOfWallPosition.Pos3:
                                     siaProofSet.SuspReinfEndOfWallPos3 = item5 as SuspReinfSteelProof;
                                     utilizationPos3 = Math.Max(utilizationPos3, siaProofSet.SuspReinfEndOfWallPos3.A_sw_req / siaProofSet.SuspReinfEndOfWallPos3.A_sw_tot);
                                     break;
-                                case SuspReinfEndOfWallPosition.POS4:
+                                case SuspReinfEndOfWallPosition.Pos4:
                                     siaProofSet.SuspReinfEndOfWallPos4 = item5 as SuspReinfSteelProof;
                                     utilizationPos4 = Math.Max(utilizationPos4, siaProofSet.SuspReinfEndOfWallPos4.A_sw_req / siaProofSet.SuspReinfEndOfWallPos4.A_sw_tot);
                                     break;

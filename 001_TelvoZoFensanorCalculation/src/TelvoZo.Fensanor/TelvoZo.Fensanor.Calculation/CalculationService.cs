@@ -26,9 +26,9 @@ namespace TelvoZo.Fensanor.Calculation
         dowel = (DowelSystemElement) GetFensanorDndElement(elementResult);
         isDnd = true;
 
-        if (GetProjectPositionLoadType(projectPosition) == LoadType.OnlySelfWeight)
+        if (GetProjectPositionLoadType(projectPosition) == LoadType.Characteristic)
         {
-          elementResult.State = ElementResultState.NotSuitableForSelfWeight;
+          elementResult.State = ElementResultState.DesignLoadNotDefinedForDndElem;
           return elementResult;
         }
       }
@@ -44,45 +44,44 @@ namespace TelvoZo.Fensanor.Calculation
 
       double proofFactor = 0.0;
       double proofResistance = MaxAllowedUtilization / 100.0 * GetProofResistance(DesignService.ComputeSteelProof(dowel, GetProjectSafetyFactorSteel(projectPosition),
-        GetExpansionJointWidth(jointSection), GetDowelConnectionMovementType(jointSection.Connection), GetDowelLongitudinalMovement(jointSection.Connection),
+        GetExpansionJointWidth(jointSection), GetDowelConnectionMovementType(jointSection.DowelConnection), GetDowelLongitudinalMovement(jointSection.DowelConnection),
         GetCountrySteelLongitudinalFriction(Country), GetCountrySteelLateralFriction(Country), out proofFactor,
-        GetProjectReinforcementSafetyFactor(projectPosition), HasDowelOptionalLoopReinforcement(jointSection.Connection)));
+        GetProjectReinforcementSafetyFactor(projectPosition), HasDowelOptionalLoopReinforcement(jointSection.DowelConnection)));
 
       Dictionary<LoadCombinationType, List<LoadCombination>>
-        loadCombinations = GetLoadCombinations(jointSection.Connection, GetProjectPositionLoadType(projectPosition), dowel, GetPermLoadReductionFactor(projectPosition),
+        loadCombinations = CreateLoadCombinations(jointSection.DowelConnection, GetProjectPositionLoadType(projectPosition), dowel, GetPermLoadReductionFactor(projectPosition),
           GetPermLoadSafetyFactor(projectPosition), GetVarLoadReductionFactor(projectPosition), GetVarLoadSafetyFactor(projectPosition));
 
       Dictionary<LoadCombinationType, double> verticalLoadResult, horizontalLoadResult;
       LoadCombinationType verticalLoadCombType, horizontalLoadCombType;
 
-      GetMaxLoadResults(loadCombinations, out verticalLoadResult, out horizontalLoadResult, out verticalLoadCombType, out horizontalLoadCombType,
+      DetermineGoverningLoadCombinations(loadCombinations, out verticalLoadResult, out horizontalLoadResult, out verticalLoadCombType, out horizontalLoadCombType,
         isDnd, proofResistance, proofFactor);
 
       switch (projectPosition.InstallationType)
       {
-        case InstallationType.DSS:
+        case InstallationType.PlateToPlate:
           if (verticalLoadResult[verticalLoadCombType] < 0.001 & horizontalLoadResult[horizontalLoadCombType] < 0.001)
           {
-            elementResult.State = ElementResultState.NoRelevantLoad;
+            elementResult.State = ElementResultState.NoLoadDefined;
             return elementResult;
           }
           break;
 
-        case InstallationType.SS_slab:
-        case InstallationType.DSS_slab:
+        case InstallationType.PlateToWall:
+        case InstallationType.PlateToGirder:
           if (verticalLoadResult[verticalLoadCombType] < 0.001)
           {
-            elementResult.State = ElementResultState.NoRelevantLoad;
+            elementResult.State = ElementResultState.NoLoadDefined;
             return elementResult;
           }
           break;
 
-        case InstallationType.HLS:
-        case InstallationType.SS:
-        case InstallationType.HLS_slab:
+        case InstallationType.WallToEndOfWall:
+        case InstallationType.WallToFaceOfWall:
           if (horizontalLoadResult[horizontalLoadCombType] < 0.001)
           {
-            elementResult.State = ElementResultState.NoRelevantLoad;
+            elementResult.State = ElementResultState.NoLoadDefined;
             return elementResult;
           }
           break;
@@ -92,41 +91,40 @@ namespace TelvoZo.Fensanor.Calculation
 
       switch (projectPosition.InstallationType)
       {
-        case InstallationType.SS:
+        case InstallationType.WallToFaceOfWall:
           attachmentsDictionary.Add(1, ElemSideInstallType.EndOfWall);
           attachmentsDictionary.Add(2, ElemSideInstallType.FaceOfWall);
           break;
 
-        case InstallationType.DSS_slab:
+        case InstallationType.PlateToGirder:
           attachmentsDictionary.Add(1, ElemSideInstallType.Plate);
           attachmentsDictionary.Add(2, ElemSideInstallType.Girder);
           break;
 
-        case InstallationType.HLS:
-        case InstallationType.HLS_slab:
+        case InstallationType.WallToEndOfWall:
           attachmentsDictionary.Add(1, ElemSideInstallType.EndOfWall);
           attachmentsDictionary.Add(2, ElemSideInstallType.EndOfWall);
           break;
 
-        case InstallationType.DSS:
+        case InstallationType.PlateToPlate:
           attachmentsDictionary.Add(1, ElemSideInstallType.Plate);
           attachmentsDictionary.Add(2, ElemSideInstallType.Plate);
           break;
 
-        case InstallationType.SS_slab:
+        case InstallationType.PlateToWall:
           attachmentsDictionary.Add(1, ElemSideInstallType.Plate);
           attachmentsDictionary.Add(2, ElemSideInstallType.FaceOfWall);
           break;
       }
 
-      double firstJointValue = ForwardEvaluation(jointSection);
-      double secondJointValue = ForwardAlternateEvaluation(jointSection);
+      double firstJointValue = ComputeTotalLength(jointSection);
+      double secondJointValue = ComputeTotalDepth(jointSection);
       double minJointValue = Math.Min(firstJointValue, secondJointValue);
-      double dowelSpacing = GetDowelSpacing(GetDowelConstantSpacingType(jointSection.Connection), GetDowelCustomSpacing(jointSection.Connection), minJointValue);
+      double dowelSpacing = GetConstantSpacing(GetDowelConstantSpacingType(jointSection.DowelConnection), GetDowelCustomSpacing(jointSection.DowelConnection), minJointValue);
       double elementCapacity = ComputeElementCapacity(dowel, minJointValue);
-      double minEvaluation = Math.Min(EvaluateWithFlag(dowel, true), EvaluateWithFlag(dowel, false));
-      double minEvaluationAlt = Math.Min(EvaluateWithFlagAlt(dowel, true), EvaluateWithFlagAlt(dowel, false));
-      double minEvaluationOther = Math.Min(EvaluateWithFlagOther(dowel, true), EvaluateWithFlagOther(dowel, false));
+      double minEvaluation = Math.Min(ComputeDowelEdgeDistance(dowel, true), ComputeDowelEdgeDistance(dowel, false));
+      double minEvaluationAlt = Math.Min(ComputeDowelSpacingMinimum(dowel, true), ComputeDowelSpacingMinimum(dowel, false));
+      double minEvaluationOther = Math.Min(ComputeDowelSideDistance(dowel, true), ComputeDowelSideDistance(dowel, false));
 
       bool allElementsFit = true;
       bool elementFits = true;
@@ -144,15 +142,15 @@ namespace TelvoZo.Fensanor.Calculation
 
       foreach (ElementSide elementSide in Enum.GetValues(typeof(ElementSide)))
       {
-        bool isSecondSide = (dowel is SollabexElement || dowel is SollabexLightElement) && elementSide == ElementSide.Side2;
+        bool isSecondSide = (dowel is SollabexElement || dowel is SollabexLightElement) && elementSide == ElementSide.Right;
 
-        elementFits = CheckElementFitsInSpacing(spacingFactory, projectPosition, dowel, jointSection, attachmentsDictionary[(int) elementSide], elementSide,
+        elementFits = spacingFactory.CheckIfElementFits(projectPosition, dowel, jointSection, attachmentsDictionary[(int) elementSide], elementSide,
           heightOffset, verticalLoadResult[verticalLoadCombType], horizontalLoadResult[horizontalLoadCombType], isSecondSide);
 
         allElementsFit &= elementFits;
         if (!allElementsFit)
         {
-          elementResult.State = ElementResultState.InsufficientSpace;
+          elementResult.State = ElementResultState.ElemDoesntFit;
           return elementResult;
         }
       }
@@ -165,15 +163,14 @@ namespace TelvoZo.Fensanor.Calculation
       if (elementResult.Positions.Count() != 0)
       {
         hasExistingPositions = true;
-        ClearElementLoadCombinations(elementResult);
-        ClearElementReinforcementResults(elementResult);
+        elementResult.ClearLoadCombinationResults();
+        elementResult.ClearReinforcementResults();
       }
 
       switch (projectPosition.InstallationType)
       {
-        case InstallationType.HLS:
-        case InstallationType.SS:
-        case InstallationType.HLS_slab:
+        case InstallationType.WallToEndOfWall:
+        case InstallationType.WallToFaceOfWall:
           verticalLoadResult = horizontalLoadResult;
           verticalLoadCombType = horizontalLoadCombType;
           break;
@@ -194,13 +191,13 @@ namespace TelvoZo.Fensanor.Calculation
 
       if (verticalElementPositions == null && horizontalElementPositions == null)
       {
-        elementResult.State = ElementResultState.NoElementsPlaced;
+        elementResult.State = ElementResultState.DowelPlacementFailed;
         return elementResult;
       }
 
       PopulateDowelSpacings(projectPosition, jointSection, dowel, attachmentsDictionary, projectPosition.InstallationType,
         MinimumGap(elementResult.Positions.ToList().ConvertAll(position => position.X)), dowelSpacing,
-        GetEdgeDistance(elementResult.Positions.ToList().ConvertAll(position => position.X), jointSection),
+        GetMinimumEdgeDistance(elementResult.Positions.ToList().ConvertAll(position => position.X), jointSection),
         firstJointValue, secondJointValue, minJointValue, heightOffset, horizontalOffset, elementResult);
 
       bool plateSideProcessed = false;
@@ -218,23 +215,23 @@ namespace TelvoZo.Fensanor.Calculation
 
           if (horizontalElementPositions != null && elementResult.State == ElementResultState.Ok)
           {
-            double concreteCoverTop = GetDowelConcreteCoverTop(jointSection.Connection);
-            double concreteCoverBottom = GetDowelConcreteCoverBottom(jointSection.Connection);
+            double concreteCoverTop = GetDowelConcreteCoverTop(jointSection.DowelConnection);
+            double concreteCoverBottom = GetDowelConcreteCoverBottom(jointSection.DowelConnection);
             DesignDowelReinforcement(dowel, horizontalElementPositions, horizontalLoadResult, elementResult, jointSection, projectPosition, side, 1,
               concreteCoverTop, concreteCoverBottom, plateSideProcessed);
           }
         }
         else if (attachmentsDictionary[side] == ElemSideInstallType.EndOfWall)
         {
-          double concreteCoverSide = GetDowelConcreteCoverSide(jointSection.Connection);
-          double concreteCoverOtherSide = GetDowelConcreteCoverSide(jointSection.Connection);
+          double concreteCoverSide = GetDowelConcreteCoverSide(jointSection.DowelConnection);
+          double concreteCoverOtherSide = GetDowelConcreteCoverSide(jointSection.DowelConnection);
           DesignDowelReinforcement(dowel, verticalElementPositions, verticalLoadResult, elementResult, jointSection, projectPosition, side,
-            GetDowelElementRows(jointSection.Connection), concreteCoverSide, concreteCoverOtherSide, plateSideProcessed);
+            GetDowelElementRows(jointSection.DowelConnection), concreteCoverSide, concreteCoverOtherSide, plateSideProcessed);
         }
         else if (attachmentsDictionary[side] == ElemSideInstallType.FaceOfWall)
         {
           DesignDowelReinforcement(projectPosition, jointSection, verticalLoadResult, elementResult, side, dowel,
-            verticalElementPositions.ConvertAll(position => position.X), GetDowelElementRows(jointSection.Connection), isSecondSide);
+            verticalElementPositions.ConvertAll(position => position.X), GetDowelElementRows(jointSection.DowelConnection), isSecondSide);
         }
         else if (attachmentsDictionary[side] == ElemSideInstallType.Girder)
         {

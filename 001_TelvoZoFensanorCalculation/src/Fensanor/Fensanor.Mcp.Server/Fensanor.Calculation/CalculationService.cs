@@ -34,7 +34,7 @@ namespace TelvoZo.Fensanor.Calculation
             }
 
             // Read relevant information from the section and results for the convenience of reading the code 
-            double slabThickness = this.ComputeDowelLoadByMode(section, internalSlabElementIndex);
+            double slabThickness = ComputeDowelLoadByMode(section, internalSlabElementIndex);
             double plateHeightOffset = 0.0;
             if (position is SlabToSlabPosition)
             {
@@ -77,7 +77,7 @@ namespace TelvoZo.Fensanor.Calculation
             if (section.DowelConnection.UseCustomReinforcementDiameter) {
                 // If custom reinforcement diameter is used, the minimum diameter is the custom diameter.
                 if (Convert.ToUInt32(section.DowelConnection.CustomReinforcementDiameterX) < reinfDiaNormalY) {
-                    result.State = ElementResultState.NotCompliant;
+                    result.State = ElementResultState.CustomDiamLowerThanMinReinf;
                     return;
                 }
 
@@ -91,23 +91,23 @@ namespace TelvoZo.Fensanor.Calculation
                 );
                 
                 if (structuralHeightPossible == false) {
-                    result.State = ElementResultState.NotAllDowelDesignComplianceReached;
+                    result.State = ElementResultState.CustomDiamDoesntFit;
                     return;
                 }
 
                 reinfDiaShearX = Convert.ToUInt32(section.DowelConnection.CustomReinforcementDiameterY);
             }
             
-            var structuralHeightAvailableUpToNodeTopLayerBar = this.CalculateAvailableSpaceFromNodeTopToRebar(
+            var structuralHeightAvailableUpToNodeTopLayerBar = this.GetMinimumEdgeDistance(
                 elementCenterLocationsY, 
                 section
             );
             
             var structuralHeightAvailableNodeHeightYToNodeTopBar =
-                this.MinimumGap(elementCenterLocationsY);
+                MinimumGap(elementCenterLocationsY);
             
             // Check whether the reinforcement can be placed in the node
-            bool reinfAlongSideFits = this.TrySetSectionReinforcement(
+            bool reinfAlongSideFits = this.FitsDowelArrangement(
                 reinfDiaNormalY,
                 reinfNumberNormalY,
                 girderSystemElement,
@@ -117,7 +117,7 @@ namespace TelvoZo.Fensanor.Calculation
                 structuralHeightAvailableUpToNodeTopLayerBar,
                 isNodeDowelJoint
             );
-            bool reinfAlongBottomFits = this.TrySetBottomNodeReinforcement(
+            bool reinfAlongBottomFits = this.FitsReinforcementArrangement(
                 reinfDiaNormalY,
                 reinfDiaShearX,
                 reinfNumberShearX,
@@ -127,7 +127,7 @@ namespace TelvoZo.Fensanor.Calculation
             );
 
             if (reinfAlongSideFits == false || reinfAlongBottomFits == false) {
-                result.State = ElementResultState.ReinforcementImpossibleLocation;
+                result.State = ElementResultState.MinReinfDoesntFit;
                 return;
             }
 
@@ -143,7 +143,7 @@ namespace TelvoZo.Fensanor.Calculation
                 // Compute shear crack spacing
                 ConcreteClass slabConcreteClass = internalSlabElementIndex == 1 ? position.ConcreteClassElementLeft : position.ConcreteClassElementRight;
 
-                var minimumGap = this.MinimumGap(elementCenterLocationsY);
+                var minimumGap = MinimumGap(elementCenterLocationsY);
                 var structuralHeight = slabThickness - section.DowelConnection.ConcreteCoverTop - 1.5 * reinfDiaNormalY;
                 var innerLeverArm = 0.0;
                 var shearCrackReductionFacVRdSl = 0.0;
@@ -172,7 +172,7 @@ namespace TelvoZo.Fensanor.Calculation
                     maxShearCrackSpacingT = Math.Min(200, 0.25 * slabThickness);
                 }
                 
-                var tlshD0Dot = this.GetSuspReinfCenterSpacing(girderSystemElement, isNodeDowelJoint, reinfDiaNormalY) + reinfDiaNormalY + reinfDiaNormalY;
+                var tlshD0Dot = GetSuspReinfCenterSpacing(girderSystemElement, isNodeDowelJoint, reinfDiaNormalY) + reinfDiaNormalY + reinfDiaNormalY;
                 if (reinfNumberNormalY > 2 && tlshD0Dot + 2 * (20 + reinfDiaNormalY) <= maxShearCrackSpacingL) {
                     tlshD0Dot = tlshD0Dot + 2 * (20 + reinfDiaNormalY);
                 }
@@ -183,7 +183,7 @@ namespace TelvoZo.Fensanor.Calculation
                     Height = slabThickness - section.DowelConnection.ConcreteCoverTop - section.DowelConnection.ConcreteCoverBottom,
                     Length = tlshD0Dot + reinfDiaNormalY,
                     NumberOfLegs = 2,
-                    ReinforcementType = ReinforcementType.S,
+                    ReinforcementType = ReinforcementType.Shear,
                     Spacing_0 = tlshD0Dot - reinfDiaNormalY,
                     Spacing_1 = maxShearCrackSpacingT - reinfDiaNormalY,
                     Spacing_2 = double.NaN
@@ -195,9 +195,9 @@ namespace TelvoZo.Fensanor.Calculation
                     Height = shearReinforcement.Height - 2 * shearReinforcement.Diameter - 0.1 * this.GetMinimumBarSpacing(shearReinforcement.Diameter),
                     NumberOfBars = reinfNumberNormalY,
                     NumberOfLegs = 1,
-                    ReinforcementType = ReinforcementType.u_shape,
-                    Spacing_0 = this.GetSuspReinfCenterSpacing(girderSystemElement, isNodeDowelJoint, reinfDiaNormalY),
-                    Spacing_1 = reinfNumberNormalY > 2 ? this.ComputeDowelShearForce(girderSystemElement, reinfDiaNormalY, slabThickness) : double.NaN,
+                    ReinforcementType = ReinforcementType.SuspendedShearReinforcement,
+                    Spacing_0 = GetSuspReinfCenterSpacing(girderSystemElement, isNodeDowelJoint, reinfDiaNormalY),
+                    Spacing_1 = reinfNumberNormalY > 2 ? ComputeDowelShearForce(girderSystemElement, reinfDiaNormalY, slabThickness) : double.NaN,
                     Spacing_2 = tlshD0Dot - 3 * reinfDiaNormalY
                 };
             }
@@ -224,7 +224,7 @@ namespace TelvoZo.Fensanor.Calculation
                     Math.Sqrt(
                     weightElementAxisInMM / (steelYieldStrength / matSafetyFactSteel) / 2.0 / 2.0 * 4.0 / Math.PI));
 
-                var diameterEOT = this.GetValueFromDiameterTable(Convert.ToUInt32(steelAreaEOT_uncoordinatedMM2));
+                var diameterEOT = this.GetNextReinforcementDiameter(Convert.ToUInt32(steelAreaEOT_uncoordinatedMM2));
 
                 var steelAreaEOT_uncoordinated =
                     Math.Floor(
@@ -233,7 +233,7 @@ namespace TelvoZo.Fensanor.Calculation
                                                                                      * steelYieldStrength /
                                                                                      matSafetyFactSteel) / 2.0 * 4.0 /
                     Math.PI));
-                var eotCapDiameter = this.GetValueFromDiameterTable(Convert.ToUInt32(steelAreaEOT_uncoordinated));
+                var eotCapDiameter = this.GetNextReinforcementDiameter(Convert.ToUInt32(steelAreaEOT_uncoordinated));
                 
                 // Define group of capping reinforcement
                 eotCapReinforcement = new ReinforcementDefinition()
@@ -243,7 +243,7 @@ namespace TelvoZo.Fensanor.Calculation
                     Length = 130.0,
                     NumberOfBars = 1,
                     NumberOfLegs = 2,
-                    ReinforcementType = ReinforcementType.kopf_back_plate,
+                    ReinforcementType = ReinforcementType.Cap,
                     Spacing_0 = double.NaN,
                     Spacing_1 = double.NaN,
                     Spacing_2 = double.NaN
@@ -258,7 +258,7 @@ namespace TelvoZo.Fensanor.Calculation
                     Length = 280.0,
                     NumberOfBars = 2,
                     NumberOfLegs = 2,
-                    ReinforcementType = ReinforcementType.ankerplatten_schlaufe,
+                    ReinforcementType = ReinforcementType.Loop,
                     Spacing_0 = double.NaN,
                     Spacing_1 = 20.0,
                     Spacing_2 = double.NaN
@@ -276,7 +276,7 @@ namespace TelvoZo.Fensanor.Calculation
             var concreteClassElem = internalSlabElementIndex == 1 ? position.ConcreteClassElementLeft : position.ConcreteClassElementRight;
 
             var desPlate = new DesignJobPlate();
-            desPlate.ActiveSide = internalSlabElementIndex == 1 ? ElementSide.left : ElementSide.right;
+            desPlate.ActiveSide = internalSlabElementIndex == 1 ? ElementSide.Left : ElementSide.Right;
             desPlate.ConcreteMaterialReductionFactor = ReductionFactorConcreteMaterial;
             desPlate.ConcreteMaterialSafetyFactor = position.MaterialSafetyFactorConcrete;
             desPlate.ShearCapRedFactorAus = Country.DefaultShearCapacityReductionFactor;
@@ -327,7 +327,7 @@ namespace TelvoZo.Fensanor.Calculation
                 longitudinalReinforcement.Length = section.Length - 2 * section.DowelConnection.ConcreteCoverSide;
                 longitudinalReinforcement.NumberOfBars = reinfNumberShearX;
                 longitudinalReinforcement.NumberOfLegs = 1;
-                longitudinalReinforcement.ReinforcementType = ReinforcementType.orth_mesh;
+                longitudinalReinforcement.ReinforcementType = ReinforcementType.Longitudinal;
                 longitudinalReinforcement.Spacing_0 = double.NaN;
                 longitudinalReinforcement.Spacing_1 = eotLoopReinforcement == null ? Math.Max(Convert.ToDouble(reinfDiaShearX), 20.0) : 100.0; // Sollabex Light has its own explicit calculation here
                 longitudinalReinforcement.Spacing_2 = double.NaN;
@@ -336,14 +336,14 @@ namespace TelvoZo.Fensanor.Calculation
                 suspendedReinforcement.Height = slabThickness - section.DowelConnection.ConcreteCoverTop - section.DowelConnection.ConcreteCoverBottom;
                 suspendedReinforcement.NumberOfBars = reinfNumberNormalY;
                 suspendedReinforcement.NumberOfLegs = 1;
-                suspendedReinforcement.ReinforcementType = ReinforcementType.middle_shape;
-                suspendedReinforcement.Spacing_0 = eotLoopReinforcement == null ? this.GetSuspReinfCenterSpacing(
+                suspendedReinforcement.ReinforcementType = ReinforcementType.Suspended;
+                suspendedReinforcement.Spacing_0 = eotLoopReinforcement == null ? GetSuspReinfCenterSpacing(
                     girderSystemElement,
                     isNodeDowelJoint,
                     reinfDiaNormalY
                 ) - reinfDiaNormalY : 12.0 * eotLoopReinforcement.Diameter + 2.0 * Math.Max(20.0, Math.Max(eotLoopReinforcement.Diameter, suspendedReinforcement.Diameter)); // Sollabex Light has its own explicit calculation here
-                suspendedReinforcement.Spacing_1 = reinfNumberNormalY > 2 ? this.ComputeDowelShearForce(girderSystemElement, reinfDiaNormalY, slabThickness) : double.NaN;
-                suspendedReinforcement.Spacing_2 = reinfNumberNormalY > 4 ? this.ComputeSplitLoad(girderSystemElement, reinfDiaNormalY, slabThickness) : double.NaN;
+                suspendedReinforcement.Spacing_1 = reinfNumberNormalY > 2 ? ComputeDowelShearForce(girderSystemElement, reinfDiaNormalY, slabThickness) : double.NaN;
+                suspendedReinforcement.Spacing_2 = reinfNumberNormalY > 4 ? ComputeSplitLoad(girderSystemElement, reinfDiaNormalY, slabThickness) : double.NaN;
 
                 concreteProofSet = new Dictionary<LoadCombinationResult, List<Proof>>();
                 var maximumUtilizationNormal = 0.0;
@@ -382,7 +382,7 @@ namespace TelvoZo.Fensanor.Calculation
                         if (girderSystemElement is FensanorElement) {
                             var tempShearProof =
                                 concreteProofSet[currentLoadGroup]
-                                    .Where(p => p.ProofState != ProofState.NotPossible)
+                                    .Where(p => p.ProofState != ProofState.NotRelevant)
                                     .ToList()
                                     .FirstOrDefault() as EnConcreteShearReinfProof;
 
@@ -390,7 +390,7 @@ namespace TelvoZo.Fensanor.Calculation
                                 tempShearProof.Utilization > maximumUtilizationShear) {
                                 governingShearProof =
                                     concreteProofSet[currentLoadGroup]
-                                        .Where(p => p.ProofState != ProofState.NotPossible)
+                                        .Where(p => p.ProofState != ProofState.NotRelevant)
                                         .ToList()
                                         .FirstOrDefault() as
                                         EnConcreteShearReinfProof;
@@ -408,7 +408,7 @@ namespace TelvoZo.Fensanor.Calculation
                     
                     var newReinfNumberShearX = reinfNumberShearX + 2u;
 
-                    var sectionReinfFits = this.TrySetSectionReinforcement(
+                    var sectionReinfFits = this.FitsDowelArrangement(
                         reinfDiaNormalY,
                         newReinfNumberNormalY,
                         girderSystemElement,
@@ -418,7 +418,7 @@ namespace TelvoZo.Fensanor.Calculation
                         structuralHeightAvailableUpToNodeTopLayerBar,
                         isNodeDowelJoint
                     );
-                    var bottomReinfFits = this.TrySetBottomNodeReinforcement(
+                    var bottomReinfFits = this.FitsReinforcementArrangement(
                         reinfDiaNormalY,
                         reinfDiaShearX,
                         newReinfNumberShearX,
@@ -438,9 +438,9 @@ namespace TelvoZo.Fensanor.Calculation
                         Math.Min(maxReinfDiaNormalY,
                         this.GetMaximumBarDiameter(girderSystemElement, slabThickness)) &&
                         section.DowelConnection.UseCustomReinforcementDiameter == false) {
-                        reinfDiaNormalY = this.GetValueFromDiameterTable(reinfDiaNormalY);
+                        reinfDiaNormalY = this.GetNextReinforcementDiameter(reinfDiaNormalY);
                         reinfNumberNormalY = minimumReinfNumberNormalY;
-                        reinfDiaShearX = this.GetValueFromDiameterTable(reinfDiaShearX);
+                        reinfDiaShearX = this.GetNextReinforcementDiameter(reinfDiaShearX);
                         reinfNumberShearX = minimumReinfNumberShearX;
 
                         canAdaptReinforcement = true;
@@ -481,7 +481,7 @@ namespace TelvoZo.Fensanor.Calculation
                             requiredShearReinfArea = governingShearProof.V_Ed * tslshEgoD0Dot * Math.Tan(governingShearProof.Phi * Math.PI / 180.0) /
                                                 (innerLeverArm * governingShearProof.F_yd);
                             shearReinfDiaEgo = Math.Sqrt(requiredShearReinfArea / nq * 4.0 / Math.PI);
-                            diameterEgo = this.GetValueFromDiameterTable(Convert.ToUInt32(Math.Floor(shearReinfDiaEgo)));
+                            diameterEgo = this.GetNextReinforcementDiameter(Convert.ToUInt32(Math.Floor(shearReinfDiaEgo)));
 
                             if (diameterEgo < shearReinfDiaEgo) {
                                 shearReinforcement = null;
@@ -499,8 +499,8 @@ namespace TelvoZo.Fensanor.Calculation
                             shearReinforcement.Diameter = diameterEgo;
                             shearSuspendedReinforcement.Height = shearReinforcement.Height + 2 * reinfDiaNormalY - 2 * diameterEgo - 0.1 * this.GetMinimumBarSpacing(shearReinforcement.Diameter);
                             shearSuspendedReinforcement.Diameter = diameterEgo;
-                            shearSuspendedReinforcement.Spacing_0 = this.GetSuspReinfCenterSpacing(girderSystemElement, isNodeDowelJoint, diameterEgo);
-                            shearSuspendedReinforcement.Spacing_1 = minimumReinfNumberNormalY > 2 ? this.ComputeDowelShearForce(girderSystemElement, diameterEgo, slabThickness) : double.NaN;
+                            shearSuspendedReinforcement.Spacing_0 = GetSuspReinfCenterSpacing(girderSystemElement, isNodeDowelJoint, diameterEgo);
+                            shearSuspendedReinforcement.Spacing_1 = minimumReinfNumberNormalY > 2 ? ComputeDowelShearForce(girderSystemElement, diameterEgo, slabThickness) : double.NaN;
                             shearSuspendedReinforcement.Spacing_2 = shearReinforcement.Length - 4 * diameterEgo;
                         }
                     }
@@ -510,7 +510,7 @@ namespace TelvoZo.Fensanor.Calculation
                                          maximumUtilizationShear + 0.001 > MaxAllowedUtilization;
             } while (needsMoreReinforcement && canAdaptReinforcement);
 
-            result.State = ElementResultState.Designed;
+            result.State = ElementResultState.Ok;
             Proof governingProof = null;
             foreach (LoadCombinationResult loadCombinationResult in result.LoadCombinationResults) {
                 if (loadCombinationResult is EnLoadCombinationResult) {
@@ -562,7 +562,7 @@ namespace TelvoZo.Fensanor.Calculation
 
                     foreach (var currentProof in concreteProofSet[loadCombinationResult]) {
                         if (currentProof != maxUtilizationProof) {
-                            currentProof.ProofState = ProofState.NotPossible;
+                            currentProof.ProofState = ProofState.NotRelevant;
                         }
 
                         if (currentProof is EnConcreteNoReinfProof) {
@@ -659,7 +659,7 @@ namespace TelvoZo.Fensanor.Calculation
 
                     foreach (var currentProof in concreteProofs) {
                         if (currentProof != maxUtilizationProofNormal) {
-                            currentProof.ProofState = ProofState.NotPossible;
+                            currentProof.ProofState = ProofState.NotRelevant;
                         }
 
                         if (currentProof is DndConcreteNoReinfProof && position.DesignWithConcreteProofs) {
@@ -675,7 +675,7 @@ namespace TelvoZo.Fensanor.Calculation
 
                     foreach (var currentProof in concreteProofsFatigue) {
                         if (currentProof != maxUtilizationProofFatig) {
-                            currentProof.ProofState = ProofState.NotPossible;
+                            currentProof.ProofState = ProofState.NotRelevant;
                         }
 
                         if (currentProof is DndConcreteNoReinfProof && position.DesignWithConcreteProofs) {
@@ -733,11 +733,11 @@ namespace TelvoZo.Fensanor.Calculation
 
                     if (position.DesignWithConcreteProofs) {
                         if (ausProofSet.ConcreteNoReinf.Utilization < ausProofSet.ConcreteLongReinf.Utilization) {
-                            ausProofSet.ConcreteNoReinf.ProofState = ProofState.NotPossible;
+                            ausProofSet.ConcreteNoReinf.ProofState = ProofState.NotRelevant;
                             concreteProofSet[loadCombinationResult].Remove(ausProofSet.ConcreteNoReinf);
                         }
                         else {
-                            ausProofSet.ConcreteLongReinf.ProofState = ProofState.NotPossible;
+                            ausProofSet.ConcreteLongReinf.ProofState = ProofState.NotRelevant;
                             concreteProofSet[loadCombinationResult].Remove(ausProofSet.ConcreteLongReinf);
                         }
                     }
@@ -752,7 +752,7 @@ namespace TelvoZo.Fensanor.Calculation
 
                     foreach (var currentProof in concreteProofSet[loadCombinationResult]) {
                         if (currentProof != maxUtilizationProof) {
-                            currentProof.ProofState = ProofState.NotPossible;
+                            currentProof.ProofState = ProofState.NotRelevant;
                         }
 
                         if (currentProof is AusConcretePunchingProof &&
@@ -797,7 +797,7 @@ namespace TelvoZo.Fensanor.Calculation
             // Create the element result output objects for the regular reinforcement and for the shear reinforcement
             var reinforcementResult = new ReinforcementResult()
             {
-                ReinforcementResultType = ReinforcementResultType.Standard
+                ReinforcementResultType = ReinforcementResultType.Normal
             };
 
             if (
@@ -857,7 +857,7 @@ namespace TelvoZo.Fensanor.Calculation
                     Length = section.Length - 2 * section.DowelConnection.ConcreteCoverSide,
                     NumberOfBars = 2,
                     NumberOfLegs = 1,
-                    ReinforcementType = ReinforcementType.orth_mesh,
+                    ReinforcementType = ReinforcementType.Longitudinal,
                     Spacing_1 = double.NaN,
                     Spacing_2 = double.NaN
                 };

@@ -37,19 +37,19 @@ public partial class CalculationService
                 result = ((FensanorDndElement)dowel).SuspendedReinforcementDistance;
                 break;
             case EgcodubelElement:
-                result = ((EgcodubelElement)dowel).SuspendedDistance;
+                result = ((EgcodubelElement)dowel).SuspendedReinforcementDistance;
                 break;
             case SollabexElement when isAccBox:
-                result = ((SollabexElement)dowel).AcousticBox.SuspendedDistance;
+                result = ((SollabexElement)dowel).AcousticBox.SuspendedReinforcementDistance;
                 break;
 			case SollabexElement:
 				result = ((SollabexElement)dowel).LoopMaxOuterSpacing + suspReinfDiam;
                 break;
             case SollabexLightElement when isAccBox:
-                result = ((SollabexLightElement)dowel).AcousticBox.SuspendedDistance;
+                result = ((SollabexLightElement)dowel).AcousticBox.SuspendedReinforcementDistance;
                 break;
 			case SollabexLightElement:
-				result = ((SollabexLightElement)dowel).SuspendedDistance;
+				result = ((SollabexLightElement)dowel).SuspendedReinforcementDistance;
                 break;
             default:
                 result = double.NaN;
@@ -68,38 +68,38 @@ public partial class CalculationService
             if (expansionJointSection.DowelConnection != null)
             {
                 var jointReinforcementResult = new DowelConnectionResult();
-                jointReinforcementResult.SetData(expansionJointSection.DowelConnection);
+                jointReinforcementResult.DowelConnection = expansionJointSection.DowelConnection;
                 var dowelConnectionResult = jointReinforcementResult;
-                result.DowelConnectionResults.Add(dowelConnectionResult);
+                result.AddDowelConnectionResult(dowelConnectionResult);
 
                 IEnumerable<DowelSystemElement> dowelSystemElements = null;
 
                 switch (projectPosition.DowelSystemType)
                 {
-                    case DowelSystemType.fensanor:
+                    case DowelSystemType.Fensanor:
                     {
                         var filter = new FensanorElementForDesignFilter();
-                        filter.SetData(Country);
-                        filter.LateralMovement = ContainsLineAndHorizontalLoads(expansionJointSection, projectPosition.InstallationType);
+                        filter.Country = Country;
+                        filter.WithLateralMovement = ContainsLineAndHorizontalLoads(expansionJointSection, projectPosition.InstallationType);
 
                         dowelSystemElements = dowelSystemElementRepository.FindFensanorElements(filter);
 
                         break;
                     }
-                    case DowelSystemType.fensanord:
+                    case DowelSystemType.FensanorDnd:
                     {
                         var filter = new FensanorDndElementForDesignFilter();
-                        filter.SetData(Country);
+                        filter.Country = Country;
 
                         dowelSystemElements = dowelSystemElementRepository.FindFensanorDndElements(filter);
 
                         break;
                     }
-                    case DowelSystemType.egcodubel:
+                    case DowelSystemType.Egcodubel:
                     {
                         var filter = new EgcodubelElementForDesignFilter();
-                        filter.SetData(Country);
-                        filter.LateralMovement = expansionJointSection.DowelConnection.MovementType == MovementType.openJoint;
+                        filter.Country = Country;
+                        filter.WithLateralMovement = expansionJointSection.DowelConnection.MovementType == MovementType.LongitudinalAndLateral;
                         filter.SleeveMaterialType = projectPosition.SleeveMaterialType;
                         filter.CoatingMaterialType = projectPosition.CoatingMaterialType;
 
@@ -107,21 +107,21 @@ public partial class CalculationService
 
                         break;
                     }
-                    case DowelSystemType.sollabex:
+                    case DowelSystemType.Sollabex:
                     {
                         var filter = new SollabexElementForDesignFilter();
-                        filter.SetData(Country);
-                        filter.AllowsUpliftForces = projectPosition.SollabexUpliftForces;
+                        filter.Country = Country;
+                        filter.AllowsUpliftForces = projectPosition.SollabexWithUpliftForces;
                         filter.ApplicationType = projectPosition.SollabexApplicationType;
 
                         dowelSystemElements = dowelSystemElementRepository.FindSollabexElements(filter);
 
                         break;
                     }
-                    case DowelSystemType.sollabexLight:
+                    case DowelSystemType.SollabexLight:
                     {
                         var filter = new SollabexLightElementForDesignFilter();
-                        filter.SetData(Country);
+                        filter.Country = Country;
                         filter.ApplicationType = projectPosition.SollabexApplicationType;
 
                         dowelSystemElements = dowelSystemElementRepository.FindSollabexLightElements(filter);
@@ -137,40 +137,40 @@ public partial class CalculationService
                     if (dowelSystemElement is FensanorElement)
                     {
                         elementResult = new FensanorElementResult();
-                        ((FensanorElementResult)elementResult).SetData(dowelSystemElement as FensanorElement);
+                        ((FensanorElementResult)elementResult).Element = dowelSystemElement as FensanorElement;
                     }
                     else if (dowelSystemElement is FensanorDndElement)
                     {
                         elementResult = new FensanorDndElementResult();
-                        ((FensanorDndElementResult)elementResult).SetData(dowelSystemElement as FensanorDndElement);
+                        ((FensanorDndElementResult)elementResult).Element = dowelSystemElement as FensanorDndElement;
                     }
                     else if (dowelSystemElement is EgcodubelElement)
                     {
                         elementResult = new EgcodubelElementResult();
-                        ((EgcodubelElementResult)elementResult).SetData(dowelSystemElement as EgcodubelElement);
+                        ((EgcodubelElementResult)elementResult).Element = dowelSystemElement as EgcodubelElement;
                     }
                     else if (dowelSystemElement is SollabexElement)
                     {
                         elementResult = new SollabexElementResult();
-                        ((SollabexElementResult)elementResult).SetData(dowelSystemElement as SollabexElement);
+                        ((SollabexElementResult)elementResult).Element = dowelSystemElement as SollabexElement;
                     }
                     else if (dowelSystemElement is SollabexLightElement)
                     {
                         elementResult = new SollabexLightElementResult();
-                        ((SollabexLightElementResult)elementResult).SetData(dowelSystemElement as SollabexLightElement);
+                        ((SollabexLightElementResult)elementResult).Element = dowelSystemElement as SollabexLightElement;
                     }
 
                     CalculateElementResult(projectPosition, elementResult, expansionJointSection);
 
                     switch (elementResult.State)
                     {
-                        case ElementResultState.None:
+                        case ElementResultState.Ok:
                             if (elementResult.MaxUtilizationSteel > MaxAllowedUtilization)
                             {
-                                elementResult.State = ElementResultState.StructuralVerificationWithShearReinforcementNotPossible;
-                                dowelConnectionResult.ResultStates.Add(elementResult.State);
+                                elementResult.State = ElementResultState.SteelUtilizationTooHigh;
+                                dowelConnectionResult.AddResultState(elementResult.State);
                             }
-                            else if (elementResult.MaxUtilizationConcrete2 > MaxAllowedUtilization)
+                            else if (elementResult.MaxUtilizationConcrete > MaxAllowedUtilization)
                             {
                                 if (elementResult.DowelSystemElement is FensanorElement && elementResult.LoadCombinationResults.FirstOrDefault() is EnLoadCombinationResult)
                                 {
@@ -180,41 +180,40 @@ public partial class CalculationService
                                     foreach (EnLoadCombinationResult loadCombinationResult in elementResult.LoadCombinationResults)
                                     {
                                         jointMaxVstdForLoadCompressiveCount = Math.Max(jointMaxVstdForLoadCompressiveCount,
-                                            loadCombinationResult.GetJointMaxVstdForLoad(ReinforcementResultType.compressiveLoad));
+                                            loadCombinationResult.GetMaxUtilizationConcrete(ReinforcementResultType.Normal));
 
                                         jointMaxVstdForLoadTensileCount = Math.Max(jointMaxVstdForLoadTensileCount,
-                                            loadCombinationResult.GetJointMaxVstdForLoad(ReinforcementResultType.tensileLoad));
+                                            loadCombinationResult.GetMaxUtilizationConcrete(ReinforcementResultType.Shear));
                                     }
 
                                     var utilizationAt90DegPos = Math.Min(jointMaxVstdForLoadCompressiveCount, jointMaxVstdForLoadTensileCount);
 
                                     if (utilizationAt90DegPos > MaxAllowedUtilization)
                                     {
-                                        elementResult.State = ElementResultState.StructuralVerificationWithComplexJointReinforcementNotPossible;
-                                        dowelConnectionResult.ResultStates.Add(elementResult.State);
+                                        elementResult.State = ElementResultState.ConcreteUtilizationTooHigh;
+                                        dowelConnectionResult.AddResultState(elementResult.State);
                                     }
                                     else
                                     {
-                                        dowelConnectionResult.ElementResults.Add(elementResult);
+                                        dowelConnectionResult.AddElementResult(elementResult);
                                     }
                                 }
                                 else
                                 {
-                                    elementResult.State = ElementResultState.StructuralVerificationWithComplexJointReinforcementNotPossible;
-                                    dowelConnectionResult.ResultStates.Add(elementResult.State);
+                                    elementResult.State = ElementResultState.ConcreteUtilizationTooHigh;
+                                    dowelConnectionResult.AddResultState(elementResult.State);
                                 }
                             }
                             else
                             {
-                                dowelConnectionResult.ElementResults.Add(elementResult);
+                                dowelConnectionResult.AddElementResult(elementResult);
                             }
                             break;
-                        case ElementResultState.NotApplicable:
-                        case ElementResultState.NotAvailable:
-                        case ElementResultState.NotSuitable:
+                        case ElementResultState.SollabexElemDoesntApply:
+                        case ElementResultState.FensanorElemDoesntApply:
                             break;
                         default:
-                            dowelConnectionResult.ResultStates.Add(elementResult.State);
+                            dowelConnectionResult.AddResultState(elementResult.State);
                             break;
                     }
                 }
@@ -223,7 +222,7 @@ public partial class CalculationService
 
         foreach (var dowelConnectionResult in result.DowelConnectionResults)
         {
-            SelectBestDowelSolution(dowelConnectionResult);
+            dowelConnectionResult.SelectBestSolution();
         }
 
         return result;

@@ -5,6 +5,11 @@ using torronia.Toolkit.Geometry;
 namespace TelvoZo.Fensanor.Calculation {
     public class LineLoadCombination : LoadCombination {
         private List<KeyLoadPoint> keyLoadPoints;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public LineLoadCombination() {
+            keyLoadPoints = new List<KeyLoadPoint>();
+        }
         
         public List<KeyLoadPoint> KeyLoadPoints {
             [MethodImpl(MethodImplOptions.NoInlining)]
