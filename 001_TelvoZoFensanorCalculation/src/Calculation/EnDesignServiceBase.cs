@@ -278,13 +278,13 @@ namespace TelvoZo.Fensanor.Calculation
 
             if (isEgcodubel)
             {
-                MovementType movementType = designJobPlate.MovementAllowed;
+                MovementType movementType = designJobPlate.MovType;
 
-                if (movementType == MovementType.BuildingJoint)
+                if (movementType == MovementType.Longitudinal)
                 {
                     proof.Resistance = 1.0 * proof.V_Rd_c;
                 }
-                else if (movementType == MovementType.ExpansionJoint)
+                else if (movementType == MovementType.LongitudinalAndLateral)
                 {
                     proof.Resistance = 0.9 * proof.V_Rd_c;
                 }

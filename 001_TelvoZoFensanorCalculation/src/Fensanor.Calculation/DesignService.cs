@@ -84,7 +84,7 @@ namespace TelvoZo.Fensanor.Calculation
                 diameter = GetDiameter(dubel);
                 leverFactor = 2.0;
                 fyk = GetYieldStrength(GetElementCoreMaterial(dubel));
-                SetPullOutForce(result, GetElementPullOutForce(dubel));
+                SetPullOutForce(result, GetSpallingFactor(dubel));
             }
             else if (element is SollabexElement)
             {
@@ -136,7 +136,7 @@ namespace TelvoZo.Fensanor.Calculation
             }
 
             SetStrokeMuLong(result, fricFactorLong);
-            if (type == MovementType.Tensile) SetStrokeMuQuer(result, fricFactorLat);
+            if (type == MovementType.LongitudinalAndLateral) SetStrokeMuQuer(result, fricFactorLat);
             else SetStrokeMuQuer(result, 1.0);
 
             SetProofResistance(result, GetSteelShearResistance(result) * GetStrokeMuLong(result) * GetStrokeMuQuer(result));

@@ -72,7 +72,7 @@ namespace TelvoZo.Fensanor.Calculation
                         return PerformEgcodubelElementDesignGirder((DesignJobPlate)job);
                 }
             }
-            else if (job.DowelSystemElement is SollabexElement && job.ActiveSide == ElementSide.Top)
+            else if (job.DowelSystemElement is SollabexElement && job.ActiveSide == ElementSide.Left)
             {
                 switch (d)
                 {
@@ -86,7 +86,7 @@ namespace TelvoZo.Fensanor.Calculation
                         break;
                 }
             }
-            else if (job.DowelSystemElement is SollabexLightElement && job.ActiveSide == ElementSide.Top)
+            else if (job.DowelSystemElement is SollabexLightElement && job.ActiveSide == ElementSide.Left)
             {
                 if (!job.HasOptionalLoopReinforcement)
                 {
@@ -121,7 +121,7 @@ namespace TelvoZo.Fensanor.Calculation
                     }
                 }
             }
-            else if ((job.DowelSystemElement is SollabexElement || job.DowelSystemElement is SollabexLightElement) && job.ActiveSide == ElementSide.Bottom)
+            else if ((job.DowelSystemElement is SollabexElement || job.DowelSystemElement is SollabexLightElement) && job.ActiveSide == ElementSide.Right)
             {
                 job.IsAcousticBox = true;
                 switch (d)

@@ -50,7 +50,7 @@ namespace TelvoZo.Fensanor.Calculation
 				if (installType == ElemSideInstallType.Girder)
 					return PerformEgcodubelElementDesignGirder((DesignJobPlate)designJob);
 			}
-			else if( designJob.DowelSystemElement is SollabexElement && designJob.ActiveSide == ElementSide.Undersite )
+			else if( designJob.DowelSystemElement is SollabexElement && designJob.ActiveSide == ElementSide.Left )
 			{
                 if (installType == ElemSideInstallType.Plate)
                     return PerformDesignTrittPlate((DesignJobPlate)designJob);
@@ -61,7 +61,7 @@ namespace TelvoZo.Fensanor.Calculation
 				if (installType == ElemSideInstallType.Girder)
 					return null;
 			}
-			else if( designJob.DowelSystemElement is SollabexLightElement && designJob.ActiveSide == ElementSide.Undersite )
+			else if( designJob.DowelSystemElement is SollabexLightElement && designJob.ActiveSide == ElementSide.Left )
 			{
 				if( !designJob.HasOptionalLoopReinforcement )
 				{
@@ -86,7 +86,7 @@ namespace TelvoZo.Fensanor.Calculation
 						return null;
 				}
 			}
-			else if( (designJob.DowelSystemElement is SollabexElement || designJob.DowelSystemElement is SollabexLightElement)  && designJob.ActiveSide == ElementSide.UnderSiteAcBox)
+			else if( (designJob.DowelSystemElement is SollabexElement || designJob.DowelSystemElement is SollabexLightElement)  && designJob.ActiveSide == ElementSide.Right)
 			{
 				designJob.IsAcousticBox = true;
 				if( installType == ElemSideInstallType.Plate)

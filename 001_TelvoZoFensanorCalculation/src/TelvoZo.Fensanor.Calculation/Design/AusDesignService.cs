@@ -73,7 +73,7 @@ namespace TelvoZo.Fensanor.Calculation
                         return null;
                 }
             }
-            else if (designJob.DowelSystemElement is SollabexElement && (designJob.ActiveSide == ElementSide.Bottom))
+            else if (designJob.DowelSystemElement is SollabexElement && (designJob.ActiveSide == ElementSide.Left))
             {
                 switch (elemSideInstallType)
                 {
@@ -97,7 +97,7 @@ namespace TelvoZo.Fensanor.Calculation
                         return null;
                 }
             }
-            else if (designJob.DowelSystemElement is SollabexLightElement && (designJob.ActiveSide == ElementSide.Bottom))
+            else if (designJob.DowelSystemElement is SollabexLightElement && (designJob.ActiveSide == ElementSide.Left))
             {
                 if (!designJob.HasOptionalLoopReinforcement)
                 {
@@ -151,7 +151,7 @@ namespace TelvoZo.Fensanor.Calculation
             }
             else if (designJob.DowelSystemElement is SollabexElement || designJob.DowelSystemElement is SollabexLightElement)
             {
-                if (designJob.ActiveSide == ElementSide.Top)
+                if (designJob.ActiveSide == ElementSide.Right)
                 {
                     designJob.IsAcousticBox = true;
                     switch (elemSideInstallType)

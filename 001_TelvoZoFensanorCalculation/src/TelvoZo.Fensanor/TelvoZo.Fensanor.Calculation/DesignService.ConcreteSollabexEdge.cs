@@ -118,10 +118,10 @@ namespace TelvoZo.Fensanor.Calculation
         {
             if (utilization >= 0 && utilization <= this.UtilizationLimit)
             {
-                return ProofState.Passed;
+                return ProofState.Ok;
             }
 
-            return ProofState.Failed;
+            return ProofState.NotOk;
         }
 
         /// <summary>
@@ -196,7 +196,7 @@ namespace TelvoZo.Fensanor.Calculation
         protected Proof CalcFaceOfWallVertReinf(DesignJobWall designJobWall, ElementPosition elemPos)
         {
             FaceOfWallProof proof = new FaceOfWallProof();
-            SetFaceOfWallProofType(proof, FaceOfWallProofType.Vertical);
+            SetFaceOfWallProofType(proof, FaceOfWallProofType.VerticalReinf);
 
             SetFaceBeta1(proof, designJobWall.BetaCoeffs[elemPos].Beta1);
             SetFaceBeta2(proof, designJobWall.BetaCoeffs[elemPos].Beta2);
@@ -240,7 +240,7 @@ namespace TelvoZo.Fensanor.Calculation
         protected Proof CalcFaceOfWallHorReinf(DesignJobWall designJobWall, ElementPosition elemPos)
         {
             FaceOfWallProof proof = new FaceOfWallProof();
-            SetFaceOfWallProofType(proof, FaceOfWallProofType.Horizontal);
+            SetFaceOfWallProofType(proof, FaceOfWallProofType.HorizontalReinf);
 
             BetaCoefficients betaCoeff = designJobWall.BetaCoeffs[elemPos];
             if (betaCoeff.IsDirectlySupported)
@@ -249,7 +249,7 @@ namespace TelvoZo.Fensanor.Calculation
                 SetProofResistance(proof, double.NaN);
                 SetProofAction(proof, double.NaN);
                 SetProofUtilization(proof, double.NaN);
-                SetProofState(proof, ProofState.NotRequired);
+                SetProofState(proof, ProofState.NotRelevant);
                 return proof;
             }
 

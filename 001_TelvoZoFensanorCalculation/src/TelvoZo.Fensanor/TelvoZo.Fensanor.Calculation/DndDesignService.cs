@@ -569,7 +569,7 @@ namespace TelvoZo.Fensanor.Calculation
 
             switch (plateDesignJob.ConcPunchProofNormForDndElem)
             {
-                case FensanorDndPunchingProofNorm.Din:
+                case FensanorDndPunchingProofNorm.Din1045_1:
                     proof.U = 4.712388980384690 * proof.D +
                               2 * proof.C_nom_side +
                               proof.L_c;
@@ -621,7 +621,7 @@ namespace TelvoZo.Fensanor.Calculation
 
                     break;
 
-                case FensanorDndPunchingProofNorm.Spain:
+                case FensanorDndPunchingProofNorm.EC2:
                     proof.U = 4.712388980384690 * proof.D +
                               2 * proof.C_nom_side +
                               proof.L_c;
@@ -751,7 +751,7 @@ namespace TelvoZo.Fensanor.Calculation
 
             switch (plateDesignJob.ConcPunchProofNormForDndElem)
             {
-                case FensanorDndPunchingProofNorm.Din:
+                case FensanorDndPunchingProofNorm.Din1045_1:
                     amplitudeProof.B_x = proof.B_x;
                     amplitudeProof.B_y = proof.B_y;
 
@@ -777,7 +777,7 @@ namespace TelvoZo.Fensanor.Calculation
                     amplitudeProof.V_Rd_c = proof.V_Rd_c;
                     break;
 
-                case FensanorDndPunchingProofNorm.Spain:
+                case FensanorDndPunchingProofNorm.EC2:
                     amplitudeProof.B_x = proof.B_x;
                     amplitudeProof.B_y = proof.B_y;
 

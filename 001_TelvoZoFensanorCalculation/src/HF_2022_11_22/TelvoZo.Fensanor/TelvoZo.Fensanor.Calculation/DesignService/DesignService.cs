@@ -203,11 +203,11 @@ namespace TelvoZo.Fensanor.Calculation
 
             if (oppositeFace)
             {
-                if (side == ElementSide.SideA1)
+                if (side == ElementSide.Left)
                 {
                     result = slabThickness - elevation;
                 }
-                else if (side == ElementSide.SideA2)
+                else if (side == ElementSide.Right)
                 {
                     result = elevation + plateOffset;
                 }
@@ -218,11 +218,11 @@ namespace TelvoZo.Fensanor.Calculation
             }
             else
             {
-                if (side == ElementSide.SideA1)
+                if (side == ElementSide.Left)
                 {
                     result = elevation;
                 }
-                else if (side == ElementSide.SideA2)
+                else if (side == ElementSide.Right)
                 {
                     result = slabThickness - plateOffset - elevation;
                 }
@@ -314,13 +314,13 @@ namespace TelvoZo.Fensanor.Calculation
                 var distanceBottom = double.NaN;
                 switch (djFensanor.ActiveSide)
                 {
-                    case ElementSide.SideA1:
-                        distanceTop = CalcConcreteEdgeDistance(ElementSide.SideA1, djFensanor.ConcSlabThickness, djFensanor.DowelJointCenterlineOffset, elevation, djFensanor.PlateHeightOffset, false);
-                        distanceBottom = CalcConcreteEdgeDistance(ElementSide.SideA1, djFensanor.ConcSlabThickness, djFensanor.DowelJointCenterlineOffset, elevation, djFensanor.PlateHeightOffset, true);
+                    case ElementSide.Left:
+                        distanceTop = CalcConcreteEdgeDistance(ElementSide.Left, djFensanor.ConcSlabThickness, djFensanor.DowelJointCenterlineOffset, elevation, djFensanor.PlateHeightOffset, false);
+                        distanceBottom = CalcConcreteEdgeDistance(ElementSide.Left, djFensanor.ConcSlabThickness, djFensanor.DowelJointCenterlineOffset, elevation, djFensanor.PlateHeightOffset, true);
                         break;
-                    case ElementSide.SideA2:
-                        distanceBottom = CalcConcreteEdgeDistance(ElementSide.SideA2, djFensanor.ConcSlabThickness, djFensanor.DowelJointCenterlineOffset, elevation, djFensanor.PlateHeightOffset, false); 
-                        distanceTop = CalcConcreteEdgeDistance(ElementSide.SideA2, djFensanor.ConcSlabThickness, djFensanor.DowelJointCenterlineOffset, elevation, djFensanor.PlateHeightOffset, true);
+                    case ElementSide.Right:
+                        distanceBottom = CalcConcreteEdgeDistance(ElementSide.Right, djFensanor.ConcSlabThickness, djFensanor.DowelJointCenterlineOffset, elevation, djFensanor.PlateHeightOffset, false); 
+                        distanceTop = CalcConcreteEdgeDistance(ElementSide.Right, djFensanor.ConcSlabThickness, djFensanor.DowelJointCenterlineOffset, elevation, djFensanor.PlateHeightOffset, true);
                         break;
                 }
 
@@ -343,14 +343,14 @@ namespace TelvoZo.Fensanor.Calculation
                 {
                     switch (djFensanor.ActiveSide)
                     {
-                        case ElementSide.SideA1:
-                            edgeDistance = CalcConcreteEdgeDistance(ElementSide.SideA1, djFensanor.ConcSlabThickness, djFensanor.DowelJointCenterlineOffset, elevation, djFensanor.PlateHeightOffset, false);
+                        case ElementSide.Left:
+                            edgeDistance = CalcConcreteEdgeDistance(ElementSide.Left, djFensanor.ConcSlabThickness, djFensanor.DowelJointCenterlineOffset, elevation, djFensanor.PlateHeightOffset, false);
                             act = VEdsup;
                             cover = djFensanor.ConcCoverTop;
 
                             break;
-                        case ElementSide.SideA2:
-                            edgeDistance = CalcConcreteEdgeDistance(ElementSide.SideA2, djFensanor.ConcSlabThickness, djFensanor.DowelJointCenterlineOffset, elevation, djFensanor.PlateHeightOffset, false);
+                        case ElementSide.Right:
+                            edgeDistance = CalcConcreteEdgeDistance(ElementSide.Right, djFensanor.ConcSlabThickness, djFensanor.DowelJointCenterlineOffset, elevation, djFensanor.PlateHeightOffset, false);
                             act = -VEdsup;
                             cover = djFensanor.ConcCoverBottom;
                             break;
@@ -360,13 +360,13 @@ namespace TelvoZo.Fensanor.Calculation
                 {
                     switch (djFensanor.ActiveSide)
                     {
-                        case ElementSide.SideA1:
-                            edgeDistance = CalcConcreteEdgeDistance(ElementSide.SideA1, djFensanor.ConcSlabThickness, djFensanor.DowelJointCenterlineOffset, elevation, djFensanor.PlateHeightOffset, true);
+                        case ElementSide.Left:
+                            edgeDistance = CalcConcreteEdgeDistance(ElementSide.Left, djFensanor.ConcSlabThickness, djFensanor.DowelJointCenterlineOffset, elevation, djFensanor.PlateHeightOffset, true);
                             act = -VEdsup;
                             cover = djFensanor.ConcCoverBottom;
                             break;
-                        case ElementSide.SideA2:
-                            edgeDistance = CalcConcreteEdgeDistance(ElementSide.SideA2, djFensanor.ConcSlabThickness, djFensanor.DowelJointCenterlineOffset, elevation, djFensanor.PlateHeightOffset, true);
+                        case ElementSide.Right:
+                            edgeDistance = CalcConcreteEdgeDistance(ElementSide.Right, djFensanor.ConcSlabThickness, djFensanor.DowelJointCenterlineOffset, elevation, djFensanor.PlateHeightOffset, true);
                             act = VEdsup;
                             cover = djFensanor.ConcCoverTop;
                             break;
