@@ -1,6 +1,6 @@
 -- Catalogue of the dowel system elements, countries and materials that FensanorRepository reads.
 -- The build makes the database file Fensanor.mdb from this text (sqlite3 Fensanor.mdb < Fensanor.sql).
--- Lengths in mm, strengths and moduli in N/mm², forces in kN, angles in degrees, prices in EUR.
+-- Lengths in mm, strengths and moduli in N/mm², forces in N (as the calculation reads them), angles in degrees, prices in EUR.
 -- Country.IsoCountryCode 'AS' is Australia, as the program compares it. The Sollabex link tables hold '' for "no
 -- country-specific name": their reader takes CountrySpecificName as a plain string.
 
@@ -99,8 +99,8 @@ INSERT INTO AnchorBody VALUES
 CREATE TABLE AcousticBox (ID INTEGER PRIMARY KEY, Name TEXT, MinSlabThicknessExc DOUBLE, AllowsUpliftForces BOOLEAN, BearingCapacityElastomer DOUBLE,
  MinDistance DOUBLE, MinEdgeDistance DOUBLE, MinSlabThickness DOUBLE, Length DOUBLE, SuspendedReinfDistance DOUBLE, SupportLength DOUBLE);
 INSERT INTO AcousticBox VALUES
- (1, 'AK', 200, 0, 1.5, 250, 150, 180, 300, 60, 100),
- (2, 'AK-U', 220, 1, 1.5, 250, 150, 200, 300, 60, 120);
+ (1, 'AK', 200, 0, 1500, 250, 150, 180, 300, 60, 100),
+ (2, 'AK-U', 220, 1, 1500, 250, 150, 200, 300, 60, 120);
 
 CREATE TABLE Fensanor (ID INTEGER PRIMARY KEY, Name TEXT, MaxSlabThickness DOUBLE, SleeveEmbedmentLength DOUBLE, AllowsLateralMovement BOOLEAN,
  AnchorBodyID INTEGER, SuspendedReinfMinDiameter DOUBLE, SuspendedReinfMinCount INTEGER, MinWallThickness DOUBLE, DowelDiameter DOUBLE,
@@ -127,8 +127,8 @@ INSERT INTO FensanorDnd VALUES
 
 CREATE TABLE FensanorDndDesignValues (FensanorDndID INTEGER, JointWidth DOUBLE, ShearForceAmplitudeSteel DOUBLE, ShearForceBearingCapacitySteel DOUBLE);
 INSERT INTO FensanorDndDesignValues VALUES
- (1, 20, 25, 60), (1, 40, 20, 48), (1, 60, 15, 35),
- (2, 20, 38, 92), (2, 40, 30, 74), (2, 60, 23, 55);
+ (1, 20, 25000, 60000), (1, 40, 20000, 48000), (1, 60, 15000, 35000),
+ (2, 20, 38000, 92000), (2, 40, 30000, 74000), (2, 60, 23000, 55000);
 
 CREATE TABLE FensanorDnd_Country (FensanorDndID INTEGER, CountryID INTEGER, CountrySpecificName TEXT);
 INSERT INTO FensanorDnd_Country VALUES (1, 1, NULL), (1, 2, NULL), (2, 1, NULL);

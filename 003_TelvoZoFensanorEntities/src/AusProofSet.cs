@@ -85,6 +85,8 @@ namespace TelvoZo.Fensanor.Entities
                 ConcreteLoopReinf,
                 ConcreteNoReinf,
                 ConcretePunching,
+                ConcreteStrutEndOfWall,
+                ConcreteStrutFaceOfWall,
                 ConcreteStrutHorizontal,
                 HorizontalReinfFaceOfWall,
                 StructSafetyFaceOfWall,

@@ -48,8 +48,8 @@ namespace Fensanor.Tests
 			Assert.Equal(45.90m, fensanor.UnitPrice);
 
 			var dnd = repository.GetFensanorDndElement(1);
-			Assert.Equal(48, dnd.GetShearForceBearingCapacitySteel(30));
-			Assert.Equal(15, dnd.GetShearForceAmplitudeSteel(60));
+			Assert.Equal(48000, dnd.GetShearForceBearingCapacitySteel(30));
+			Assert.Equal(15000, dnd.GetShearForceAmplitudeSteel(60));
 
 			var egcodubel = repository.GetEgcodubelElement(2);
 			Assert.Equal(("EG 20", "HQ", 1, 20d), (egcodubel.Name, egcodubel.Sleeve.Name, egcodubel.DubelId, egcodubel.Diameter));

@@ -75,7 +75,8 @@ namespace TelvoZo.Fensanor.Entities
             };
             for (int i = 0; i < arr.Length; i++)
             {
-                yield return arr[i];
+                if (arr[i] != null)
+                    yield return arr[i];
             }
         }
 
@@ -100,7 +101,8 @@ namespace TelvoZo.Fensanor.Entities
             };
             for (int i = 0; i < arr.Length; i++)
             {
-                yield return arr[i];
+                if (arr[i] != null)
+                    yield return arr[i];
             }
         }
     }
