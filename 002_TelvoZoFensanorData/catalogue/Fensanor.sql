@@ -1,6 +1,6 @@
 -- Catalogue of the dowel system elements, countries and materials that FensanorRepository reads.
 -- The build makes the database file Fensanor.mdb from this text (sqlite3 Fensanor.mdb < Fensanor.sql).
--- Lengths in mm, strengths and moduli in N/mm², forces in N (the units the design formulas work in), angles in degrees, prices in EUR.
+-- Lengths in mm, strengths and moduli in N/mm², forces in N (as the calculation reads them), angles in degrees, prices in EUR.
 -- Country.IsoCountryCode 'AS' is Australia, as the program compares it. The Sollabex link tables hold '' for "no
 -- country-specific name": their reader takes CountrySpecificName as a plain string.
 
