@@ -162,6 +162,7 @@ namespace Fensanor.Tests
 		[InlineData("SlabToSlab", "Point")]
 		[InlineData("SlabToSlab", "Line")]
 		[InlineData("SlabToSlab", "Horizontal")]
+		[InlineData("SlabToSlab", "Uniform+Horizontal")]
 		[InlineData("SlabToWall", "Point")]
 		[InlineData("SlabToWall", "Uniform")]
 		[InlineData("SlabToGirder", "Uniform")]
@@ -171,12 +172,15 @@ namespace Fensanor.Tests
 		public void EveryPositionTypeIsDesignedForItsLoads(string positionKind, string loadKind)
 		{
 			var position = Position(positionKind);
-			var load = Load(loadKind);
-			Connection(position).AddLoad(load);
-			double total = load is PointLoad point ? 1.35 * point.CharPermanentLoad + 1.5 * point.CharVariableLoad
-				: load is HorizontalLoad horizontal ? 1.35 * horizontal.CharPermanentLoad + 1.5 * horizontal.CharVariableLoad
-				: load is UniformLineLoad ? (1.35 * 5 + 1.5 * 3) * 3000
-				: (1.35 * 4 + 1.5 * 2) * 3000;
+			double total = 0;
+			foreach (var load in loadKind.Split('+').Select(Load))
+			{
+				Connection(position).AddLoad(load);
+				total += load is PointLoad point ? 1.35 * point.CharPermanentLoad + 1.5 * point.CharVariableLoad
+					: load is HorizontalLoad horizontal ? 1.35 * horizontal.CharPermanentLoad + 1.5 * horizontal.CharVariableLoad
+					: load is UniformLineLoad ? (1.35 * 5 + 1.5 * 3) * 3000
+					: (1.35 * 4 + 1.5 * 2) * 3000;
+			}
 
 			var connectionResult = Service("DE").Calculate(position).DowelConnectionResults.Single();
 
