@@ -111,7 +111,7 @@ namespace TelvoZo.Fensanor.Calculation
             SetGirderNSusp(proof, GetBarCount(GetGirderSuspendedReinforcement(designJobGirder)));
             SetGirderSSusp(proof, ReadReinforcementDefSpacing1(GetGirderSuspendedReinforcement(designJobGirder)));
             SetGirderDab(proof, GetGirderDsAk(designJobGirder));
-            SetGirderX(proof, (GetGirderLc(proof) + (GetGirderNSusp(proof) - 0.5) * GetGirderDSusp(proof) + (GetGirderNSusp(proof) - 2d) * GetGirderSSusp(proof)) / 2d);
+            SetGirderX(proof, (GetGirderLc(proof) + (GetGirderNSusp(proof) - 0.5) * GetGirderDSusp(proof) + (GetGirderNSusp(proof) > 2u ? (GetGirderNSusp(proof) - 2d) * GetGirderSSusp(proof) : 0d)) / 2d);
             SetGirderHD(proof, GetJobGirderHd(designJobGirder));
             SetGirderDab(proof, GetGirderDsAk(designJobGirder));
 
