@@ -47,10 +47,10 @@ namespace TelvoZo.Fensanor.Visualization
         public Scene ConstructProjectPositionScene()
         {
             var sceneBuilder = CreateSceneBuilder();
-            sceneBuilder.AddConcreteElement(ExpansionJointSide.First, false);
-            sceneBuilder.AddConcreteElement(ExpansionJointSide.Second, false);
-            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.First, "1");
-            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.Second, "2");
+            sceneBuilder.AddConcreteElement(ExpansionJointSide.Left, false);
+            sceneBuilder.AddConcreteElement(ExpansionJointSide.Right, false);
+            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.Left, "1");
+            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.Right, "2");
             sceneBuilder.AddExpansionJointSections();
             sceneBuilder.AddExpansionJointPathNodes();
             sceneBuilder.AddLoads();
@@ -60,10 +60,10 @@ namespace TelvoZo.Fensanor.Visualization
         public Scene ConstructConnectionScene()
         {
             var sceneBuilder = CreateSceneBuilder();
-            sceneBuilder.AddConcreteElement(ExpansionJointSide.First, false);
-            sceneBuilder.AddConcreteElement(ExpansionJointSide.Second, false);
-            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.First, "1");
-            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.Second, "2");
+            sceneBuilder.AddConcreteElement(ExpansionJointSide.Left, false);
+            sceneBuilder.AddConcreteElement(ExpansionJointSide.Right, false);
+            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.Left, "1");
+            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.Right, "2");
             sceneBuilder.AddExpansionJointSections();
             sceneBuilder.AddExpansionJointPathNodes();
             return (Scene)((ISceneBuilder)sceneBuilder).GetScene();
@@ -72,10 +72,10 @@ namespace TelvoZo.Fensanor.Visualization
         public Scene ConstructJointGeometryScene()
         {
             var sceneBuilder = CreateSceneBuilder();
-            sceneBuilder.AddConcreteElement(ExpansionJointSide.First, false);
-            sceneBuilder.AddConcreteElement(ExpansionJointSide.Second, false);
-            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.First, "1");
-            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.Second, "2");
+            sceneBuilder.AddConcreteElement(ExpansionJointSide.Left, false);
+            sceneBuilder.AddConcreteElement(ExpansionJointSide.Right, false);
+            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.Left, "1");
+            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.Right, "2");
             sceneBuilder.AddExpansionJointSections();
             sceneBuilder.AddExpansionJointPathNodes();
 
@@ -85,10 +85,10 @@ namespace TelvoZo.Fensanor.Visualization
         public Scene ConstructLoadScene()
         {
             var sceneBuilder = CreateSceneBuilder();
-            sceneBuilder.AddConcreteElement(ExpansionJointSide.First, false);
-            sceneBuilder.AddConcreteElement(ExpansionJointSide.Second, false);
-            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.First, "1");
-            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.Second, "2");
+            sceneBuilder.AddConcreteElement(ExpansionJointSide.Left, false);
+            sceneBuilder.AddConcreteElement(ExpansionJointSide.Right, false);
+            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.Left, "1");
+            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.Right, "2");
             sceneBuilder.AddExpansionJointSections();
             sceneBuilder.AddExpansionJointPathNodes();
             sceneBuilder.AddLoads();
@@ -98,15 +98,15 @@ namespace TelvoZo.Fensanor.Visualization
         public Scene ConstructResultScene()
         {
             var sceneBuilder = CreateSceneBuilder();
-            sceneBuilder.AddConcreteElement(ExpansionJointSide.First, true);
-            sceneBuilder.AddConcreteElement(ExpansionJointSide.Second, true);
-            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.First, "1");
-            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.Second, "2");
+            sceneBuilder.AddConcreteElement(ExpansionJointSide.Left, true);
+            sceneBuilder.AddConcreteElement(ExpansionJointSide.Right, true);
+            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.Left, "1");
+            sceneBuilder.AddConcreteElementLabel(ExpansionJointSide.Right, "2");
             sceneBuilder.AddExpansionJointSections();
-            sceneBuilder.AddHorizontalLoadDowelElements(ExpansionJointSide.First);
-            sceneBuilder.AddHorizontalLoadDowelElements(ExpansionJointSide.Second);
-            sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.First);
-            sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.Second);
+            sceneBuilder.AddHorizontalLoadDowelElements(ExpansionJointSide.Left);
+            sceneBuilder.AddHorizontalLoadDowelElements(ExpansionJointSide.Right);
+            sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.Left);
+            sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.Right);
             if (ShowDowelElementLoads)
             {
                 sceneBuilder.AddHorizontalLoadDowelElementLoads();

@@ -39,7 +39,7 @@ namespace DowelLayoutIterators {
 public DowelCalculationBase(
          ProjectPosition          position, 
          IElementResult           elementResult, 
-         DowelConnection          dowelConnection, ElementSide elementSide, InstallationType installationType, ReinforcementResultType            resultType = ReinforcementResultType.ReinforcementLayers, bool enabled = false)
+         DowelConnection          dowelConnection, ElementSide elementSide, InstallationType installationType, ReinforcementResultType            resultType = ReinforcementResultType.Normal, bool enabled = false)
       {
          SetInstallation(GetInstallationType(position));
          SetSideInstallType(GetElemSideInstallType(elementSide, GetInstallation()));

@@ -96,11 +96,11 @@ namespace TelvoZo.Fensanor.Visualization
       var dowelSystemElement = (DowelSystemElement)this.elementResult.DowelSystemElement;
       var calc = new DowelBlockProvider(dowelSystemElement, elemSideInstallType);
 
-      calc.SetCountry(this.Country);
+      calc.Country = this.Country;
 
-      calc.SetSlabDistance(jointSide == ExpansionJointSide.Left
+      calc.BarSpacing = jointSide == ExpansionJointSide.Left
         ? this.expansionJointSection.MinConcreteThicknessLeft
-        : this.expansionJointSection.MinConcreteThicknessRight);
+        : this.expansionJointSection.MinConcreteThicknessRight;
 
       var dowelElement = calc.CreateBlockEntry(elementSide, false, IsOptimizedForPrint);
 

@@ -12,14 +12,14 @@ namespace TelvoZo.Fensanor.Visualization
         {
             IOverviewSceneBuilder sceneBuilder = CreateSceneBuilder(projectPosition);
 
-            sceneBuilder.AddConcreteElement(ExpansionJointSide.A, isTransparent: true);
-            sceneBuilder.AddConcreteElement(ExpansionJointSide.B, isTransparent: true);
+            sceneBuilder.AddConcreteElement(ExpansionJointSide.Left, isTransparent: true);
+            sceneBuilder.AddConcreteElement(ExpansionJointSide.Right, isTransparent: true);
 
-            sceneBuilder.AddHorizontalLoadDowelElements(ExpansionJointSide.A);
-            sceneBuilder.AddHorizontalLoadDowelElements(ExpansionJointSide.B);
+            sceneBuilder.AddHorizontalLoadDowelElements(ExpansionJointSide.Left);
+            sceneBuilder.AddHorizontalLoadDowelElements(ExpansionJointSide.Right);
 
-            sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.A);
-            sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.B);
+            sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.Left);
+            sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.Right);
 
             Write((Scene)sceneBuilder.GetScene(), fileName);
         }
@@ -37,14 +37,14 @@ namespace TelvoZo.Fensanor.Visualization
                 ReinforcementResultType.Moment,
                 isJointWidthReinforced: false);
 
-            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.A, isTransparent: true);
-            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.B, isTransparent: true);
+            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.Left, isTransparent: true);
+            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.Right, isTransparent: true);
 
-            sceneBuilder.AddDowelElement(ExpansionJointSide.A);
-            sceneBuilder.AddDowelElement(ExpansionJointSide.B);
+            sceneBuilder.AddDowelElement(ExpansionJointSide.Left);
+            sceneBuilder.AddDowelElement(ExpansionJointSide.Right);
 
-            sceneBuilder.AddReinforcement(ExpansionJointSide.A);
-            sceneBuilder.AddReinforcement(ExpansionJointSide.B);
+            sceneBuilder.AddReinforcement(ExpansionJointSide.Left);
+            sceneBuilder.AddReinforcement(ExpansionJointSide.Right);
 
             this.Write((Scene)sceneBuilder.GetScene(), fileName);
         }
@@ -62,14 +62,14 @@ namespace TelvoZo.Fensanor.Visualization
                 ReinforcementResultType.Shear,
                 isJointWidthReinforced: false);
 
-            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.A, isTransparent: true);
-            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.B, isTransparent: true);
+            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.Left, isTransparent: true);
+            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.Right, isTransparent: true);
 
-            sceneBuilder.AddDowelElement(ExpansionJointSide.A);
-            sceneBuilder.AddDowelElement(ExpansionJointSide.B);
+            sceneBuilder.AddDowelElement(ExpansionJointSide.Left);
+            sceneBuilder.AddDowelElement(ExpansionJointSide.Right);
 
-            sceneBuilder.AddReinforcement(ExpansionJointSide.A);
-            sceneBuilder.AddReinforcement(ExpansionJointSide.B);
+            sceneBuilder.AddReinforcement(ExpansionJointSide.Left);
+            sceneBuilder.AddReinforcement(ExpansionJointSide.Right);
 
             this.Write((Scene)sceneBuilder.GetScene(), fileName);
         }
@@ -81,14 +81,14 @@ namespace TelvoZo.Fensanor.Visualization
         {
             IJointSectionSceneBuilder sceneBuilder = this.CreateSceneBuilder(projectPosition, jointSection, isJointWidthReinforced: false);
 
-            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.A, isTransparent: true);
-            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.B, isTransparent: true);
+            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.Left, isTransparent: true);
+            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.Right, isTransparent: true);
 
-            sceneBuilder.AddHorizontalLoadDowelElements(ExpansionJointSide.A);
-            sceneBuilder.AddHorizontalLoadDowelElements(ExpansionJointSide.B);
+            sceneBuilder.AddHorizontalLoadDowelElements(ExpansionJointSide.Left);
+            sceneBuilder.AddHorizontalLoadDowelElements(ExpansionJointSide.Right);
 
-            sceneBuilder.AddHorizontalLoadReinforcement(ExpansionJointSide.A);
-            sceneBuilder.AddHorizontalLoadReinforcement(ExpansionJointSide.B);
+            sceneBuilder.AddHorizontalLoadReinforcement(ExpansionJointSide.Left);
+            sceneBuilder.AddHorizontalLoadReinforcement(ExpansionJointSide.Right);
 
             this.Write((Scene)sceneBuilder.GetScene(), fileName);
         }
@@ -100,14 +100,14 @@ namespace TelvoZo.Fensanor.Visualization
                 jointSection,
                 isJointWidthReinforced: false);
 
-            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.A, isTransparent: true);
-            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.B, isTransparent: true);
+            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.Left, isTransparent: true);
+            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.Right, isTransparent: true);
 
-            sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.A);
-            sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.B);
+            sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.Left);
+            sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.Right);
 
-            sceneBuilder.AddVerticalLoadReinforcement(ExpansionJointSide.A);
-            sceneBuilder.AddVerticalLoadReinforcement(ExpansionJointSide.B);
+            sceneBuilder.AddVerticalLoadReinforcement(ExpansionJointSide.Left);
+            sceneBuilder.AddVerticalLoadReinforcement(ExpansionJointSide.Right);
 
             this.Write((Scene)sceneBuilder.GetScene(), fileName);
         }
@@ -122,14 +122,14 @@ namespace TelvoZo.Fensanor.Visualization
                 jointSection,
                 isJointWidthReinforced: false);
 
-            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.A, isTransparent: true);
-            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.B, isTransparent: true);
+            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.Left, isTransparent: true);
+            sceneBuilder.AddConcreteElementPart(ExpansionJointSide.Right, isTransparent: true);
 
-            sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.A);
-            sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.B);
+            sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.Left);
+            sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.Right);
 
-            sceneBuilder.AddVerticalLoadReinforcement(ExpansionJointSide.A, ReinforcementResultType.Shear);
-            sceneBuilder.AddVerticalLoadReinforcement(ExpansionJointSide.B, ReinforcementResultType.Shear);
+            sceneBuilder.AddVerticalLoadReinforcement(ExpansionJointSide.Left, ReinforcementResultType.Shear);
+            sceneBuilder.AddVerticalLoadReinforcement(ExpansionJointSide.Right, ReinforcementResultType.Shear);
 
             this.Write((Scene)sceneBuilder.GetScene(), fileName);
         }

@@ -59,8 +59,8 @@ namespace TelvoZo.Fensanor.Visualization
             var elemSideInstallType = this.GetElementInstallType(jointSide);
 
             var dowelElement = new DowelBlockProvider((DowelSystemElement)elementResult.DowelSystemElement, elemSideInstallType);
-            dowelElement.SetCountry(this.Country);
-            dowelElement.SetConcreteThickness(jointSide == ExpansionJointSide.Left ? this.expansionJointSection.MinConcreteThicknessLeft : this.expansionJointSection.MinConcreteThicknessRight);
+            dowelElement.Country = this.Country;
+            dowelElement.BarSpacing = jointSide == ExpansionJointSide.Left ? this.expansionJointSection.MinConcreteThicknessLeft : this.expansionJointSection.MinConcreteThicknessRight;
             var visualisation = dowelElement.CreateBlockEntry(elementSide, true, this.IsOptimizedForPrint);
             this.AddBlocks(visualisation.GetBlocks());
 
@@ -246,8 +246,8 @@ namespace TelvoZo.Fensanor.Visualization
             var elemSideInstallType = this.GetElementInstallType(jointSide);
 
             var dowelElement = new DowelBlockProvider((DowelSystemElement)elementResult.DowelSystemElement, elemSideInstallType);
-            dowelElement.SetCountry(this.Country);
-            dowelElement.SetConcreteThickness(jointSide == ExpansionJointSide.Left ? this.expansionJointSection.MinConcreteThicknessLeft : this.expansionJointSection.MinConcreteThicknessRight);
+            dowelElement.Country = this.Country;
+            dowelElement.BarSpacing = jointSide == ExpansionJointSide.Left ? this.expansionJointSection.MinConcreteThicknessLeft : this.expansionJointSection.MinConcreteThicknessRight;
             var visualisation = dowelElement.CreateBlockEntry(elementSide, false, this.IsOptimizedForPrint);
             this.AddBlocks(visualisation.GetBlocks());
 

@@ -14,6 +14,7 @@ using torronia.Toolkit.Geometry;
 using TelvoZo.Fensanor.Entities;
 
 using MaterialLibrary;
+using Material = devDept.Graphics.Material;
 
 namespace TelvoZo.Fensanor.Visualization
 {

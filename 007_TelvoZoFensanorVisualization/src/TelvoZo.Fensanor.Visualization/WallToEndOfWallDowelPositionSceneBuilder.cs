@@ -171,8 +171,8 @@ namespace TelvoZo.Fensanor.Visualization
             var installType = this.GetElementInstallType(jointSide);
 
             var dowelElementBlockContainer = new DowelBlockProvider((DowelSystemElement)this.elementResult.DowelSystemElement, installType);
-            dowelElementBlockContainer.SetCountry(this.Country);
-            dowelElementBlockContainer.SetSystemWidth(jointSide == ExpansionJointSide.Left ? this.expansionJointSection.MinConcreteThicknessLeft : this.expansionJointSection.MinConcreteThicknessRight);
+            dowelElementBlockContainer.Country = this.Country;
+            dowelElementBlockContainer.BarSpacing = jointSide == ExpansionJointSide.Left ? this.expansionJointSection.MinConcreteThicknessLeft : this.expansionJointSection.MinConcreteThicknessRight;
             var blockContainer = dowelElementBlockContainer.CreateBlockEntry(close, false, this.IsOptimizedForPrint);
 
             this.AddBlocks(blockContainer.GetBlocks());

@@ -95,7 +95,7 @@ namespace DowelBlocks
         /// <returns></returns>
         private CapStirrupType GetCapProtectionType(ElementSide elemSide, bool sideArm, ElemSideInstallType elemSideType)
         {
-            if (elemSideType == ElemSideInstallType.Both || elemSideType == ElemSideInstallType.Top)
+            if (elemSideType == ElemSideInstallType.EndOfWall || elemSideType == ElemSideInstallType.FaceOfWall)
             {
                 return CapStirrupType.None;
             }
@@ -110,7 +110,7 @@ namespace DowelBlocks
 
                 FensanorElement fensanorElement = DowelElement as FensanorElement;
 
-                if (elemSideType == ElemSideInstallType.Bottom
+                if (elemSideType == ElemSideInstallType.Plate
                     && BarSpacing < fensanorElement.MinSlabThicknessOmitCapReinf
                     && !sideArm)
                 {
@@ -119,24 +119,24 @@ namespace DowelBlocks
                 return CapStirrupType.None;
             }
 
-            if (elemSideType == ElemSideInstallType.Bottom
+            if (elemSideType == ElemSideInstallType.Plate
                 && DowelElement is SollabexElement
                 && !sideArm)
             {
                 var sollabexElement = DowelElement as SollabexElement;
 
-                if (elemSide == ElementSide.Bottom)
+                if (elemSide == ElementSide.Right)
                 {
                     var applicationType = sollabexElement.ApplicationType;
 
                     // O Sollabex oberer Tritt
-                    if (applicationType == SollabexApplicationType.O)
+                    if (applicationType == SollabexApplicationType.InSituConcrete)
                     {
                         return CapStirrupType.TrittO;
                     }
 
                     // F Sollabex unterer Tritt
-                    if (applicationType == SollabexApplicationType.F)
+                    if (applicationType == SollabexApplicationType.PreCastElement)
                     {
                         return CapStirrupType.TrittF;
                     }

@@ -90,9 +90,9 @@ namespace TelvoZo.Fensanor.Visualization
         public byte[] ExportConcreteDimensionsScene(ProjectPosition projectPosition, ExpansionJointSection jointSection)
         {
             var frontScene =
-                this.GetConcreteDimensionsScene(projectPosition, jointSection, ExpansionJointSide.Front);
+                this.GetConcreteDimensionsScene(projectPosition, jointSection, ExpansionJointSide.Left);
             var sideScene =
-                this.GetConcreteDimensionsScene(projectPosition, jointSection, ExpansionJointSide.Back);
+                this.GetConcreteDimensionsScene(projectPosition, jointSection, ExpansionJointSide.Right);
             var viewDirection = this.IsRotationOnXAxis(projectPosition)
                 ? new Vector3D(-1, 0, 0)
                 : new Vector3D(0, 0, 1);
@@ -126,9 +126,9 @@ namespace TelvoZo.Fensanor.Visualization
             ExpansionJointSection jointSection, IElementResult elementResult)
         {
             var frontScene = this.GetDowelPositionScene(projectPosition, jointSection, elementResult,
-                ExpansionJointSide.Front);
+                ExpansionJointSide.Left);
             var sideScene = this.GetDowelPositionScene(projectPosition, jointSection, elementResult,
-                ExpansionJointSide.Back);
+                ExpansionJointSide.Right);
 
             return this.RenderMultipleScenesToBitmap(frontScene, sideScene,
                 this.IsRotationOnXAxis(projectPosition) ? new Vector3D(-1, 0, 0) : new Vector3D(0, 0, 1), 300.0,
@@ -163,50 +163,50 @@ namespace TelvoZo.Fensanor.Visualization
             IElementResult elementResult, ElementPosition elementPosition, bool isSideView)
         {
             var builder = this.GetDowelBuilder(projectPosition, jointSection, elementPosition, ReinforcementResultType.Flexural, false);
-            builder.AddConcreteElementPart(ExpansionJointSide.Front, true);
-            builder.AddConcreteElementPart(ExpansionJointSide.Back, true);
-            builder.AddDowelElement(ExpansionJointSide.Front);
-            builder.AddDowelElement(ExpansionJointSide.Back);
-            builder.AddReinforcement(ExpansionJointSide.Front);
-            builder.AddReinforcement(ExpansionJointSide.Back);
-            builder.AddReinforcementLabels(ExpansionJointSide.Front);
-            builder.AddReinforcementLabels(ExpansionJointSide.Back);
+            builder.AddConcreteElementPart(ExpansionJointSide.Left, true);
+            builder.AddConcreteElementPart(ExpansionJointSide.Right, true);
+            builder.AddDowelElement(ExpansionJointSide.Left);
+            builder.AddDowelElement(ExpansionJointSide.Right);
+            builder.AddReinforcement(ExpansionJointSide.Left);
+            builder.AddReinforcement(ExpansionJointSide.Right);
+            builder.AddReinforcementLabels(ExpansionJointSide.Left);
+            builder.AddReinforcementLabels(ExpansionJointSide.Right);
 
             if (isSideView)
             {
                 if (this.IsRotationOnXAxis(projectPosition))
                 {
-                    builder.AddReinforcementDimensionsXY(ExpansionJointSide.Front);
-                    builder.AddReinforcementDimensionsXY(ExpansionJointSide.Back);
-                    builder.AddAnchorageLengthLabel(ExpansionJointSide.Front, DrawingPlane.XY);
-                    builder.AddAnchorageLengthLabel(ExpansionJointSide.Back, DrawingPlane.XY);
+                    builder.AddReinforcementDimensionsXY(ExpansionJointSide.Left);
+                    builder.AddReinforcementDimensionsXY(ExpansionJointSide.Right);
+                    builder.AddAnchorageLengthLabel(ExpansionJointSide.Left, DrawingPlane.XY);
+                    builder.AddAnchorageLengthLabel(ExpansionJointSide.Right, DrawingPlane.XY);
 
                     return this.RenderScene(builder.GetScene(), this.CreateIsometricViewType(projectPosition));
                 }
 
-                builder.AddReinforcementDimensionsZX(ExpansionJointSide.Front);
-                builder.AddReinforcementDimensionsZX(ExpansionJointSide.Back);
-                builder.AddAnchorageLengthLabel(ExpansionJointSide.Front, DrawingPlane.ZX);
-                builder.AddAnchorageLengthLabel(ExpansionJointSide.Back, DrawingPlane.ZX);
+                builder.AddReinforcementDimensionsZX(ExpansionJointSide.Left);
+                builder.AddReinforcementDimensionsZX(ExpansionJointSide.Right);
+                builder.AddAnchorageLengthLabel(ExpansionJointSide.Left, DrawingPlane.ZX);
+                builder.AddAnchorageLengthLabel(ExpansionJointSide.Right, DrawingPlane.ZX);
 
                 return this.RenderScene(builder.GetScene(), this.GetFrontViewType(projectPosition));
             }
 
             if (this.IsRotationOnXAxis(projectPosition))
             {
-                builder.AddReinforcementDimensionsZX(ExpansionJointSide.Front);
-                builder.AddReinforcementDimensionsZX(ExpansionJointSide.Back);
-                builder.AddAnchorageLengthLabel(ExpansionJointSide.Front, DrawingPlane.ZX);
-                builder.AddAnchorageLengthLabel(ExpansionJointSide.Back, DrawingPlane.ZX);
+                builder.AddReinforcementDimensionsZX(ExpansionJointSide.Left);
+                builder.AddReinforcementDimensionsZX(ExpansionJointSide.Right);
+                builder.AddAnchorageLengthLabel(ExpansionJointSide.Left, DrawingPlane.ZX);
+                builder.AddAnchorageLengthLabel(ExpansionJointSide.Right, DrawingPlane.ZX);
 
                 return this.RenderRotatedScene(builder.GetScene(), this.GetFrontViewType(projectPosition),
                     Vector3D.AxisZ, 90.0);
             }
 
-            builder.AddReinforcementDimensionsXY(ExpansionJointSide.Front);
-            builder.AddReinforcementDimensionsXY(ExpansionJointSide.Back);
-            builder.AddAnchorageLengthLabel(ExpansionJointSide.Front, DrawingPlane.XY);
-            builder.AddAnchorageLengthLabel(ExpansionJointSide.Back, DrawingPlane.XY);
+            builder.AddReinforcementDimensionsXY(ExpansionJointSide.Left);
+            builder.AddReinforcementDimensionsXY(ExpansionJointSide.Right);
+            builder.AddAnchorageLengthLabel(ExpansionJointSide.Left, DrawingPlane.XY);
+            builder.AddAnchorageLengthLabel(ExpansionJointSide.Right, DrawingPlane.XY);
 
             return this.RenderRotatedScene(builder.GetScene(), this.CreateIsometricViewType(projectPosition),
                 Vector3D.AxisZ, 90.0);
@@ -261,29 +261,29 @@ namespace TelvoZo.Fensanor.Visualization
             bool isSideView)
         {
             var builder = this.GetDowelBuilder(projectPosition, jointSection, elementPosition, ReinforcementResultType.Shear, false);
-            builder.AddConcreteElementPart(ExpansionJointSide.Front, true);
-            builder.AddConcreteElementPart(ExpansionJointSide.Back, true);
-            builder.AddDowelElement(ExpansionJointSide.Front);
-            builder.AddDowelElement(ExpansionJointSide.Back);
-            builder.AddReinforcement(ExpansionJointSide.Front);
-            builder.AddReinforcement(ExpansionJointSide.Back);
-            builder.AddReinforcementLabels(ExpansionJointSide.Front);
-            builder.AddReinforcementLabels(ExpansionJointSide.Back);
+            builder.AddConcreteElementPart(ExpansionJointSide.Left, true);
+            builder.AddConcreteElementPart(ExpansionJointSide.Right, true);
+            builder.AddDowelElement(ExpansionJointSide.Left);
+            builder.AddDowelElement(ExpansionJointSide.Right);
+            builder.AddReinforcement(ExpansionJointSide.Left);
+            builder.AddReinforcement(ExpansionJointSide.Right);
+            builder.AddReinforcementLabels(ExpansionJointSide.Left);
+            builder.AddReinforcementLabels(ExpansionJointSide.Right);
 
             if (isSideView)
             {
-                builder.AddReinforcementDimensionsZX(ExpansionJointSide.Front);
-                builder.AddReinforcementDimensionsZX(ExpansionJointSide.Back);
-                builder.AddAnchorageLengthLabel(ExpansionJointSide.Front, DrawingPlane.ZX);
-                builder.AddAnchorageLengthLabel(ExpansionJointSide.Back, DrawingPlane.ZX);
+                builder.AddReinforcementDimensionsZX(ExpansionJointSide.Left);
+                builder.AddReinforcementDimensionsZX(ExpansionJointSide.Right);
+                builder.AddAnchorageLengthLabel(ExpansionJointSide.Left, DrawingPlane.ZX);
+                builder.AddAnchorageLengthLabel(ExpansionJointSide.Right, DrawingPlane.ZX);
 
                 return this.RenderScene(builder.GetScene(), this.GetFrontViewType(projectPosition));
             }
 
-            builder.AddReinforcementDimensionsXY(ExpansionJointSide.Front);
-            builder.AddReinforcementDimensionsXY(ExpansionJointSide.Back);
-            builder.AddAnchorageLengthLabel(ExpansionJointSide.Front, DrawingPlane.XY);
-            builder.AddAnchorageLengthLabel(ExpansionJointSide.Back, DrawingPlane.XY);
+            builder.AddReinforcementDimensionsXY(ExpansionJointSide.Left);
+            builder.AddReinforcementDimensionsXY(ExpansionJointSide.Right);
+            builder.AddAnchorageLengthLabel(ExpansionJointSide.Left, DrawingPlane.XY);
+            builder.AddAnchorageLengthLabel(ExpansionJointSide.Right, DrawingPlane.XY);
 
             return this.RenderRotatedScene(builder.GetScene(), this.CreateIsometricViewType(projectPosition),
                 Vector3D.AxisZ, 90.0);
@@ -334,8 +334,8 @@ namespace TelvoZo.Fensanor.Visualization
             ExpansionJointSection jointSection)
         {
             var builder = this.GetExpansionJointBuilder(projectPosition, jointSection, false);
-            builder.AddConcreteElementPart(ExpansionJointSide.Front, false);
-            builder.AddConcreteElementPart(ExpansionJointSide.Back, false);
+            builder.AddConcreteElementPart(ExpansionJointSide.Left, false);
+            builder.AddConcreteElementPart(ExpansionJointSide.Right, false);
             builder.AddExpansionJointDimensions();
 
             return this.RenderScene(builder.GetScene(), this.GetFrontViewType(projectPosition));
@@ -351,7 +351,7 @@ namespace TelvoZo.Fensanor.Visualization
             ExpansionJointSection jointSection)
         {
             var builder = this.GetExpansionJointBuilder(projectPosition, jointSection, false);
-            builder.AddConcreteElementPart(ExpansionJointSide.Front, false);
+            builder.AddConcreteElementPart(ExpansionJointSide.Left, false);
 
             builder.AddLoads();
 

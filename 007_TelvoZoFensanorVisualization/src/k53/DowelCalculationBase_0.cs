@@ -143,7 +143,7 @@ namespace DowelLayoutIterators
 								current = new devDept.Geometry.Translation(0.0, -position.Y, 0.0) * baseTransform;
 								state = 4;
 							}
-							else if (calculation.GetSideInstallation() == ElemSideInstallType.OneSided && calculation.GetInstallation() == InstallationType.Wall)
+							else if (calculation.GetSideInstallation() == ElemSideInstallType.EndOfWall && calculation.GetInstallation() == InstallationType.WallToEndOfWall)
 							{
 								current = new devDept.Geometry.Translation(0.0, 0.0, -calculation.GetResultValue() / 2.0 + calculation.GetOffset()) * baseTransform;
 								state = 5;

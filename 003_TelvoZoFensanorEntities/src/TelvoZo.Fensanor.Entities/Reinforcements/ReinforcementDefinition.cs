@@ -140,6 +140,19 @@ namespace TelvoZo.Fensanor.Entities
             set { spacingT = value; }
         }
 
+        private double longitudinalBarsDiameter;
+
+        /// <summary>Diameter of the longitudinal bars held by this reinforcement (the visualization places its neighbours by it).</summary>
+        [DataMember(Name = "LongitudinalBarsDiameter", Order = 12)]
+        public double LongitudinalBarsDiameter
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return longitudinalBarsDiameter; }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { longitudinalBarsDiameter = value; }
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ReinforcementDefinition()
         {

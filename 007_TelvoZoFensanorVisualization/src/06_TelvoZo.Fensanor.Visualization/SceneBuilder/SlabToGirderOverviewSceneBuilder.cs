@@ -23,7 +23,7 @@ namespace TelvoZo.Fensanor.Visualization
             var section1 = jointProjectPosition.ExpansionJoint.Sections.First();
             Solid elementSolid = null;
 
-            if (jointSide == ExpansionJointSide.Outer)
+            if (jointSide == ExpansionJointSide.Left)
             {
                 var shape = new ProfileMeshBuilder();
                 shape.SetWidth(section1.Length);
@@ -83,7 +83,7 @@ namespace TelvoZo.Fensanor.Visualization
             }
             else if (isTransparent)
             {
-                if (jointSide == ExpansionJointSide.Outer)
+                if (jointSide == ExpansionJointSide.Left)
                 {
                     AddTransparentLeftConcreteMaterial();
                     element.ApplyMaterial(
@@ -102,7 +102,7 @@ namespace TelvoZo.Fensanor.Visualization
             }
             else
             {
-                if (jointSide == ExpansionJointSide.Outer)
+                if (jointSide == ExpansionJointSide.Left)
                 {
                     AddLeftConcreteMaterial();
                     element.ApplyMaterial(
@@ -132,7 +132,7 @@ namespace TelvoZo.Fensanor.Visualization
             Point3D position;
             switch (jointSide)
             {
-                case ExpansionJointSide.Outer:
+                case ExpansionJointSide.Left:
                     position = new Point3D(
                         0.5 * section1.Length,
                             0.5 * SceneBuilder.UnboundedConcreteEdgeDistance, 0);

@@ -9,10 +9,8 @@ using TelvoZo.Fensanor.Entities;
 using torronia.Toolkit.Geometry;
 using System;
 using System.Linq;
-using Point1d = torronia.Toolkit.Geometry.Point1d;
 using Point2d = torronia.Toolkit.Geometry.Point2d;
 using Point3d = torronia.Toolkit.Geometry.Point3d;
-using Vector1d = torronia.Toolkit.Geometry.Vector1d;
 using Vector2d = torronia.Toolkit.Geometry.Vector2d;
 using Vector3d = torronia.Toolkit.Geometry.Vector3d;
 
@@ -197,10 +195,10 @@ namespace TelvoZo.Fensanor.Visualization
                     (DowelSystemElement)elementResult.DowelSystemElement,
                     elemSideInstallType);
 
-                dowelBlockProvider.SetCountry(Country);
+                dowelBlockProvider.Country = Country;
 
-                dowelBlockProvider.SetMinConcreteThickness((jointSide == ExpansionJointSide.Left) ?
-                    expansionJointSection.MinConcreteThicknessLeft : expansionJointSection.MinConcreteThicknessRight);
+                dowelBlockProvider.BarSpacing = (jointSide == ExpansionJointSide.Left) ?
+                    expansionJointSection.MinConcreteThicknessLeft : expansionJointSection.MinConcreteThicknessRight;
 
                 var blockReferenceFactory = dowelBlockProvider.CreateBlockEntry(elementSide, true, false);
                 AddBlocks(blockReferenceFactory.GetBlocks());
@@ -465,10 +463,10 @@ namespace TelvoZo.Fensanor.Visualization
                     (DowelSystemElement)elementResult.DowelSystemElement,
                     elemSideInstallType);
 
-                dowelBlockProvider.SetCountry(Country);
+                dowelBlockProvider.Country = Country;
 
-                dowelBlockProvider.SetMinConcreteThickness((jointSide == ExpansionJointSide.Left) ?
-                    expansionJointSection.MinConcreteThicknessLeft : expansionJointSection.MinConcreteThicknessRight);
+                dowelBlockProvider.BarSpacing = (jointSide == ExpansionJointSide.Left) ?
+                    expansionJointSection.MinConcreteThicknessLeft : expansionJointSection.MinConcreteThicknessRight;
 
                 var blockReferenceFactory = dowelBlockProvider.CreateBlockEntry(elementSide, false, false);
                 AddBlocks(blockReferenceFactory.GetBlocks());

@@ -5,7 +5,6 @@ using devDept.Eyeshot;
 using devDept.Eyeshot.Entities;
 using devDept.Eyeshot.Labels;
 using devDept.Geometry;
-using torronia.Toolkit.Collections.Generic;
 
 namespace TelvoZo.Fensanor.Visualization
 {

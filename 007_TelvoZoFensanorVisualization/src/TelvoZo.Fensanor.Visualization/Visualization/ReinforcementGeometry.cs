@@ -17,6 +17,11 @@ namespace ReinforcementBlocks
 {
     internal class ReinforcementBlockBuilder : DowelCalculationBase
     {
+        public ReinforcementBlockBuilder(ProjectPosition position, IElementResult elementResult, DowelConnection dowelConnection, ElementSide elementSide, InstallationType installationType, ReinforcementResultType resultType, bool enabled)
+            : base(position, elementResult, dowelConnection, elementSide, installationType, resultType, enabled)
+        {
+        }
+
         public BlockReferenceFactory BuildElementBlock(ElementPosition position)
         {
             BlockKeyedCollection blocks = new BlockKeyedCollection();
@@ -45,7 +50,7 @@ namespace ReinforcementBlocks
 
             string name = $"ELEMENT ({position.X:F0} {position.Y:F0})" + GetIdentifier();
 
-            if (GetSideInstallation() == ElemSideInstallType.Side && GetInstallation() == InstallationType.Horizontal)
+            if (GetSideInstallation() == ElemSideInstallType.Girder && GetInstallation() == InstallationType.PlateToGirder)
                 entities.ForEach(entity => entity.Rotate(Math.PI / 2, Vector3D.AxisX));
 
             blocks.Add(CreateBlock(name, entities));

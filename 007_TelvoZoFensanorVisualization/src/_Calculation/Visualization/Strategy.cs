@@ -119,7 +119,15 @@ namespace ColorTables
             }
         }
 
-        public Color AnchorColor
+        public Color ReinforcementColor
+        {
+            get
+            {
+                return Color.Empty;
+            }
+        }
+
+        public Color SuccessColor
         {
             get
             {
@@ -318,38 +326,44 @@ namespace ColorTables
 
         #region Translation Methods
 
+        /// <summary>Colour of the cap stirrup drawn with a dowel element.</summary>
+        public Color GetColor()
+        {
+            return GetReinforcementColor(ReinforcementType.Cap);
+        }
+
         public virtual Color GetReinforcementColor(ReinforcementType type)
         {
             switch (type)
             {
-                case ReinforcementType.Bottom_Main:
-                case ReinforcementType.Top_Middle:
-                case ReinforcementType.Middle_Middle:
+                case ReinforcementType.Horizontal:
+                case ReinforcementType.HorizontalApprovalSlabToWall:
+                case ReinforcementType.HorizontalApprovalWallToWall:
                     return PathColor;
                 case ReinforcementType.Shear:
                     return SectionColor;
-                case ReinforcementType.Stirrup:
+                case ReinforcementType.Cap:
                     return HatchColor;
-                case ReinforcementType.FRCM_20mm:
-                case ReinforcementType.FRCM_25mm:
-                case ReinforcementType.FRCM_25_25mm:                    
+                case ReinforcementType.Suspended:
+                case ReinforcementType.SuspendedShearReinforcement:
+                case ReinforcementType.SuspendedGirder:                    
                     return HiddenColor;
 
-                case ReinforcementType.CFK_TF100:
+                case ReinforcementType.SuspendedLocal:
                     return AxisColor;
-                case ReinforcementType.CFK_TF100strongSuction:
+                case ReinforcementType.SuspendedPos1:
                     return ContourColor;
-                case ReinforcementType.CFK_TF200:    
+                case ReinforcementType.SuspendedPos2:    
                     return OutlineColor;
-                case ReinforcementType.CFK_TF300:
+                case ReinforcementType.SuspendedPos3:
                     return FillColor;
-                case ReinforcementType.CFK_Stab_d6mm:
+                case ReinforcementType.SuspendedPos4:
                     return TextColor;
-                case ReinforcementType.CFK_Stab_d8mm:
+                case ReinforcementType.Loop:
                     return GhostColor;
-                case ReinforcementType.Reinforced_Concrete:
+                case ReinforcementType.Longitudinal:
                     return MarkerColor;
-                case ReinforcementType.Top_Main:
+                case ReinforcementType.Vertical:
                     return CutColor;
                 default:
                     return SelectionColor;

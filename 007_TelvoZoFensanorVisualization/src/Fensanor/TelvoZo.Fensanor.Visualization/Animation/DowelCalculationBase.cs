@@ -28,23 +28,23 @@ namespace DowelLayoutIterators
         {
             switch (iType)
             {
-                case InstallationType.GirderShortSideBeginning:
-                    return ElemSideInstallType.Directional;
-                case InstallationType.GirderShortSideBeginningAgainst:
+                case InstallationType.PlateToPlate:
+                    return ElemSideInstallType.Plate;
+                case InstallationType.PlateToWall:
                     return side == ElementSide.Left
-                        ? ElemSideInstallType.Directional
-                        : ElemSideInstallType.Opposite;
-                case InstallationType.GirderShortSideEnd:
-                    return ElemSideInstallType.Staggered;
-                case InstallationType.GirderShortSideEndAgainst:
+                        ? ElemSideInstallType.Plate
+                        : ElemSideInstallType.FaceOfWall;
+                case InstallationType.WallToEndOfWall:
+                    return ElemSideInstallType.EndOfWall;
+                case InstallationType.WallToFaceOfWall:
                     return side == ElementSide.Left
-                        ? ElemSideInstallType.Staggered
-                        : ElemSideInstallType.Opposite;
-                case InstallationType.GirderLongSide:
+                        ? ElemSideInstallType.EndOfWall
+                        : ElemSideInstallType.FaceOfWall;
+                case InstallationType.PlateToGirder:
                     return side == ElementSide.Left
-                        ? ElemSideInstallType.Directional
-                        : ElemSideInstallType.Lateral;
-                case InstallationType.GirderLongSideAgainst:
+                        ? ElemSideInstallType.Plate
+                        : ElemSideInstallType.Girder;
+                case InstallationType.GirderToGirder:
                     if (side == ElementSide.Left)
                     {
                         throw new ArgumentOutOfRangeException("Girder Installation Type not supported!");
@@ -84,7 +84,7 @@ namespace DowelLayoutIterators
 
                 if (rfDef != null)
                 {
-                    width = rfDef.Width;
+                    width = rfDef.Diameter;
                 }
             }
 
@@ -135,19 +135,7 @@ namespace DowelLayoutIterators
             return lDiameter;
         }
 
-        protected IEnumerable<Point3D> EnumerateDowelPoints()
-        {
-            var enumerator = new HorizontalDowelPointEnumerator(-2);
-            enumerator.Source = this;
-            return enumerator;
-        }
-
-        protected IEnumerable<Point3D> EnumerateSecondaryPoints()
-        {
-            var enumerator = new SecondaryPointEnumerator(-2);
-            enumerator.Source = this;
-            return enumerator;
-        }
+        protected IEnumerable<Point3D> EnumerateDowelPoints() => EnumerateHorizontalDowelPoints();
 
         protected IEnumerable<Transformation> GetReinforcementTransformations(ReinforcementDefinition definition)
         {
@@ -196,9 +184,9 @@ namespace DowelLayoutIterators
 
         protected IEnumerable<ElementPosition> GetShiftedDowelPositions()
         {
-            if (GetSideInstallation() == ElemSideInstallType.Opposite)
+            if (GetSideInstallation() == ElemSideInstallType.FaceOfWall)
             {
-                if (GetInstallation() == InstallationType.GirderShortSideBeginningAgainst)
+                if (GetInstallation() == InstallationType.PlateToWall)
                 {
                     var res = new List<ElementPosition>();
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using ElementShapes;
 using DowelLayoutIterators;
-using b7KYVy2TdsQZrD0oEK;
 using DowelBlocks;
 using BlockReferences;
 using devDept.Eyeshot.Entities;
@@ -117,7 +116,7 @@ namespace TelvoZo.Fensanor.Visualization
             var dowelElementSceneBuilder = new DowelBlockProvider(elementResult.DowelSystemElement, installType)
             {
                 Country = Country,
-                ConcreteThickness = jointSide == ExpansionJointSide.Left ? expansionJoint.MinConcreteThicknessLeft : expansionJoint.MinConcreteThicknessRight
+                BarSpacing = jointSide == ExpansionJointSide.Left ? expansionJoint.MinConcreteThicknessLeft : expansionJoint.MinConcreteThicknessRight
             }.CreateBlockEntry(side, false, IsOptimizedForPrint);
 
             AddBlocks(dowelElementSceneBuilder.GetBlocks());

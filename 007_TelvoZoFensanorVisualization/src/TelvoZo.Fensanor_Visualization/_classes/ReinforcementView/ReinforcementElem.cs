@@ -17,6 +17,14 @@ namespace ReinforcementDimensions
 
         private double linearDimSpace;
 
+        public DimensionTextArranger(ProjectPosition position, IElementResult elementResult, DowelConnection dowelConnection, ElementSide elementSide, InstallationType installationType, ReinforcementResultType resultType, bool enabled)
+            : base(position, elementResult, dowelConnection, elementSide, installationType, resultType, enabled)
+        {
+            ResetPairs();
+            // the text height of the reinforcement drawings (ReinforcementBase.TextHeight)
+            TextScale = 8;
+        }
+
         public double TextScale
         {
             get { return linearDimSpace; }
@@ -87,17 +95,17 @@ namespace ReinforcementDimensions
         {
             switch (element)
             {
-                case ReinforcementType.Dichtrand:
-                case ReinforcementType.Blech:
+                case ReinforcementType.Longitudinal:
+                case ReinforcementType.Horizontal:
                     return MeasuringAxis.X;
-                case ReinforcementType.Rand:
-                case ReinforcementType.Ring:
-                case ReinforcementType.Tülle:
-                case ReinforcementType.Eckverstärkung:
-                case ReinforcementType.Kragen:
-                case ReinforcementType.Alpha:
+                case ReinforcementType.HorizontalApprovalSlabToWall:
+                case ReinforcementType.HorizontalApprovalWallToWall:
+                case ReinforcementType.Cap:
+                case ReinforcementType.SuspendedGirder:
+                case ReinforcementType.Loop:
+                case ReinforcementType.Suspended:
                     return MeasuringAxis.Y;
-                case ReinforcementType.Rungenring:
+                case ReinforcementType.Vertical:
                     return MeasuringAxis.Z;
                 default:
                     return MeasuringAxis.Direct;
@@ -108,10 +116,10 @@ namespace ReinforcementDimensions
         {
             switch (GetInstallation())
             {
-                case InstallationType.HORBV:
-                case InstallationType.HORWV:
+                case InstallationType.PlateToPlate:
+                case InstallationType.PlateToWall:
                     return plane.AxisZ == Vector3D.AxisY || plane.AxisZ == -1 * Vector3D.AxisY;
-                case InstallationType.RF:
+                case InstallationType.PlateToGirder:
                     return plane.AxisZ == Vector3D.AxisX || plane.AxisZ == -1 * Vector3D.AxisX;
                 default:
                     return false;
@@ -162,11 +170,11 @@ namespace ReinforcementDimensions
                 correction = new Translation(0, 0, -(GetElementPositions().First().Y)) * correction;
             }
 
-            if (GetInstallation() == InstallationType.RF && GetSideInstallation() == ElemSideInstallType.Side)
+            if (GetInstallation() == InstallationType.PlateToGirder && GetSideInstallation() == ElemSideInstallType.Girder)
             {
                 correction = correction * new Rotation((Math.PI / 2), Vector3D.AxisX) * new Translation(0, -GetResultValue() / 2, 0);
 
-                if (element.ReinforcementType == ReinforcementType.Eckverstärkung)
+                if (element.ReinforcementType == ReinforcementType.SuspendedGirder)
                 {
                     correction = correction * new Rotation(Math.PI, Vector3D.AxisX);
                 }
@@ -183,7 +191,7 @@ namespace ReinforcementDimensions
                     posY = offset,
                     posZ = offset;
 
-            if (GetInstallation() == InstallationType.RF && GetSideInstallation() == ElemSideInstallType.Side)
+            if (GetInstallation() == InstallationType.PlateToGirder && GetSideInstallation() == ElemSideInstallType.Girder)
             {
                 if (drawingPlane == DrawingPlane.XY)
                 {

@@ -22,7 +22,18 @@ namespace ReinforcementLabeling
         private readonly Dictionary<ReinforcementType, Vector2D> bottomReInforcementMeasurePositions = new Dictionary<ReinforcementType, Vector2D>();
         private readonly Dictionary<ReinforcementType, string> topReInforcementMeasureText = new Dictionary<ReinforcementType, string>();
         private readonly Dictionary<ReinforcementType, string> bottomReInforcementMeasureText = new Dictionary<ReinforcementType, string>();
-        public ReinforcementLabeler()
+        /// <summary>Positions of a label relative to its anchor point.</summary>
+        public enum LabelAnchor
+        {
+            Top,
+            Left,
+            Right,
+            Center,
+            Bottom
+        }
+
+        public ReinforcementLabeler(ProjectPosition position, IElementResult elementResult, DowelConnection dowelConnection, ElementSide elementSide, InstallationType installationType, ReinforcementResultType resultType, bool enabled)
+            : base(position, elementResult, dowelConnection, elementSide, installationType, resultType, enabled)
         {
         }
         public Color FillColor { get; set; } = Color.Black;
@@ -53,14 +64,14 @@ namespace ReinforcementLabeling
                 foreach (var position in GetAnchorPoints(reinforcementDefinition))
                 {
                     var text = "";
-                    if (side == ElementSide.Top)
+                    if (side == ElementSide.Left)
                     {
                         if (topReInforcementMeasureText.ContainsKey(reinforcementDefinition.ReinforcementType))
                         {
                             text = topReInforcementMeasureText[reinforcementDefinition.ReinforcementType];
                         }
                     }
-                    else if (side == ElementSide.Bottom)
+                    else if (side == ElementSide.Right)
                     {
                         if (bottomReInforcementMeasureText.ContainsKey(reinforcementDefinition.ReinforcementType))
                         {
@@ -95,11 +106,11 @@ namespace ReinforcementLabeling
         {
             switch (side)
             {
-                case ElementSide.Top:
+                case ElementSide.Left:
                     topReInforcementMeasurePositions[reinforcementType] = new Vector2D(x, y);
                     break;
 
-                case ElementSide.Bottom:
+                case ElementSide.Right:
                     bottomReInforcementMeasurePositions[reinforcementType] = new Vector2D(x, y);
                     break;
                 default:
@@ -136,11 +147,11 @@ namespace ReinforcementLabeling
             ElementSide side,
             string text)
         {
-            if(side == ElementSide.Top)
+            if(side == ElementSide.Left)
             {
                 topReInforcementMeasureText[reinforcementType] = text;
             }
-            else if(side == ElementSide.Bottom)
+            else if(side == ElementSide.Right)
             {
                 bottomReInforcementMeasureText[reinforcementType] = text;
             }
@@ -162,9 +173,9 @@ namespace ReinforcementLabeling
         {
             switch (side)
             {
-                case ElementSide.Top:
+                case ElementSide.Left:
                     return topReInforcementMeasurePositions[reinforcementType];
-                case ElementSide.Bottom:
+                case ElementSide.Right:
                     return bottomReInforcementMeasurePositions[reinforcementType];
                 default:
                     throw new ArgumentOutOfRangeException($"Invalid Side: {side}");
@@ -176,9 +187,9 @@ namespace ReinforcementLabeling
         {
             switch (side)
             {
-                case ElementSide.Top:
+                case ElementSide.Left:
                     return topReInforcementMeasureText[reinforcementType];
-                case ElementSide.Bottom:
+                case ElementSide.Right:
                     return bottomReInforcementMeasureText[reinforcementType];
                 default:
                     throw new ArgumentOutOfRangeException($"Invalid Side: {side}");

@@ -15,68 +15,68 @@ namespace DowelLayoutIterators
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected ReinforcementBase CreateReinforcement(ReinforcementDefinition definition)
         {
-            double value = ComputeReinforcementValue(ReinforcementType.ChuckingPinReworkTypeC);
+            double value = ComputeReinforcementValue(ReinforcementType.Suspended);
             if (GetIsEnabled())
-                value = ComputeReinforcementValue(ReinforcementType.ChuckingPin);
+                value = ComputeReinforcementValue(ReinforcementType.Shear);
             double offset = 0d;
             ReinforcementDefinition relatedDefinition = new ReinforcementDefinition();
             switch (GetReinforcementType(definition))
             {
-                case ReinforcementType.MainReinforcementLines:
-                    value = ComputeReinforcementValue(ReinforcementType.ReworkTypeD);
+                case ReinforcementType.Horizontal:
+                    value = ComputeReinforcementValue(ReinforcementType.Vertical);
                     break;
-                case ReinforcementType.MainReinforcementLinesReworkTypeA:
-                case ReinforcementType.MainReinforcementInLines:
-                    value = ComputeReinforcementValue(ReinforcementType.ChuckingPinReworkTypeB);
+                case ReinforcementType.HorizontalApprovalSlabToWall:
+                case ReinforcementType.HorizontalApprovalWallToWall:
+                    value = ComputeReinforcementValue(ReinforcementType.SuspendedLocal);
                     break;
-                case ReinforcementType.ReworkTypeC:
-                    if (GetSideInstallation() == ElemSideInstallType.BothSides)
-                        value = ComputeReinforcementValue(ReinforcementType.CornerStirrupReworkTypeA);
+                case ReinforcementType.Longitudinal:
+                    if (GetSideInstallation() == ElemSideInstallType.Girder)
+                        value = ComputeReinforcementValue(ReinforcementType.SuspendedGirder);
                     else
                     {
-                        value = ComputeReinforcementValue(ReinforcementType.ChuckingPinReworkTypeC);
+                        value = ComputeReinforcementValue(ReinforcementType.Suspended);
                         if (value == 0d)
-                            value = ComputeReinforcementValue(ReinforcementType.JoiningReinforcement);
+                            value = ComputeReinforcementValue(ReinforcementType.SuspendedShearReinforcement);
                     }
                     break;
-                case ReinforcementType.ChuckingPin:
-                    relatedDefinition = FindReinforcementDefinition(ReinforcementType.JoiningReinforcement);
+                case ReinforcementType.Shear:
+                    relatedDefinition = FindReinforcementDefinition(ReinforcementType.SuspendedShearReinforcement);
                     break;
-                case ReinforcementType.ChuckingPinReworkTypeB:
+                case ReinforcementType.SuspendedLocal:
                     {
                         ReinforcementResult result = GetResult();
                         if (result != null && result.ReinforcementDefinitions.Any(PredicateCache.Instance.IsTypeOne))
                         {
-                            offset = ComputeReinforcementOffset(ReinforcementType.MainReinforcementLinesReworkTypeA);
-                            value = ComputeReinforcementValue(ReinforcementType.MainReinforcementLinesReworkTypeA);
+                            offset = ComputeReinforcementOffset(ReinforcementType.HorizontalApprovalSlabToWall);
+                            value = ComputeReinforcementValue(ReinforcementType.HorizontalApprovalSlabToWall);
                             break;
                         }
                         ReinforcementResult otherResult = GetResult();
                         if (otherResult != null && otherResult.ReinforcementDefinitions.Any(PredicateCache.Instance.IsTypeTwo))
                         {
-                            offset = ComputeReinforcementOffset(ReinforcementType.MainReinforcementInLines);
-                            value = ComputeReinforcementValue(ReinforcementType.MainReinforcementInLines);
+                            offset = ComputeReinforcementOffset(ReinforcementType.HorizontalApprovalWallToWall);
+                            value = ComputeReinforcementValue(ReinforcementType.HorizontalApprovalWallToWall);
                             break;
                         }
-                        offset = ComputeReinforcementQuantity(ReinforcementType.MainReinforcementLines);
-                        value = ComputeReinforcementValue(ReinforcementType.MainReinforcementLines);
+                        offset = ComputeReinforcementQuantity(ReinforcementType.Horizontal);
+                        value = ComputeReinforcementValue(ReinforcementType.Horizontal);
                     }
                     break;
-                case ReinforcementType.RadiatorReworkTypA:
-                    value = ComputeReinforcementValue(ReinforcementType.Verteilerreifen);
+                case ReinforcementType.SuspendedPos2:
+                    value = ComputeReinforcementValue(ReinforcementType.SuspendedPos4);
                     break;
-                case ReinforcementType.HorizontalReinforcement:
-                    value = ComputeReinforcementValue(ReinforcementType.VerticalReinforcement);
+                case ReinforcementType.SuspendedPos3:
+                    value = ComputeReinforcementValue(ReinforcementType.SuspendedPos1);
                     break;
-                case ReinforcementType.Verteilerreifen:
-                    value = ComputeReinforcementValue(ReinforcementType.HorizontalReinforcement);
+                case ReinforcementType.SuspendedPos4:
+                    value = ComputeReinforcementValue(ReinforcementType.SuspendedPos3);
                     break;
-                case ReinforcementType.ReworkTypeD:
-                    offset = ComputeReinforcementOffset(ReinforcementType.ChuckingPinReworkTypeB) + ComputeReinforcementQuantity(ReinforcementType.ChuckingPinReworkTypeB) * 2d;
-                    value = ComputeReinforcementValue(ReinforcementType.ChuckingPinReworkTypeB);
+                case ReinforcementType.Vertical:
+                    offset = ComputeReinforcementOffset(ReinforcementType.SuspendedLocal) + ComputeReinforcementQuantity(ReinforcementType.SuspendedLocal) * 2d;
+                    value = ComputeReinforcementValue(ReinforcementType.SuspendedLocal);
                     break;
-                case ReinforcementType.ReinforcementLinesJoinT:
-                    value = ComputeReinforcementValue(ReinforcementType.BasicMeshLAT_BW);
+                case ReinforcementType.Cap:
+                    value = ComputeReinforcementValue(ReinforcementType.Loop);
                     break;
             }
 
@@ -100,8 +100,8 @@ namespace DowelLayoutIterators
             SetPackageResultKind(package, GetResultKind());
             SetPackageSide(package, GetSide());
 
-            if (GetSideInstallation() == ElemSideInstallType.FirstSide &&
-              GetInstallation() == InstallationType.InstallationMembrane)
+            if (GetSideInstallation() == ElemSideInstallType.FaceOfWall &&
+              GetInstallation() == InstallationType.WallToFaceOfWall)
             {
                 SetPackagePrimarySpacing(package, GetSecondaryEffectiveSpacing());
                 SetPackageSecondarySpacing(package, GetPrimaryEffectiveSpacing());
@@ -112,37 +112,37 @@ namespace DowelLayoutIterators
 
             switch (GetReinforcementType(definition))
             {
-                case ReinforcementType.MainReinforcementLines:
+                case ReinforcementType.Horizontal:
                     return new ReinforcementDrawing5.ReinforcementGeometry4(package);
-                case ReinforcementType.MainReinforcementLinesReworkTypeA:
+                case ReinforcementType.HorizontalApprovalSlabToWall:
                     return new ReinforcementGeometry.ReinforcementLayout2(package);
-                case ReinforcementType.MainReinforcementInLines:
+                case ReinforcementType.HorizontalApprovalWallToWall:
                     return new ReinforcementDrawing.ReinforcementGeometry4(package);
-                case ReinforcementType.ReworkTypeC:
+                case ReinforcementType.Longitudinal:
                     return new ReinforcementGeometry2.ReinforcementDrawing7(package);
-                case ReinforcementType.ChuckingPin:
+                case ReinforcementType.Shear:
                     return new ReinforcementDrawing7.ReinforcementGraphic(package);
-                case ReinforcementType.ChuckingPinReworkTypeC:
+                case ReinforcementType.Suspended:
                     return new ReinforcementDrawingModels.ReinforcementDrawing7(package);
-                case ReinforcementType.JoiningReinforcement:
+                case ReinforcementType.SuspendedShearReinforcement:
                     return new ReinforcementDrawing3.ReinforcementGeometryBuilder(package);
-                case ReinforcementType.CornerStirrupReworkTypeA:
+                case ReinforcementType.SuspendedGirder:
                     return new ReinforcementDrawings2.RebarDrawing(package);
-                case ReinforcementType.ChuckingPinReworkTypeB:
+                case ReinforcementType.SuspendedLocal:
                     return new ReinforcementDrawing6.ReinforcementGeometry4(package);
-                case ReinforcementType.VerticalReinforcement:
+                case ReinforcementType.SuspendedPos1:
                     return new Reinforcement.Visualization.ReinforcementVisual(package);
-                case ReinforcementType.RadiatorReworkTypA:
+                case ReinforcementType.SuspendedPos2:
                     return new ReinforcementDrawings.ReinforcementGeometry4(package);
-                case ReinforcementType.HorizontalReinforcement:
+                case ReinforcementType.SuspendedPos3:
                     return new ReinforcementDrawing4.ReinforcementGeometry4(package);
-                case ReinforcementType.Verteilerreifen:
+                case ReinforcementType.SuspendedPos4:
                     return new ReinforcementGeometry3.ReinforcementShape(package);
-                case ReinforcementType.ReworkTypeD:
+                case ReinforcementType.Vertical:
                     return new ReinforcementDrawing8.ReinforcementLayout2(package);
-                case ReinforcementType.ReinforcementLinesJoinT:
+                case ReinforcementType.Cap:
                     return new ReinforcementGeometry4.ReinforcementShape(package);
-                case ReinforcementType.BasicMeshLAT_BW:
+                case ReinforcementType.Loop:
                     return new ReinforcementDrawing2.ReinforcementGraphic(package);
                 default:
                     throw new ArgumentOutOfRangeException("Unknown Reinforcement Type");
@@ -170,39 +170,39 @@ namespace DowelLayoutIterators
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected bool IsTypeEleven(ReinforcementType type) => type == ReinforcementType.HorizontalReinforcement;
+        protected bool IsTypeEleven(ReinforcementType type) => type == ReinforcementType.SuspendedPos3;
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected bool IsTypeEightOrTen(ReinforcementType type) => type == ReinforcementType.ChuckingPinReworkTypeB ||
-          type == ReinforcementType.RadiatorReworkTypA;
+        protected bool IsTypeEightOrTen(ReinforcementType type) => type == ReinforcementType.SuspendedLocal ||
+          type == ReinforcementType.SuspendedPos2;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected bool IsStandardType(ReinforcementType type)
         {
             switch (type)
             {
-                case ReinforcementType.MainReinforcementInLines:
-                case ReinforcementType.ChuckingPinReworkTypeC:
-                case ReinforcementType.CornerStirrupReworkTypeA:
-                case ReinforcementType.ChuckingPinReworkTypeB:
-                case ReinforcementType.RadiatorReworkTypA:
-                case ReinforcementType.ReinforcementLinesJoinT:
-                case ReinforcementType.BasicMeshLAT_BW:
+                case ReinforcementType.HorizontalApprovalWallToWall:
+                case ReinforcementType.Suspended:
+                case ReinforcementType.SuspendedGirder:
+                case ReinforcementType.SuspendedLocal:
+                case ReinforcementType.SuspendedPos2:
+                case ReinforcementType.Cap:
+                case ReinforcementType.Loop:
                     return true;
             }
             return false;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected bool IsTypeTwelve(ReinforcementType type) => type == ReinforcementType.Verteilerreifen;
+        protected bool IsTypeTwelve(ReinforcementType type) => type == ReinforcementType.SuspendedPos4;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected bool IsWithinLength() => GetSecondaryEffectiveSpacing() > 0 && GetSecondaryEffectiveSpacing() < GetSecondaryBaseValue();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected bool IsSideAndInstallationMatch() => GetSideInstallation() == ElemSideInstallType.FirstSide &&
-          GetInstallation() == InstallationType.InstallationMembrane;
+        protected bool IsSideAndInstallationMatch() => GetSideInstallation() == ElemSideInstallType.FaceOfWall &&
+          GetInstallation() == InstallationType.WallToFaceOfWall;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected Point3D ToPoint3D(ExpansionJointPathNode node) =>
