@@ -49,12 +49,12 @@ namespace ReinforcementDrawing3
             positionsInConcrete = positionsInConcrete.OrderBy(position => position.X);
 
             var offsetX = Info.ConcreteCoverSide + Info.Definition.Diameter / 2;
-            if (Info.Side == ElementSide.Fron)
+            if (Info.Side == ElementSide.Left)
                 offsetX = -offsetX;
 
             if (Info.DrawnConcreteElementLength >= Info.ActualConcreteElementLength)
             {
-                var spacings = this.GetConsecutiveElementSpacings(Info.ConcreteCoverSide, positionsInConcrete.First().X, Info.Definition, true, false);
+                var spacings = this.GetBarPositions(Info.ConcreteCoverSide, positionsInConcrete.First().X, Info.Definition, true, false);
                 for (int i = 0; i < spacings.Count(); i++)
                     yield return new Translation(offsetX, spacings.ElementAt(i), 0);
 
@@ -74,8 +74,8 @@ namespace ReinforcementDrawing3
                     }
 
                     spacings = i != positionCount - 1
-                        ? this.GetConsecutiveElementSpacings(positionsInConcrete.ElementAt(i).X, positionsInConcrete.ElementAt(i + 1).X, Info.Definition, false, false)
-                        : this.GetConsecutiveElementSpacings(positionsInConcrete.ElementAt(i).X, Info.ActualConcreteElementLength - Info.ConcreteCoverSide, Info.Definition, false, true);
+                        ? this.GetBarPositions(positionsInConcrete.ElementAt(i).X, positionsInConcrete.ElementAt(i + 1).X, Info.Definition, false, false)
+                        : this.GetBarPositions(positionsInConcrete.ElementAt(i).X, Info.ActualConcreteElementLength - Info.ConcreteCoverSide, Info.Definition, false, true);
 
                     for (int j = 0; j < spacings.Count(); j++)
                         yield return new Translation(offsetX, spacings.ElementAt(j), 0);

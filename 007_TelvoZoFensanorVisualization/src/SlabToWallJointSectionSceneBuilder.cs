@@ -23,6 +23,13 @@ namespace TelvoZo.Fensanor.Visualization {
 
 		private SlabToWallPosition position;
 
+		public SlabToWallJointSectionSceneBuilder(SlabToWallPosition projectPosition, ExpansionJointSection expansionJointSection, bool isMirrored)
+			: base(projectPosition, expansionJointSection, isMirrored) {
+			this.position = projectPosition;
+			this.section = expansionJointSection;
+			this.isMirrored = isMirrored;
+		}
+
 		public override void AddConcreteDimensions(ExpansionJointSide jointSide) {
 			double offsetY = section.Width / 2d;
 			if (!isMirrored && jointSide == ExpansionJointSide.Right) {

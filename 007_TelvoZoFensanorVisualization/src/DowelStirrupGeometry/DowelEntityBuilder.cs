@@ -53,8 +53,8 @@ namespace DowelStirrupGeometry
             }
             double spacing = ElementDimensionReader.GetSpacing(dowelSystemElement, side);
 
-            Mesh mesh = (Mesh)factory.CreateMesh(diameter, 500.0, viewablepartlengthatelement, ElementSide.Left);
-            Mesh mesh2 = (Mesh)factory.CreateMesh(diameter, 500.0, viewablepartlengthatelement, ElementSide.Left);
+            Mesh mesh = (Mesh)factory.CreateBarMesh(diameter, 500.0, viewablepartlengthatelement, ElementSide.Left);
+            Mesh mesh2 = (Mesh)factory.CreateBarMesh(diameter, 500.0, viewablepartlengthatelement, ElementSide.Left);
 
             mesh.Rotate(Math.PI / 2.0, Vector3D.AxisZ);
             mesh.Translate(Vector3D.AxisX * diameter / 2.0);

@@ -20,6 +20,13 @@ namespace TelvoZo.Fensanor.Visualization
         private ExpansionJointSection ExpansionJointSection;
         private SlabToSlabPosition SlabToSlabPosition;
 
+        public SlabToSlabJointSectionSceneBuilder(SlabToSlabPosition projectPosition, ExpansionJointSection expansionJointSection, bool isRotatedDowelElement)
+            : base(projectPosition, expansionJointSection, isRotatedDowelElement)
+        {
+            this.SlabToSlabPosition = projectPosition;
+            this.ExpansionJointSection = expansionJointSection;
+        }
+
         /// <summary>
         /// Adds a concrete element dimensions.
         /// </summary>

@@ -97,7 +97,7 @@ namespace ReinforcementDrawingModels
 
             dimensionCounter = 0;
             distance_y = this.Info.ConcreteCoverSide + this.Info.Definition.Diameter / 2.0;
-            if (this.Info.Side == ElementSide.Direct)
+            if (this.Info.Side == ElementSide.Left)
                 distance_y = -distance_y;
 
             distance_z = (this.Info.Definition.Spacing_0 + this.Info.Definition.Diameter) / 2;

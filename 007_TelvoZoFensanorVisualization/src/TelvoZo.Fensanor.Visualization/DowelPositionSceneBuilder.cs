@@ -8,6 +8,7 @@ namespace TelvoZo.Fensanor.Visualization
   using TelvoZo.Fensanor.Entities;
   using TelvoZo.Fensanor.Visualization.Geometry;
   using ReinforcementDimensions;
+  using ReinforcementBlocks;
   using ReinforcementLabeling;
   using System;
   using System.Collections.Generic;
@@ -51,6 +52,21 @@ namespace TelvoZo.Fensanor.Visualization
     private Country country;
 
     #endregion Private Fields
+
+    #region Construction
+
+    /// <param name="drawInTopDown">True to draw the right part in the place of the left one (one part on its own).</param>
+    protected DowelPositionSceneBuilder(ProjectPosition projectPosition, ExpansionJointSection expansionJointSection, ElementPosition elementPosition, ReinforcementResultType reinforcementResultType, bool drawInTopDown)
+    {
+      this.projectPosition = projectPosition;
+      this.expansionJointSection = expansionJointSection;
+      this.elementPosition = elementPosition;
+      this.reinforcementResultType = reinforcementResultType;
+      this.drawInTopDown = drawInTopDown;
+      this.elementResult = GetSelectedElementResult(projectPosition, expansionJointSection);
+    }
+
+    #endregion Construction
 
     #region Public Properties
 
@@ -123,7 +139,7 @@ namespace TelvoZo.Fensanor.Visualization
         elementResult,
         this.expansionJointSection.DowelConnection,
         elementSide,
-        InstallationType.Face,
+        this.projectPosition.InstallationType,
         this.reinforcementResultType,
         this.elementPosition.IsHorizontalLoadDowel);
 
@@ -176,7 +192,7 @@ namespace TelvoZo.Fensanor.Visualization
         elementResult,
         this.expansionJointSection.DowelConnection,
         elementSide,
-        InstallationType.Face,
+        this.projectPosition.InstallationType,
         this.reinforcementResultType,
         this.elementPosition.IsHorizontalLoadDowel);
 
@@ -184,7 +200,7 @@ namespace TelvoZo.Fensanor.Visualization
       reinforcementTable.SetPrimarySpacing(GetConcreteElementHeight(jointSide));
       reinforcementTable.SetSecondarySpacing(GetConcreteElementLength(jointSide));
       reinforcementTable.FillColor = SceneBuilder.FillColorReinforcementLabel;
-      reinforcementTable.Font = SceneBuilder.FontReinforcementLabel;
+      reinforcementTable.TextFont = SceneBuilder.FontReinforcementLabel;
       reinforcementTable.TextColor = SceneBuilder.FontColorReinforcementLabel;
 
       var transform = GetReinforcementBlockTransformation(jointSide: jointSide);
@@ -213,9 +229,9 @@ namespace TelvoZo.Fensanor.Visualization
         var tag = string.Format("{0}{1}", (char)(i + 65), jointSide == ExpansionJointSide.Left ? "1" : "2");
 
         reinforcementTable.SetText(type, elementSide, tag);
-        reinforcementTable.PlaceLabel(type, elementSide, ReinforcementLabeler.LabelAnchor.Both);
+        reinforcementTable.PlaceLabel(type, elementSide, ReinforcementLabeler.LabelAnchor.Center);
 
-        var label = reinforcementTable.GetLabels(item, elementSide).FirstOrDefault();
+        var label = reinforcementTable.EnumerateLabels(item, elementSide).FirstOrDefault();
 
         if (label is null)
         {
@@ -248,7 +264,7 @@ namespace TelvoZo.Fensanor.Visualization
         elementResult,
         this.expansionJointSection.DowelConnection,
         elementSide,
-        InstallationType.Face,
+        this.projectPosition.InstallationType,
         this.reinforcementResultType,
         this.elementPosition.IsHorizontalLoadDowel);
 
@@ -371,8 +387,8 @@ namespace TelvoZo.Fensanor.Visualization
 
     protected virtual bool IsVerticalJoint()
     {
-      return projectPosition.InstallationType == InstallationType.VerticalSideFace ||
-        projectPosition.InstallationType == InstallationType.VerticalFace;
+      return projectPosition.InstallationType == InstallationType.WallToEndOfWall ||
+        projectPosition.InstallationType == InstallationType.WallToFaceOfWall;
     }
 
     protected virtual double GetConcreteElementDepth(ExpansionJointSide jointSide)
@@ -419,24 +435,24 @@ namespace TelvoZo.Fensanor.Visualization
     {
       switch (GetConcreteElementType(jointSide))
       {
-        case ConcreteElementType.HorizontalFace:
+        case ConcreteElementType.Slab:
 
-          return ElemSideInstallType.RightVerticalJoint;
+          return ElemSideInstallType.Plate;
 
-        case ConcreteElementType.VerticalFace:
+        case ConcreteElementType.EndOfWall:
 
-          return ElemSideInstallType.HorizontalJoint;
+          return ElemSideInstallType.EndOfWall;
 
-        case ConcreteElementType.VerticalSideFace:
+        case ConcreteElementType.FaceOfWall:
 
-          return ElemSideInstallType.DoubleSidedJoint;
+          return ElemSideInstallType.FaceOfWall;
 
-        case ConcreteElementType.Unknown:
+        case ConcreteElementType.Girder:
 
-          return ElemSideInstallType.Unknown;
+          return ElemSideInstallType.Girder;
       }
 
-      return ElemSideInstallType.Unknown;
+      return ElemSideInstallType.Girder;
     }
 
     protected virtual devDept.Geometry.Transformation GetDowelElementBlockTransformation(ExpansionJointSide jointSide)

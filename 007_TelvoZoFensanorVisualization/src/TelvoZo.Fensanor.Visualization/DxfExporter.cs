@@ -34,7 +34,7 @@ namespace TelvoZo.Fensanor.Visualization
                 projectPosition,
                 jointSection,
                 elementPosition,
-                ReinforcementResultType.Moment,
+                ReinforcementResultType.Normal,
                 isJointWidthReinforced: false);
 
             sceneBuilder.AddConcreteElementPart(ExpansionJointSide.Left, isTransparent: true);

@@ -11,6 +11,7 @@ namespace TelvoZo.Fensanor.Visualization
     using devDept.Eyeshot;
     using devDept.Eyeshot.Entities;
     using devDept.Eyeshot.Labels;
+    using ReinforcementBlocks;
     using ReinforcementLabeling;
 
     public abstract class JointSectionSceneBuilder : SceneBuilder, IJointSectionSceneBuilder, ISceneBuilder
@@ -18,6 +19,14 @@ namespace TelvoZo.Fensanor.Visualization
         private bool isRotatedDowelElement;
         private ExpansionJointSection expansionJointSection;
         private ProjectPosition projectPosition;
+
+        /// <param name="isRotatedDowelElement">True to draw the right part in the place of the left one (one part on its own).</param>
+        protected JointSectionSceneBuilder(ProjectPosition projectPosition, ExpansionJointSection expansionJointSection, bool isRotatedDowelElement)
+        {
+            this.projectPosition = projectPosition;
+            this.expansionJointSection = expansionJointSection;
+            this.isRotatedDowelElement = isRotatedDowelElement;
+        }
 
         public abstract void AddConcreteDimensions(ExpansionJointSide jointSide);
         public abstract void AddConcreteElementPart(ExpansionJointSide jointSide, bool isTransparent);
@@ -75,7 +84,7 @@ namespace TelvoZo.Fensanor.Visualization
 
         public virtual void AddHorizontalLoadReinforcement(ExpansionJointSide jointSide)
         {
-            this.AddHorizontalLoadReinforcement(jointSide, ReinforcementResultType.Required);
+            this.AddHorizontalLoadReinforcement(jointSide, ReinforcementResultType.Normal);
         }
 
         public virtual void AddHorizontalLoadReinforcement(ExpansionJointSide jointSide, ReinforcementResultType reinforcementResultType)
@@ -103,7 +112,7 @@ namespace TelvoZo.Fensanor.Visualization
 
         public virtual void AddHorizontalLoadReinforcementLabels(ExpansionJointSide jointSide)
         {
-            AddHorizontalLoadReinforcementLabels(jointSide, ReinforcementResultType.Required);
+            AddHorizontalLoadReinforcementLabels(jointSide, ReinforcementResultType.Normal);
         }
 
         public virtual void AddHorizontalLoadReinforcementLabels(ExpansionJointSide jointSide, ReinforcementResultType reinforcementResultType)
@@ -121,7 +130,7 @@ namespace TelvoZo.Fensanor.Visualization
             var visualisation = new ReinforcementLabeler(this.projectPosition, elementResult, (DowelConnection)this.expansionJointSection.DowelConnection, elementSide, this.projectPosition.InstallationType, reinforcementResultType, true);
 
             visualisation.FillColor = SceneBuilder.FillColorReinforcementLabel;
-            visualisation.Font = SceneBuilder.FontReinforcementLabel;
+            visualisation.TextFont = SceneBuilder.FontReinforcementLabel;
             visualisation.TextColor = SceneBuilder.FontColorReinforcementLabel;
 
             var elementResultPosition = elementResult.Positions.First(p => p.IsHorizontalLoadDowel);
@@ -137,9 +146,9 @@ namespace TelvoZo.Fensanor.Visualization
                 var reinforcementType = reinforcementDefinition.ReinforcementType;
                 var modelLabelText = string.Format("{0}{1}", (char)(resultIndex + 65), jointSide == ExpansionJointSide.Left ? "1" : "2");
                 visualisation.SetText(reinforcementType, elementSide, modelLabelText);
-                visualisation.PlaceLabel(reinforcementType, elementSide, ReinforcementLabeler.LabelAnchor.End);
+                visualisation.PlaceLabel(reinforcementType, elementSide, ReinforcementLabeler.LabelAnchor.Right);
 
-                var label = visualisation.GetLabels(reinforcementDefinition, elementSide).FirstOrDefault();
+                var label = visualisation.EnumerateLabels(reinforcementDefinition, elementSide).FirstOrDefault();
                 if (label != null)
                 {
                     label.AnchorPoint.TransformBy(transformation);
@@ -154,9 +163,9 @@ namespace TelvoZo.Fensanor.Visualization
         {
             if (this.expansionJointSection.DowelConnection == null)
                 return;
-            var isTwinCurve = this.projectPosition.DowelSystemType == DowelSystemType.TwinCurve;
+            var isTwinCurve = this.projectPosition.DowelSystemType == DowelSystemType.FensanorDnd;
             var startPosition = this.LoadArrowBaseLength + this.LoadArrowHeadLength;
-            if (this.projectPosition.LoadType == LoadType.PointAndMomentLoads)
+            if (this.projectPosition.LoadType == LoadType.Characteristic)
                 startPosition = 2 * startPosition + SceneBuilder.LoadArrowStackSpacing;
             else if (isTwinCurve)
                 startPosition = startPosition + this.LoadArrowBaseLength + 2 * this.LoadArrowHeadLength + SceneBuilder.LoadArrowStackSpacing;
@@ -218,7 +227,7 @@ namespace TelvoZo.Fensanor.Visualization
             if (elementResult == null)
                 return;
 
-            var isTwinCurve = this.projectPosition.DowelSystemType == DowelSystemType.TwinCurve;
+            var isTwinCurve = this.projectPosition.DowelSystemType == DowelSystemType.FensanorDnd;
 
             var positions = elementResult.Positions.Where(p => !p.IsHorizontalLoadDowel);
             foreach (var elementPosition in positions)
@@ -316,7 +325,7 @@ namespace TelvoZo.Fensanor.Visualization
             var visualisation = new ReinforcementLabeler(this.projectPosition, elementResult, (DowelConnection)this.expansionJointSection.DowelConnection, elementSide, this.projectPosition.InstallationType, reinforcementResultType, false);
 
             visualisation.FillColor = SceneBuilder.FillColorReinforcementLabel;
-            visualisation.Font = SceneBuilder.FontReinforcementLabel;
+            visualisation.TextFont = SceneBuilder.FontReinforcementLabel;
             visualisation.TextColor = SceneBuilder.FontColorReinforcementLabel;
 
             var elementResultPosition = elementResult.Positions.First(p => !p.IsHorizontalLoadDowel);
@@ -332,9 +341,9 @@ namespace TelvoZo.Fensanor.Visualization
                 var reinforcementType = reinforcementDefinition.ReinforcementType;
                 var labelText = string.Format("{0}{1}", (char)(resultIndex + 65), jointSide == ExpansionJointSide.Left ? "1" : "2");
                 visualisation.SetText(reinforcementType, elementSide, labelText);
-                visualisation.PlaceLabel(reinforcementType, elementSide, ReinforcementLabeler.LabelAnchor.End);
+                visualisation.PlaceLabel(reinforcementType, elementSide, ReinforcementLabeler.LabelAnchor.Right);
 
-                var label = visualisation.GetLabels(reinforcementDefinition, elementSide).FirstOrDefault();
+                var label = visualisation.EnumerateLabels(reinforcementDefinition, elementSide).FirstOrDefault();
                 if (label != null)
                 {
                     label.AnchorPoint.TransformBy(transformation);
@@ -429,16 +438,16 @@ namespace TelvoZo.Fensanor.Visualization
         {
             switch (this.GetConcreteElementType(jointSide))
             {
-                case ConcreteElementType.RibbedSlab:
-                    return ElemSideInstallType.RibbedSlab;
+                case ConcreteElementType.Slab:
+                    return ElemSideInstallType.Plate;
                 case ConcreteElementType.Girder:
                     return ElemSideInstallType.Girder;
-                case ConcreteElementType.SlotFloorSlab:
-                    return ElemSideInstallType.SlotFloorSlab;
-                case ConcreteElementType.HollowBlock:
-                    return ElemSideInstallType.HollowBlock;
+                case ConcreteElementType.EndOfWall:
+                    return ElemSideInstallType.EndOfWall;
+                case ConcreteElementType.FaceOfWall:
+                    return ElemSideInstallType.FaceOfWall;
                 default:
-                    return ElemSideInstallType.HollowBlock;
+                    return ElemSideInstallType.FaceOfWall;
             }
         }
 
@@ -479,14 +488,14 @@ namespace TelvoZo.Fensanor.Visualization
                 {
                     switch (reinforcementDefinition.ReinforcementType)
                     {
-                        case ReinforcementType.HorizontalLoadLoopBottom:
-                        case ReinforcementType.HorizontalLoadLoopTop:
-                        case ReinforcementType.LongitudinalReinforcementBottom:
-                        case ReinforcementType.LongitudinalReinforcementTop:
-                        case ReinforcementType.TransverseReinforcementBottom:
-                        case ReinforcementType.TransverseReinforcementTop:
-                        case ReinforcementType.VerticalLoadLoopBottom:
-                        case ReinforcementType.VerticalLoadLoopTop:
+                        case ReinforcementType.Horizontal:
+                        case ReinforcementType.HorizontalApprovalSlabToWall:
+                        case ReinforcementType.HorizontalApprovalWallToWall:
+                        case ReinforcementType.Longitudinal:
+                        case ReinforcementType.Loop:
+                        case ReinforcementType.Vertical:
+                        case ReinforcementType.Cap:
+                        case ReinforcementType.Shear:
                             returnValue = Math.Max(returnValue, reinforcementDefinition.Length);
                             break;
                     }
@@ -543,7 +552,7 @@ namespace TelvoZo.Fensanor.Visualization
 
         protected virtual bool IsVerticalJoint()
         {
-            return this.projectPosition.InstallationType == TelvoZo.Fensanor.Entities.InstallationType.ForMasonryWalls || this.projectPosition.InstallationType == TelvoZo.Fensanor.Entities.InstallationType.ForRetainingWalls;
+            return this.projectPosition.InstallationType == TelvoZo.Fensanor.Entities.InstallationType.WallToEndOfWall || this.projectPosition.InstallationType == TelvoZo.Fensanor.Entities.InstallationType.WallToFaceOfWall;
         }
     }
 }

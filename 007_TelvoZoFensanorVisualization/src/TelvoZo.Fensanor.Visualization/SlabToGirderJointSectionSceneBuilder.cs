@@ -20,6 +20,14 @@ namespace TelvoZo.Fensanor.Visualization
         private ExpansionJointSection section;
         private SlabToGirderPosition position;
 
+        public SlabToGirderJointSectionSceneBuilder(SlabToGirderPosition projectPosition, ExpansionJointSection expansionJointSection, bool isCrossedSupports)
+            : base(projectPosition, expansionJointSection, isCrossedSupports)
+        {
+            this.position = projectPosition;
+            this.section = expansionJointSection;
+            this.isCrossedSupports = isCrossedSupports;
+        }
+
         public override void AddConcreteDimensions(ExpansionJointSide jointSide)
         {
             var startNode = (ExpansionJointPathNode)section.StartNode;

@@ -48,6 +48,19 @@ namespace TelvoZo.Fensanor.Visualization
         /// </summary>
         private WallToEndOfWallPosition wallToEndOfWallPosition;
 
+        public WallToEndOfWallDowelPositionSceneBuilder(WallToEndOfWallPosition projectPosition, ExpansionJointSection expansionJointSection, ElementPosition elementPosition, ReinforcementResultType reinforcementResultType, bool isMJointEndOfWall)
+            : base(projectPosition, expansionJointSection, elementPosition, reinforcementResultType, isMJointEndOfWall)
+        {
+            this.wallToEndOfWallPosition = projectPosition;
+            this.expansionJointSection = expansionJointSection;
+            this.dowelPosition = elementPosition;
+            this.elementResult = this.GetSelectedElementResult(projectPosition, expansionJointSection);
+            this.isMJointEndOfWall = isMJointEndOfWall;
+            this.elementPositionsOnSameLevel = this.elementResult == null
+                ? new List<ElementPosition>()
+                : this.elementResult.Positions.Where(p => p != elementPosition && p.IsHorizontalLoadDowel == elementPosition.IsHorizontalLoadDowel && Math.Abs(p.X - elementPosition.X) < 0.1).ToList();
+        }
+
         /// <inheritdoc/>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void AddAnchorageLengthLabel(ExpansionJointSide jointSide, DrawingPlane plane, string labelText)
@@ -119,23 +132,23 @@ namespace TelvoZo.Fensanor.Visualization
                 if (jointSide == ExpansionJointSide.Left)
                 {
                     this.AddTransparentLeftConcreteMaterial();
-                    mesh.ApplyMaterial(this.TransparentLeftConcreteMaterialId, textureMappingType.Cubic, 1, 1);
+                    mesh.ApplyMaterial(SceneBuilder.TransparentLeftConcreteMaterialId, textureMappingType.Cubic, 1, 1);
                 }
                 else
                 {
                     this.AddTransparentRightConcreteMaterial();
-                    mesh.ApplyMaterial(this.TransparentRightConcreteMaterialId, textureMappingType.Cubic, 1, 1);
+                    mesh.ApplyMaterial(SceneBuilder.TransparentRightConcreteMaterialId, textureMappingType.Cubic, 1, 1);
                 }
             }
             else if (jointSide == ExpansionJointSide.Left)
             {
                 this.AddLeftConcreteMaterial();
-                mesh.ApplyMaterial(this.LeftConcreteMaterialId, textureMappingType.Cubic, 1, 1);
+                mesh.ApplyMaterial(SceneBuilder.LeftConcreteMaterialId, textureMappingType.Cubic, 1, 1);
             }
             else
             {
                 this.AddRightConcreteMaterial();
-                mesh.ApplyMaterial(this.RightConcreteMaterialId, textureMappingType.Cubic, 1, 1);
+                mesh.ApplyMaterial(SceneBuilder.RightConcreteMaterialId, textureMappingType.Cubic, 1, 1);
             }
 
             if (this.isMJointEndOfWall || jointSide == ExpansionJointSide.Left)

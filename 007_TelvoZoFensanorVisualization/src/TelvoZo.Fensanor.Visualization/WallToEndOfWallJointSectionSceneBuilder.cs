@@ -45,6 +45,14 @@ namespace TelvoZo.Fensanor.Visualization
         /// </summary>
         private WallToEndOfWallPosition position;
 
+        public WallToEndOfWallJointSectionSceneBuilder(WallToEndOfWallPosition projectPosition, ExpansionJointSection expansionJointSection, bool isStub)
+            : base(projectPosition, expansionJointSection, isStub)
+        {
+            this.position = projectPosition;
+            this.expansionJointSection = expansionJointSection;
+            this.isStub = isStub;
+        }
+
         /// <summary>
         /// Adds concrete dimensions for given expansion joint side.
         /// </summary>

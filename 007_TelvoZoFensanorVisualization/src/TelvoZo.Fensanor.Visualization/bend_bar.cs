@@ -42,7 +42,7 @@ namespace BentBarDrawing
             out_cc = geo.GenerateObject();
 
             out_cc.Rotate(Math.PI, Vector3D.AxisX);
-            if ( ef1 == ElementSide.Bottom )
+            if ( ef1 == ElementSide.Left )
             {
                 if ( ef2 )
                 {

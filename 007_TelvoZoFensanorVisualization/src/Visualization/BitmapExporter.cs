@@ -162,7 +162,7 @@ namespace TelvoZo.Fensanor.Visualization
         public byte[] ExportDowelReinforcementScene(ProjectPosition projectPosition, ExpansionJointSection jointSection,
             IElementResult elementResult, ElementPosition elementPosition, bool isSideView)
         {
-            var builder = this.GetDowelBuilder(projectPosition, jointSection, elementPosition, ReinforcementResultType.Flexural, false);
+            var builder = this.GetDowelBuilder(projectPosition, jointSection, elementPosition, ReinforcementResultType.Normal, false);
             builder.AddConcreteElementPart(ExpansionJointSide.Left, true);
             builder.AddConcreteElementPart(ExpansionJointSide.Right, true);
             builder.AddDowelElement(ExpansionJointSide.Left);
@@ -226,7 +226,7 @@ namespace TelvoZo.Fensanor.Visualization
             IElementResult elementResult, ElementPosition elementPosition, ExpansionJointSide jointSide,
             bool isSideView)
         {
-            var builder = this.GetDowelBuilder(projectPosition, jointSection, elementPosition, ReinforcementResultType.Flexural, true);
+            var builder = this.GetDowelBuilder(projectPosition, jointSection, elementPosition, ReinforcementResultType.Normal, true);
             builder.AddConcreteElementPart(jointSide, true);
             builder.AddDowelElement(jointSide);
             builder.AddReinforcement(jointSide);
@@ -651,13 +651,13 @@ namespace TelvoZo.Fensanor.Visualization
         {
             switch (projectPosition.InstallationType)
             {
-                case InstallationType.RingSlabPanel:
-                case InstallationType.RingSlabColumn:
-                case InstallationType.Abutment:
+                case InstallationType.PlateToPlate:
+                case InstallationType.PlateToWall:
+                case InstallationType.PlateToGirder:
                     return viewType.Rear;
 
-                case InstallationType.EntryZoneColumn:
-                case InstallationType.EntryZonePanel:
+                case InstallationType.WallToEndOfWall:
+                case InstallationType.WallToFaceOfWall:
                     return viewType.Left;
 
                 default:
@@ -669,13 +669,13 @@ namespace TelvoZo.Fensanor.Visualization
         {
             switch (projectPosition.InstallationType)
             {
-                case InstallationType.RingSlabPanel:
-                case InstallationType.RingSlabColumn:
-                case InstallationType.Abutment:
+                case InstallationType.PlateToPlate:
+                case InstallationType.PlateToWall:
+                case InstallationType.PlateToGirder:
                     return viewType.Left;
 
-                case InstallationType.EntryZoneColumn:
-                case InstallationType.EntryZonePanel:
+                case InstallationType.WallToEndOfWall:
+                case InstallationType.WallToFaceOfWall:
                     return viewType.Rear;
 
                 default:
@@ -710,8 +710,8 @@ namespace TelvoZo.Fensanor.Visualization
 
         private bool IsRotationOnXAxis(ProjectPosition projectPosition)
         {
-            return projectPosition.InstallationType == InstallationType.EntryZonePanel ||
-                   projectPosition.InstallationType == InstallationType.EntryZoneColumn;
+            return projectPosition.InstallationType == InstallationType.WallToFaceOfWall ||
+                   projectPosition.InstallationType == InstallationType.WallToEndOfWall;
         }
 
         private static Bitmap ResizeBitmap(Bitmap image, double scale)

@@ -18,6 +18,15 @@ namespace TelvoZo.Fensanor.Visualization
         private ExpansionJointSection _expansionJoint;
         private SlabToSlabPosition _slabToSlabPosition;
 
+        public SlabToSlabDowelPositionSceneBuilder(SlabToSlabPosition projectPosition, ExpansionJointSection expansionJointSection, ElementPosition elementPosition, ReinforcementResultType reinforcementResultType, bool isDowelElementsHeightOptimized)
+            : base(projectPosition, expansionJointSection, elementPosition, reinforcementResultType, isDowelElementsHeightOptimized)
+        {
+            _slabToSlabPosition = projectPosition;
+            _expansionJoint = expansionJointSection;
+            _elementPosition = elementPosition;
+            _isDowelElementsHeightOptimized = isDowelElementsHeightOptimized;
+        }
+
         public override void AddAnchorageLengthLabel(ExpansionJointSide jointSide, DrawingPlane plane, string labelText)
         {
             var expansionJointWidthOffset = jointSide == ExpansionJointSide.Right ? -1 : 1;

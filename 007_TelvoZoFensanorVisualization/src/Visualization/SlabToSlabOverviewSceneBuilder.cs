@@ -18,6 +18,12 @@ namespace TelvoZo.Fensanor.Visualization
     {
         private SlabToSlabPosition slabToSlabPosition;
 
+        public SlabToSlabOverviewSceneBuilder(SlabToSlabPosition projectPosition)
+            : base(projectPosition)
+        {
+            this.slabToSlabPosition = projectPosition;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void AddConcreteElement(ExpansionJointSide jointSide, bool isTransparent)
         {
@@ -37,8 +43,8 @@ namespace TelvoZo.Fensanor.Visualization
                 {
                     thickness = slabToSlab.Path[i].ThicknessConcreteElementRight;
                 }
-                pointsBottomFace.Add(new Point3D(toleranceBox.get_Vertices(i).X, toleranceBox.get_Vertices(i).Y, -1 * thickness));
-                pointsTopFace.Add(new Point3D(toleranceBox.get_Vertices(i).X, toleranceBox.get_Vertices(i).Y, 0));
+                pointsBottomFace.Add(new Point3D(toleranceBox[i].X, toleranceBox[i].Y, -1 * thickness));
+                pointsTopFace.Add(new Point3D(toleranceBox[i].X, toleranceBox[i].Y, 0));
             }
             double maxThickness = slabToSlab.Path.Max(element => jointSide == ExpansionJointSide.Left ? element.ThicknessConcreteElementLeft : element.ThicknessConcreteElementRight);
             foreach (Point2d currentVertex in toleranceBox.Skip(slabToSlab.Path.Count))
@@ -120,21 +126,21 @@ namespace TelvoZo.Fensanor.Visualization
                 double slabTop = heightOffset < 0.0 ? heightOffset : 0.0;
 
                 pointsTopPart = new List<Point3D>();
-                pointsTopPart.Add(new Point3D(jointOutline.get_Vertices(i).X, jointOutline.get_Vertices(i).Y, slabTop));
-                pointsTopPart.Add(new Point3D(jointOutline.get_Vertices(i + 1).X, jointOutline.get_Vertices(i + 1).Y, slabTop));
-                pointsTopPart.Add(new Point3D(jointOutline.get_Vertices(jointOutline.Count - i - 2).X, jointOutline.get_Vertices(jointOutline.Count - i - 2).Y, slabTop));
-                pointsTopPart.Add(new Point3D(jointOutline.get_Vertices(jointOutline.Count - i - 1).X, jointOutline.get_Vertices(jointOutline.Count - i - 1).Y, slabTop));
-                pointsTopPart.Add(new Point3D(jointOutline.get_Vertices(i).X, jointOutline.get_Vertices(i).Y, slabTop));
+                pointsTopPart.Add(new Point3D(jointOutline[i].X, jointOutline[i].Y, slabTop));
+                pointsTopPart.Add(new Point3D(jointOutline[i + 1].X, jointOutline[i + 1].Y, slabTop));
+                pointsTopPart.Add(new Point3D(jointOutline[jointOutline.Count - i - 2].X, jointOutline[jointOutline.Count - i - 2].Y, slabTop));
+                pointsTopPart.Add(new Point3D(jointOutline[jointOutline.Count - i - 1].X, jointOutline[jointOutline.Count - i - 1].Y, slabTop));
+                pointsTopPart.Add(new Point3D(jointOutline[i].X, jointOutline[i].Y, slabTop));
 
                 double startThickness = Math.Max(slabToSlab.Sections[i].StartNode.GetJointThickness(heightOffset), 0.001);
                 double endThickness = Math.Max(slabToSlab.Sections[i].EndNode.GetJointThickness(heightOffset), 0.001);
 
                 pointsBottomPart = new List<Point3D>();
-                pointsBottomPart.Add(new Point3D(jointOutline.get_Vertices(i).X, jointOutline.get_Vertices(i).Y, slabTop - startThickness));
-                pointsBottomPart.Add(new Point3D(jointOutline.get_Vertices(i + 1).X, jointOutline.get_Vertices(i + 1).Y, slabTop - endThickness));
-                pointsBottomPart.Add(new Point3D(jointOutline.get_Vertices(jointOutline.Count - i - 2).X, jointOutline.get_Vertices(jointOutline.Count - i - 2).Y, slabTop - endThickness));
-                pointsBottomPart.Add(new Point3D(jointOutline.get_Vertices(jointOutline.Count - i - 1).X, jointOutline.get_Vertices(jointOutline.Count - i - 1).Y, slabTop - startThickness));
-                pointsBottomPart.Add(new Point3D(jointOutline.get_Vertices(i).X, jointOutline.get_Vertices(i).Y, slabTop - startThickness));
+                pointsBottomPart.Add(new Point3D(jointOutline[i].X, jointOutline[i].Y, slabTop - startThickness));
+                pointsBottomPart.Add(new Point3D(jointOutline[i + 1].X, jointOutline[i + 1].Y, slabTop - endThickness));
+                pointsBottomPart.Add(new Point3D(jointOutline[jointOutline.Count - i - 2].X, jointOutline[jointOutline.Count - i - 2].Y, slabTop - endThickness));
+                pointsBottomPart.Add(new Point3D(jointOutline[jointOutline.Count - i - 1].X, jointOutline[jointOutline.Count - i - 1].Y, slabTop - startThickness));
+                pointsBottomPart.Add(new Point3D(jointOutline[i].X, jointOutline[i].Y, slabTop - startThickness));
 
                 m = CreatePolyhedron(pointsTopPart, pointsBottomPart);
                 m.Color = slabToSlab.Sections[i].DowelConnection == null ? SceneBuilder.ColorExpansionJoint : SceneBuilder.ColorExpansionJointWithConnection;

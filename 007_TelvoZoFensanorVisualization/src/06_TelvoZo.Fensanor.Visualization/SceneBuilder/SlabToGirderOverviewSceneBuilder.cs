@@ -12,6 +12,12 @@ namespace TelvoZo.Fensanor.Visualization
     {
         private SlabToGirderPosition jointProjectPosition;
 
+        public SlabToGirderOverviewSceneBuilder(SlabToGirderPosition projectPosition)
+            : base(projectPosition)
+        {
+            this.jointProjectPosition = projectPosition;
+        }
+
         #region Public methods
 
         public override void AddConcreteElement(

@@ -33,6 +33,15 @@ namespace TelvoZo.Fensanor.Visualization
 
         #endregion Private Fields
 
+        #region Construction
+
+        protected OverviewSceneBuilder(ProjectPosition projectPosition)
+        {
+            _projectPosition = projectPosition;
+        }
+
+        #endregion Construction
+
         #region Public Properties
 
         /// <summary>
@@ -234,12 +243,12 @@ namespace TelvoZo.Fensanor.Visualization
         /// </summary>
         public virtual void AddLoads()
         {
-            bool isVerticalOppositeLoad = (_projectPosition.DowelSystemType == DowelSystemType.OppositeLoadDowel);
+            bool isVerticalOppositeLoad = (_projectPosition.DowelSystemType == DowelSystemType.FensanorDnd);
 
             // Vertical offset of the individual loads for stacking
             var loadHeight = LoadArrowBaseLength + LoadArrowHeadLength;
 
-            if (_projectPosition.LoadType == LoadType.None)
+            if (_projectPosition.LoadType == LoadType.Characteristic)
             {
                 loadHeight = 2 * loadHeight + LoadArrowStackSpacing;
             }
@@ -383,7 +392,7 @@ namespace TelvoZo.Fensanor.Visualization
         /// </summary>
         public virtual void AddVerticalLoadDowelElementLoads()
         {
-            bool isVerticalOppositeLoad = (_projectPosition.DowelSystemType == DowelSystemType.OppositeLoadDowel);
+            bool isVerticalOppositeLoad = (_projectPosition.DowelSystemType == DowelSystemType.FensanorDnd);
 
             string labelString;
 
@@ -551,8 +560,8 @@ namespace TelvoZo.Fensanor.Visualization
         /// <returns>True if it is a vertical joint, false otherwise</returns>
         protected virtual bool IsVerticalJoint()
         {
-            return _projectPosition.InstallationType == InstallationType.VerticalUpsideDown ||
-                _projectPosition.InstallationType == InstallationType.VerticalUpsideDownAnchored;
+            return _projectPosition.InstallationType == InstallationType.WallToEndOfWall ||
+                _projectPosition.InstallationType == InstallationType.WallToFaceOfWall;
         }
 
         /// <summary>
@@ -576,15 +585,15 @@ namespace TelvoZo.Fensanor.Visualization
             var type = GetConcreteElementType(jointSide);
             switch (type)
             {
-                case ConcreteElementType.Steel:
-                    return ElemSideInstallType.SteelOpening;
-                case ConcreteElementType.Concrete:
-                    return ElemSideInstallType.ConcreteOpening;
-                case ConcreteElementType.Neutral:
-                    return ElemSideInstallType.Neutral;
-                case ConcreteElementType.Undefined:
+                case ConcreteElementType.Slab:
+                    return ElemSideInstallType.Plate;
+                case ConcreteElementType.EndOfWall:
+                    return ElemSideInstallType.EndOfWall;
+                case ConcreteElementType.FaceOfWall:
+                    return ElemSideInstallType.FaceOfWall;
+                case ConcreteElementType.Girder:
                 default:
-                    return ElemSideInstallType.Undefined;
+                    return ElemSideInstallType.Girder;
             }
         }
 

@@ -19,6 +19,12 @@ namespace TelvoZo.Fensanor.Visualization
     {
         private WallToFaceOfWallPosition _position;
 
+        public WallToFaceOfWallOverviewSceneBuilder(WallToFaceOfWallPosition projectPosition)
+            : base(projectPosition)
+        {
+            this._position = projectPosition;
+        }
+
         /// <summary>
         /// Adds a concrete element to the 3D model
         /// </summary>

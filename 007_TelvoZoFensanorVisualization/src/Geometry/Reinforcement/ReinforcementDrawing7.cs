@@ -89,7 +89,7 @@ namespace ReinforcementGeometry2
             var cornerOffset = GetBarCornerOffset(Info.InfluencingBarDiameter);
             var position = Info.ConcreteCoverSide + cornerOffset + Info.Definition.Diameter / 2.0;
 
-            if (Info.ReinforcementResultType == ReinforcementResultType.TensionReinforcement)
+            if (Info.ReinforcementResultType == ReinforcementResultType.Normal)
             {
                 cornerOffset += cornerOffset / 2.0;
             }
@@ -109,7 +109,7 @@ namespace ReinforcementGeometry2
 
             counter += 2;
 
-            if (Info.ReinforcementResultType != ReinforcementResultType.TensionReinforcement)
+            if (Info.ReinforcementResultType != ReinforcementResultType.Normal)
             {
                 cornerOffset = Info.InfluencingBarDiameter;
             }

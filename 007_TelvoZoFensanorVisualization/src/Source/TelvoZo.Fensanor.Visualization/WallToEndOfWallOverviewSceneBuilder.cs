@@ -17,6 +17,12 @@ namespace TelvoZo.Fensanor.Visualization
     {
         private WallToEndOfWallPosition position;
 
+        public WallToEndOfWallOverviewSceneBuilder(WallToEndOfWallPosition projectPosition)
+            : base(projectPosition)
+        {
+            this.position = projectPosition;
+        }
+
         public override void AddConcreteElement(ExpansionJointSide jointSide, bool isTransparent)
         {
             var expansionJointSide = jointSide;

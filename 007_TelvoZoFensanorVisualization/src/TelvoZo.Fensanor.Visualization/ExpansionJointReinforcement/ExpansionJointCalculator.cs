@@ -198,20 +198,20 @@ namespace ExpansionJointReinforcement {
 
             switch (elementType) {
                 case ConcreteElementType.Slab:
-                case ConcreteElementType.Corbel:
+                case ConcreteElementType.EndOfWall:
                     {
-                        var stirrup = elementType == ConcreteElementType.Corbel
-                            ? result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.CorbelStirrup).FirstOrDefault()
-                            : result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.SlabStirrup).FirstOrDefault();
+                        var stirrup = elementType == ConcreteElementType.EndOfWall
+                            ? result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.SuspendedLocal).FirstOrDefault()
+                            : result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.Suspended).FirstOrDefault();
 
                         value = stirrup.Height + (2d * Math.Max(stirrup.Diameter, 20d));
                         break;
                     }
-                case ConcreteElementType.Beam:
+                case ConcreteElementType.Girder:
                     {
-                        var hairpin = result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.Hairpin).FirstOrDefault();
+                        var hairpin = result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.Loop).FirstOrDefault();
 
-                        var edgeBar = result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.EdgeBar).FirstOrDefault();
+                        var edgeBar = result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.Longitudinal).FirstOrDefault();
 
                         if (hairpin != null) {
                             value = (2d * (hairpin.Length - hairpin.Diameter)) + Math.Max(hairpin.Diameter, 20d);
@@ -227,9 +227,9 @@ namespace ExpansionJointReinforcement {
 
                         break;
                     }
-                case ConcreteElementType.Wall:
+                case ConcreteElementType.FaceOfWall:
                     {
-                        var stirrup = result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.WallStirrup).FirstOrDefault();
+                        var stirrup = result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.Vertical).FirstOrDefault();
 
                         value = stirrup.Height + (2d * Math.Max(stirrup.Diameter, 20d));
                         break;
@@ -261,11 +261,11 @@ namespace ExpansionJointReinforcement {
             var value = double.NaN;
             var maxValue = this.expansionJoint.Length - 5d;
 
-            if (elementType == ConcreteElementType.Slab || elementType == ConcreteElementType.Corbel) {
-                if (elementType == ConcreteElementType.Corbel || result.ReinforcementResultType == ReinforcementResultType.Longitudinal) {
-                    var stirrup = elementType == ConcreteElementType.Corbel
-                        ? result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.CorbelStirrup).FirstOrDefault()
-                        : result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.SlabStirrup).FirstOrDefault();
+            if (elementType == ConcreteElementType.Slab || elementType == ConcreteElementType.EndOfWall) {
+                if (elementType == ConcreteElementType.EndOfWall || result.ReinforcementResultType == ReinforcementResultType.Normal) {
+                    var stirrup = elementType == ConcreteElementType.EndOfWall
+                        ? result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.SuspendedLocal).FirstOrDefault()
+                        : result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.Suspended).FirstOrDefault();
 
                     value = 40d;
 
@@ -283,23 +283,23 @@ namespace ExpansionJointReinforcement {
 
                     value = Math.Max(value, 300d);
 
-                    var supportBar = result.ReinforcementDefinitions.FirstOrDefault(d => d.ReinforcementType == ReinforcementType.SupportBar);
+                    var supportBar = result.ReinforcementDefinitions.FirstOrDefault(d => d.ReinforcementType == ReinforcementType.Horizontal);
                     if (supportBar != null) {
                         value = Math.Max(value, (10 * supportBar.Diameter) + 260);
                     }
-                } else if (result.ReinforcementResultType == ReinforcementResultType.Transverse) {
-                    var transverseBar = result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.TransverseBar).FirstOrDefault();
+                } else if (result.ReinforcementResultType == ReinforcementResultType.Shear) {
+                    var transverseBar = result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.Shear).FirstOrDefault();
 
                     value = 6d * transverseBar.Spacing_T;
                 }
-            } else if (elementType == ConcreteElementType.Wall) {
-                var stirrup = result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.WallStirrup).FirstOrDefault();
+            } else if (elementType == ConcreteElementType.FaceOfWall) {
+                var stirrup = result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.Vertical).FirstOrDefault();
 
                 value = 2d * (stirrup.Spacing_0 + (2 * stirrup.Diameter) + (2d * Math.Max(stirrup.Diameter, 20d)));
-            } else if (elementType == ConcreteElementType.Beam) {
-                var hairpin = result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.Hairpin).FirstOrDefault();
+            } else if (elementType == ConcreteElementType.Girder) {
+                var hairpin = result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.Loop).FirstOrDefault();
 
-                var beamBar = result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.BeamBar).FirstOrDefault();
+                var beamBar = result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.SuspendedGirder).FirstOrDefault();
 
                 if (hairpin != null) {
                     if (double.IsNaN(hairpin.Spacing_1)) {

@@ -16,6 +16,16 @@ namespace TelvoZo.Fensanor.Visualization
         private ElementPosition _elementPosition;
         private bool _isDownwards;
 
+        public SlabToGirderDowelPositionSceneBuilder(SlabToGirderPosition projectPosition, ExpansionJointSection expansionJointSection, ElementPosition elementPosition, ReinforcementResultType reinforcementResultType, bool isDownwards)
+            : base(projectPosition, expansionJointSection, elementPosition, reinforcementResultType, isDownwards)
+        {
+            _dowelPosition = projectPosition;
+            _jointSection = expansionJointSection;
+            _elementPosition = elementPosition;
+            _elementResult = GetSelectedElementResult(projectPosition, expansionJointSection);
+            _isDownwards = isDownwards;
+        }
+
         #region AddAnchorageLengthLabel
 
         public override void AddAnchorageLengthLabel(ExpansionJointSide jointSide, DrawingPlane plane, string labelText)
@@ -30,7 +40,7 @@ namespace TelvoZo.Fensanor.Visualization
 
             var point = new Point3D(rightPartLength / 2 + AnchorageArrowEdgeDistance, width, AnchorageArrowEdgeDistance);
 
-            if (reinforcementResultType == ReinforcementResultType.AnchorageLengthLeft)
+            if (reinforcementResultType == ReinforcementResultType.Shear)
                 point = new Point3D(rightPartLength / 2 + AnchorageArrowEdgeDistance, width, -GetConcreteElementHeight(jointSide) - AnchorageArrowEdgeDistance);
 
             var labels = CreateAnchorageLengthLabel(point, direction, GetConcreteElementDepth(jointSide) - 100, 0);

@@ -19,6 +19,14 @@ namespace TelvoZo.Fensanor.Visualization
         ExpansionJointSection _expansionJointSection;
         WallToFaceOfWallPosition _wallToFaceOfWall;
 
+        public WallToFaceOfWallJointSectionSceneBuilder(WallToFaceOfWallPosition projectPosition, ExpansionJointSection expansionJointSection, bool isWallRight)
+            : base(projectPosition, expansionJointSection, isWallRight)
+        {
+            _wallToFaceOfWall = projectPosition;
+            _expansionJointSection = expansionJointSection;
+            _isWallRight = isWallRight;
+        }
+
         public override void AddConcreteDimensions(ExpansionJointSide jointSide)
         {
             double dimMeasureStart;

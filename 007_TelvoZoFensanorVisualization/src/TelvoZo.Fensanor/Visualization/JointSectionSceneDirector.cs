@@ -153,10 +153,10 @@ namespace TelvoZo.Fensanor.Visualization
             sceneBuilder.AddConcreteElementPart(ExpansionJointSide.Right, true);
             sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.Left);
             sceneBuilder.AddVerticalLoadDowelElements(ExpansionJointSide.Right);
-            sceneBuilder.AddVerticalLoadReinforcement(ExpansionJointSide.Left, ReinforcementResultType.ShearReinforcement);
-            sceneBuilder.AddVerticalLoadReinforcement(ExpansionJointSide.Right, ReinforcementResultType.ShearReinforcement);
-            sceneBuilder.AddVerticalLoadReinforcementLabels(ExpansionJointSide.Left, ReinforcementResultType.ShearReinforcement);
-            sceneBuilder.AddVerticalLoadReinforcementLabels(ExpansionJointSide.Right, ReinforcementResultType.ShearReinforcement);
+            sceneBuilder.AddVerticalLoadReinforcement(ExpansionJointSide.Left, ReinforcementResultType.Shear);
+            sceneBuilder.AddVerticalLoadReinforcement(ExpansionJointSide.Right, ReinforcementResultType.Shear);
+            sceneBuilder.AddVerticalLoadReinforcementLabels(ExpansionJointSide.Left, ReinforcementResultType.Shear);
+            sceneBuilder.AddVerticalLoadReinforcementLabels(ExpansionJointSide.Right, ReinforcementResultType.Shear);
             sceneBuilder.AddConcreteElementPartLabel(ExpansionJointSide.Left, "1");
             sceneBuilder.AddConcreteElementPartLabel(ExpansionJointSide.Right, "2");
             sceneBuilder.AddExpansionJointDimensions();

@@ -22,7 +22,7 @@ namespace Reinforcement.Visualization
 
             if (Info.DrawnConcreteElementLength >= Info.ActualConcreteElementLength)
             {
-                CompositeCurve curve = (CompositeCurve)new BentBarFactory().CreateCompositeCurve(
+                CompositeCurve curve = (CompositeCurve)new BentBarFactory().CreateBarCurve(
                     def.Diameter, def.Height, def.Length - def.Diameter);
                 curve.ColorMethod = colorMethodType.byParent;
 

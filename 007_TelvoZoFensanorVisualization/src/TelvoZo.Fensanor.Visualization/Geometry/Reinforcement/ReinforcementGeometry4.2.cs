@@ -28,7 +28,7 @@ namespace ReinforcementDrawing6
             factory.TextHeight = TextHeight;
 
             Func<double, geom::Point3D> factor;
-            if (this.Info.Side != ElementSide.Top)
+            if (this.Info.Side != ElementSide.Left)
                 factor = x => new geom::Point3D(0, 0, x);
             else
                 factor = x => new geom::Point3D(0, 0, -x);
@@ -46,7 +46,7 @@ namespace ReinforcementDrawing6
             //Translation
             double xTransOffset = Info.Definition.Height / 2 - Info.Definition.Diameter / 2 + Info.ConcreteCoverSide + Info.Definition.Diameter / 2;
             double distanceFromCenter = (Info.Definition.Spacing_0 + Info.Definition.Diameter) / 2;
-            if (this.Info.Side == ElementSide.Top)
+            if (this.Info.Side == ElementSide.Left)
                 xTransOffset = -xTransOffset;
 
             double yTransOffset = Info.InfluencingSpacing / 2 + Info.InfluencingBarDiameter / 2 + GetBarCornerOffset(Info.InfluencingBarDiameter);

@@ -63,7 +63,7 @@ namespace ReinforcementDrawings
 
             // Distance of the bar axis to the concrete surface.
             double newX = Info.ConcreteCoverSide + Info.Definition.Diameter / 2d;
-            if (Info.Side == ElementSide.OneSide)
+            if (Info.Side == ElementSide.Left)
                 newX = -newX;
 
             if (IsOutsideDepthwiseBounds(newX))

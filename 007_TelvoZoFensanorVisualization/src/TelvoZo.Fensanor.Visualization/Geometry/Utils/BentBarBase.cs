@@ -19,17 +19,17 @@ namespace TelvoZo.Fensanor.Visualization.Geometry.Utils
                 if (element is BarPattern.TurnSegment)
                 {
                     var curElement = element as BarPattern.TurnSegment;
-                    this.AddTurn(curElement.Angle(), curElement.Radius());
+                    this.AddTurn(curElement.Angle, curElement.Radius);
                 }
                 else if (element is BarPattern.StraightSegment)
                 {
                     var curElement = element as BarPattern.StraightSegment;
-                    this.AddStraight(curElement.Length());
+                    this.AddStraight(curElement.Length);
                 }
                 else if (element is BarPattern.TwistSegment)
                 {
                     var curElement = element as BarPattern.TwistSegment;
-                    this.AddTwist(curElement.Angle());
+                    this.AddTwist(curElement.Angle);
                 }
             }
 

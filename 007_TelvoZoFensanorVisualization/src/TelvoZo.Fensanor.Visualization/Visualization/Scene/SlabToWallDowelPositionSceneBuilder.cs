@@ -41,6 +41,16 @@ namespace TelvoZo.Fensanor.Visualization
         /// </summary>
         private SlabToWallPosition m_SlabToWallPosition;
 
+        public SlabToWallDowelPositionSceneBuilder(SlabToWallPosition projectPosition, ExpansionJointSection expansionJointSection, ElementPosition elementPosition, ReinforcementResultType reinforcementResultType, bool useOptimizedForPrintConcrete)
+            : base(projectPosition, expansionJointSection, elementPosition, reinforcementResultType, useOptimizedForPrintConcrete)
+        {
+            m_SlabToWallPosition = projectPosition;
+            m_ExpansionJointSection = expansionJointSection;
+            m_ElementPosition = elementPosition;
+            m_ExpansionJointPlan = GetSelectedElementResult(projectPosition, expansionJointSection);
+            m_UseOptimizedForPrintConcrete = useOptimizedForPrintConcrete;
+        }
+
         /// <summary>
         /// Adds the anchorage length label.
         /// </summary>
@@ -66,14 +76,14 @@ namespace TelvoZo.Fensanor.Visualization
                 return;
             }
 
-            if (plane == DrawingPlane.ElementPlane)
+            if (plane == DrawingPlane.ZX)
             {
                 return;
             }
 
-            var dowelDefinition = m_ExpansionJointPlan.GetReinforcementResultRight(m_ElementPosition, ReinforcementResultType.Calculated)
+            var dowelDefinition = m_ExpansionJointPlan.GetReinforcementResultRight(m_ElementPosition, ReinforcementResultType.Normal)
                 .ReinforcementDefinitions
-                .Where(a => a.ReinforcementType == ReinforcementType.Anchorage)
+                .Where(a => a.ReinforcementType == ReinforcementType.Suspended)
                 .FirstOrDefault();
 
             if (dowelDefinition == null)

@@ -5,6 +5,7 @@ using System.Linq;
 using ElementShapes;
 using DowelLayoutIterators;
 using DowelBlocks;
+using ReinforcementBlocks;
 using BlockReferences;
 using devDept.Eyeshot.Entities;
 using TelvoZo.Fensanor.Calculation;
@@ -25,6 +26,19 @@ namespace TelvoZo.Fensanor.Visualization
         private ExpansionJointSection expansionJoint;
         private List<ElementPosition> elementPositions;
         private WallToFaceOfWallPosition WallToFaceOfWallPosition;
+
+        public WallToFaceOfWallDowelPositionSceneBuilder(WallToFaceOfWallPosition projectPosition, ExpansionJointSection expansionJointSection, ElementPosition elementPosition, ReinforcementResultType reinforcementResultType, bool isRightJointSide)
+            : base(projectPosition, expansionJointSection, elementPosition, reinforcementResultType, isRightJointSide)
+        {
+            WallToFaceOfWallPosition = projectPosition;
+            expansionJoint = expansionJointSection;
+            this.elementPosition = elementPosition;
+            elementResult = GetSelectedElementResult(projectPosition, expansionJointSection);
+            this.isRightJointSide = isRightJointSide;
+            elementPositions = elementResult == null
+                ? new List<ElementPosition>()
+                : elementResult.Positions.Where(p => p != elementPosition && p.IsHorizontalLoadDowel == elementPosition.IsHorizontalLoadDowel && Math.Abs(p.X - elementPosition.X) < 0.1).ToList();
+        }
 
         #endregion
 
@@ -50,8 +64,8 @@ namespace TelvoZo.Fensanor.Visualization
             else if (plane == DrawingPlane.XY)
             {
                 var reinf = elementResult
-                    .GetReinforcementResultRight(elementPosition, ReinforcementResultType.InteriorReinforcement)
-                    .ReinforcementDefinitions.Where(a => a.ReinforcementType == ReinforcementType.Stirrups)
+                    .GetReinforcementResultRight(elementPosition, ReinforcementResultType.Normal)
+                    .ReinforcementDefinitions.Where(a => a.ReinforcementType == ReinforcementType.Suspended)
                     .FirstOrDefault();
 
                 var spacing = reinf.Spacing_0 / 2 + reinf.Diameter;
@@ -83,7 +97,7 @@ namespace TelvoZo.Fensanor.Visualization
 
             var builder = new ReinforcementBlockBuilder(WallToFaceOfWallPosition, elementResult, expansionJoint.DowelConnection, 
                 jointSide == ExpansionJointSide.Left ? ElementSide.Left : ElementSide.Right, 
-                InstallationType.SingleDowel, reinforcementResultType, elementPosition.IsHorizontalLoadDowel);
+                WallToFaceOfWallPosition.InstallationType, reinforcementResultType, elementPosition.IsHorizontalLoadDowel);
             builder.SetIdentifier("Reinforcement" + Enum.GetName(typeof(ReinforcementResultType), reinforcementResultType) + Enum.GetName(typeof(ExpansionJointSide), jointSide));
 
             builder.SetMaxEdgeDistance(GetConcreteElementDepth(jointSide));

@@ -25,7 +25,7 @@ namespace TelvoZo.Fensanor.Visualization
 
         public Scene ConstructDowelReinforcementScene(ExpansionJointSection jointSection, ElementPosition elementPosition)
         {
-            IDowelPositionSceneBuilder sceneBuilder = CreateSceneBuilder(jointSection, elementPosition, ReinforcementResultType.Dowel);
+            IDowelPositionSceneBuilder sceneBuilder = CreateSceneBuilder(jointSection, elementPosition, ReinforcementResultType.Normal);
         
             sceneBuilder.AddAnchorageLengthLabel(ExpansionJointSide.Left, DrawingPlane.XY, "TEST");
             sceneBuilder.AddAnchorageLengthLabel(ExpansionJointSide.Right, DrawingPlane.XY, "TEST");
@@ -56,7 +56,7 @@ namespace TelvoZo.Fensanor.Visualization
 
         public Scene ConstructDowelShearReinforcementScene(ExpansionJointSection jointSection, ElementPosition elementPosition)
         {
-            IDowelPositionSceneBuilder sceneBuilder = CreateSceneBuilder(jointSection, elementPosition, ReinforcementResultType.DowelShear);
+            IDowelPositionSceneBuilder sceneBuilder = CreateSceneBuilder(jointSection, elementPosition, ReinforcementResultType.Shear);
 
             sceneBuilder.AddConcreteElementPart(ExpansionJointSide.Left, true); 
             sceneBuilder.AddConcreteElementPart(ExpansionJointSide.Right, true); 

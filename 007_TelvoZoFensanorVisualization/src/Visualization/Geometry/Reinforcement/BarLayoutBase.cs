@@ -47,7 +47,7 @@ namespace ReinforcementLayout
             var z = 0.0;
 
             // adjust x-parameters so the second set of bars is added more inwards (x-axis)
-            var distance = reinforcement.Definition.Diameter;
+            double distance = reinforcement.Definition.Diameter;
             var x_1 = Info.ConcreteCoverSide +
                       reinforcement.Definition.Spacing_1 +
                       reinforcement.Definition.Diameter / 2 +

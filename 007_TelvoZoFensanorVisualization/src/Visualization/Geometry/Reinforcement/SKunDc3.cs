@@ -51,7 +51,7 @@ namespace ReinforcementGeometry3 {
             var pointFormula = new System.Func<double, Point3D>(
                 (x) => new Point3D(
                     0d,
-                    Info.Side == ElementSide.Front
+                    Info.Side == ElementSide.Left
                         ? -x
                         : x,
                     0d
@@ -73,7 +73,7 @@ namespace ReinforcementGeometry3 {
         public override IEnumerable<Transformation> GetTransforms() {
             double barCornerOffsetOne = GetBarCornerOffset(Info.InfluencingBarDiameter);
 
-            var headOffset = (Info.Side == ElementSide.Front
+            var headOffset = (Info.Side == ElementSide.Left
                 ? -1
                 : 1
             ) * (Info.ConcreteCoverSide + Info.Definition.Diameter / 2d + barCornerOffsetOne);

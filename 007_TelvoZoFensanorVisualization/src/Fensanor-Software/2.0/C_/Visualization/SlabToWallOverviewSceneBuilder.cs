@@ -22,6 +22,12 @@ namespace TelvoZo.Fensanor.Visualization
 	{
 		private SlabToWallPosition _FensanorProjectPosition;
 
+		public SlabToWallOverviewSceneBuilder(SlabToWallPosition projectPosition)
+		    : base(projectPosition)
+		{
+		    this._FensanorProjectPosition = projectPosition;
+		}
+
 		/// <summary>
 		/// Adds all entities for a concrete element.
 		/// </summary>

@@ -66,7 +66,7 @@ namespace ReinforcementDrawing4
             if (IsOutsideHeightwiseBounds(heightOffset))
                 yield break;
 
-            var side = Info.Side == ElementSide.Positive ? -1 : 1;
+            var side = Info.Side == ElementSide.Left ? -1 : 1;
             var lateralOffset = side * (Info.ConcreteCoverSide + definition.Diameter / 2d);
 
             yield return new Translation(lateralOffset, Info.DrawnConcreteElementLength / 2d, heightOffset);

@@ -30,7 +30,7 @@ namespace ReinforcementDrawing2
 
         private Point3D DimensionPosition(double value)
         {
-            if (this.Info.Side != ElementSide.D2)
+            if (this.Info.Side != ElementSide.Left)
             {
                 return new Point3D(value, 0, 0);
             }
@@ -61,7 +61,7 @@ namespace ReinforcementDrawing2
             double xPosition = Info.Definition.Length + concreteCoverSide + Info.Definition.Diameter / 2;
             double zPosTopBottom = Info.DrawnConcreteElementHeight / 2 - Info.Definition.Diameter / 2 - Info.Definition.Height / 2 - Info.ConcreteCoverBottom;
 
-            if (Info.Side != ElementSide.D2)
+            if (Info.Side != ElementSide.Left)
             {
                 yield return new Translation(xPosition, yPosition, -zPosTopBottom);
 

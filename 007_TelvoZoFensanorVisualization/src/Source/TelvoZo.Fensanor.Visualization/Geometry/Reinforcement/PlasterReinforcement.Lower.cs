@@ -21,7 +21,7 @@ namespace ReinforcementDrawings2
 
         public override IEnumerable<ICurve> GetCurves()
         {
-            CompositeCurve curve = (CompositeCurve)new BentBarFactory().R2Dr72RWLE(
+            CompositeCurve curve = (CompositeCurve)new BentBarFactory().CreateBarCurve(
                 Info.Definition.Diameter,
                 Info.Definition.Length - Info.Definition.Diameter / 2u,
                 Info.Definition.Height - Info.Definition.Diameter / 2u);
@@ -60,7 +60,7 @@ namespace ReinforcementDrawings2
 
             double dx = Info.ConcreteCoverSide + (Info.Definition.Length + Info.Definition.Diameter) / 2d;
 
-            if (Info.Side == ElementSide.BACK)
+            if (Info.Side == ElementSide.Left)
                 dx = -dx;
 
             double dy = (Info.Definition.Spacing_0 + Info.Definition.Diameter) / 2d;
@@ -85,6 +85,6 @@ namespace ReinforcementDrawings2
 
         #endregion
 
-        private Point3D ToNeutralPoint(double x) => this.Info.Side != ElementSide.BACK ? new Point3D(0, x, 0) : new Point3D(0, -x, 0);
+        private Point3D ToNeutralPoint(double x) => this.Info.Side != ElementSide.Left ? new Point3D(0, x, 0) : new Point3D(0, -x, 0);
     }
 }

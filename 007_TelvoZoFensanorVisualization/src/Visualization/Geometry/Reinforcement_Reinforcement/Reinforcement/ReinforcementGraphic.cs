@@ -43,7 +43,7 @@ namespace ReinforcementDrawing7 {
             if (info.DrawnConcreteElementLength >= info.ActualConcreteElementLength) {
                 double barHeight = dim.Height - dim.Diameter / 2d;
 
-                IEnumerable<double> arrayParams = CreateReinforcement(info.ConcreteCoverSide, positions.FirstOrDefault().X, influencing, true, false);
+                IEnumerable<double> arrayParams = GetBarPositions(info.ConcreteCoverSide, positions.FirstOrDefault().X, influencing, true, false);
                 if (arrayParams.Any()) {
                     arrayPoints = CalculateBarPositions(arrayParams, info, positions.FirstOrDefault().X, true, false);
                 }
@@ -54,13 +54,13 @@ namespace ReinforcementDrawing7 {
 
                 for (int i = 0; i < positionCount; i++) {
                     if (i == positionCount - 1) {
-                        arrayParams = CreateReinforcement(positions[i].X, info.ActualConcreteElementLength - info.ConcreteCoverSide, influencing, false, true);
+                        arrayParams = GetBarPositions(positions[i].X, info.ActualConcreteElementLength - info.ConcreteCoverSide, influencing, false, true);
                         if (arrayParams.Any()) {
                             arrayPoints = CalculateBarPositions(arrayParams, info, positions[i].X, false, true);
                         }
                     }
                     else {
-                        arrayParams = CreateReinforcement(positions[i].X, positions[i + 1].X, influencing, false, false);
+                        arrayParams = GetBarPositions(positions[i].X, positions[i + 1].X, influencing, false, false);
                         if (arrayParams.Any()) {
                             arrayPoints = CalculateBarPositions(arrayParams, info, positions[i].X, false, false);
                         }
@@ -169,14 +169,14 @@ namespace ReinforcementDrawing7 {
 
         #region Helpers
         private IEnumerable<ICurve> CreateBarRow(BentBarFactory factory, ReinforcementDefinition dim, double start, double spacing, double offset, double barHeight) {
-            var rowCurve = (CompositeCurve)factory.CreateBar(dim.Diameter, dim.Length, barHeight);
+            var rowCurve = (CompositeCurve)factory.CreateBarCurve(dim.Diameter, dim.Length, barHeight);
             rowCurve.ColorMethod = colorMethodType.byParent;
             rowCurve.Translate(start, offset, 0d);
             yield return rowCurve;
 
             double position = start + spacing;
             for (int j = 1; j < dim.NumberOfBars; j++) {
-                rowCurve = (CompositeCurve)factory.CreateBar(dim.Diameter, dim.Length, barHeight);
+                rowCurve = (CompositeCurve)factory.CreateBarCurve(dim.Diameter, dim.Length, barHeight);
                 rowCurve.ColorMethod = colorMethodType.byParent;
                 rowCurve.Translate(position, offset, 0d);
                 yield return rowCurve;
@@ -186,7 +186,7 @@ namespace ReinforcementDrawing7 {
 
         private IEnumerable<ICurve> CreateArrayBars(BentBarFactory factory, ReinforcementDefinition dim, List<Tuple<double, Point3D>> arrayPoints, double lengthOffset, double barHeight) {
             foreach (var rebarPoint in arrayPoints) {
-                var arrayCurve = (CompositeCurve)factory.CreateBar(dim.Diameter, rebarPoint.Item1 + lengthOffset, barHeight);
+                var arrayCurve = (CompositeCurve)factory.CreateBarCurve(dim.Diameter, rebarPoint.Item1 + lengthOffset, barHeight);
                 arrayCurve.ColorMethod = colorMethodType.byParent;
                 arrayCurve.Translate(rebarPoint.Item2.X, rebarPoint.Item2.Y, rebarPoint.Item2.Z);
                 yield return arrayCurve;

@@ -35,7 +35,7 @@ namespace ReinforcementDrawing5
             {
                 var bentBarFactory = new BentBarFactory();
                 double innerDepth = Info.ActualConcreteElementDepth - Info.ConcreteCoverSide * 2 - Info.InfluencingBarDiameter * 2 - Info.Definition.Diameter;
-                var bentBar = (CompositeCurve)bentBarFactory.CreateCurve(Info.Definition.Diameter, innerDepth, Info.ActualConcreteElementHeight - Info.ConcreteCoverSide * 2);
+                var bentBar = (CompositeCurve)bentBarFactory.CreateBarCurve(Info.Definition.Diameter, innerDepth, Info.ActualConcreteElementHeight - Info.ConcreteCoverSide * 2);
 
                 bentBar.Rotate(System.Math.PI / 2, Vector3D.AxisZ);
                 bentBar.ColorMethod = colorMethodType.byParent;
