@@ -8,6 +8,21 @@ namespace TelvoZo.Fensanor.Visualization
 {
     public class DxfExporter
     {
+        /// <summary>
+        /// Sets the function to convert a dimension value into a "printable" string
+        /// </summary>
+        public Func<double, string> ConvertDimensionToString { get; set; }
+
+        /// <summary>
+        /// Sets the function to convert a force value (usually in Newtons) into a "printable" string
+        /// </summary>
+        public Func<double, string> ConvertForceToString { get; set; }
+
+        /// <summary>
+        /// Gets or sets the selected <see cref="Country"/> of the dowel system elements
+        /// </summary>
+        public Country Country { get; set; }
+
         public void ExportDowelElementPositionsScene(ProjectPosition projectPosition, string fileName)
         {
             IOverviewSceneBuilder sceneBuilder = CreateSceneBuilder(projectPosition);
@@ -148,6 +163,9 @@ namespace TelvoZo.Fensanor.Visualization
                         SlabToSlabDowelPositionSceneBuilder sceneBuilder = new SlabToSlabDowelPositionSceneBuilder(
                             slabToSlabPosition, jointSection, elementPosition, reinforcementResultType, isJointWidthReinforced);
                         sceneBuilder.IsOptimizedForPrint = true;
+                        sceneBuilder.ConvertDimensionToString = this.ConvertDimensionToString;
+                        sceneBuilder.ConvertForceToString = this.ConvertForceToString;
+                        sceneBuilder.Country = this.Country;
 
                         return sceneBuilder;
                     }
@@ -157,6 +175,9 @@ namespace TelvoZo.Fensanor.Visualization
                         WallToEndOfWallDowelPositionSceneBuilder sceneBuilder = new WallToEndOfWallDowelPositionSceneBuilder(
                             wallToEndOfWallPosition, jointSection, elementPosition, reinforcementResultType, isJointWidthReinforced);
                         sceneBuilder.IsOptimizedForPrint = true;
+                        sceneBuilder.ConvertDimensionToString = this.ConvertDimensionToString;
+                        sceneBuilder.ConvertForceToString = this.ConvertForceToString;
+                        sceneBuilder.Country = this.Country;
 
                         return sceneBuilder;
                     }
@@ -166,6 +187,9 @@ namespace TelvoZo.Fensanor.Visualization
                         WallToFaceOfWallDowelPositionSceneBuilder sceneBuilder = new WallToFaceOfWallDowelPositionSceneBuilder(
                             wallToFaceOfWallPosition, jointSection, elementPosition, reinforcementResultType, isJointWidthReinforced);
                         sceneBuilder.IsOptimizedForPrint = true;
+                        sceneBuilder.ConvertDimensionToString = this.ConvertDimensionToString;
+                        sceneBuilder.ConvertForceToString = this.ConvertForceToString;
+                        sceneBuilder.Country = this.Country;
 
                         return sceneBuilder;
                     }
@@ -175,6 +199,9 @@ namespace TelvoZo.Fensanor.Visualization
                         SlabToGirderDowelPositionSceneBuilder sceneBuilder = new SlabToGirderDowelPositionSceneBuilder(
                             slabToGirderPosition, jointSection, elementPosition, reinforcementResultType, isJointWidthReinforced);
                         sceneBuilder.IsOptimizedForPrint = true;
+                        sceneBuilder.ConvertDimensionToString = this.ConvertDimensionToString;
+                        sceneBuilder.ConvertForceToString = this.ConvertForceToString;
+                        sceneBuilder.Country = this.Country;
 
                         return sceneBuilder;
                     }
@@ -184,6 +211,9 @@ namespace TelvoZo.Fensanor.Visualization
                         SlabToWallDowelPositionSceneBuilder sceneBuilder = new SlabToWallDowelPositionSceneBuilder(
                             slabToWallPosition, jointSection, elementPosition, reinforcementResultType, isJointWidthReinforced);
                         sceneBuilder.IsOptimizedForPrint = true;
+                        sceneBuilder.ConvertDimensionToString = this.ConvertDimensionToString;
+                        sceneBuilder.ConvertForceToString = this.ConvertForceToString;
+                        sceneBuilder.Country = this.Country;
 
                         return sceneBuilder;
                     }
@@ -204,6 +234,9 @@ namespace TelvoZo.Fensanor.Visualization
                         SlabToSlabJointSectionSceneBuilder sceneBuilder = new SlabToSlabJointSectionSceneBuilder(
                             slabToSlabPosition, jointSection, isJointWidthReinforced);
                         sceneBuilder.IsOptimizedForPrint = true;
+                        sceneBuilder.ConvertDimensionToString = this.ConvertDimensionToString;
+                        sceneBuilder.ConvertForceToString = this.ConvertForceToString;
+                        sceneBuilder.Country = this.Country;
 
                         return sceneBuilder;
                     }
@@ -213,6 +246,9 @@ namespace TelvoZo.Fensanor.Visualization
                         WallToEndOfWallJointSectionSceneBuilder sceneBuilder = new WallToEndOfWallJointSectionSceneBuilder(
                             wallToEndOfWallPosition, jointSection, isJointWidthReinforced);
                         sceneBuilder.IsOptimizedForPrint = true;
+                        sceneBuilder.ConvertDimensionToString = this.ConvertDimensionToString;
+                        sceneBuilder.ConvertForceToString = this.ConvertForceToString;
+                        sceneBuilder.Country = this.Country;
 
                         return sceneBuilder;
                     }
@@ -222,6 +258,9 @@ namespace TelvoZo.Fensanor.Visualization
                         WallToFaceOfWallJointSectionSceneBuilder sceneBuilder = new WallToFaceOfWallJointSectionSceneBuilder(
                             wallToFaceOfWallPosition, jointSection, isJointWidthReinforced);
                         sceneBuilder.IsOptimizedForPrint = true;
+                        sceneBuilder.ConvertDimensionToString = this.ConvertDimensionToString;
+                        sceneBuilder.ConvertForceToString = this.ConvertForceToString;
+                        sceneBuilder.Country = this.Country;
 
                         return sceneBuilder;
                     }
@@ -231,6 +270,9 @@ namespace TelvoZo.Fensanor.Visualization
                         SlabToGirderJointSectionSceneBuilder sceneBuilder = new SlabToGirderJointSectionSceneBuilder(
                             slabToGirderPosition, jointSection, isJointWidthReinforced);
                         sceneBuilder.IsOptimizedForPrint = true;
+                        sceneBuilder.ConvertDimensionToString = this.ConvertDimensionToString;
+                        sceneBuilder.ConvertForceToString = this.ConvertForceToString;
+                        sceneBuilder.Country = this.Country;
 
                         return sceneBuilder;
                     }
@@ -240,6 +282,9 @@ namespace TelvoZo.Fensanor.Visualization
                         SlabToWallJointSectionSceneBuilder sceneBuilder = new SlabToWallJointSectionSceneBuilder(
                             slabToWallPosition, jointSection, isJointWidthReinforced);
                         sceneBuilder.IsOptimizedForPrint = true;
+                        sceneBuilder.ConvertDimensionToString = this.ConvertDimensionToString;
+                        sceneBuilder.ConvertForceToString = this.ConvertForceToString;
+                        sceneBuilder.Country = this.Country;
 
                         return sceneBuilder;
                     }
@@ -256,6 +301,9 @@ namespace TelvoZo.Fensanor.Visualization
                     {
                         SlabToSlabOverviewSceneBuilder sceneBuilder = new SlabToSlabOverviewSceneBuilder(slabToSlabPosition);
                         sceneBuilder.IsOptimizedForPrint = true;
+                        sceneBuilder.ConvertDimensionToString = this.ConvertDimensionToString;
+                        sceneBuilder.ConvertForceToString = this.ConvertForceToString;
+                        sceneBuilder.Country = this.Country;
 
                         return sceneBuilder;
                     }
@@ -264,6 +312,9 @@ namespace TelvoZo.Fensanor.Visualization
                     {
                         WallToEndOfWallOverviewSceneBuilder sceneBuilder = new WallToEndOfWallOverviewSceneBuilder(wallToEndOfWallPosition);
                         sceneBuilder.IsOptimizedForPrint = true;
+                        sceneBuilder.ConvertDimensionToString = this.ConvertDimensionToString;
+                        sceneBuilder.ConvertForceToString = this.ConvertForceToString;
+                        sceneBuilder.Country = this.Country;
 
                         return sceneBuilder;
                     }
@@ -272,6 +323,9 @@ namespace TelvoZo.Fensanor.Visualization
                     {
                         WallToFaceOfWallOverviewSceneBuilder sceneBuilder = new WallToFaceOfWallOverviewSceneBuilder(wallToFaceOfWallPosition);
                         sceneBuilder.IsOptimizedForPrint = true;
+                        sceneBuilder.ConvertDimensionToString = this.ConvertDimensionToString;
+                        sceneBuilder.ConvertForceToString = this.ConvertForceToString;
+                        sceneBuilder.Country = this.Country;
 
                         return sceneBuilder;
                     }
@@ -280,6 +334,9 @@ namespace TelvoZo.Fensanor.Visualization
                     {
                         SlabToWallOverviewSceneBuilder sceneBuilder = new SlabToWallOverviewSceneBuilder(slabToWallPosition);
                         sceneBuilder.IsOptimizedForPrint = true;
+                        sceneBuilder.ConvertDimensionToString = this.ConvertDimensionToString;
+                        sceneBuilder.ConvertForceToString = this.ConvertForceToString;
+                        sceneBuilder.Country = this.Country;
 
                         return sceneBuilder;
                     }
@@ -288,6 +345,9 @@ namespace TelvoZo.Fensanor.Visualization
                     {
                         SlabToGirderOverviewSceneBuilder sceneBuilder = new SlabToGirderOverviewSceneBuilder(slabToGirderPosition);
                         sceneBuilder.IsOptimizedForPrint = true;
+                        sceneBuilder.ConvertDimensionToString = this.ConvertDimensionToString;
+                        sceneBuilder.ConvertForceToString = this.ConvertForceToString;
+                        sceneBuilder.Country = this.Country;
 
                         return sceneBuilder;
                     }

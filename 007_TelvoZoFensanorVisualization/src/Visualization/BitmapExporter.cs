@@ -62,6 +62,21 @@ namespace TelvoZo.Fensanor.Visualization
         /// </summary>
         public bool UseOrthographicProjection { get; set; }
 
+        /// <summary>
+        /// Sets the function to convert a dimension value into a "printable" string.
+        /// </summary>
+        public Func<double, string> ConvertDimensionToString { get; set; }
+
+        /// <summary>
+        /// Sets the function to convert a force value (usually in Newtons) into a "printable" string.
+        /// </summary>
+        public Func<double, string> ConvertForceToString { get; set; }
+
+        /// <summary>
+        /// Gets or sets the selected <see cref="Country"/> of the dowel system elements.
+        /// </summary>
+        public Country Country { get; set; }
+
         private static Model SharedModel => ViewportModel.Value;
 
         /// <summary>
@@ -413,6 +428,9 @@ namespace TelvoZo.Fensanor.Visualization
             {
                 var builder = new SlabToSlabDowelPositionSceneBuilder(slabToSlabPosition, jointSection, elementPosition, type, isPreview);
                 builder.IsOptimizedForPrint = true;
+                builder.ConvertDimensionToString = this.ConvertDimensionToString;
+                builder.ConvertForceToString = this.ConvertForceToString;
+                builder.Country = this.Country;
 
                 return builder;
             }
@@ -421,6 +439,9 @@ namespace TelvoZo.Fensanor.Visualization
             {
                 var builder = new WallToEndOfWallDowelPositionSceneBuilder(wallToEndOfWallPosition, jointSection, elementPosition, type, isPreview);
                 builder.IsOptimizedForPrint = true;
+                builder.ConvertDimensionToString = this.ConvertDimensionToString;
+                builder.ConvertForceToString = this.ConvertForceToString;
+                builder.Country = this.Country;
 
                 return builder;
             }
@@ -429,6 +450,9 @@ namespace TelvoZo.Fensanor.Visualization
             {
                 var builder = new WallToFaceOfWallDowelPositionSceneBuilder(wallToFaceOfWallPosition, jointSection, elementPosition, type, isPreview);
                 builder.IsOptimizedForPrint = true;
+                builder.ConvertDimensionToString = this.ConvertDimensionToString;
+                builder.ConvertForceToString = this.ConvertForceToString;
+                builder.Country = this.Country;
 
                 return builder;
             }
@@ -437,6 +461,9 @@ namespace TelvoZo.Fensanor.Visualization
             {
                 var builder = new SlabToGirderDowelPositionSceneBuilder(slabToGirderPosition, jointSection, elementPosition, type, isPreview);
                 builder.IsOptimizedForPrint = true;
+                builder.ConvertDimensionToString = this.ConvertDimensionToString;
+                builder.ConvertForceToString = this.ConvertForceToString;
+                builder.Country = this.Country;
 
                 return builder;
             }
@@ -445,6 +472,9 @@ namespace TelvoZo.Fensanor.Visualization
             {
                 var builder = new SlabToWallDowelPositionSceneBuilder(slabToWallPosition, jointSection, elementPosition, type, isPreview);
                 builder.IsOptimizedForPrint = true;
+                builder.ConvertDimensionToString = this.ConvertDimensionToString;
+                builder.ConvertForceToString = this.ConvertForceToString;
+                builder.Country = this.Country;
 
                 return builder;
             }
@@ -460,6 +490,9 @@ namespace TelvoZo.Fensanor.Visualization
             {
                 var builder = new SlabToSlabJointSectionSceneBuilder(slabToSlabPosition, jointSection, isPreview);
                 builder.IsOptimizedForPrint = true;
+                builder.ConvertDimensionToString = this.ConvertDimensionToString;
+                builder.ConvertForceToString = this.ConvertForceToString;
+                builder.Country = this.Country;
 
                 return builder;
             }
@@ -468,6 +501,9 @@ namespace TelvoZo.Fensanor.Visualization
             {
                 var builder = new WallToEndOfWallJointSectionSceneBuilder(wallToEndOfWallPosition, jointSection, isPreview);
                 builder.IsOptimizedForPrint = true;
+                builder.ConvertDimensionToString = this.ConvertDimensionToString;
+                builder.ConvertForceToString = this.ConvertForceToString;
+                builder.Country = this.Country;
 
                 return builder;
             }
@@ -476,6 +512,9 @@ namespace TelvoZo.Fensanor.Visualization
             {
                 var builder = new WallToFaceOfWallJointSectionSceneBuilder(wallToFaceOfWallPosition, jointSection, isPreview);
                 builder.IsOptimizedForPrint = true;
+                builder.ConvertDimensionToString = this.ConvertDimensionToString;
+                builder.ConvertForceToString = this.ConvertForceToString;
+                builder.Country = this.Country;
 
                 return builder;
             }
@@ -484,6 +523,9 @@ namespace TelvoZo.Fensanor.Visualization
             {
                 var builder = new SlabToGirderJointSectionSceneBuilder(slabToGirderPosition, jointSection, isPreview);
                 builder.IsOptimizedForPrint = true;
+                builder.ConvertDimensionToString = this.ConvertDimensionToString;
+                builder.ConvertForceToString = this.ConvertForceToString;
+                builder.Country = this.Country;
 
                 return builder;
             }
@@ -492,6 +534,9 @@ namespace TelvoZo.Fensanor.Visualization
             {
                 var builder = new SlabToWallJointSectionSceneBuilder(slabToWallPosition, jointSection, isPreview);
                 builder.IsOptimizedForPrint = true;
+                builder.ConvertDimensionToString = this.ConvertDimensionToString;
+                builder.ConvertForceToString = this.ConvertForceToString;
+                builder.Country = this.Country;
 
                 return builder;
             }
