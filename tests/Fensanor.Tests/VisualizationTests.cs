@@ -152,15 +152,16 @@ namespace Fensanor.Tests
 
 			Assert.Equal(new[] { "3000 mm", "250 mm", "250 mm" }, Dimensions(director.ConstructLeftFrontViewScene(section)));
 
-			// dowel spacings along the joint and the edge distances, dowels of the left part
+			// the spacings of the dowels along the joint, from edge to edge, and the dowels of the left part
+			var positions = ElementResult(position).Positions.ToList();
+			var along = new[] { 0d }.Concat(positions.Select(o => o.X).Distinct().OrderBy(o => o)).Concat(new[] { section.Length }).ToList();
 			var spacings = director.ConstructDowelPositionsLeftScene(section);
-			Assert.Contains("1000 mm", Dimensions(spacings));
-			Assert.Equal(new[] { "500 mm", "500 mm", "500 mm" }, Dimensions(spacings).Take(3));
-			Assert.Equal(IsWall(position) ? 3 : 4, References(spacings, "STANDIN").Count);
+			Assert.Equal(along.Skip(1).Select((x, i) => Mm(x - along[i])), Dimensions(spacings).Take(along.Count - 1));
+			Assert.Equal(positions.Count(o => !IsWall(position) || !o.IsHorizontalLoadDowel), References(spacings, "STANDIN").Count);
 
 			// the vertical-load dowels of both parts with their reinforcement, bars made from the reinforcement definitions
 			var vertical = director.ConstructVerticalLoadDowelsScene(section);
-			Assert.Equal(6, References(vertical, "STANDIN").Count);
+			Assert.Equal(2 * positions.Count(o => !o.IsHorizontalLoadDowel), References(vertical, "STANDIN").Count);
 			Assert.Equal(2, References(vertical, "SECTION-Reinforcement-V-Normal").Count);
 			Assert.Contains(vertical.GetBlocks(), o => o.Name.StartsWith("BAR-Suspended") && o.Entities.OfType<Brep>().Any());
 
@@ -179,9 +180,11 @@ namespace Fensanor.Tests
 			var director = new DowelPositionSceneDirector(position) { ConvertDimensionToString = Mm, ConvertForceToString = Kn };
 
 			var scene = director.ConstructDowelReinforcementScene(section, dowel);
-			Assert.Equal(2, References(scene, "ELEMENT (500 125)ReinforcementNormal").Count);     // reinforcement of both parts at the dowel
-			Assert.True(References(scene, "STANDIN").Count >= 2);                                 // the dowel in both parts
-			Assert.InRange(scene.GetLabels().Count, 2 * 2, 2 * 2 + 2);                           // a label per reinforcement definition (and the parts')
+			Assert.Equal(2, References(scene, $"ELEMENT ({dowel.X:F0} {dowel.Y:F0})ReinforcementNormal").Count);   // reinforcement of both parts at the dowel
+			Assert.True(References(scene, "STANDIN").Count >= 2);                                                     // the dowel in both parts
+			var definitions = ElementResult(position).GetReinforcementResultLeft(dowel, ReinforcementResultType.Normal).ReinforcementDefinitions.Count()
+				+ ElementResult(position).GetReinforcementResultRight(dowel, ReinforcementResultType.Normal).ReinforcementDefinitions.Count();
+			Assert.InRange(scene.GetLabels().Count, definitions, definitions + 2);                                   // a label per definition (and the parts')
 			Assert.NotEmpty(scene.GetEntities().OfType<LinearDim>());
 
 			var shear = director.ConstructDowelShearReinforcementScene(section, dowel);
