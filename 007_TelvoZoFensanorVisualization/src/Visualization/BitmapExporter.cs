@@ -62,6 +62,21 @@ namespace TelvoZo.Fensanor.Visualization
         /// </summary>
         public bool UseOrthographicProjection { get; set; }
 
+        /// <summary>
+        /// Sets the function to convert a dimension value into a "printable" string.
+        /// </summary>
+        public Func<double, string> ConvertDimensionToString { get; set; }
+
+        /// <summary>
+        /// Sets the function to convert a force value (usually in Newtons) into a "printable" string.
+        /// </summary>
+        public Func<double, string> ConvertForceToString { get; set; }
+
+        /// <summary>
+        /// Gets or sets the selected <see cref="Country"/> of the dowel system elements.
+        /// </summary>
+        public Country Country { get; set; }
+
         private static Model SharedModel => ViewportModel.Value;
 
         /// <summary>
@@ -90,9 +105,9 @@ namespace TelvoZo.Fensanor.Visualization
         public byte[] ExportConcreteDimensionsScene(ProjectPosition projectPosition, ExpansionJointSection jointSection)
         {
             var frontScene =
-                this.GetConcreteDimensionsScene(projectPosition, jointSection, ExpansionJointSide.Front);
+                this.GetConcreteDimensionsScene(projectPosition, jointSection, ExpansionJointSide.Left);
             var sideScene =
-                this.GetConcreteDimensionsScene(projectPosition, jointSection, ExpansionJointSide.Back);
+                this.GetConcreteDimensionsScene(projectPosition, jointSection, ExpansionJointSide.Right);
             var viewDirection = this.IsRotationOnXAxis(projectPosition)
                 ? new Vector3D(-1, 0, 0)
                 : new Vector3D(0, 0, 1);
@@ -126,9 +141,9 @@ namespace TelvoZo.Fensanor.Visualization
             ExpansionJointSection jointSection, IElementResult elementResult)
         {
             var frontScene = this.GetDowelPositionScene(projectPosition, jointSection, elementResult,
-                ExpansionJointSide.Front);
+                ExpansionJointSide.Left);
             var sideScene = this.GetDowelPositionScene(projectPosition, jointSection, elementResult,
-                ExpansionJointSide.Back);
+                ExpansionJointSide.Right);
 
             return this.RenderMultipleScenesToBitmap(frontScene, sideScene,
                 this.IsRotationOnXAxis(projectPosition) ? new Vector3D(-1, 0, 0) : new Vector3D(0, 0, 1), 300.0,
@@ -162,51 +177,51 @@ namespace TelvoZo.Fensanor.Visualization
         public byte[] ExportDowelReinforcementScene(ProjectPosition projectPosition, ExpansionJointSection jointSection,
             IElementResult elementResult, ElementPosition elementPosition, bool isSideView)
         {
-            var builder = this.GetDowelBuilder(projectPosition, jointSection, elementPosition, ReinforcementResultType.Flexural, false);
-            builder.AddConcreteElementPart(ExpansionJointSide.Front, true);
-            builder.AddConcreteElementPart(ExpansionJointSide.Back, true);
-            builder.AddDowelElement(ExpansionJointSide.Front);
-            builder.AddDowelElement(ExpansionJointSide.Back);
-            builder.AddReinforcement(ExpansionJointSide.Front);
-            builder.AddReinforcement(ExpansionJointSide.Back);
-            builder.AddReinforcementLabels(ExpansionJointSide.Front);
-            builder.AddReinforcementLabels(ExpansionJointSide.Back);
+            var builder = this.GetDowelBuilder(projectPosition, jointSection, elementPosition, ReinforcementResultType.Normal, false);
+            builder.AddConcreteElementPart(ExpansionJointSide.Left, true);
+            builder.AddConcreteElementPart(ExpansionJointSide.Right, true);
+            builder.AddDowelElement(ExpansionJointSide.Left);
+            builder.AddDowelElement(ExpansionJointSide.Right);
+            builder.AddReinforcement(ExpansionJointSide.Left);
+            builder.AddReinforcement(ExpansionJointSide.Right);
+            builder.AddReinforcementLabels(ExpansionJointSide.Left);
+            builder.AddReinforcementLabels(ExpansionJointSide.Right);
 
             if (isSideView)
             {
                 if (this.IsRotationOnXAxis(projectPosition))
                 {
-                    builder.AddReinforcementDimensionsXY(ExpansionJointSide.Front);
-                    builder.AddReinforcementDimensionsXY(ExpansionJointSide.Back);
-                    builder.AddAnchorageLengthLabel(ExpansionJointSide.Front, DrawingPlane.XY);
-                    builder.AddAnchorageLengthLabel(ExpansionJointSide.Back, DrawingPlane.XY);
+                    builder.AddReinforcementDimensionsXY(ExpansionJointSide.Left);
+                    builder.AddReinforcementDimensionsXY(ExpansionJointSide.Right);
+                    builder.AddAnchorageLengthLabel(ExpansionJointSide.Left, DrawingPlane.XY);
+                    builder.AddAnchorageLengthLabel(ExpansionJointSide.Right, DrawingPlane.XY);
 
                     return this.RenderScene(builder.GetScene(), this.CreateIsometricViewType(projectPosition));
                 }
 
-                builder.AddReinforcementDimensionsZX(ExpansionJointSide.Front);
-                builder.AddReinforcementDimensionsZX(ExpansionJointSide.Back);
-                builder.AddAnchorageLengthLabel(ExpansionJointSide.Front, DrawingPlane.ZX);
-                builder.AddAnchorageLengthLabel(ExpansionJointSide.Back, DrawingPlane.ZX);
+                builder.AddReinforcementDimensionsZX(ExpansionJointSide.Left);
+                builder.AddReinforcementDimensionsZX(ExpansionJointSide.Right);
+                builder.AddAnchorageLengthLabel(ExpansionJointSide.Left, DrawingPlane.ZX);
+                builder.AddAnchorageLengthLabel(ExpansionJointSide.Right, DrawingPlane.ZX);
 
                 return this.RenderScene(builder.GetScene(), this.GetFrontViewType(projectPosition));
             }
 
             if (this.IsRotationOnXAxis(projectPosition))
             {
-                builder.AddReinforcementDimensionsZX(ExpansionJointSide.Front);
-                builder.AddReinforcementDimensionsZX(ExpansionJointSide.Back);
-                builder.AddAnchorageLengthLabel(ExpansionJointSide.Front, DrawingPlane.ZX);
-                builder.AddAnchorageLengthLabel(ExpansionJointSide.Back, DrawingPlane.ZX);
+                builder.AddReinforcementDimensionsZX(ExpansionJointSide.Left);
+                builder.AddReinforcementDimensionsZX(ExpansionJointSide.Right);
+                builder.AddAnchorageLengthLabel(ExpansionJointSide.Left, DrawingPlane.ZX);
+                builder.AddAnchorageLengthLabel(ExpansionJointSide.Right, DrawingPlane.ZX);
 
                 return this.RenderRotatedScene(builder.GetScene(), this.GetFrontViewType(projectPosition),
                     Vector3D.AxisZ, 90.0);
             }
 
-            builder.AddReinforcementDimensionsXY(ExpansionJointSide.Front);
-            builder.AddReinforcementDimensionsXY(ExpansionJointSide.Back);
-            builder.AddAnchorageLengthLabel(ExpansionJointSide.Front, DrawingPlane.XY);
-            builder.AddAnchorageLengthLabel(ExpansionJointSide.Back, DrawingPlane.XY);
+            builder.AddReinforcementDimensionsXY(ExpansionJointSide.Left);
+            builder.AddReinforcementDimensionsXY(ExpansionJointSide.Right);
+            builder.AddAnchorageLengthLabel(ExpansionJointSide.Left, DrawingPlane.XY);
+            builder.AddAnchorageLengthLabel(ExpansionJointSide.Right, DrawingPlane.XY);
 
             return this.RenderRotatedScene(builder.GetScene(), this.CreateIsometricViewType(projectPosition),
                 Vector3D.AxisZ, 90.0);
@@ -226,7 +241,7 @@ namespace TelvoZo.Fensanor.Visualization
             IElementResult elementResult, ElementPosition elementPosition, ExpansionJointSide jointSide,
             bool isSideView)
         {
-            var builder = this.GetDowelBuilder(projectPosition, jointSection, elementPosition, ReinforcementResultType.Flexural, true);
+            var builder = this.GetDowelBuilder(projectPosition, jointSection, elementPosition, ReinforcementResultType.Normal, true);
             builder.AddConcreteElementPart(jointSide, true);
             builder.AddDowelElement(jointSide);
             builder.AddReinforcement(jointSide);
@@ -261,29 +276,29 @@ namespace TelvoZo.Fensanor.Visualization
             bool isSideView)
         {
             var builder = this.GetDowelBuilder(projectPosition, jointSection, elementPosition, ReinforcementResultType.Shear, false);
-            builder.AddConcreteElementPart(ExpansionJointSide.Front, true);
-            builder.AddConcreteElementPart(ExpansionJointSide.Back, true);
-            builder.AddDowelElement(ExpansionJointSide.Front);
-            builder.AddDowelElement(ExpansionJointSide.Back);
-            builder.AddReinforcement(ExpansionJointSide.Front);
-            builder.AddReinforcement(ExpansionJointSide.Back);
-            builder.AddReinforcementLabels(ExpansionJointSide.Front);
-            builder.AddReinforcementLabels(ExpansionJointSide.Back);
+            builder.AddConcreteElementPart(ExpansionJointSide.Left, true);
+            builder.AddConcreteElementPart(ExpansionJointSide.Right, true);
+            builder.AddDowelElement(ExpansionJointSide.Left);
+            builder.AddDowelElement(ExpansionJointSide.Right);
+            builder.AddReinforcement(ExpansionJointSide.Left);
+            builder.AddReinforcement(ExpansionJointSide.Right);
+            builder.AddReinforcementLabels(ExpansionJointSide.Left);
+            builder.AddReinforcementLabels(ExpansionJointSide.Right);
 
             if (isSideView)
             {
-                builder.AddReinforcementDimensionsZX(ExpansionJointSide.Front);
-                builder.AddReinforcementDimensionsZX(ExpansionJointSide.Back);
-                builder.AddAnchorageLengthLabel(ExpansionJointSide.Front, DrawingPlane.ZX);
-                builder.AddAnchorageLengthLabel(ExpansionJointSide.Back, DrawingPlane.ZX);
+                builder.AddReinforcementDimensionsZX(ExpansionJointSide.Left);
+                builder.AddReinforcementDimensionsZX(ExpansionJointSide.Right);
+                builder.AddAnchorageLengthLabel(ExpansionJointSide.Left, DrawingPlane.ZX);
+                builder.AddAnchorageLengthLabel(ExpansionJointSide.Right, DrawingPlane.ZX);
 
                 return this.RenderScene(builder.GetScene(), this.GetFrontViewType(projectPosition));
             }
 
-            builder.AddReinforcementDimensionsXY(ExpansionJointSide.Front);
-            builder.AddReinforcementDimensionsXY(ExpansionJointSide.Back);
-            builder.AddAnchorageLengthLabel(ExpansionJointSide.Front, DrawingPlane.XY);
-            builder.AddAnchorageLengthLabel(ExpansionJointSide.Back, DrawingPlane.XY);
+            builder.AddReinforcementDimensionsXY(ExpansionJointSide.Left);
+            builder.AddReinforcementDimensionsXY(ExpansionJointSide.Right);
+            builder.AddAnchorageLengthLabel(ExpansionJointSide.Left, DrawingPlane.XY);
+            builder.AddAnchorageLengthLabel(ExpansionJointSide.Right, DrawingPlane.XY);
 
             return this.RenderRotatedScene(builder.GetScene(), this.CreateIsometricViewType(projectPosition),
                 Vector3D.AxisZ, 90.0);
@@ -334,8 +349,8 @@ namespace TelvoZo.Fensanor.Visualization
             ExpansionJointSection jointSection)
         {
             var builder = this.GetExpansionJointBuilder(projectPosition, jointSection, false);
-            builder.AddConcreteElementPart(ExpansionJointSide.Front, false);
-            builder.AddConcreteElementPart(ExpansionJointSide.Back, false);
+            builder.AddConcreteElementPart(ExpansionJointSide.Left, false);
+            builder.AddConcreteElementPart(ExpansionJointSide.Right, false);
             builder.AddExpansionJointDimensions();
 
             return this.RenderScene(builder.GetScene(), this.GetFrontViewType(projectPosition));
@@ -351,7 +366,7 @@ namespace TelvoZo.Fensanor.Visualization
             ExpansionJointSection jointSection)
         {
             var builder = this.GetExpansionJointBuilder(projectPosition, jointSection, false);
-            builder.AddConcreteElementPart(ExpansionJointSide.Front, false);
+            builder.AddConcreteElementPart(ExpansionJointSide.Left, false);
 
             builder.AddLoads();
 
@@ -413,6 +428,9 @@ namespace TelvoZo.Fensanor.Visualization
             {
                 var builder = new SlabToSlabDowelPositionSceneBuilder(slabToSlabPosition, jointSection, elementPosition, type, isPreview);
                 builder.IsOptimizedForPrint = true;
+                builder.ConvertDimensionToString = this.ConvertDimensionToString;
+                builder.ConvertForceToString = this.ConvertForceToString;
+                builder.Country = this.Country;
 
                 return builder;
             }
@@ -421,6 +439,9 @@ namespace TelvoZo.Fensanor.Visualization
             {
                 var builder = new WallToEndOfWallDowelPositionSceneBuilder(wallToEndOfWallPosition, jointSection, elementPosition, type, isPreview);
                 builder.IsOptimizedForPrint = true;
+                builder.ConvertDimensionToString = this.ConvertDimensionToString;
+                builder.ConvertForceToString = this.ConvertForceToString;
+                builder.Country = this.Country;
 
                 return builder;
             }
@@ -429,6 +450,9 @@ namespace TelvoZo.Fensanor.Visualization
             {
                 var builder = new WallToFaceOfWallDowelPositionSceneBuilder(wallToFaceOfWallPosition, jointSection, elementPosition, type, isPreview);
                 builder.IsOptimizedForPrint = true;
+                builder.ConvertDimensionToString = this.ConvertDimensionToString;
+                builder.ConvertForceToString = this.ConvertForceToString;
+                builder.Country = this.Country;
 
                 return builder;
             }
@@ -437,6 +461,9 @@ namespace TelvoZo.Fensanor.Visualization
             {
                 var builder = new SlabToGirderDowelPositionSceneBuilder(slabToGirderPosition, jointSection, elementPosition, type, isPreview);
                 builder.IsOptimizedForPrint = true;
+                builder.ConvertDimensionToString = this.ConvertDimensionToString;
+                builder.ConvertForceToString = this.ConvertForceToString;
+                builder.Country = this.Country;
 
                 return builder;
             }
@@ -445,6 +472,9 @@ namespace TelvoZo.Fensanor.Visualization
             {
                 var builder = new SlabToWallDowelPositionSceneBuilder(slabToWallPosition, jointSection, elementPosition, type, isPreview);
                 builder.IsOptimizedForPrint = true;
+                builder.ConvertDimensionToString = this.ConvertDimensionToString;
+                builder.ConvertForceToString = this.ConvertForceToString;
+                builder.Country = this.Country;
 
                 return builder;
             }
@@ -460,6 +490,9 @@ namespace TelvoZo.Fensanor.Visualization
             {
                 var builder = new SlabToSlabJointSectionSceneBuilder(slabToSlabPosition, jointSection, isPreview);
                 builder.IsOptimizedForPrint = true;
+                builder.ConvertDimensionToString = this.ConvertDimensionToString;
+                builder.ConvertForceToString = this.ConvertForceToString;
+                builder.Country = this.Country;
 
                 return builder;
             }
@@ -468,6 +501,9 @@ namespace TelvoZo.Fensanor.Visualization
             {
                 var builder = new WallToEndOfWallJointSectionSceneBuilder(wallToEndOfWallPosition, jointSection, isPreview);
                 builder.IsOptimizedForPrint = true;
+                builder.ConvertDimensionToString = this.ConvertDimensionToString;
+                builder.ConvertForceToString = this.ConvertForceToString;
+                builder.Country = this.Country;
 
                 return builder;
             }
@@ -476,6 +512,9 @@ namespace TelvoZo.Fensanor.Visualization
             {
                 var builder = new WallToFaceOfWallJointSectionSceneBuilder(wallToFaceOfWallPosition, jointSection, isPreview);
                 builder.IsOptimizedForPrint = true;
+                builder.ConvertDimensionToString = this.ConvertDimensionToString;
+                builder.ConvertForceToString = this.ConvertForceToString;
+                builder.Country = this.Country;
 
                 return builder;
             }
@@ -484,6 +523,9 @@ namespace TelvoZo.Fensanor.Visualization
             {
                 var builder = new SlabToGirderJointSectionSceneBuilder(slabToGirderPosition, jointSection, isPreview);
                 builder.IsOptimizedForPrint = true;
+                builder.ConvertDimensionToString = this.ConvertDimensionToString;
+                builder.ConvertForceToString = this.ConvertForceToString;
+                builder.Country = this.Country;
 
                 return builder;
             }
@@ -492,6 +534,9 @@ namespace TelvoZo.Fensanor.Visualization
             {
                 var builder = new SlabToWallJointSectionSceneBuilder(slabToWallPosition, jointSection, isPreview);
                 builder.IsOptimizedForPrint = true;
+                builder.ConvertDimensionToString = this.ConvertDimensionToString;
+                builder.ConvertForceToString = this.ConvertForceToString;
+                builder.Country = this.Country;
 
                 return builder;
             }
@@ -651,13 +696,13 @@ namespace TelvoZo.Fensanor.Visualization
         {
             switch (projectPosition.InstallationType)
             {
-                case InstallationType.RingSlabPanel:
-                case InstallationType.RingSlabColumn:
-                case InstallationType.Abutment:
+                case InstallationType.PlateToPlate:
+                case InstallationType.PlateToWall:
+                case InstallationType.PlateToGirder:
                     return viewType.Rear;
 
-                case InstallationType.EntryZoneColumn:
-                case InstallationType.EntryZonePanel:
+                case InstallationType.WallToEndOfWall:
+                case InstallationType.WallToFaceOfWall:
                     return viewType.Left;
 
                 default:
@@ -669,13 +714,13 @@ namespace TelvoZo.Fensanor.Visualization
         {
             switch (projectPosition.InstallationType)
             {
-                case InstallationType.RingSlabPanel:
-                case InstallationType.RingSlabColumn:
-                case InstallationType.Abutment:
+                case InstallationType.PlateToPlate:
+                case InstallationType.PlateToWall:
+                case InstallationType.PlateToGirder:
                     return viewType.Left;
 
-                case InstallationType.EntryZoneColumn:
-                case InstallationType.EntryZonePanel:
+                case InstallationType.WallToEndOfWall:
+                case InstallationType.WallToFaceOfWall:
                     return viewType.Rear;
 
                 default:
@@ -710,8 +755,8 @@ namespace TelvoZo.Fensanor.Visualization
 
         private bool IsRotationOnXAxis(ProjectPosition projectPosition)
         {
-            return projectPosition.InstallationType == InstallationType.EntryZonePanel ||
-                   projectPosition.InstallationType == InstallationType.EntryZoneColumn;
+            return projectPosition.InstallationType == InstallationType.WallToFaceOfWall ||
+                   projectPosition.InstallationType == InstallationType.WallToEndOfWall;
         }
 
         private static Bitmap ResizeBitmap(Bitmap image, double scale)

@@ -9,10 +9,8 @@ using TelvoZo.Fensanor.Entities;
 using torronia.Toolkit.Geometry;
 using System;
 using System.Linq;
-using Point1d = torronia.Toolkit.Geometry.Point1d;
 using Point2d = torronia.Toolkit.Geometry.Point2d;
 using Point3d = torronia.Toolkit.Geometry.Point3d;
-using Vector1d = torronia.Toolkit.Geometry.Vector1d;
 using Vector2d = torronia.Toolkit.Geometry.Vector2d;
 using Vector3d = torronia.Toolkit.Geometry.Vector3d;
 
@@ -34,6 +32,15 @@ namespace TelvoZo.Fensanor.Visualization
         private Country _country;
 
         #endregion Private Fields
+
+        #region Construction
+
+        protected OverviewSceneBuilder(ProjectPosition projectPosition)
+        {
+            _projectPosition = projectPosition;
+        }
+
+        #endregion Construction
 
         #region Public Properties
 
@@ -197,10 +204,10 @@ namespace TelvoZo.Fensanor.Visualization
                     (DowelSystemElement)elementResult.DowelSystemElement,
                     elemSideInstallType);
 
-                dowelBlockProvider.SetCountry(Country);
+                dowelBlockProvider.Country = Country;
 
-                dowelBlockProvider.SetMinConcreteThickness((jointSide == ExpansionJointSide.Left) ?
-                    expansionJointSection.MinConcreteThicknessLeft : expansionJointSection.MinConcreteThicknessRight);
+                dowelBlockProvider.BarSpacing = (jointSide == ExpansionJointSide.Left) ?
+                    expansionJointSection.MinConcreteThicknessLeft : expansionJointSection.MinConcreteThicknessRight;
 
                 var blockReferenceFactory = dowelBlockProvider.CreateBlockEntry(elementSide, true, false);
                 AddBlocks(blockReferenceFactory.GetBlocks());
@@ -236,12 +243,12 @@ namespace TelvoZo.Fensanor.Visualization
         /// </summary>
         public virtual void AddLoads()
         {
-            bool isVerticalOppositeLoad = (_projectPosition.DowelSystemType == DowelSystemType.OppositeLoadDowel);
+            bool isVerticalOppositeLoad = (_projectPosition.DowelSystemType == DowelSystemType.FensanorDnd);
 
             // Vertical offset of the individual loads for stacking
             var loadHeight = LoadArrowBaseLength + LoadArrowHeadLength;
 
-            if (_projectPosition.LoadType == LoadType.None)
+            if (_projectPosition.LoadType == LoadType.Characteristic)
             {
                 loadHeight = 2 * loadHeight + LoadArrowStackSpacing;
             }
@@ -385,7 +392,7 @@ namespace TelvoZo.Fensanor.Visualization
         /// </summary>
         public virtual void AddVerticalLoadDowelElementLoads()
         {
-            bool isVerticalOppositeLoad = (_projectPosition.DowelSystemType == DowelSystemType.OppositeLoadDowel);
+            bool isVerticalOppositeLoad = (_projectPosition.DowelSystemType == DowelSystemType.FensanorDnd);
 
             string labelString;
 
@@ -465,10 +472,10 @@ namespace TelvoZo.Fensanor.Visualization
                     (DowelSystemElement)elementResult.DowelSystemElement,
                     elemSideInstallType);
 
-                dowelBlockProvider.SetCountry(Country);
+                dowelBlockProvider.Country = Country;
 
-                dowelBlockProvider.SetMinConcreteThickness((jointSide == ExpansionJointSide.Left) ?
-                    expansionJointSection.MinConcreteThicknessLeft : expansionJointSection.MinConcreteThicknessRight);
+                dowelBlockProvider.BarSpacing = (jointSide == ExpansionJointSide.Left) ?
+                    expansionJointSection.MinConcreteThicknessLeft : expansionJointSection.MinConcreteThicknessRight;
 
                 var blockReferenceFactory = dowelBlockProvider.CreateBlockEntry(elementSide, false, false);
                 AddBlocks(blockReferenceFactory.GetBlocks());
@@ -553,8 +560,8 @@ namespace TelvoZo.Fensanor.Visualization
         /// <returns>True if it is a vertical joint, false otherwise</returns>
         protected virtual bool IsVerticalJoint()
         {
-            return _projectPosition.InstallationType == InstallationType.VerticalUpsideDown ||
-                _projectPosition.InstallationType == InstallationType.VerticalUpsideDownAnchored;
+            return _projectPosition.InstallationType == InstallationType.WallToEndOfWall ||
+                _projectPosition.InstallationType == InstallationType.WallToFaceOfWall;
         }
 
         /// <summary>
@@ -578,15 +585,15 @@ namespace TelvoZo.Fensanor.Visualization
             var type = GetConcreteElementType(jointSide);
             switch (type)
             {
-                case ConcreteElementType.Steel:
-                    return ElemSideInstallType.SteelOpening;
-                case ConcreteElementType.Concrete:
-                    return ElemSideInstallType.ConcreteOpening;
-                case ConcreteElementType.Neutral:
-                    return ElemSideInstallType.Neutral;
-                case ConcreteElementType.Undefined:
+                case ConcreteElementType.Slab:
+                    return ElemSideInstallType.Plate;
+                case ConcreteElementType.EndOfWall:
+                    return ElemSideInstallType.EndOfWall;
+                case ConcreteElementType.FaceOfWall:
+                    return ElemSideInstallType.FaceOfWall;
+                case ConcreteElementType.Girder:
                 default:
-                    return ElemSideInstallType.Undefined;
+                    return ElemSideInstallType.Girder;
             }
         }
 

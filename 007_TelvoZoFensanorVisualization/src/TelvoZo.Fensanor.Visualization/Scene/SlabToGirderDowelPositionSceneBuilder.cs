@@ -5,7 +5,6 @@ using devDept.Eyeshot;
 using devDept.Eyeshot.Entities;
 using devDept.Eyeshot.Labels;
 using devDept.Geometry;
-using torronia.Toolkit.Collections.Generic;
 
 namespace TelvoZo.Fensanor.Visualization
 {
@@ -16,6 +15,16 @@ namespace TelvoZo.Fensanor.Visualization
         private IElementResult _elementResult;
         private ElementPosition _elementPosition;
         private bool _isDownwards;
+
+        public SlabToGirderDowelPositionSceneBuilder(SlabToGirderPosition projectPosition, ExpansionJointSection expansionJointSection, ElementPosition elementPosition, ReinforcementResultType reinforcementResultType, bool isDownwards)
+            : base(projectPosition, expansionJointSection, elementPosition, reinforcementResultType, isDownwards)
+        {
+            _dowelPosition = projectPosition;
+            _jointSection = expansionJointSection;
+            _elementPosition = elementPosition;
+            _elementResult = GetSelectedElementResult(projectPosition, expansionJointSection);
+            _isDownwards = isDownwards;
+        }
 
         #region AddAnchorageLengthLabel
 
@@ -31,7 +40,7 @@ namespace TelvoZo.Fensanor.Visualization
 
             var point = new Point3D(rightPartLength / 2 + AnchorageArrowEdgeDistance, width, AnchorageArrowEdgeDistance);
 
-            if (reinforcementResultType == ReinforcementResultType.AnchorageLengthLeft)
+            if (reinforcementResultType == ReinforcementResultType.Shear)
                 point = new Point3D(rightPartLength / 2 + AnchorageArrowEdgeDistance, width, -GetConcreteElementHeight(jointSide) - AnchorageArrowEdgeDistance);
 
             var labels = CreateAnchorageLengthLabel(point, direction, GetConcreteElementDepth(jointSide) - 100, 0);

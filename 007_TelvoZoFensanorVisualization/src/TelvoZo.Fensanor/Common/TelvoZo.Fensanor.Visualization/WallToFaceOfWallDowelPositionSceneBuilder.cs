@@ -4,8 +4,8 @@ using System.Drawing;
 using System.Linq;
 using ElementShapes;
 using DowelLayoutIterators;
-using b7KYVy2TdsQZrD0oEK;
 using DowelBlocks;
+using ReinforcementBlocks;
 using BlockReferences;
 using devDept.Eyeshot.Entities;
 using TelvoZo.Fensanor.Calculation;
@@ -26,6 +26,19 @@ namespace TelvoZo.Fensanor.Visualization
         private ExpansionJointSection expansionJoint;
         private List<ElementPosition> elementPositions;
         private WallToFaceOfWallPosition WallToFaceOfWallPosition;
+
+        public WallToFaceOfWallDowelPositionSceneBuilder(WallToFaceOfWallPosition projectPosition, ExpansionJointSection expansionJointSection, ElementPosition elementPosition, ReinforcementResultType reinforcementResultType, bool isRightJointSide)
+            : base(projectPosition, expansionJointSection, elementPosition, reinforcementResultType, isRightJointSide)
+        {
+            WallToFaceOfWallPosition = projectPosition;
+            expansionJoint = expansionJointSection;
+            this.elementPosition = elementPosition;
+            elementResult = GetSelectedElementResult(projectPosition, expansionJointSection);
+            this.isRightJointSide = isRightJointSide;
+            elementPositions = elementResult == null
+                ? new List<ElementPosition>()
+                : elementResult.Positions.Where(p => p != elementPosition && p.IsHorizontalLoadDowel == elementPosition.IsHorizontalLoadDowel && Math.Abs(p.X - elementPosition.X) < 0.1).ToList();
+        }
 
         #endregion
 
@@ -51,8 +64,8 @@ namespace TelvoZo.Fensanor.Visualization
             else if (plane == DrawingPlane.XY)
             {
                 var reinf = elementResult
-                    .GetReinforcementResultRight(elementPosition, ReinforcementResultType.InteriorReinforcement)
-                    .ReinforcementDefinitions.Where(a => a.ReinforcementType == ReinforcementType.Stirrups)
+                    .GetReinforcementResultRight(elementPosition, ReinforcementResultType.Normal)
+                    .ReinforcementDefinitions.Where(a => a.ReinforcementType == ReinforcementType.Suspended)
                     .FirstOrDefault();
 
                 var spacing = reinf.Spacing_0 / 2 + reinf.Diameter;
@@ -84,7 +97,7 @@ namespace TelvoZo.Fensanor.Visualization
 
             var builder = new ReinforcementBlockBuilder(WallToFaceOfWallPosition, elementResult, expansionJoint.DowelConnection, 
                 jointSide == ExpansionJointSide.Left ? ElementSide.Left : ElementSide.Right, 
-                InstallationType.SingleDowel, reinforcementResultType, elementPosition.IsHorizontalLoadDowel);
+                WallToFaceOfWallPosition.InstallationType, reinforcementResultType, elementPosition.IsHorizontalLoadDowel);
             builder.SetIdentifier("Reinforcement" + Enum.GetName(typeof(ReinforcementResultType), reinforcementResultType) + Enum.GetName(typeof(ExpansionJointSide), jointSide));
 
             builder.SetMaxEdgeDistance(GetConcreteElementDepth(jointSide));
@@ -117,7 +130,7 @@ namespace TelvoZo.Fensanor.Visualization
             var dowelElementSceneBuilder = new DowelBlockProvider(elementResult.DowelSystemElement, installType)
             {
                 Country = Country,
-                ConcreteThickness = jointSide == ExpansionJointSide.Left ? expansionJoint.MinConcreteThicknessLeft : expansionJoint.MinConcreteThicknessRight
+                BarSpacing = jointSide == ExpansionJointSide.Left ? expansionJoint.MinConcreteThicknessLeft : expansionJoint.MinConcreteThicknessRight
             }.CreateBlockEntry(side, false, IsOptimizedForPrint);
 
             AddBlocks(dowelElementSceneBuilder.GetBlocks());
