@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using torronia.Controls.XtraReports.Base;
 using ReportingCore;
 using TelvoZo.Fensanor.Entities;
 using TelvoZo.Fensanor.Services;

@@ -10,7 +10,6 @@ namespace DowelProofReports
     using torronia.Toolkit.Geometry;
     using torronia.Toolkit.Localization;
     using TelvoZo.Fensanor.Entities;
-    using torronia.Controls.XtraReports;
 
     internal partial class DowelProofRowBuilder : ReportingCore.ProjectReportBase
     {

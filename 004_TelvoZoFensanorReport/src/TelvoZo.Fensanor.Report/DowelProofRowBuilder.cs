@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using DevExpress.Data;
 using DevExpress.XtraReports.UI;
 using TelvoZo.Fensanor.Entities;
 using TelvoZo.Fensanor.Services;

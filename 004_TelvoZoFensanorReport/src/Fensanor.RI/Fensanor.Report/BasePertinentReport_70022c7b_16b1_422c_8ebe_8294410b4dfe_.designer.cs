@@ -5,7 +5,6 @@ namespace DowelProofReports
     using torronia.Toolkit.Collections;
     using torronia.Toolkit.Geometry;
     using DevExpress.XtraPrinting;
-    using DevExpress.XtraPrinting.Drawing;
     using DevExpress.XtraReports.UI;
     using System.ComponentModel.Design;
 

@@ -9,7 +9,7 @@ namespace DowelProofReports
     using TelvoZo.Fensanor.Entities;
     using TelvoZo.Fensanor.Services;
 
-    internal class DowelProofRowBuilder : ReportingCore.ProjectReportBase
+    internal partial class DowelProofRowBuilder : ReportingCore.ProjectReportBase
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void BuildPointLoadTable(FensanorProject project, IEnumerable<ProjectPosition> positions)

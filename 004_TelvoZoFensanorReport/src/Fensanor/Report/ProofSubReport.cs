@@ -10,7 +10,6 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
 using torronia.Toolkit.Localization;
-using TelvoZo.Fensanor.Entities.Document;
 using TelvoZo.Fensanor.Entities;
 
 namespace TelvoZo.Fensanor.Report

@@ -11,7 +11,6 @@ using torronia.Toolkit.Localization;
 using DevExpress.Xpo;
 using System.Data;
 using System.Drawing.Printing;
-using TelvoZo.Fensanor.Calculation.Limits;
 
 namespace TelvoZo.Fensanor.Report
 {

@@ -5,7 +5,6 @@ using DevExpress.XtraReports.UI;
 using TelvoZo.Fensanor.Services;
 using torronia.Toolkit.Geometry;
 using torronia.Toolkit.Localization;
-using torronia.Controls.XtraReports;
 using ReportingCore;
 
 namespace DowelProofReports

@@ -2,7 +2,7 @@ using System.Data;
 using ReportingCore;
 namespace DowelProofReports
 {
-    internal class DowelProofRowBuilder : ProjectReportBase
+    internal partial class DowelProofRowBuilder : ProjectReportBase
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual DataTable CreateTable()

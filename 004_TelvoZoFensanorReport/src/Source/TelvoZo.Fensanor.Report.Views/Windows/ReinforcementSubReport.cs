@@ -6,13 +6,10 @@ using System.Drawing.Printing;
 using System.Resources;
 using System.Runtime.CompilerServices;
 
-using Bootstrap;
 using DevExpress.Utils;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
-using TelvoZo.Fensanor.Calculation.Concrete;
-using Metadata.Resolution;
 
 namespace TelvoZo.Fensanor.Report
 {

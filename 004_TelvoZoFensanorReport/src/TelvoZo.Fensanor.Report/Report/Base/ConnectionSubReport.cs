@@ -5,7 +5,6 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
 
 using torronia.Toolkit.Geometry;
-using torronia.Toolkit.Localization.DevexpressXtraReport;
 using DevExpress.XtraReports.Parameters;
 
 namespace TelvoZo.Fensanor.Report

@@ -5,7 +5,6 @@ namespace DowelProofReports
     using System.Data;
     using TelvoZo.Fensanor;
     using TelvoZo.Fensanor.Entities;
-    using Torronia.Controls.XtraReports;
     using ReportingCore;
 
     /// <summary>

@@ -8,7 +8,7 @@ using ReportingCore;
 
 namespace DowelProofReports
 {
-    internal class DowelProofRowBuilder : ProjectReportBase
+    internal partial class DowelProofRowBuilder : ProjectReportBase
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public string GetDesignStandard(string isoCountryCode)

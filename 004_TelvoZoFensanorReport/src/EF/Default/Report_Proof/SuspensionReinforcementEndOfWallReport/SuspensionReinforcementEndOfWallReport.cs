@@ -1,12 +1,7 @@
 using System;
 using System.Data;
-using torronia.Toolkit.Extensions;
 using DevExpress.XtraReports.UI;
-using TelvoZo.Fensanor.Visualization.Drawing;
 using TelvoZo.Fensanor.Entities;
-using TelvoZo.Fensanor.Entities.UnitSystem;
-using TelvoZo.Fensanor.Entities.FormattedValue;
-using TelvoZo.Fensanor.Entities.Report;
 using ReportingCore;
 
 

@@ -4,9 +4,7 @@ using System.Runtime.CompilerServices;
 
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrinting.BarCode;
 
-using torronia.Controls.XtraReports;
 using torronia.Toolkit.Collections;
 using torronia.Toolkit.Geometry;
 using torronia.Toolkit.Localization;

@@ -3,7 +3,6 @@ using System.Data;
 using System.Resources;
 using System.Runtime.CompilerServices;
 using TelvoZo.Fensanor.Entities;
-using TelvoZo.Fensanor.Services.Localization;
 using torronia.Toolkit.Localization;
 using ReportingCore;
 namespace DowelProofReports

@@ -15,7 +15,7 @@ namespace DowelProofReports
     using torronia.Toolkit.Geometry;
 
     /// <summary>Builds the report rows of the dowel connection proofs of a load combination.</summary>
-    internal class DowelProofRowBuilder : ReportingCore.ProjectReportBase
+    internal partial class DowelProofRowBuilder : ReportingCore.ProjectReportBase
     {
         #region Protected Methods
 

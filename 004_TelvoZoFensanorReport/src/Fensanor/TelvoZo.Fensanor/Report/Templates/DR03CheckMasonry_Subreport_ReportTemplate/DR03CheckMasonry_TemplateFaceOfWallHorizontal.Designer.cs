@@ -4,7 +4,7 @@ using ReportingCore;
 
 namespace DowelProofReports
 {
-    internal class DowelProofRowBuilder : ProjectReportBase
+    internal partial class DowelProofRowBuilder : ProjectReportBase
     {
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         protected virtual DataTable CreateSchema()
