@@ -135,7 +135,7 @@ namespace TelvoZo.Fensanor.Visualization
 
             var elementResultPosition = elementResult.Positions.First(p => p.IsHorizontalLoadDowel);
 
-            var reinforcementResult = jointSide == ExpansionJointSide.Left ? elementResult.GetReinforcementResultLeft(elementResultPosition, reinforcementResultType) : elementResult.GetReinforcementResultRight(elementResultPosition, reinforcementResultType);
+            var reinforcementResult = elementSide == ElementSide.Left ? elementResult.GetReinforcementResultLeft(elementResultPosition, reinforcementResultType) : elementResult.GetReinforcementResultRight(elementResultPosition, reinforcementResultType);
 
             if (reinforcementResult == null)
                 return;
@@ -330,7 +330,7 @@ namespace TelvoZo.Fensanor.Visualization
 
             var elementResultPosition = elementResult.Positions.First(p => !p.IsHorizontalLoadDowel);
 
-            var reinforcementResult = jointSide == ExpansionJointSide.Left ? elementResult.GetReinforcementResultLeft(elementResultPosition, reinforcementResultType) : elementResult.GetReinforcementResultRight(elementResultPosition, reinforcementResultType);
+            var reinforcementResult = elementSide == ElementSide.Left ? elementResult.GetReinforcementResultLeft(elementResultPosition, reinforcementResultType) : elementResult.GetReinforcementResultRight(elementResultPosition, reinforcementResultType);
 
             if (reinforcementResult == null)
                 return;

@@ -229,6 +229,7 @@ namespace TelvoZo.Fensanor.Calculation
                     horizontalReinforcement.Spacing_0 = double.NaN;
                     horizontalReinforcement.Spacing_1 = currentHeightSpacing - horizontalDiameter;
                     horizontalReinforcement.Spacing_2 = double.NaN;
+                    horizontalReinforcement.LongitudinalBarsDiameter = horizontalDiameter;
 
                     double verticalUtilization = Int32.MinValue;
                     double horizontalUtilization = Int32.MinValue;
@@ -601,10 +602,11 @@ namespace TelvoZo.Fensanor.Calculation
             suspensionStirrup.Height = wallThickness - 2*jointSection.DowelConnection.ConcreteCoverSide;
             suspensionStirrup.NumberOfBars = 4;
             suspensionStirrup.NumberOfLegs = 1;
-            suspensionStirrup.ReinforcementType = Entities.ReinforcementType.Suspended;
+            suspensionStirrup.ReinforcementType = Entities.ReinforcementType.SuspendedLocal;
             suspensionStirrup.Spacing_0 = GetSuspReinfCenterSpacing( dowelElement , additionalElement , suspensionDiameter ) - suspensionDiameter;
             suspensionStirrup.Spacing_1 = ComputeDowelShearForce( dowelElement , suspensionDiameter , wallThickness);
             suspensionStirrup.Spacing_2 = double.NaN;
+            suspensionStirrup.LongitudinalBarsDiameter = horizontalDiameter;
             suspensionStirrup.Length = Math.Max(2 * suspensionStirrup.Height, CalculateDowelForce( suspensionDiameter, Country.DefaultReinforcementMaterial.YieldStrength, position.MaterialSafetyFactorReinforcement, wallThickness, concreteClass.CharCylinderCompressiveStrength, concreteClass.MeanCylinderCompressiveStrength, position.MaterialSafetyFactorConcrete, utilizationRatio));
             if (designFaceOfWall == false || position.DesignWithConcreteProofs == false) 
             {

@@ -83,7 +83,7 @@ namespace TelvoZo.Fensanor.Visualization
 
             var dowelDefinition = m_ExpansionJointPlan.GetReinforcementResultRight(m_ElementPosition, ReinforcementResultType.Normal)
                 .ReinforcementDefinitions
-                .Where(a => a.ReinforcementType == ReinforcementType.Suspended)
+                .Where(a => a.ReinforcementType == ReinforcementType.SuspendedLocal)
                 .FirstOrDefault();
 
             if (dowelDefinition == null)

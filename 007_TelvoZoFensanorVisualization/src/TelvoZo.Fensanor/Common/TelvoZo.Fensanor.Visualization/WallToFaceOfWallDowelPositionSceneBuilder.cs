@@ -65,7 +65,7 @@ namespace TelvoZo.Fensanor.Visualization
             {
                 var reinf = elementResult
                     .GetReinforcementResultRight(elementPosition, ReinforcementResultType.Normal)
-                    .ReinforcementDefinitions.Where(a => a.ReinforcementType == ReinforcementType.Suspended)
+                    .ReinforcementDefinitions.Where(a => a.ReinforcementType == ReinforcementType.SuspendedLocal)
                     .FirstOrDefault();
 
                 var spacing = reinf.Spacing_0 / 2 + reinf.Diameter;
