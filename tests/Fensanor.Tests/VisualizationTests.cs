@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using devDept.Eyeshot;
 using devDept.Eyeshot.Entities;
+using TelvoZo.Fensanor.Calculation;
 using TelvoZo.Fensanor.Data;
 using TelvoZo.Fensanor.Entities;
 using TelvoZo.Fensanor.Visualization;
@@ -26,75 +27,63 @@ namespace Fensanor.Tests
 		public static IEnumerable<object[]> PositionTypes() =>
 			new[] { "SlabToSlab", "SlabToWall", "SlabToGirder", "WallToEndOfWall", "WallToFaceOfWall" }.Select(o => new object[] { o });
 
-		/// <summary>A position with one 3 m joint section (parts 250 mm thick, joint 20 mm) and a line load and a horizontal load.</summary>
+		private static readonly Country Germany = Repository.GetAllCountries().Single(o => o.IsoCountryCode == "DE");
+
+		/// <summary>A position with one 3 m joint section (parts 300 mm thick, joint 20 mm) under a line load and a horizontal load.</summary>
 		private static ProjectPosition Position(string type)
 		{
 			ProjectPosition position;
 			switch (type)
 			{
 				case "SlabToSlab": position = new SlabToSlabPosition(); break;
-				case "SlabToWall": position = new SlabToWallPosition { WallHeight = 3000, WallThickness = 300, JointPosition = 2500 }; break;
+				case "SlabToWall": position = new SlabToWallPosition { WallHeight = 3000, WallThickness = 350, JointPosition = 1500 }; break;
 				case "SlabToGirder": position = new SlabToGirderPosition { GirderWidth = 400 }; break;
 				case "WallToEndOfWall": position = new WallToEndOfWallPosition(); break;
-				default: position = new WallToFaceOfWallPosition { WallLength = 3000, WallThickness = 300, JointPosition = 1500 }; break;
+				default: position = new WallToFaceOfWallPosition { WallLength = 3000, WallThickness = 350, JointPosition = 1500 }; break;
 			}
+			position.ConcreteClassElementLeft = position.ConcreteClassElementRight = Germany.GetAvailableConcreteClasses().Skip(2).First();
+			position.DesignWithConcreteProofs = true;
 			position.LoadType = LoadType.Design;
+			position.MaterialSafetyFactorConcrete = Germany.DefaultMaterialSafetyFactorConcrete;
+			position.MaterialSafetyFactorReinforcement = Germany.DefaultMaterialSafetyFactorReinforcement;
+			position.MaterialSafetyFactorSteel = Germany.DefaultMaterialSafetyFactorSteel;
 			foreach (var x in new[] { 0d, 3000d })
-				position.ExpansionJoint.AddPathNode(new ExpansionJointPathNode { Position = new Point2d(x, 0), ThicknessConcreteElementLeft = 250, ThicknessConcreteElementRight = 250 });
+				position.ExpansionJoint.AddPathNode(new ExpansionJointPathNode { Position = new Point2d(x, 0), ThicknessConcreteElementLeft = 300, ThicknessConcreteElementRight = 300 });
 			var section = position.ExpansionJoint.Sections[0];
-			section.DowelConnection = new DowelConnection { ExpansionJointSection = section, ConcreteCoverTop = 30, ConcreteCoverBottom = 30, ConcreteCoverSide = 30 };
-			section.DowelConnection.AddLoad(new UniformLineLoad { DesignLoad = 40000, StartPosition = 0, EndPosition = 3000 });
+			section.Width = 20;
+			section.DowelConnection = new DowelConnection { ExpansionJointSection = section, ConcreteCoverTop = 25, ConcreteCoverBottom = 25, ConcreteCoverSide = 30, ConstantDowelElementSpacingType = ConstantDowelElementSpacingType.SlabThicknessDependent, DowelElementRows = 1, MovementType = MovementType.Longitudinal };
+			section.DowelConnection.AddLoad(new UniformLineLoad { DesignLoad = 10, StartPosition = 0, EndPosition = 3000 });
 			section.DowelConnection.AddLoad(new HorizontalLoad { DesignLoad = 10000 });
+			if (position is SlabToWallPosition slabToWall)
+				foreach (var x in new[] { 0d, 3000d })
+					slabToWall.AddSupport(new Support { Position = x });
+			if (position is WallToFaceOfWallPosition wallToFace)
+				foreach (var x in new[] { 0d, wallToFace.WallLength })
+					wallToFace.AddSupport(new Support { Position = x });
 			return position;
 		}
 
-		/// <summary>
-		/// The design result as CalculationService.Calculate fills it (to be replaced by that call once 001 builds): per joint section a
-		/// connection result whose selected element result holds the dowel positions, their loads and each side's reinforcement results.
-		/// </summary>
-		private static ProjectPosition Calculated(ProjectPosition position)
+		/// <summary>The position designed as the program designs it: CalculationService on the catalogue, its result set on the position.</summary>
+		private static ProjectPosition Designed(string type)
 		{
-			var design = new DesignResult();
-			foreach (var section in position.ExpansionJoint.Sections)
-			{
-				var elementResult = new FensanorElementResult { Element = Repository.GetFensanorElement(1), State = ElementResultState.Ok };
-				var loads = new EnLoadCombinationResult();
-				foreach (var x in new[] { 500d, 1500d, 2500d })
-					elementResult.AddPosition(new ElementPosition(x, 125, false));
-				elementResult.AddPosition(new ElementPosition(1000, 125, true));
-				foreach (var elementPosition in elementResult.Positions)
-				{
-					loads.AddElementPositionResult(elementPosition, new ElementPositionResult { VerticalLoad = 20000, HorizontalLoad = elementPosition.IsHorizontalLoadDowel ? 10000 : 0 });
-					foreach (var kind in new[] { ReinforcementResultType.Normal, ReinforcementResultType.Shear })
-					{
-						elementResult.AddReinforcementResultLeft(elementPosition, Reinforcement(kind, section));
-						elementResult.AddReinforcementResultRight(elementPosition, Reinforcement(kind, section));
-					}
-				}
-				elementResult.AddLoadCombinationResult(loads);
-				var connectionResult = new DowelConnectionResult { DowelConnection = section.DowelConnection, SelectedReinforcementResultType = ReinforcementResultType.Normal };
-				connectionResult.AddElementResult(elementResult);
-				connectionResult.SelectBestSolution();
-				design.AddDowelConnectionResult(connectionResult);
-			}
-			position.DesignResult = design;
+			var position = Position(type);
+			var service = new CalculationService(Repository) { Country = Germany, MaxAllowedUtilization = 100, ReductionFactorConcreteMaterial = Germany.ReductionFactorConcreteMaterial };
+			position.DesignResult = service.Calculate(position);
+			Assert.Equal(ElementResultState.Ok, ElementResult(position).State);
 			return position;
-		}
-
-		private static ReinforcementResult Reinforcement(ReinforcementResultType kind, ExpansionJointSection section)
-		{
-			var result = new ReinforcementResult { ReinforcementResultType = kind };
-			result.AddReinforcementDefinition(new ReinforcementDefinition { ReinforcementType = ReinforcementType.Suspended, Diameter = 10, Height = 190, Length = 400, NumberOfBars = 2, NumberOfLegs = 1, Spacing_0 = 100, Spacing_1 = double.NaN, Spacing_2 = double.NaN });
-			result.AddReinforcementDefinition(new ReinforcementDefinition { ReinforcementType = ReinforcementType.Longitudinal, Diameter = 8, Length = section.Length - 60, NumberOfBars = 4, NumberOfLegs = 1, Spacing_0 = double.NaN, Spacing_1 = 150, Spacing_2 = double.NaN });
-			if (kind == ReinforcementResultType.Shear)
-			{
-				result.AddReinforcementDefinition(new ReinforcementDefinition { ReinforcementType = ReinforcementType.Shear, Diameter = 8, Height = 190, Length = 300, NumberOfBars = 2, NumberOfLegs = 2, Spacing_0 = 100, Spacing_1 = 50, Spacing_2 = 50, Spacing_L = 50, Spacing_T = 100 });
-				result.AddReinforcementDefinition(new ReinforcementDefinition { ReinforcementType = ReinforcementType.SuspendedShearReinforcement, Diameter = 10, Height = 190, Length = 400, NumberOfBars = 2, NumberOfLegs = 1, Spacing_0 = 100, Spacing_1 = 50, Spacing_2 = 50 });
-			}
-			return result;
 		}
 
 		private static IElementResult ElementResult(ProjectPosition position) => position.DesignResult.DowelConnectionResults.Single().SelectedElementResult;
+
+		private static ReinforcementResult Left(ProjectPosition position, ElementPosition dowel, ReinforcementResultType kind) => ElementResult(position).GetReinforcementResultLeft(dowel, kind);
+
+		private static ReinforcementResult Right(ProjectPosition position, ElementPosition dowel, ReinforcementResultType kind) => ElementResult(position).GetReinforcementResultRight(dowel, kind);
+
+		/// <summary>The names of the bar blocks a scene holds for the reinforcement results: "BAR-" type and the builder's suffix for the side.</summary>
+		private static IEnumerable<string> Bars(params (ReinforcementResult Result, string Suffix)[] sides) =>
+			sides.Where(o => o.Result != null).SelectMany(o => o.Result.ReinforcementDefinitions.Select(d => $"BAR-{d.ReinforcementType}-{o.Suffix}")).Distinct().OrderBy(o => o);
+
+		private static IEnumerable<string> BarBlocks(Scene scene) => scene.GetBlocks().Where(o => o.Name.StartsWith("BAR-")).Select(o => o.Name).OrderBy(o => o);
 
 		private static bool IsWall(ProjectPosition position) => position is WallToEndOfWallPosition || position is WallToFaceOfWallPosition;
 
@@ -103,13 +92,13 @@ namespace Fensanor.Tests
 
 		private static List<string> Dimensions(Scene scene) => scene.GetEntities().OfType<LinearDim>().Select(o => o.TextOverride).ToList();
 
-		/// <summary>The box around the scene's entities, block references with their blocks, as the bitmap exporter takes it.</summary>
-		private static (Point3D Min, Point3D Max) Box(Scene scene)
+		/// <summary>The box around an entity of the scene (a block reference with its block), as the bitmap exporter takes it.</summary>
+		private static (Point3D Min, Point3D Max) Box(Scene scene, Entity entity)
 		{
 			var model = new Model();
 			foreach (var block in scene.GetBlocks())
 				model.Blocks.AddOrReplace(block);
-			model.Entities.AddRange(scene.GetEntities());
+			model.Entities.Add(entity);
 			model.Entities.UpdateBoundingBox();
 			return (model.Entities.BoxMin, model.Entities.BoxMax);
 		}
@@ -118,12 +107,13 @@ namespace Fensanor.Tests
 		[MemberData(nameof(PositionTypes))]
 		public void OverviewScenesHoldThePartsLoadsAndDowelsOfThePosition(string type)
 		{
-			var position = Calculated(Position(type));
+			var position = Designed(type);
+			var section = position.ExpansionJoint.Sections[0];
 			var director = new OverviewSceneDirector(position) { ConvertDimensionToString = Mm, ConvertForceToString = Kn, ShowDowelElementLoads = true };
 
 			var scene = director.ConstructProjectPositionScene();
 			Assert.Equal(2, scene.GetEntities().OfType<Joint>().Count());                       // the path nodes
-			Assert.Equal(2, References(scene, "Load").Count);                                     // line load and horizontal load
+			Assert.Equal(section.DowelConnection.Loads.Count, References(scene, "Load").Count);  // line load and horizontal load
 			Assert.Equal(2, scene.GetLabels().Count);                                             // parts "1" and "2"
 			Assert.True(scene.GetMaterials().Contains("LeftConcrete") && scene.GetMaterials().Contains("RightConcrete"));
 
@@ -138,19 +128,22 @@ namespace Fensanor.Tests
 			}
 
 			// the parts run along the joint section: along X, or up Z for walls
-			var (min, max) = Box(result);
-			Assert.Equal(3000, IsWall(position) ? max.Z - min.Z : max.X - min.X, 6);
+			Assert.Contains(result.GetEntities().OfType<Mesh>(), o =>
+			{
+				var (min, max) = Box(result, o);
+				return Math.Abs((IsWall(position) ? max.Z - min.Z : max.X - min.X) - section.Length) < 1e-6;
+			});
 		}
 
 		[Theory]
 		[MemberData(nameof(PositionTypes))]
 		public void JointSectionScenesHoldTheSectionDimensionsDowelsAndReinforcement(string type)
 		{
-			var position = Calculated(Position(type));
+			var position = Designed(type);
 			var section = position.ExpansionJoint.Sections[0];
 			var director = new JointSectionSceneDirector(position) { ConvertDimensionToString = Mm, ConvertForceToString = Kn };
 
-			Assert.Equal(new[] { "3000 mm", "250 mm", "250 mm" }, Dimensions(director.ConstructLeftFrontViewScene(section)));
+			Assert.Equal(new[] { Mm(section.Length), Mm(section.MinConcreteThicknessLeft), Mm(section.MinConcreteThicknessRight) }, Dimensions(director.ConstructLeftFrontViewScene(section)));
 
 			// the spacings of the dowels along the joint, from edge to edge, and the dowels of the left part
 			var positions = ElementResult(position).Positions.ToList();
@@ -159,37 +152,42 @@ namespace Fensanor.Tests
 			Assert.Equal(along.Skip(1).Select((x, i) => Mm(x - along[i])), Dimensions(spacings).Take(along.Count - 1));
 			Assert.Equal(positions.Count(o => !IsWall(position) || !o.IsHorizontalLoadDowel), References(spacings, "STANDIN").Count);
 
-			// the vertical-load dowels of both parts with their reinforcement, bars made from the reinforcement definitions
+			// the vertical-load dowels of both parts with their reinforcement: the joint's left side shows the right part's results,
+			// a bar block for each reinforcement definition, built from it
+			var dowel = positions.First(o => !o.IsHorizontalLoadDowel);
 			var vertical = director.ConstructVerticalLoadDowelsScene(section);
 			Assert.Equal(2 * positions.Count(o => !o.IsHorizontalLoadDowel), References(vertical, "STANDIN").Count);
 			Assert.Equal(2, References(vertical, "SECTION-Reinforcement-V-Normal").Count);
-			Assert.Contains(vertical.GetBlocks(), o => o.Name.StartsWith("BAR-Suspended") && o.Entities.OfType<Brep>().Any());
+			Assert.Equal(Bars((Right(position, dowel, ReinforcementResultType.Normal), "Reinforcement-V-Normal-Left"), (Left(position, dowel, ReinforcementResultType.Normal), "Reinforcement-V-Normal-Right")), BarBlocks(vertical));
+			Assert.All(vertical.GetBlocks().Where(o => o.Name.StartsWith("BAR-")), o => Assert.NotEmpty(o.Entities));
 
 			var shear = director.ConstructVerticalLoadDowelsWithShearReinforcementScene(section);
 			Assert.Equal(2, References(shear, "SECTION-Reinforcement-V-Shear").Count);
-			Assert.Contains(shear.GetBlocks(), o => o.Name.StartsWith("BAR-Shear") && o.Entities.Count > 1);
+			Assert.Equal(Bars((Right(position, dowel, ReinforcementResultType.Shear), "Reinforcement-V-Shear-Left"), (Left(position, dowel, ReinforcementResultType.Shear), "Reinforcement-V-Shear-Right")), BarBlocks(shear));
+			Assert.All(shear.GetBlocks().Where(o => o.Name.StartsWith("BAR-")), o => Assert.NotEmpty(o.Entities));
 		}
 
 		[Theory]
 		[MemberData(nameof(PositionTypes))]
 		public void DowelPositionScenesHoldTheDowelItsReinforcementLabelsAndDimensions(string type)
 		{
-			var position = Calculated(Position(type));
+			var position = Designed(type);
 			var section = position.ExpansionJoint.Sections[0];
-			var dowel = ElementResult(position).Positions.First();
 			var director = new DowelPositionSceneDirector(position) { ConvertDimensionToString = Mm, ConvertForceToString = Kn };
 
-			var scene = director.ConstructDowelReinforcementScene(section, dowel);
-			Assert.Equal(2, References(scene, $"ELEMENT ({dowel.X:F0} {dowel.Y:F0})ReinforcementNormal").Count);   // reinforcement of both parts at the dowel
-			Assert.True(References(scene, "STANDIN").Count >= 2);                                                     // the dowel in both parts
-			var definitions = ElementResult(position).GetReinforcementResultLeft(dowel, ReinforcementResultType.Normal).ReinforcementDefinitions.Count()
-				+ ElementResult(position).GetReinforcementResultRight(dowel, ReinforcementResultType.Normal).ReinforcementDefinitions.Count();
-			Assert.InRange(scene.GetLabels().Count, definitions, definitions + 2);                                   // a label per definition (and the parts')
-			Assert.NotEmpty(scene.GetEntities().OfType<LinearDim>());
-
-			var shear = director.ConstructDowelShearReinforcementScene(section, dowel);
-			Assert.Equal(2, References(shear, "ReinforcementShear").Count);
-			Assert.Contains(shear.GetBlocks(), o => o.Name == "BAR-Shear-ReinforcementShearLeft");
+			// a dowel of each kind with the reinforcement of both parts at it, normal and shear (where the parts have shear results)
+			foreach (var dowel in ElementResult(position).Positions.GroupBy(o => o.IsHorizontalLoadDowel).Select(o => o.First()))
+				foreach (var kind in new[] { ReinforcementResultType.Normal, ReinforcementResultType.Shear })
+				{
+					var scene = kind == ReinforcementResultType.Normal ? director.ConstructDowelReinforcementScene(section, dowel) : director.ConstructDowelShearReinforcementScene(section, dowel);
+					var results = new[] { Left(position, dowel, kind), Right(position, dowel, kind) }.Where(o => o != null).ToList();
+					Assert.Equal(results.Count, References(scene, $"ELEMENT ({dowel.X:F0} {dowel.Y:F0})Reinforcement{kind}").Count);
+					Assert.Equal(Bars((Left(position, dowel, kind), $"Reinforcement{kind}Left"), (Right(position, dowel, kind), $"Reinforcement{kind}Right")), BarBlocks(scene));
+					Assert.True(References(scene, "STANDIN").Count >= 2);                                                 // the dowel in both parts
+					var definitions = results.Sum(o => o.ReinforcementDefinitions.Count());
+					Assert.InRange(scene.GetLabels().Count, definitions, definitions + 2);                               // a label per definition (and the parts')
+					Assert.Equal(results.Count > 0, scene.GetEntities().OfType<LinearDim>().Any());                      // its dimensions
+				}
 		}
 
 		[Fact]
@@ -231,20 +229,25 @@ namespace Fensanor.Tests
 		[Fact]
 		public void DxfExportsWriteTheScenesOfACalculatedPosition()
 		{
-			var position = Calculated(Position("SlabToSlab"));
+			var position = Designed("SlabToSlab");
 			var section = position.ExpansionJoint.Sections[0];
-			var dowel = ElementResult(position).Positions.First();
+			var positions = ElementResult(position).Positions.ToList();
+			var vertical = positions.Where(o => !o.IsHorizontalLoadDowel).ToList();
+			var dowel = vertical.First();
+			var horizontal = positions.First(o => o.IsHorizontalLoadDowel);
+			string Bar(ReinforcementResult result, string suffix) => $"BAR-{result.ReinforcementDefinitions.First().ReinforcementType}-{suffix}";
 			var exporter = new DxfExporter { ConvertDimensionToString = Mm, ConvertForceToString = Kn };
 			var folder = Path.Combine(Path.GetTempPath(), "fensanor-dxf-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
+			// the dowels of both parts (and the reinforcement block of each part), a bar block of a definition drawn in each
 			var exports = new (string File, Action<string> Export, int Inserts, string Bars)[]
 			{
-				("positions.dxf", f => exporter.ExportDowelElementPositionsScene(position, f), 8, null),
-				("reinforcement.dxf", f => exporter.ExportDowelReinforcementScene(position, section, dowel, f), 4, "BAR-Suspended-ReinforcementNormalLeft"),
-				("shear.dxf", f => exporter.ExportDowelShearReinforcementScene(position, section, dowel, f), 4, "BAR-Shear-ReinforcementShearLeft"),
-				("horizontal.dxf", f => exporter.ExportHorizontalLoadDowelsScene(position, section, f), 4, "BAR-Suspended-Reinforcement-H-Normal-Left"),
-				("vertical.dxf", f => exporter.ExportVerticalLoadDowelsScene(position, section, f), 8, "BAR-Longitudinal-Reinforcement-V-Normal-Left"),
-				("vertical-shear.dxf", f => exporter.ExportVerticalLoadDowelsWithShearReinforcementScene(position, section, f), 8, "BAR-Shear-Reinforcement-V-Shear-Right"),
+				("positions.dxf", f => exporter.ExportDowelElementPositionsScene(position, f), 2 * positions.Count, null),
+				("reinforcement.dxf", f => exporter.ExportDowelReinforcementScene(position, section, dowel, f), 4, Bar(Left(position, dowel, ReinforcementResultType.Normal), "ReinforcementNormalLeft")),
+				("shear.dxf", f => exporter.ExportDowelShearReinforcementScene(position, section, dowel, f), 4, Bar(Left(position, dowel, ReinforcementResultType.Shear), "ReinforcementShearLeft")),
+				("horizontal.dxf", f => exporter.ExportHorizontalLoadDowelsScene(position, section, f), 2 * (positions.Count - vertical.Count) + 2, Bar(Right(position, horizontal, ReinforcementResultType.Normal), "Reinforcement-H-Normal-Left")),
+				("vertical.dxf", f => exporter.ExportVerticalLoadDowelsScene(position, section, f), 2 * vertical.Count + 2, Bar(Right(position, dowel, ReinforcementResultType.Normal), "Reinforcement-V-Normal-Left")),
+				("vertical-shear.dxf", f => exporter.ExportVerticalLoadDowelsWithShearReinforcementScene(position, section, f), 2 * vertical.Count + 2, Bar(Left(position, dowel, ReinforcementResultType.Shear), "Reinforcement-V-Shear-Right")),
 			};
 			try
 			{
@@ -266,9 +269,8 @@ namespace Fensanor.Tests
 				// the vertical-load dowels of both sides at their places along the joint, at their depth, on either face of the joint
 				var dowels = ReadDxf(Path.Combine(folder, "positions.dxf")).Where(o => o.Owner == "ENTITIES" && o.Type == "INSERT" && !o.Values.ContainsKey(210))
 					.Select(o => (X: double.Parse(o.Values[10], System.Globalization.CultureInfo.InvariantCulture), Y: double.Parse(o.Values[20], System.Globalization.CultureInfo.InvariantCulture), Z: double.Parse(o.Values[30], System.Globalization.CultureInfo.InvariantCulture))).ToList();
-				Assert.Equal(new[] { 500d, 500, 1500, 1500, 2500, 2500 }, dowels.Select(o => o.X).OrderBy(o => o));
-				Assert.All(dowels, o => Assert.Equal(-125, o.Z));
-				Assert.Equal(3, dowels.Count(o => o.Y > 9.99 && o.Y < 10));
+				Assert.Equal(vertical.SelectMany(o => new[] { (o.X, -o.Y), (o.X, -o.Y) }).OrderBy(o => o), dowels.Select(o => (o.X, o.Z)).OrderBy(o => o));
+				Assert.Equal(vertical.Count, dowels.Count(o => o.Y > 9.99 && o.Y < 10));
 			}
 			finally
 			{
@@ -279,12 +281,12 @@ namespace Fensanor.Tests
 		[Fact]
 		public void BitmapExportsBuildTheirScenesUpToTheWpfViewport()
 		{
-			var position = Calculated(Position("SlabToSlab"));
+			var position = Designed("SlabToSlab");
 			var section = position.ExpansionJoint.Sections[0];
 			var dowel = ElementResult(position).Positions.First();
 			var exporter = new BitmapExporter { ConvertDimensionToString = Mm, ConvertForceToString = Kn, IsOptimizedForPrint = true, UseOrthographicProjection = true };
 
-			Assert.Equal(new[] { "3000 mm", "250 mm", "250 mm" }, Dimensions(exporter.GetConcreteDimensionsScene(position, section, ExpansionJointSide.Left)));
+			Assert.Equal(new[] { Mm(section.Length), Mm(section.MinConcreteThicknessLeft), Mm(section.MinConcreteThicknessRight) }, Dimensions(exporter.GetConcreteDimensionsScene(position, section, ExpansionJointSide.Left)));
 
 			// every export builds its scene, then renders it on the shared Eyeshot viewport, which needs WPF: on Mono it stops there
 			var exports = new Func<byte[]>[]
