@@ -18,37 +18,37 @@ namespace DowelProofReports
             switch (type)
             {
                 case ReinforcementType.Casing:
-                    return LocalizeText(GetLocalizationSource(), "Report.ReinfSubReport.Shear").ToString();
+                    return LocalizeText(Localizer, "Report.ReinfSubReport.Shear").ToString();
                 case ReinforcementType.StrengthenSuspendedPosition4:
-                    return LocalizeText(GetLocalizationSource(), "Report.ReinfSubReport.SuspendedPos4").ToString();
+                    return LocalizeText(Localizer, "Report.ReinfSubReport.SuspendedPos4").ToString();
                 case ReinforcementType.Suspended:
-                    return LocalizeText(GetLocalizationSource(), "Report.ReinfSubReport.SuspendedGirder").ToString();
+                    return LocalizeText(Localizer, "Report.ReinfSubReport.SuspendedGirder").ToString();
                 case ReinforcementType.ElementContraction:
-                    return LocalizeText(GetLocalizationSource(), "Report.ReinfSubReport.Cap").ToString();
+                    return LocalizeText(Localizer, "Report.ReinfSubReport.Cap").ToString();
                 case ReinforcementType.Loop:
-                    return LocalizeText(GetLocalizationSource(), "Report.ReinfSubReport.Loop").ToString();
+                    return LocalizeText(Localizer, "Report.ReinfSubReport.Loop").ToString();
                 case ReinforcementType.RowOfStirrups:
-                    return LocalizeText(GetLocalizationSource(), "Report.ReinfSubReport.Suspended").ToString();
+                    return LocalizeText(Localizer, "Report.ReinfSubReport.Suspended").ToString();
                 case ReinforcementType.StrengthenSuspendedPosition1:
-                    return LocalizeText(GetLocalizationSource(), "Report.ReinfSubReport.SuspendedPos1").ToString();
+                    return LocalizeText(Localizer, "Report.ReinfSubReport.SuspendedPos1").ToString();
                 case ReinforcementType.StrengthenSuspendedPosition3:
-                    return LocalizeText(GetLocalizationSource(), "Report.ReinfSubReport.SuspendedPos3").ToString();
+                    return LocalizeText(Localizer, "Report.ReinfSubReport.SuspendedPos3").ToString();
                 case ReinforcementType.HorizontalApprovalSlabToWall:
-                    return LocalizeText(GetLocalizationSource(), "Report.ReinfSubReport.HorizontalApprovalSlabToWall").ToString();
+                    return LocalizeText(Localizer, "Report.ReinfSubReport.HorizontalApprovalSlabToWall").ToString();
                 case ReinforcementType.Vertical:
-                    return LocalizeText(GetLocalizationSource(), "Report.ReinfSubReport.Vertical").ToString();
+                    return LocalizeText(Localizer, "Report.ReinfSubReport.Vertical").ToString();
                 case ReinforcementType.SuspendedLocal:
-                    return LocalizeText(GetLocalizationSource(), "Report.ReinfSubReport.SuspendedLocal").ToString();
+                    return LocalizeText(Localizer, "Report.ReinfSubReport.SuspendedLocal").ToString();
                 case ReinforcementType.StrengthenSuspendedShear:
-                    return LocalizeText(GetLocalizationSource(), "Report.ReinfSubReport.SuspendedShear").ToString();
+                    return LocalizeText(Localizer, "Report.ReinfSubReport.SuspendedShear").ToString();
                 case ReinforcementType.Longitudinal:
-                    return LocalizeText(GetLocalizationSource(), "Report.ReinfSubReport.Longitudinal").ToString();
+                    return LocalizeText(Localizer, "Report.ReinfSubReport.Longitudinal").ToString();
                 case ReinforcementType.Horizontal:
-                    return LocalizeText(GetLocalizationSource(), "Report.ReinfSubReport.Horizontal").ToString();
+                    return LocalizeText(Localizer, "Report.ReinfSubReport.Horizontal").ToString();
                 case ReinforcementType.HorizontalApprovalWallToWall:
-                    return LocalizeText(GetLocalizationSource(), "Report.ReinfSubReport.HorizontalApprovalWallToWall").ToString();
+                    return LocalizeText(Localizer, "Report.ReinfSubReport.HorizontalApprovalWallToWall").ToString();
                 case ReinforcementType.StrengthenSuspendedPosition2:
-                    return LocalizeText(GetLocalizationSource(), "Report.ReinfSubReport.SuspendedPos2").ToString();
+                    return LocalizeText(Localizer, "Report.ReinfSubReport.SuspendedPos2").ToString();
                 default:
                     return null;
             }
@@ -119,33 +119,33 @@ namespace DowelProofReports
                             if (elementResult.DowelSpacingsRight != null)
                             {
                                 DowelSpacingResult rightSpacing = elementResult.DowelSpacingsRight;
-                                row["EdgeDistanceRight"] = double.IsNaN(rightSpacing.EdgeDistance) || rightSpacing.EdgeDistance == 0d ? "-" : GetMeasureConverter().ConvertShortLength(rightSpacing.EdgeDistance);
-                                row["ElementWidthRight"] = double.IsNaN(rightSpacing.ElementWidth) || rightSpacing.ElementWidth == 0d ? "-" : GetMeasureConverter().ConvertShortLength(rightSpacing.ElementWidth);
-                                row["ElementHeightRight"] = double.IsNaN(rightSpacing.ElementHeight) || rightSpacing.ElementHeight == 0d ? "-" : GetMeasureConverter().ConvertShortLength(rightSpacing.ElementHeight);
-                                row["SideEdgeDistanceRight"] = double.IsNaN(rightSpacing.SideEdgeDistance) || rightSpacing.SideEdgeDistance == 0d ? "-" : GetMeasureConverter().ConvertShortLength(rightSpacing.SideEdgeDistance);
-                                row["SpacingRight"] = double.IsNaN(rightSpacing.Spacing) || rightSpacing.Spacing == 0d ? "-" : GetMeasureConverter().ConvertShortLength(rightSpacing.Spacing);
-                                row["MinEdgeDistanceRight"] = double.IsNaN(rightSpacing.MinEdgeDistance) || rightSpacing.MinEdgeDistance == 0d ? "-" : GetMeasureConverter().ConvertShortLength(rightSpacing.MinEdgeDistance);
-                                row["MinElementWidthRight"] = double.IsNaN(rightSpacing.MinElementWidth) || rightSpacing.MinElementWidth == 0d ? "-" : GetMeasureConverter().ConvertShortLength(rightSpacing.MinElementWidth);
-                                row["MinElementHeightRight"] = double.IsNaN(rightSpacing.MinElementHeight) || rightSpacing.MinElementHeight == 0d ? "-" : GetMeasureConverter().ConvertShortLength(rightSpacing.MinElementHeight);
-                                row["MinSideEdgeDistanceRight"] = double.IsNaN(rightSpacing.MinSideEdgeDistance) || rightSpacing.MinSideEdgeDistance == 0d ? "-" : GetMeasureConverter().ConvertShortLength(rightSpacing.MinSideEdgeDistance);
-                                row["MinSpacingRight"] = double.IsNaN(rightSpacing.MinSpacing) || rightSpacing.MinSpacing == 0d ? "-" : GetMeasureConverter().ConvertShortLength(rightSpacing.MinSpacing);
-                                row["MinWallThicknessRight"] = double.IsNaN(rightSpacing.MinWallThickness) || rightSpacing.MinWallThickness == 0d ? "-" : GetMeasureConverter().ConvertShortLength(rightSpacing.MinWallThickness);
+                                row["EdgeDistanceRight"] = double.IsNaN(rightSpacing.EdgeDistance) || rightSpacing.EdgeDistance == 0d ? "-" : MeasureConverter.ConvertShortLength(rightSpacing.EdgeDistance);
+                                row["ElementWidthRight"] = double.IsNaN(rightSpacing.ElementWidth) || rightSpacing.ElementWidth == 0d ? "-" : MeasureConverter.ConvertShortLength(rightSpacing.ElementWidth);
+                                row["ElementHeightRight"] = double.IsNaN(rightSpacing.ElementHeight) || rightSpacing.ElementHeight == 0d ? "-" : MeasureConverter.ConvertShortLength(rightSpacing.ElementHeight);
+                                row["SideEdgeDistanceRight"] = double.IsNaN(rightSpacing.SideEdgeDistance) || rightSpacing.SideEdgeDistance == 0d ? "-" : MeasureConverter.ConvertShortLength(rightSpacing.SideEdgeDistance);
+                                row["SpacingRight"] = double.IsNaN(rightSpacing.Spacing) || rightSpacing.Spacing == 0d ? "-" : MeasureConverter.ConvertShortLength(rightSpacing.Spacing);
+                                row["MinEdgeDistanceRight"] = double.IsNaN(rightSpacing.MinEdgeDistance) || rightSpacing.MinEdgeDistance == 0d ? "-" : MeasureConverter.ConvertShortLength(rightSpacing.MinEdgeDistance);
+                                row["MinElementWidthRight"] = double.IsNaN(rightSpacing.MinElementWidth) || rightSpacing.MinElementWidth == 0d ? "-" : MeasureConverter.ConvertShortLength(rightSpacing.MinElementWidth);
+                                row["MinElementHeightRight"] = double.IsNaN(rightSpacing.MinElementHeight) || rightSpacing.MinElementHeight == 0d ? "-" : MeasureConverter.ConvertShortLength(rightSpacing.MinElementHeight);
+                                row["MinSideEdgeDistanceRight"] = double.IsNaN(rightSpacing.MinSideEdgeDistance) || rightSpacing.MinSideEdgeDistance == 0d ? "-" : MeasureConverter.ConvertShortLength(rightSpacing.MinSideEdgeDistance);
+                                row["MinSpacingRight"] = double.IsNaN(rightSpacing.MinSpacing) || rightSpacing.MinSpacing == 0d ? "-" : MeasureConverter.ConvertShortLength(rightSpacing.MinSpacing);
+                                row["MinWallThicknessRight"] = double.IsNaN(rightSpacing.MinWallThickness) || rightSpacing.MinWallThickness == 0d ? "-" : MeasureConverter.ConvertShortLength(rightSpacing.MinWallThickness);
                             }
 
                             if (elementResult.DowelSpacingsLeft != null)
                             {
                                 DowelSpacingResult leftSpacing = elementResult.DowelSpacingsLeft;
-                                row["EdgeDistanceLeft"] = double.IsNaN(leftSpacing.EdgeDistance) || leftSpacing.EdgeDistance == 0d ? "-" : GetMeasureConverter().ConvertShortLength(leftSpacing.EdgeDistance);
-                                row["ElementWidthLeft"] = double.IsNaN(leftSpacing.ElementWidth) || leftSpacing.ElementWidth == 0d ? "-" : GetMeasureConverter().ConvertShortLength(leftSpacing.ElementWidth);
-                                row["ElementHeightLeft"] = double.IsNaN(leftSpacing.ElementHeight) || leftSpacing.ElementHeight == 0d ? "-" : GetMeasureConverter().ConvertShortLength(leftSpacing.ElementHeight);
-                                row["SideEdgeDistanceLeft"] = double.IsNaN(leftSpacing.SideEdgeDistance) || leftSpacing.SideEdgeDistance == 0d ? "-" : GetMeasureConverter().ConvertShortLength(leftSpacing.SideEdgeDistance);
-                                row["SpacingLeft"] = double.IsNaN(leftSpacing.Spacing) || leftSpacing.Spacing == 0d ? "-" : GetMeasureConverter().ConvertShortLength(leftSpacing.Spacing);
-                                row["MinEdgeDistanceLeft"] = double.IsNaN(leftSpacing.MinEdgeDistance) || leftSpacing.MinEdgeDistance == 0d ? "-" : GetMeasureConverter().ConvertShortLength(leftSpacing.MinEdgeDistance);
-                                row["MinElementWidthLeft"] = double.IsNaN(leftSpacing.MinElementWidth) || leftSpacing.MinElementWidth == 0d ? "-" : GetMeasureConverter().ConvertShortLength(leftSpacing.MinElementWidth);
-                                row["MinElementHeightLeft"] = double.IsNaN(leftSpacing.MinElementHeight) || leftSpacing.MinElementHeight == 0d ? "-" : GetMeasureConverter().ConvertShortLength(leftSpacing.MinElementHeight);
-                                row["MinSideEdgeDistanceLeft"] = double.IsNaN(leftSpacing.MinSideEdgeDistance) || leftSpacing.MinSideEdgeDistance == 0d ? "-" : GetMeasureConverter().ConvertShortLength(leftSpacing.MinSideEdgeDistance);
-                                row["MinSpacingLeft"] = double.IsNaN(leftSpacing.MinSpacing) || leftSpacing.MinSpacing == 0d ? "-" : GetMeasureConverter().ConvertShortLength(leftSpacing.MinSpacing);
-                                row["MinWallThicknessLeft"] = double.IsNaN(leftSpacing.MinWallThickness) || leftSpacing.MinWallThickness == 0d ? "-" : GetMeasureConverter().ConvertShortLength(leftSpacing.MinWallThickness);
+                                row["EdgeDistanceLeft"] = double.IsNaN(leftSpacing.EdgeDistance) || leftSpacing.EdgeDistance == 0d ? "-" : MeasureConverter.ConvertShortLength(leftSpacing.EdgeDistance);
+                                row["ElementWidthLeft"] = double.IsNaN(leftSpacing.ElementWidth) || leftSpacing.ElementWidth == 0d ? "-" : MeasureConverter.ConvertShortLength(leftSpacing.ElementWidth);
+                                row["ElementHeightLeft"] = double.IsNaN(leftSpacing.ElementHeight) || leftSpacing.ElementHeight == 0d ? "-" : MeasureConverter.ConvertShortLength(leftSpacing.ElementHeight);
+                                row["SideEdgeDistanceLeft"] = double.IsNaN(leftSpacing.SideEdgeDistance) || leftSpacing.SideEdgeDistance == 0d ? "-" : MeasureConverter.ConvertShortLength(leftSpacing.SideEdgeDistance);
+                                row["SpacingLeft"] = double.IsNaN(leftSpacing.Spacing) || leftSpacing.Spacing == 0d ? "-" : MeasureConverter.ConvertShortLength(leftSpacing.Spacing);
+                                row["MinEdgeDistanceLeft"] = double.IsNaN(leftSpacing.MinEdgeDistance) || leftSpacing.MinEdgeDistance == 0d ? "-" : MeasureConverter.ConvertShortLength(leftSpacing.MinEdgeDistance);
+                                row["MinElementWidthLeft"] = double.IsNaN(leftSpacing.MinElementWidth) || leftSpacing.MinElementWidth == 0d ? "-" : MeasureConverter.ConvertShortLength(leftSpacing.MinElementWidth);
+                                row["MinElementHeightLeft"] = double.IsNaN(leftSpacing.MinElementHeight) || leftSpacing.MinElementHeight == 0d ? "-" : MeasureConverter.ConvertShortLength(leftSpacing.MinElementHeight);
+                                row["MinSideEdgeDistanceLeft"] = double.IsNaN(leftSpacing.MinSideEdgeDistance) || leftSpacing.MinSideEdgeDistance == 0d ? "-" : MeasureConverter.ConvertShortLength(leftSpacing.MinSideEdgeDistance);
+                                row["MinSpacingLeft"] = double.IsNaN(leftSpacing.MinSpacing) || leftSpacing.MinSpacing == 0d ? "-" : MeasureConverter.ConvertShortLength(leftSpacing.MinSpacing);
+                                row["MinWallThicknessLeft"] = double.IsNaN(leftSpacing.MinWallThickness) || leftSpacing.MinWallThickness == 0d ? "-" : MeasureConverter.ConvertShortLength(leftSpacing.MinWallThickness);
                             }
 
                         }
@@ -230,16 +230,16 @@ namespace DowelProofReports
                                 row["JointSectionId"] = jointSectionId;
                                 row["DowelConnResultIdId"] = resultIndex + 1;
                                 row["SelectedElementResultPosId"] = elementPositionIndex + 1;
-                                row["X"] = double.IsNaN(elementPosition.X) || elementPosition.X == 0 ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertLength(elementPosition.X, true);
-                                row["Y"] = double.IsNaN(elementPosition.Y) || elementPosition.Y == 0 ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertLength(elementPosition.Y, true);
-                                row["verticalLoad"] = double.IsNaN(positionResult.VerticalLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(positionResult.VerticalLoad, true);
+                                row["X"] = double.IsNaN(elementPosition.X) || elementPosition.X == 0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertLength(elementPosition.X, true);
+                                row["Y"] = double.IsNaN(elementPosition.Y) || elementPosition.Y == 0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertLength(elementPosition.Y, true);
+                                row["verticalLoad"] = double.IsNaN(positionResult.VerticalLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(positionResult.VerticalLoad, true);
                                 if(isDnd) {
-                                    row["horizontalLoad"] = double.IsNaN(positionResult.DynamicLoadAmplitude) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(positionResult.DynamicLoadAmplitude, true);
+                                    row["horizontalLoad"] = double.IsNaN(positionResult.DynamicLoadAmplitude) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(positionResult.DynamicLoadAmplitude, true);
                                     row["isDND"] = true;
                                 }
                                 else {
                                     row["isDND"] = false;
-                                    row["horizontalLoad"] = double.IsNaN(positionResult.HorizontalLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(positionResult.HorizontalLoad, true);
+                                    row["horizontalLoad"] = double.IsNaN(positionResult.HorizontalLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(positionResult.HorizontalLoad, true);
                                 }
 
                             }

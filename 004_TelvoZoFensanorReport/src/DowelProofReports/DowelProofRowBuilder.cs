@@ -67,25 +67,25 @@ namespace DowelProofReports
                             row["DowelConnId"] = elementResult.Positions.Count();
                             row["DowelConnIdHor"] = elementResult.Positions.Where((ElementPosition e) => e.IsHorizontalLoadDowel).Count();
                             row["DowelConnIdVert"] = elementResult.Positions.Where((ElementPosition e) => !e.IsHorizontalLoadDowel).Count();
-                            row["TotalJointWidth"] = double.IsNaN(connectionResult.DowelConnection.ExpansionJointSection.Width) ? "-" : GetMeasureConverter().ConvertShortLength(connectionResult.DowelConnection.ExpansionJointSection.Width + connectionResult.DowelConnection.LongitudinalMovement);
-                            row["LateralDowelMovement"] = double.IsNaN(connectionResult.DowelConnection.LateralMovement) || connectionResult.DowelConnection.LateralMovement == 0 ? "-" : GetMeasureConverter().ConvertShortLength(connectionResult.DowelConnection.LateralMovement);
+                            row["TotalJointWidth"] = double.IsNaN(connectionResult.DowelConnection.ExpansionJointSection.Width) ? "-" : MeasureConverter.ConvertShortLength(connectionResult.DowelConnection.ExpansionJointSection.Width + connectionResult.DowelConnection.LongitudinalMovement);
+                            row["LateralDowelMovement"] = double.IsNaN(connectionResult.DowelConnection.LateralMovement) || connectionResult.DowelConnection.LateralMovement == 0 ? "-" : MeasureConverter.ConvertShortLength(connectionResult.DowelConnection.LateralMovement);
                             if (proofRight is FaceOfWallProof && loadCombination.ProofsRight.StructSafetyFaceOfWall.Equals(proofRight))
                             {
-                                row["ActionLeft"] = double.IsNaN(proofsList[proofName].Action) || proofsList[proofName].Action == 0 ? "-" : GetMeasureConverter().ConvertMoment(proofsList[proofName].Action, true);
-                                row["ResistanceLeft"] = double.IsNaN(proofsList[proofName].Resistance) || proofsList[proofName].Resistance == 0 ? "-" : GetMeasureConverter().ConvertMoment(proofsList[proofName].Resistance, true);
-                                row["ActionRight"] = double.IsNaN(proofRight.Action) || proofRight.Action == 0 ? "-" : GetMeasureConverter().ConvertMoment(proofRight.Action, true);
-                                row["ResistanceRight"] = double.IsNaN(proofRight.Resistance) || proofRight.Resistance == 0 ? "-" : GetMeasureConverter().ConvertMoment(proofRight.Resistance, true);
+                                row["ActionLeft"] = double.IsNaN(proofsList[proofName].Action) || proofsList[proofName].Action == 0 ? "-" : MeasureConverter.ConvertMoment(proofsList[proofName].Action, true);
+                                row["ResistanceLeft"] = double.IsNaN(proofsList[proofName].Resistance) || proofsList[proofName].Resistance == 0 ? "-" : MeasureConverter.ConvertMoment(proofsList[proofName].Resistance, true);
+                                row["ActionRight"] = double.IsNaN(proofRight.Action) || proofRight.Action == 0 ? "-" : MeasureConverter.ConvertMoment(proofRight.Action, true);
+                                row["ResistanceRight"] = double.IsNaN(proofRight.Resistance) || proofRight.Resistance == 0 ? "-" : MeasureConverter.ConvertMoment(proofRight.Resistance, true);
                             }
                             else
                             {
-                                row["ActionLeft"] = double.IsNaN(proofsList[proofName].Action) || proofsList[proofName].Action == 0 ? "-" : GetMeasureConverter().ConvertForce(proofsList[proofName].Action, true);
-                                row["ResistanceLeft"] = double.IsNaN(proofsList[proofName].Resistance) || proofsList[proofName].Resistance == 0 ? "-" : GetMeasureConverter().ConvertForce(proofsList[proofName].Resistance, true);
-                                row["ActionRight"] = double.IsNaN(proofRight.Action) || proofRight.Action == 0 ? "-" : GetMeasureConverter().ConvertForce(proofRight.Action, true);
-                                row["ResistanceRight"] = double.IsNaN(proofRight.Resistance) || proofRight.Resistance == 0 ? "-" : GetMeasureConverter().ConvertForce(proofRight.Resistance, true);
+                                row["ActionLeft"] = double.IsNaN(proofsList[proofName].Action) || proofsList[proofName].Action == 0 ? "-" : MeasureConverter.ConvertForce(proofsList[proofName].Action, true);
+                                row["ResistanceLeft"] = double.IsNaN(proofsList[proofName].Resistance) || proofsList[proofName].Resistance == 0 ? "-" : MeasureConverter.ConvertForce(proofsList[proofName].Resistance, true);
+                                row["ActionRight"] = double.IsNaN(proofRight.Action) || proofRight.Action == 0 ? "-" : MeasureConverter.ConvertForce(proofRight.Action, true);
+                                row["ResistanceRight"] = double.IsNaN(proofRight.Resistance) || proofRight.Resistance == 0 ? "-" : MeasureConverter.ConvertForce(proofRight.Resistance, true);
                             }
-                            row["ProofStateLeft"] = proofsList[proofName].ProofState == ProofState.Provided ? GetLocalization().Localize("Report.ProofProvided") : GetLocalization().Localize("Report.ProofNotProvided");
+                            row["ProofStateLeft"] = proofsList[proofName].ProofState == ProofState.Provided ? Localizer.Localize("Report.ProofProvided") : Localizer.Localize("Report.ProofNotProvided");
                             row["UtilizationLeft"] = String.Format("{0:P0}", proofsList[proofName].Utilization / 100);
-                            row["ProofStateRight"] = proofRight.ProofState == ProofState.Provided ? GetLocalization().Localize("Report.ProofProvided") : GetLocalization().Localize("Report.ProofNotProvided");
+                            row["ProofStateRight"] = proofRight.ProofState == ProofState.Provided ? Localizer.Localize("Report.ProofProvided") : Localizer.Localize("Report.ProofNotProvided");
                             row["UtilizationRight"] = String.Format("{0:P0}", proofRight.Utilization / 100);
 
                             if (proofRight.ProofState == ProofState.NotRelevant && proofsList[proofName].ProofState == ProofState.NotRelevant)
@@ -130,29 +130,29 @@ namespace DowelProofReports
                             row["DowelConnId"] = elementResult.Positions.Count();
                             row["DowelConnIdHor"] = elementResult.Positions.Where((ElementPosition e) => e.IsHorizontalLoadDowel).Count();
                             row["DowelConnIdVert"] = elementResult.Positions.Where((ElementPosition e) => !e.IsHorizontalLoadDowel).Count();
-                            row["TotalJointWidth"] = double.IsNaN(connectionResult.DowelConnection.ExpansionJointSection.Width) ? "-" : GetMeasureConverter().ConvertShortLength(connectionResult.DowelConnection.ExpansionJointSection.Width + connectionResult.DowelConnection.LongitudinalMovement);
-                            row["LateralDowelMovement"] = double.IsNaN(connectionResult.DowelConnection.LateralMovement) || connectionResult.DowelConnection.LateralMovement == 0 ? "-" : GetMeasureConverter().ConvertShortLength(connectionResult.DowelConnection.LateralMovement);
+                            row["TotalJointWidth"] = double.IsNaN(connectionResult.DowelConnection.ExpansionJointSection.Width) ? "-" : MeasureConverter.ConvertShortLength(connectionResult.DowelConnection.ExpansionJointSection.Width + connectionResult.DowelConnection.LongitudinalMovement);
+                            row["LateralDowelMovement"] = double.IsNaN(connectionResult.DowelConnection.LateralMovement) || connectionResult.DowelConnection.LateralMovement == 0 ? "-" : MeasureConverter.ConvertShortLength(connectionResult.DowelConnection.LateralMovement);
                             row["ActionLeft"] = "-";
                             row["ProofStateLeft"] = "-";
                             row["UtilizationLeft"] = "-";
                             row["ResistanceLeft"] = "-";
                             if (proofRight is FaceOfWallProof && loadCombination.ProofsRight.StructSafetyFaceOfWall.Equals(proofRight))
                             {
-                                row["ActionRight"] = double.IsNaN(proofRight.Action) || proofRight.Action == 0 ? "-" : GetMeasureConverter().ConvertMoment(proofRight.Action, true);
-                                row["ResistanceRight"] = double.IsNaN(proofRight.Resistance) || proofRight.Resistance == 0 ? "-" : GetMeasureConverter().ConvertMoment(proofRight.Resistance, true);
+                                row["ActionRight"] = double.IsNaN(proofRight.Action) || proofRight.Action == 0 ? "-" : MeasureConverter.ConvertMoment(proofRight.Action, true);
+                                row["ResistanceRight"] = double.IsNaN(proofRight.Resistance) || proofRight.Resistance == 0 ? "-" : MeasureConverter.ConvertMoment(proofRight.Resistance, true);
                             }
                             else
                             {
-                                row["ActionRight"] = double.IsNaN(proofRight.Action) || proofRight.Action == 0 ? "-" : GetMeasureConverter().ConvertForce(proofRight.Action, true);
-                                row["ResistanceRight"] = double.IsNaN(proofRight.Resistance) || proofRight.Resistance == 0 ? "-" : GetMeasureConverter().ConvertForce(proofRight.Resistance, true);
+                                row["ActionRight"] = double.IsNaN(proofRight.Action) || proofRight.Action == 0 ? "-" : MeasureConverter.ConvertForce(proofRight.Action, true);
+                                row["ResistanceRight"] = double.IsNaN(proofRight.Resistance) || proofRight.Resistance == 0 ? "-" : MeasureConverter.ConvertForce(proofRight.Resistance, true);
                             }
-                            row["ProofStateRight"] = proofRight.ProofState == ProofState.Provided ? GetLocalization().Localize("Report.ProofProvided") : GetLocalization().Localize("Report.ProofNotProvided");
+                            row["ProofStateRight"] = proofRight.ProofState == ProofState.Provided ? Localizer.Localize("Report.ProofProvided") : Localizer.Localize("Report.ProofNotProvided");
                             row["UtilizationRight"] = String.Format("{0:P0}", proofRight.Utilization / 100);
 
-                            if (proofName == GetLocalization().Localize("Report.ConcreteLoopReinfProof").ToString())
+                            if (proofName == Localizer.Localize("Report.ConcreteLoopReinfProof").ToString())
                             {
-                                row["ActionRight"] = double.IsNaN(proofRight.Action) || proofRight.Action == 0 ? "-" : GetMeasureConverter().ConvertStress(proofRight.Action, true);
-                                row["ResistanceRight"] = double.IsNaN(proofRight.Resistance) || proofRight.Resistance == 0 ? "-" : GetMeasureConverter().ConvertStress(proofRight.Resistance, true);
+                                row["ActionRight"] = double.IsNaN(proofRight.Action) || proofRight.Action == 0 ? "-" : MeasureConverter.ConvertStress(proofRight.Action, true);
+                                row["ResistanceRight"] = double.IsNaN(proofRight.Resistance) || proofRight.Resistance == 0 ? "-" : MeasureConverter.ConvertStress(proofRight.Resistance, true);
                             }
 
                             if (proofRight.ProofState == ProofState.NotRelevant)
@@ -202,25 +202,25 @@ namespace DowelProofReports
                     row["DowelConnId"] = elementResult.Positions.Count();
                     row["DowelConnIdHor"] = elementResult.Positions.Where((ElementPosition e) => e.IsHorizontalLoadDowel).Count();
                     row["DowelConnIdVert"] = elementResult.Positions.Where((ElementPosition e) => !e.IsHorizontalLoadDowel).Count();
-                    row["TotalJointWidth"] = double.IsNaN(connectionResult.DowelConnection.ExpansionJointSection.Width) ? "-" : GetMeasureConverter().ConvertShortLength(connectionResult.DowelConnection.ExpansionJointSection.Width + connectionResult.DowelConnection.LongitudinalMovement);
-                    row["LateralDowelMovement"] = double.IsNaN(connectionResult.DowelConnection.LateralMovement) || connectionResult.DowelConnection.LateralMovement == 0 ? "-" : GetMeasureConverter().ConvertShortLength(connectionResult.DowelConnection.LateralMovement);
+                    row["TotalJointWidth"] = double.IsNaN(connectionResult.DowelConnection.ExpansionJointSection.Width) ? "-" : MeasureConverter.ConvertShortLength(connectionResult.DowelConnection.ExpansionJointSection.Width + connectionResult.DowelConnection.LongitudinalMovement);
+                    row["LateralDowelMovement"] = double.IsNaN(connectionResult.DowelConnection.LateralMovement) || connectionResult.DowelConnection.LateralMovement == 0 ? "-" : MeasureConverter.ConvertShortLength(connectionResult.DowelConnection.LateralMovement);
                     if (proof.Value is FaceOfWallProof && loadCombination.ProofsLeft.StructSafetyFaceOfWall.Equals(proof.Value))
                     {
-                        row["ActionLeft"] = double.IsNaN(proof.Value.Action) || proof.Value.Action == 0 ? "-" : GetMeasureConverter().ConvertMoment(proof.Value.Action, true);
-                        row["ResistanceLeft"] = double.IsNaN(proof.Value.Resistance) || proof.Value.Resistance == 0 ? "-" : GetMeasureConverter().ConvertMoment(proof.Value.Resistance, true);
+                        row["ActionLeft"] = double.IsNaN(proof.Value.Action) || proof.Value.Action == 0 ? "-" : MeasureConverter.ConvertMoment(proof.Value.Action, true);
+                        row["ResistanceLeft"] = double.IsNaN(proof.Value.Resistance) || proof.Value.Resistance == 0 ? "-" : MeasureConverter.ConvertMoment(proof.Value.Resistance, true);
                     }
                     else
                     {
-                        row["ActionLeft"] = double.IsNaN(proof.Value.Action) || proof.Value.Action == 0 ? "-" : GetMeasureConverter().ConvertForce(proof.Value.Action, true);
-                        row["ResistanceLeft"] = double.IsNaN(proof.Value.Resistance) || proof.Value.Resistance == 0 ? "-" : GetMeasureConverter().ConvertForce(proof.Value.Resistance, true);
+                        row["ActionLeft"] = double.IsNaN(proof.Value.Action) || proof.Value.Action == 0 ? "-" : MeasureConverter.ConvertForce(proof.Value.Action, true);
+                        row["ResistanceLeft"] = double.IsNaN(proof.Value.Resistance) || proof.Value.Resistance == 0 ? "-" : MeasureConverter.ConvertForce(proof.Value.Resistance, true);
                     }
-                    row["ProofStateLeft"] = proof.Value.ProofState == ProofState.Provided ? GetLocalization().Localize("Report.ProofProvided") : GetLocalization().Localize("Report.ProofNotProvided");
+                    row["ProofStateLeft"] = proof.Value.ProofState == ProofState.Provided ? Localizer.Localize("Report.ProofProvided") : Localizer.Localize("Report.ProofNotProvided");
                     row["UtilizationLeft"] = String.Format("{0:P0}", proof.Value.Utilization / 100);
 
-                    if (proof.Key == GetLocalization().Localize("Report.ConcreteLoopReinfProof").ToString())
+                    if (proof.Key == Localizer.Localize("Report.ConcreteLoopReinfProof").ToString())
                     {
-                        row["ActionLeft"] = double.IsNaN(proof.Value.Action) || proof.Value.Action == 0 ? "-" : GetMeasureConverter().ConvertStress(proof.Value.Action, true);
-                        row["ResistanceLeft"] = double.IsNaN(proof.Value.Resistance) || proof.Value.Resistance == 0 ? "-" : GetMeasureConverter().ConvertStress(proof.Value.Resistance, true);
+                        row["ActionLeft"] = double.IsNaN(proof.Value.Action) || proof.Value.Action == 0 ? "-" : MeasureConverter.ConvertStress(proof.Value.Action, true);
+                        row["ResistanceLeft"] = double.IsNaN(proof.Value.Resistance) || proof.Value.Resistance == 0 ? "-" : MeasureConverter.ConvertStress(proof.Value.Resistance, true);
                     }
                     row["ActionRight"] = "-";
                     row["ProofStateRight"] = "-";

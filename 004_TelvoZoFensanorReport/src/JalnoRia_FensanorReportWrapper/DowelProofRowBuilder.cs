@@ -51,27 +51,27 @@ namespace DowelProofReports {
                     newRow["IsWallToFaceOfWall"] = false;
                     switch (projectPosition.InstallationType) {
                         case InstallationType.GirderToGirder:
-                            newRow["InstallationType"] = this.GetLocalizer().Localize("Report.ConnSubReport.GirderToGirder");
+                            newRow["InstallationType"] = this.Localizer.Localize("Report.ConnSubReport.GirderToGirder");
                             newRow["IsGirderToGirder"] = true;
                             break;
                         case InstallationType.PlateToGirder:
-                            newRow["InstallationType"] = this.GetLocalizer().Localize("Report.ConnSubReport.PlateToGirder");
+                            newRow["InstallationType"] = this.Localizer.Localize("Report.ConnSubReport.PlateToGirder");
                             newRow["IsPlateToGirder"] = true;
                             break;
                         case InstallationType.PlateToPlate:
-                            newRow["InstallationType"] = this.GetLocalizer().Localize("Report.ConnSubReport.PlateToPlate");
+                            newRow["InstallationType"] = this.Localizer.Localize("Report.ConnSubReport.PlateToPlate");
                             newRow["IsPlateToPlate"] = true;
                             break;
                         case InstallationType.PlateToWall:
-                            newRow["InstallationType"] = this.GetLocalizer().Localize("Report.ConnSubReport.PlateToWall");
+                            newRow["InstallationType"] = this.Localizer.Localize("Report.ConnSubReport.PlateToWall");
                             newRow["IsPlateToWall"] = true;
                             break;
                         case InstallationType.WallToEndOfWall:
-                            newRow["InstallationType"] = this.GetLocalizer().Localize("Report.ConnSubReport.WallToWall");
+                            newRow["InstallationType"] = this.Localizer.Localize("Report.ConnSubReport.WallToWall");
                             newRow["IsWallToEndOfWall"] = true;
                             break;
                         case InstallationType.WallToFaceOfWall:
-                            newRow["InstallationType"] = this.GetLocalizer().Localize("Report.ConnSubReport.WallToOrthogonalWall");
+                            newRow["InstallationType"] = this.Localizer.Localize("Report.ConnSubReport.WallToOrthogonalWall");
                             newRow["IsWallToFaceOfWall"] = true;
                             break;
                     }

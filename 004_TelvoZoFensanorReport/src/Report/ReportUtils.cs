@@ -66,22 +66,22 @@ namespace DowelProofReports
               z["JointSectionId"] = w + 1;
               z["JointSectionName"] = y[w];
               z["IsDowelConnection"] = x.DowelConnection != null;
-              z["JointWith"] = !double.IsNaN(x.Width) && x.Width != 0 ? this.GetMeasureConverter().ConvertShortLength(x.Width) : "-";
-              z["TotalJointWidth"] = !double.IsNaN(x.Width) && x.Width != 0 ? this.GetMeasureConverter().ConvertShortLength(x.Width + x.DowelConnection.LongitudinalMovement) : "-";
+              z["JointWith"] = !double.IsNaN(x.Width) && x.Width != 0 ? this.MeasureConverter.ConvertShortLength(x.Width) : "-";
+              z["TotalJointWidth"] = !double.IsNaN(x.Width) && x.Width != 0 ? this.MeasureConverter.ConvertShortLength(x.Width + x.DowelConnection.LongitudinalMovement) : "-";
               if (x.DowelConnection.MovementType == MovementType.Longitudinal)
               {
-                z["MovementType"] = this.GetLocalizer().Localize("Report.ConnectionSubReport.Longitudinal");
+                z["MovementType"] = this.Localizer.Localize("Report.ConnectionSubReport.Longitudinal");
                 z["LateralMovement"] = "-";
               }
               else if (x.DowelConnection.MovementType == MovementType.LongitudinalAndLateral)
               {
-                z["MovementType"] = this.GetLocalizer().Localize("Report.ConnectionSubReport.LongitudinalAnLateral");
-                z["LateralMovement"] = !double.IsNaN(x.DowelConnection.LateralMovement) ? "± " + this.GetMeasureConverter().ConvertShortLength(x.DowelConnection.LateralMovement) : "-";
+                z["MovementType"] = this.Localizer.Localize("Report.ConnectionSubReport.LongitudinalAnLateral");
+                z["LateralMovement"] = !double.IsNaN(x.DowelConnection.LateralMovement) ? "± " + this.MeasureConverter.ConvertShortLength(x.DowelConnection.LateralMovement) : "-";
               }
-              z["LongitudinalMovement"] = !double.IsNaN(x.DowelConnection.LongitudinalMovement) ? this.GetMeasureConverter().ConvertShortLength(x.DowelConnection.LongitudinalMovement) : "-";
-              z["ConcreteCoverBottom"] = !double.IsNaN(x.DowelConnection.ConcreteCoverBottom) && x.DowelConnection.ConcreteCoverBottom != 0 ? this.GetMeasureConverter().ConvertShortLength(x.DowelConnection.ConcreteCoverBottom) : "-";
-              z["ConcreteCoverSide"] = !double.IsNaN(x.DowelConnection.ConcreteCoverSide) && x.DowelConnection.ConcreteCoverSide != 0 ? this.GetMeasureConverter().ConvertShortLength(x.DowelConnection.ConcreteCoverSide) : "-";
-              z["ConcreteCoverTop"] = !double.IsNaN(x.DowelConnection.ConcreteCoverTop) && x.DowelConnection.ConcreteCoverTop != 0 ? this.GetMeasureConverter().ConvertShortLength(x.DowelConnection.ConcreteCoverTop) : "-";
+              z["LongitudinalMovement"] = !double.IsNaN(x.DowelConnection.LongitudinalMovement) ? this.MeasureConverter.ConvertShortLength(x.DowelConnection.LongitudinalMovement) : "-";
+              z["ConcreteCoverBottom"] = !double.IsNaN(x.DowelConnection.ConcreteCoverBottom) && x.DowelConnection.ConcreteCoverBottom != 0 ? this.MeasureConverter.ConvertShortLength(x.DowelConnection.ConcreteCoverBottom) : "-";
+              z["ConcreteCoverSide"] = !double.IsNaN(x.DowelConnection.ConcreteCoverSide) && x.DowelConnection.ConcreteCoverSide != 0 ? this.MeasureConverter.ConvertShortLength(x.DowelConnection.ConcreteCoverSide) : "-";
+              z["ConcreteCoverTop"] = !double.IsNaN(x.DowelConnection.ConcreteCoverTop) && x.DowelConnection.ConcreteCoverTop != 0 ? this.MeasureConverter.ConvertShortLength(x.DowelConnection.ConcreteCoverTop) : "-";
               z["FireResistance"] = v.WithFireResistance;
               if (v.DowelSystemType == DowelSystemType.FensanorEgcodoebelKvkqr)
               {
@@ -89,34 +89,34 @@ namespace DowelProofReports
                 switch (v.SleeveMaterialType)
                 {
                   case MaterialType.Steel:
-                    z["SleeveMaterialType"] = this.GetLocalizer().Localize("Report.Geometry.NormalSteel");
+                    z["SleeveMaterialType"] = this.Localizer.Localize("Report.Geometry.NormalSteel");
                     break;
                   case MaterialType.Plastic:
-                    z["SleeveMaterialType"] = this.GetLocalizer().Localize("Report.Geometry.Plastic");
+                    z["SleeveMaterialType"] = this.Localizer.Localize("Report.Geometry.Plastic");
                     break;
                   case MaterialType.StainlessSteel:
-                    z["SleeveMaterialType"] = this.GetLocalizer().Localize("Report.Geometry.StainlessSteel");
+                    z["SleeveMaterialType"] = this.Localizer.Localize("Report.Geometry.StainlessSteel");
                     break;
                 }
                 switch (v.CoatingMaterialType)
                 {
                   case MaterialType.Steel:
-                    z["CoatingMaterialType"] = this.GetLocalizer().Localize("Report.Geometry.NormalSteel");
+                    z["CoatingMaterialType"] = this.Localizer.Localize("Report.Geometry.NormalSteel");
                     break;
                   case MaterialType.Plastic:
-                    z["CoatingMaterialType"] = this.GetLocalizer().Localize("Report.Geometry.Plastic");
+                    z["CoatingMaterialType"] = this.Localizer.Localize("Report.Geometry.Plastic");
                     break;
                   case MaterialType.StainlessSteel:
-                    z["CoatingMaterialType"] = this.GetLocalizer().Localize("Report.Geometry.StainlessSteel");
+                    z["CoatingMaterialType"] = this.Localizer.Localize("Report.Geometry.StainlessSteel");
                     break;
                 }
                 switch (v.SollabexApplicationType)
                 {
                   case SollabexApplicationType.InSitu:
-                    z["ApplicationType"] = this.GetLocalizer().Localize("Report.Geometry.InSituConcrete");
+                    z["ApplicationType"] = this.Localizer.Localize("Report.Geometry.InSituConcrete");
                     break;
                   case SollabexApplicationType.Prefabricated:
-                    z["ApplicationType"] = this.GetLocalizer().Localize("Report.Geometry.PreCastElement");
+                    z["ApplicationType"] = this.Localizer.Localize("Report.Geometry.PreCastElement");
                     break;
                 }
               }
@@ -131,37 +131,37 @@ namespace DowelProofReports
                   z["Installationtyp"] = v.InstallationType;
                   break;
                 case InstallationType.PlateToGirder:
-                  z["Installationtyp"] = this.GetLocalizer().Localize("Report.ConnSubReport.PlateToGirder");
+                  z["Installationtyp"] = this.Localizer.Localize("Report.ConnSubReport.PlateToGirder");
                   break;
                 case InstallationType.PlateToPlate:
-                  z["Installationtyp"] = this.GetLocalizer().Localize("Report.ConnSubReport.PlateToPlate");
+                  z["Installationtyp"] = this.Localizer.Localize("Report.ConnSubReport.PlateToPlate");
                   break;
                 case InstallationType.PlateToWall:
-                  z["Installationtyp"] = this.GetLocalizer().Localize("Report.ConnSubReport.PlateToWall");
+                  z["Installationtyp"] = this.Localizer.Localize("Report.ConnSubReport.PlateToWall");
                   break;
                 case InstallationType.WallToWall:
-                  z["Installationtyp"] = this.GetLocalizer().Localize("Report.ConnSubReport.WallToWall");
+                  z["Installationtyp"] = this.Localizer.Localize("Report.ConnSubReport.WallToWall");
                   break;
                 case InstallationType.WallToOrthogonalWall:
-                  z["Installationtyp"] = this.GetLocalizer().Localize("Report.ConnSubReport.WallToOrthogonalWall");
+                  z["Installationtyp"] = this.Localizer.Localize("Report.ConnSubReport.WallToOrthogonalWall");
                   break;
               }
               switch (v.DowelSystemType)
               {
                 case DowelSystemType.FensanorWnwq:
-                  z["Doweltype"] = this.GetLocalizer().Localize("Report.ConnectionSubReport.FensanorWNWQ");
+                  z["Doweltype"] = this.Localizer.Localize("Report.ConnectionSubReport.FensanorWNWQ");
                   break;
                 case DowelSystemType.FensanorDnd:
-                  z["Doweltype"] = this.GetLocalizer().Localize("Report.ConnectionSubReport.FensanorDND");
+                  z["Doweltype"] = this.Localizer.Localize("Report.ConnectionSubReport.FensanorDND");
                   break;
                 case DowelSystemType.FensanorEgcodoebelKvkqr:
-                  z["Doweltype"] = this.GetLocalizer().Localize("Report.ConnectionSubReport.Egcoduebel");
+                  z["Doweltype"] = this.Localizer.Localize("Report.ConnectionSubReport.Egcoduebel");
                   break;
                 case DowelSystemType.FensanorSollabex:
-                  z["Doweltype"] = this.GetLocalizer().Localize("Report.ConnectionSubReport.Sollabex");
+                  z["Doweltype"] = this.Localizer.Localize("Report.ConnectionSubReport.Sollabex");
                   break;
                 case DowelSystemType.FensanorSollabexLight:
-                  z["Doweltype"] = this.GetLocalizer().Localize("Report.ConnectionSubReport.SollabexLight");
+                  z["Doweltype"] = this.Localizer.Localize("Report.ConnectionSubReport.SollabexLight");
                   break;
               }
               var h = new BitmapExporter { BitmapHeight = 550, BitmapWidth = 1748, IsOptimizedForPrint = true, UseOrthographicProjection = true };
@@ -214,13 +214,13 @@ namespace DowelProofReports
                   ad["PositionId"] = u + 1;
                   ad["JointSectionId"] = w + 1;
                   ad["WidthUserDefinedSection"] = false;
-                  ad["TableTitle"] = this.GetLocalizer().Localize("Report.ConnectionArrangeInSection");
-                  ad["ConnectionTypeTitle"] = this.GetLocalizer().Localize("Report.ConnectionInSection");
+                  ad["TableTitle"] = this.Localizer.Localize("Report.ConnectionArrangeInSection");
+                  ad["ConnectionTypeTitle"] = this.Localizer.Localize("Report.ConnectionInSection");
                   ad["SectionCurrentNumber"] = z + 1;
                   ad["Typ"] = v.InstallationType;
-                  ad["SectionStartNodeX"] = (!double.IsNaN(x.DowelConnection.Sections.ElementAt(z).From)) ? ((MeasureConverterBase)this.GetMeasureConverter()).ConvertLength(x.DowelConnection.Sections.ElementAt(z).From, true) : "-";
-                  ad["SectionEndNodeX"] = (!double.IsNaN(x.DowelConnection.Sections.ElementAt(z).To)) ? ((MeasureConverterBase)this.GetMeasureConverter()).ConvertLength(x.DowelConnection.Sections.ElementAt(z).To, true) : "-";
-                  ad["length"] = (!double.IsNaN(x.DowelConnection.Sections.ElementAt(z).Length)) ? ((MeasureConverterBase)this.GetMeasureConverter()).ConvertLength(x.DowelConnection.Sections.ElementAt(z).Length, true) : "-";
+                  ad["SectionStartNodeX"] = (!double.IsNaN(x.DowelConnection.Sections.ElementAt(z).From)) ? ((MeasureConverterBase)this.MeasureConverter).ConvertLength(x.DowelConnection.Sections.ElementAt(z).From, true) : "-";
+                  ad["SectionEndNodeX"] = (!double.IsNaN(x.DowelConnection.Sections.ElementAt(z).To)) ? ((MeasureConverterBase)this.MeasureConverter).ConvertLength(x.DowelConnection.Sections.ElementAt(z).To, true) : "-";
+                  ad["length"] = (!double.IsNaN(x.DowelConnection.Sections.ElementAt(z).Length)) ? ((MeasureConverterBase)this.MeasureConverter).ConvertLength(x.DowelConnection.Sections.ElementAt(z).Length, true) : "-";
                 }
               }
               else
@@ -231,15 +231,15 @@ namespace DowelProofReports
                 am["PositionId"] = u + 1;
                 am["JointSectionId"] = w + 1;
                 am["WidthUserDefinedSection"] = false;
-                am["TableTitle"] = this.GetLocalizer().Localize("Report.ConnectionArrangeInContiniuos");
-                am["ConnectionTypeTitle"] = this.GetLocalizer().Localize("Report.ConnectionContiniuos");
+                am["TableTitle"] = this.Localizer.Localize("Report.ConnectionArrangeInContiniuos");
+                am["ConnectionTypeTitle"] = this.Localizer.Localize("Report.ConnectionContiniuos");
                 am["SectionCurrentNumber"] = 1;
                 am["Typ"] = v.InstallationType;
-                am["SectionStartNodeX"] = !double.IsNaN(aa.Position.X) ? ((MeasureConverterBase)this.GetMeasureConverter()).ConvertLength(aa.Position.X, true) : "-";
-                am["SectionStartNodeY"] = !double.IsNaN(aa.Position.Y) ? ((MeasureConverterBase)this.GetMeasureConverter()).ConvertLength(aa.Position.Y, true) : "-";
-                am["SectionEndNodeX"] = !double.IsNaN(ab.Position.X) ? ((MeasureConverterBase)this.GetMeasureConverter()).ConvertLength(ab.Position.X, true) : "-";
-                am["SectionEndNodeY"] = !double.IsNaN(ab.Position.Y) ? ((MeasureConverterBase)this.GetMeasureConverter()).ConvertLength(ab.Position.Y, true) : "-";
-                am["length"] = !double.IsNaN(x.Length) ? ((MeasureConverterBase)this.GetMeasureConverter()).ConvertLength(x.Length, true) : "-";
+                am["SectionStartNodeX"] = !double.IsNaN(aa.Position.X) ? ((MeasureConverterBase)this.MeasureConverter).ConvertLength(aa.Position.X, true) : "-";
+                am["SectionStartNodeY"] = !double.IsNaN(aa.Position.Y) ? ((MeasureConverterBase)this.MeasureConverter).ConvertLength(aa.Position.Y, true) : "-";
+                am["SectionEndNodeX"] = !double.IsNaN(ab.Position.X) ? ((MeasureConverterBase)this.MeasureConverter).ConvertLength(ab.Position.X, true) : "-";
+                am["SectionEndNodeY"] = !double.IsNaN(ab.Position.Y) ? ((MeasureConverterBase)this.MeasureConverter).ConvertLength(ab.Position.Y, true) : "-";
+                am["length"] = !double.IsNaN(x.Length) ? ((MeasureConverterBase)this.MeasureConverter).ConvertLength(x.Length, true) : "-";
               }
             }
           }
@@ -301,15 +301,15 @@ namespace DowelProofReports
             af["JointSectionId"] = aa;
             af["IsDowelElementSpacingVariable"] = y.DowelConnection.IsDowelElementSpacingVariable;
             af["IsDowelElementSpacingKonstant"] = !y.DowelConnection.IsDowelElementSpacingVariable;
-            af["MaxDowelElementSpacingLeft"] = z != null ? this.GetMeasureConverter().ConvertShortLength(z.DowelSpacingsLeft.MaxDowelSpacingInJoint) : "-";
-            af["MaxDowelElementSpacingRight"] = z != null ? this.GetMeasureConverter().ConvertShortLength(z.DowelSpacingsRight.MaxDowelSpacingInJoint) : "-";
-            af["DowelElementHeightOffset"] = y.DowelConnection != null ? this.GetMeasureConverter().ConvertShortLength(y.DowelConnection.DowelJointCenterlineOffset) : "-";
+            af["MaxDowelElementSpacingLeft"] = z != null ? this.MeasureConverter.ConvertShortLength(z.DowelSpacingsLeft.MaxDowelSpacingInJoint) : "-";
+            af["MaxDowelElementSpacingRight"] = z != null ? this.MeasureConverter.ConvertShortLength(z.DowelSpacingsRight.MaxDowelSpacingInJoint) : "-";
+            af["DowelElementHeightOffset"] = y.DowelConnection != null ? this.MeasureConverter.ConvertShortLength(y.DowelConnection.DowelJointCenterlineOffset) : "-";
             af["IsSollabexLight"] = w.DowelSystemType == DowelSystemType.FensanorSollabexLight;
             if ((w.InstallationType == InstallationType.WallToWall) || (w.InstallationType == InstallationType.WallToOrthogonalWall))
             {
               af["WallExpansionJointParameter"] = true;
               af["PlateExpansionJointParameter"] = false;
-              af["DowelElementRow"] = y.DowelConnection != null ? this.GetMeasureConverter().ConvertNumber(y.DowelConnection.DowelElementRows, 0) : "-";
+              af["DowelElementRow"] = y.DowelConnection != null ? this.MeasureConverter.ConvertNumber(y.DowelConnection.DowelElementRows, 0) : "-";
             }
             else
             {
@@ -320,28 +320,28 @@ namespace DowelProofReports
             switch (y.DowelConnection.ConstantDowelElementSpacingType)
             {
               case ConstantDowelElementSpacingType.FollowSlabThickness:
-                af["CustomDowelElementSpacingType"] = this.GetLocalizer().Localize("Report.MaxDowelElementSpacingType.SlapThicknessDependent");
+                af["CustomDowelElementSpacingType"] = this.Localizer.Localize("Report.MaxDowelElementSpacingType.SlapThicknessDependent");
                 af["CustomDowelElementSpacing"] = " ";
                 break;
               case ConstantDowelElementSpacingType.Unlimited:
-                af["CustomDowelElementSpacingType"] = this.GetLocalizer().Localize("Report.MaxDowelElementSpacingType.Unlimited");
+                af["CustomDowelElementSpacingType"] = this.Localizer.Localize("Report.MaxDowelElementSpacingType.Unlimited");
                 af["CustomDowelElementSpacing"] = " ";
                 break;
               case ConstantDowelElementSpacingType.Custom:
-                af["CustomDowelElementSpacingType"] = this.GetLocalizer().Localize("Report.MaxDowelElementSpacingType.UserDefined");
-                af["CustomDowelElementSpacing"] = y.DowelConnection != null ? ((MeasureConverterBase)this.GetMeasureConverter()).ConvertLength(y.DowelConnection.CustomDowelElementSpacing, true) : " ";
+                af["CustomDowelElementSpacingType"] = this.Localizer.Localize("Report.MaxDowelElementSpacingType.UserDefined");
+                af["CustomDowelElementSpacing"] = y.DowelConnection != null ? ((MeasureConverterBase)this.MeasureConverter).ConvertLength(y.DowelConnection.CustomDowelElementSpacing, true) : " ";
                 break;
               case ConstantDowelElementSpacingType.FixedValue:
-                af["CustomDowelElementSpacingType"] = this.GetLocalizer().Localize("Report.MaxDowelElementSpacingType.FixedValue");
-                af["CustomDowelElementSpacing"] = y.DowelConnection != null ? ((MeasureConverterBase)this.GetMeasureConverter()).ConvertLength(y.DowelConnection.CustomDowelElementSpacing, true) : " ";
+                af["CustomDowelElementSpacingType"] = this.Localizer.Localize("Report.MaxDowelElementSpacingType.FixedValue");
+                af["CustomDowelElementSpacing"] = y.DowelConnection != null ? ((MeasureConverterBase)this.MeasureConverter).ConvertLength(y.DowelConnection.CustomDowelElementSpacing, true) : " ";
                 break;
             }
             af["IsUseCustomReinforcementDiameter"] = y.DowelConnection.UseCustomReinforcementDiameter;
-            af["ReinforcementDiameterX"] = !double.IsNaN(y.DowelConnection.CustomReinforcementDiameterX) && y.DowelConnection.CustomReinforcementDiameterX != 0 ? this.GetMeasureConverter().ConvertShortLength(y.DowelConnection.CustomReinforcementDiameterX) : "-";
-            af["ReinforcementDiameterY"] = !double.IsNaN(y.DowelConnection.CustomReinforcementDiameterY) && y.DowelConnection.CustomReinforcementDiameterY != 0 ? this.GetMeasureConverter().ConvertShortLength(y.DowelConnection.CustomReinforcementDiameterY) : "-";
+            af["ReinforcementDiameterX"] = !double.IsNaN(y.DowelConnection.CustomReinforcementDiameterX) && y.DowelConnection.CustomReinforcementDiameterX != 0 ? this.MeasureConverter.ConvertShortLength(y.DowelConnection.CustomReinforcementDiameterX) : "-";
+            af["ReinforcementDiameterY"] = !double.IsNaN(y.DowelConnection.CustomReinforcementDiameterY) && y.DowelConnection.CustomReinforcementDiameterY != 0 ? this.MeasureConverter.ConvertShortLength(y.DowelConnection.CustomReinforcementDiameterY) : "-";
 
             af["HasSavedOriginalPositions"] = z != null && z.HasSavedOriginalPositions();
-            af["HasSavedOriginalPositionsText"] = this.GetLocalizer().Localize("Report.ExpansionJointSubReport.DowelSpacingNoteText");
+            af["HasSavedOriginalPositionsText"] = this.Localizer.Localize("Report.ExpansionJointSubReport.DowelSpacingNoteText");
           }
         }
       }

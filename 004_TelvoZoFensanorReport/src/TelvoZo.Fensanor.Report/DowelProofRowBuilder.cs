@@ -84,14 +84,14 @@ namespace DowelProofReports
 
                             row["isWallToFaceOfWall"] = true;
 
-                        row["StartNodeThicknessConcreteElementLeft"]      = double.IsNaN(startNode.ThicknessConcreteElementLeft) || startNode.ThicknessConcreteElementLeft == 0 ? "-" : GetMeasureConverter().ConvertShortLength(startNode.ThicknessConcreteElementLeft);
-                        row["StartNodeThicknessConcreteElementRight"]     = double.IsNaN(wallToFaceOfWall.WallThickness) || wallToFaceOfWall.WallThickness == 0 ? "-" : GetMeasureConverter().ConvertShortLength(wallToFaceOfWall.WallThickness);
-                        row["EndNodeThicknessConcreteElementLeft"]        = double.IsNaN(endNode.ThicknessConcreteElementLeft) || endNode.ThicknessConcreteElementLeft == 0 ? "-" : GetMeasureConverter().ConvertShortLength(endNode.ThicknessConcreteElementLeft);
-                        row["EndNodeThicknessConcreteElementRight"]       = double.IsNaN(wallToFaceOfWall.WallThickness) || wallToFaceOfWall.WallThickness == 0 ? "-" : GetMeasureConverter().ConvertShortLength(wallToFaceOfWall.WallThickness);
+                        row["StartNodeThicknessConcreteElementLeft"]      = double.IsNaN(startNode.ThicknessConcreteElementLeft) || startNode.ThicknessConcreteElementLeft == 0 ? "-" : MeasureConverter.ConvertShortLength(startNode.ThicknessConcreteElementLeft);
+                        row["StartNodeThicknessConcreteElementRight"]     = double.IsNaN(wallToFaceOfWall.WallThickness) || wallToFaceOfWall.WallThickness == 0 ? "-" : MeasureConverter.ConvertShortLength(wallToFaceOfWall.WallThickness);
+                        row["EndNodeThicknessConcreteElementLeft"]        = double.IsNaN(endNode.ThicknessConcreteElementLeft) || endNode.ThicknessConcreteElementLeft == 0 ? "-" : MeasureConverter.ConvertShortLength(endNode.ThicknessConcreteElementLeft);
+                        row["EndNodeThicknessConcreteElementRight"]       = double.IsNaN(wallToFaceOfWall.WallThickness) || wallToFaceOfWall.WallThickness == 0 ? "-" : MeasureConverter.ConvertShortLength(wallToFaceOfWall.WallThickness);
 
-                        row["WallHeight"]                                 = double.IsNaN(section.Length) || section.Length == 0 ? "-" : GetMeasureConverter().ConvertLength(section.Length, true);
-                            row["WallLength"]                             = double.IsNaN(wallToFaceOfWall.WallLength) || wallToFaceOfWall.WallLength == 0 ? "-" : GetMeasureConverter().ConvertLength(wallToFaceOfWall.WallLength, true);
-                            row["JointPosition"]                          = double.IsNaN(wallToFaceOfWall.JointPosition) || wallToFaceOfWall.JointPosition == 0 ? "-" : GetMeasureConverter().ConvertLength(wallToFaceOfWall.JointPosition, true);
+                        row["WallHeight"]                                 = double.IsNaN(section.Length) || section.Length == 0 ? "-" : MeasureConverter.ConvertLength(section.Length, true);
+                            row["WallLength"]                             = double.IsNaN(wallToFaceOfWall.WallLength) || wallToFaceOfWall.WallLength == 0 ? "-" : MeasureConverter.ConvertLength(wallToFaceOfWall.WallLength, true);
+                            row["JointPosition"]                          = double.IsNaN(wallToFaceOfWall.JointPosition) || wallToFaceOfWall.JointPosition == 0 ? "-" : MeasureConverter.ConvertLength(wallToFaceOfWall.JointPosition, true);
                         }
 
                         else if (position is SlabToWallPosition)
@@ -100,17 +100,17 @@ namespace DowelProofReports
 
                             row["isSlabToWall"] = true;
 							
-                        row["StartNodeThicknessConcreteElementLeft"]      = double.IsNaN(startNode.ThicknessConcreteElementLeft) || startNode.ThicknessConcreteElementLeft == 0 ? "-" : GetMeasureConverter().ConvertShortLength(startNode.ThicknessConcreteElementLeft);
-                        row["StartNodeThicknessConcreteElementRight"]     = double.IsNaN(slabToWall.WallThickness) || slabToWall.WallThickness == 0 ? "-" : GetMeasureConverter().ConvertShortLength(slabToWall.WallThickness);
-                        row["EndNodeThicknessConcreteElementLeft"]        = double.IsNaN(endNode.ThicknessConcreteElementLeft) || endNode.ThicknessConcreteElementLeft == 0 ? "-" : GetMeasureConverter().ConvertShortLength(endNode.ThicknessConcreteElementLeft);
-                        row["EndNodeThicknessConcreteElementRight"]       = double.IsNaN(slabToWall.WallThickness) || slabToWall.WallThickness == 0 ? "-" : GetMeasureConverter().ConvertShortLength(slabToWall.WallThickness);
+                        row["StartNodeThicknessConcreteElementLeft"]      = double.IsNaN(startNode.ThicknessConcreteElementLeft) || startNode.ThicknessConcreteElementLeft == 0 ? "-" : MeasureConverter.ConvertShortLength(startNode.ThicknessConcreteElementLeft);
+                        row["StartNodeThicknessConcreteElementRight"]     = double.IsNaN(slabToWall.WallThickness) || slabToWall.WallThickness == 0 ? "-" : MeasureConverter.ConvertShortLength(slabToWall.WallThickness);
+                        row["EndNodeThicknessConcreteElementLeft"]        = double.IsNaN(endNode.ThicknessConcreteElementLeft) || endNode.ThicknessConcreteElementLeft == 0 ? "-" : MeasureConverter.ConvertShortLength(endNode.ThicknessConcreteElementLeft);
+                        row["EndNodeThicknessConcreteElementRight"]       = double.IsNaN(slabToWall.WallThickness) || slabToWall.WallThickness == 0 ? "-" : MeasureConverter.ConvertShortLength(slabToWall.WallThickness);
 
-		        			row["WallHeight"]                             = double.IsNaN(slabToWall.WallHeight) || slabToWall.WallHeight == 0 ? "-" : GetMeasureConverter().ConvertLength(slabToWall.WallHeight, true);
-		        			row["WallLength"]                             = double.IsNaN(section.Length) || section.Length == 0 ? "-" : GetMeasureConverter().ConvertLength(section.Length, true);
-		        			row["JointPosition"]                          = double.IsNaN(slabToWall.JointPosition) || slabToWall.JointPosition == 0 ? "-" : GetMeasureConverter().ConvertLength(slabToWall.JointPosition, true);
+		        			row["WallHeight"]                             = double.IsNaN(slabToWall.WallHeight) || slabToWall.WallHeight == 0 ? "-" : MeasureConverter.ConvertLength(slabToWall.WallHeight, true);
+		        			row["WallLength"]                             = double.IsNaN(section.Length) || section.Length == 0 ? "-" : MeasureConverter.ConvertLength(section.Length, true);
+		        			row["JointPosition"]                          = double.IsNaN(slabToWall.JointPosition) || slabToWall.JointPosition == 0 ? "-" : MeasureConverter.ConvertLength(slabToWall.JointPosition, true);
                             row["DesignMethod"]                           = slabToWall.DesignMethod == SlabToWallDesignMethodType.TelvoZoApproach
-                                                                               ? GetLocalizer().Localize("Report.Geometry.TelvoZoApproach")
-                                                                               : GetLocalizer().Localize("Report.Geometry.Approval");
+                                                                               ? Localizer.Localize("Report.Geometry.TelvoZoApproach")
+                                                                               : Localizer.Localize("Report.Geometry.Approval");
                         }
 
                         else if (position is SlabToGirderPosition)
@@ -119,14 +119,14 @@ namespace DowelProofReports
 
                             row["isSlabToGirder"] = true;
 
-                        row["StartNodeThicknessConcreteElementLeft"]      = double.IsNaN(startNode.ThicknessConcreteElementLeft) || startNode.ThicknessConcreteElementLeft == 0 ? "-" : GetMeasureConverter().ConvertShortLength(startNode.ThicknessConcreteElementLeft);
-                        row["StartNodeThicknessConcreteElementRight"]     = double.IsNaN(startNode.ThicknessConcreteElementRight) || startNode.ThicknessConcreteElementRight == 0 ? "-" : GetMeasureConverter().ConvertShortLength(startNode.ThicknessConcreteElementRight);
-                        row["EndNodeThicknessConcreteElementLeft"]        = double.IsNaN(endNode.ThicknessConcreteElementLeft) || endNode.ThicknessConcreteElementLeft == 0 ? "-" : GetMeasureConverter().ConvertShortLength(endNode.ThicknessConcreteElementLeft);
-                        row["EndNodeThicknessConcreteElementRight"]       = double.IsNaN(endNode.ThicknessConcreteElementRight) || endNode.ThicknessConcreteElementRight == 0 ? "-" : GetMeasureConverter().ConvertShortLength(endNode.ThicknessConcreteElementRight);
+                        row["StartNodeThicknessConcreteElementLeft"]      = double.IsNaN(startNode.ThicknessConcreteElementLeft) || startNode.ThicknessConcreteElementLeft == 0 ? "-" : MeasureConverter.ConvertShortLength(startNode.ThicknessConcreteElementLeft);
+                        row["StartNodeThicknessConcreteElementRight"]     = double.IsNaN(startNode.ThicknessConcreteElementRight) || startNode.ThicknessConcreteElementRight == 0 ? "-" : MeasureConverter.ConvertShortLength(startNode.ThicknessConcreteElementRight);
+                        row["EndNodeThicknessConcreteElementLeft"]        = double.IsNaN(endNode.ThicknessConcreteElementLeft) || endNode.ThicknessConcreteElementLeft == 0 ? "-" : MeasureConverter.ConvertShortLength(endNode.ThicknessConcreteElementLeft);
+                        row["EndNodeThicknessConcreteElementRight"]       = double.IsNaN(endNode.ThicknessConcreteElementRight) || endNode.ThicknessConcreteElementRight == 0 ? "-" : MeasureConverter.ConvertShortLength(endNode.ThicknessConcreteElementRight);
 
-		        			row["HeigthOffset"]                           = double.IsNaN(slabToGirder.HeightOffset) || slabToGirder.HeightOffset == 0 ? "-" : GetMeasureConverter().ConvertLength(slabToGirder.HeightOffset, true);
-		        			row["GirderWidth"]                            = double.IsNaN(slabToGirder.GirderWidth) || slabToGirder.GirderWidth == 0 ? "-" : GetMeasureConverter().ConvertLength(slabToGirder.GirderWidth, true);
-		        			row["WallLength"]                             = double.IsNaN(section.Length) || section.Length == 0 ? "-" : GetMeasureConverter().ConvertLength(section.Length, true);
+		        			row["HeigthOffset"]                           = double.IsNaN(slabToGirder.HeightOffset) || slabToGirder.HeightOffset == 0 ? "-" : MeasureConverter.ConvertLength(slabToGirder.HeightOffset, true);
+		        			row["GirderWidth"]                            = double.IsNaN(slabToGirder.GirderWidth) || slabToGirder.GirderWidth == 0 ? "-" : MeasureConverter.ConvertLength(slabToGirder.GirderWidth, true);
+		        			row["WallLength"]                             = double.IsNaN(section.Length) || section.Length == 0 ? "-" : MeasureConverter.ConvertLength(section.Length, true);
                         }
 
                         else if (position is WallToEndOfWallPosition)
@@ -136,9 +136,9 @@ namespace DowelProofReports
 
                             row["isWallToEndOfWall"] = true;
 
-				row["HorizontalOffset"]                           = double.IsNaN(wallToEndOfWall.HorizontalOffset) || wallToEndOfWall.HorizontalOffset == 0 ? "-" : GetMeasureConverter().ConvertShortLength(wallToEndOfWall.HorizontalOffset);
+				row["HorizontalOffset"]                           = double.IsNaN(wallToEndOfWall.HorizontalOffset) || wallToEndOfWall.HorizontalOffset == 0 ? "-" : MeasureConverter.ConvertShortLength(wallToEndOfWall.HorizontalOffset);
 
-                                                        row["WallHeight"] = double.IsNaN (wallToEndOfWall.ExpansionJoint.Sections.First ().EndNode.Position.X) || wallToEndOfWall.ExpansionJoint.Sections.First ().EndNode.Position.X == 0 ? "-" : GetMeasureConverter().ConvertLength (wallToEndOfWall.ExpansionJoint.Sections.First ().EndNode.Position.X, true);
+                                                        row["WallHeight"] = double.IsNaN (wallToEndOfWall.ExpansionJoint.Sections.First ().EndNode.Position.X) || wallToEndOfWall.ExpansionJoint.Sections.First ().EndNode.Position.X == 0 ? "-" : MeasureConverter.ConvertLength (wallToEndOfWall.ExpansionJoint.Sections.First ().EndNode.Position.X, true);
                         }
 
                         else if (position is SlabToSlabPosition)
@@ -147,7 +147,7 @@ namespace DowelProofReports
                             SlabToSlabPosition slabToSlab = position as SlabToSlabPosition;
 
                         row["isSlabToSlab"]                  = true;
-                        row["HeigthOffset"]                  = double.IsNaN(slabToSlab.HeightOffset) || slabToSlab.HeightOffset == 0 ? "-" : GetMeasureConverter().ConvertLength(slabToSlab.HeightOffset, true);
+                        row["HeigthOffset"]                  = double.IsNaN(slabToSlab.HeightOffset) || slabToSlab.HeightOffset == 0 ? "-" : MeasureConverter.ConvertLength(slabToSlab.HeightOffset, true);
                         }
 
                         row["IsPictureWall"]                 = position.InstallationType == InstallationType.DowelConnectionVerticalWall || position.InstallationType == InstallationType.FreeMovementVerticalWall || position.InstallationType == InstallationType.FreeMovementVerticalWall2;
@@ -161,17 +161,17 @@ namespace DowelProofReports
 
                         row["FireResistance"]                = position.WithFireResistance;
 
-                        row["SectionStartNodeX"]             = double.IsNaN(startNode.Position.X) ? "-" : GetMeasureConverter().ConvertLength(startNode.Position.X, true);
-                        row["SectionStartNodeY"]             = double.IsNaN(startNode.Position.Y) ? "-" : GetMeasureConverter().ConvertLength(startNode.Position.Y, true);
-                        row["SectionEndNodeX"]               = double.IsNaN(endNode.Position.X) ? "-" : GetMeasureConverter().ConvertLength(endNode.Position.X, true);
-                        row["SectionEndNodeY"]               = double.IsNaN(endNode.Position.Y) ? "-" : GetMeasureConverter().ConvertLength(endNode.Position.Y, true);
+                        row["SectionStartNodeX"]             = double.IsNaN(startNode.Position.X) ? "-" : MeasureConverter.ConvertLength(startNode.Position.X, true);
+                        row["SectionStartNodeY"]             = double.IsNaN(startNode.Position.Y) ? "-" : MeasureConverter.ConvertLength(startNode.Position.Y, true);
+                        row["SectionEndNodeX"]               = double.IsNaN(endNode.Position.X) ? "-" : MeasureConverter.ConvertLength(endNode.Position.X, true);
+                        row["SectionEndNodeY"]               = double.IsNaN(endNode.Position.Y) ? "-" : MeasureConverter.ConvertLength(endNode.Position.Y, true);
 
                         if (isWallToEndOfWall | isSlabToSlab)
                         {
-                        row["StartNodeThicknessConcreteElementLeft"]      = double.IsNaN(startNode.ThicknessConcreteElementLeft) || startNode.ThicknessConcreteElementLeft == 0 ? "-" : GetMeasureConverter().ConvertShortLength(startNode.ThicknessConcreteElementLeft);
-                        row["StartNodeThicknessConcreteElementRight"]     = double.IsNaN(startNode.ThicknessConcreteElementRight) || startNode.ThicknessConcreteElementRight == 0 ? "-" : GetMeasureConverter().ConvertShortLength(startNode.ThicknessConcreteElementRight);
-                        row["EndNodeThicknessConcreteElementLeft"]        = double.IsNaN(endNode.ThicknessConcreteElementLeft) || endNode.ThicknessConcreteElementLeft == 0 ? "-" : GetMeasureConverter().ConvertShortLength(endNode.ThicknessConcreteElementLeft);
-                        row["EndNodeThicknessConcreteElementRight"]       = double.IsNaN(endNode.ThicknessConcreteElementRight) || endNode.ThicknessConcreteElementRight == 0 ? "-" : GetMeasureConverter().ConvertShortLength(endNode.ThicknessConcreteElementRight);
+                        row["StartNodeThicknessConcreteElementLeft"]      = double.IsNaN(startNode.ThicknessConcreteElementLeft) || startNode.ThicknessConcreteElementLeft == 0 ? "-" : MeasureConverter.ConvertShortLength(startNode.ThicknessConcreteElementLeft);
+                        row["StartNodeThicknessConcreteElementRight"]     = double.IsNaN(startNode.ThicknessConcreteElementRight) || startNode.ThicknessConcreteElementRight == 0 ? "-" : MeasureConverter.ConvertShortLength(startNode.ThicknessConcreteElementRight);
+                        row["EndNodeThicknessConcreteElementLeft"]        = double.IsNaN(endNode.ThicknessConcreteElementLeft) || endNode.ThicknessConcreteElementLeft == 0 ? "-" : MeasureConverter.ConvertShortLength(endNode.ThicknessConcreteElementLeft);
+                        row["EndNodeThicknessConcreteElementRight"]       = double.IsNaN(endNode.ThicknessConcreteElementRight) || endNode.ThicknessConcreteElementRight == 0 ? "-" : MeasureConverter.ConvertShortLength(endNode.ThicknessConcreteElementRight);
                         }
 
                         row["IsDowelConnection"] = section.DowelConnection != null;
@@ -181,41 +181,41 @@ namespace DowelProofReports
                             switch (position.SleeveMaterialType)
                             {
                                 case MaterialType.NormalSteel:
-                                    row["SleeveMaterialType"] = GetLocalizer().Localize("Report.Geometry.NormalSteel");
+                                    row["SleeveMaterialType"] = Localizer.Localize("Report.Geometry.NormalSteel");
                                     break;
 
                                 case MaterialType.Plastic:
-                                    row["SleeveMaterialType"] = GetLocalizer().Localize("Report.Geometry.Plastic");
+                                    row["SleeveMaterialType"] = Localizer.Localize("Report.Geometry.Plastic");
                                     break;
 
                                 case MaterialType.HighGradeSteel:
-                                    row["SleeveMaterialType"] = GetLocalizer().Localize("Report.Geometry.StainlessSteel");
+                                    row["SleeveMaterialType"] = Localizer.Localize("Report.Geometry.StainlessSteel");
                                     break;
                             }
 
                             switch (position.CoatingMaterialType)
                             {
                                 case MaterialType.NormalSteel:
-                                    row["CoatingMaterialType"] = GetLocalizer().Localize("Report.Geometry.NormalSteel");
+                                    row["CoatingMaterialType"] = Localizer.Localize("Report.Geometry.NormalSteel");
                                     break;
 
                                 case MaterialType.Plastic:
-                                    row["CoatingMaterialType"] = GetLocalizer().Localize("Report.Geometry.Plastic");
+                                    row["CoatingMaterialType"] = Localizer.Localize("Report.Geometry.Plastic");
                                     break;
 
                                 case MaterialType.HighGradeSteel:
-                                    row["CoatingMaterialType"] = GetLocalizer().Localize("Report.Geometry.StainlessSteel");
+                                    row["CoatingMaterialType"] = Localizer.Localize("Report.Geometry.StainlessSteel");
                                     break;
                             }
 
                             switch (position.SollabexApplicationType)
                             {
                                 case SollabexApplicationType.InSitu:
-                                    row["ApplicationType"] = GetLocalizer().Localize("Report.Geometry.InSituConcrete");
+                                    row["ApplicationType"] = Localizer.Localize("Report.Geometry.InSituConcrete");
                                     break;
 
                                 case SollabexApplicationType.Fertigteil:
-                                    row["ApplicationType"] = GetLocalizer().Localize("Report.Geometry.PreCastElement");
+                                    row["ApplicationType"] = Localizer.Localize("Report.Geometry.PreCastElement");
                                     break;
                             }
                         }

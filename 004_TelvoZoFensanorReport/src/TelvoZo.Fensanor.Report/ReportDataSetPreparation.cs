@@ -51,15 +51,15 @@ namespace DowelProofReports
 							dataRow["DowelConnId"] = u.Positions.Count();
 							dataRow["DowelConnIdHor"] = u.Positions.Where((ElementPosition obj) => obj.IsHorizontalLoadDowel).Count();
 							dataRow["DowelConnIdVert"] = u.Positions.Where((ElementPosition obj) => !obj.IsHorizontalLoadDowel).Count();
-							dataRow["TotalJointWidth"] = (double.IsNaN(t.DowelConnection.ExpansionJointSection.Width) ? "-" : GetMeasureConverter().ConvertShortLength(t.DowelConnection.ExpansionJointSection.Width + t.DowelConnection.LongitudinalMovement));
-							dataRow["LateralDowelMovement"] = (double.IsNaN(t.DowelConnection.LateralMovement) || t.DowelConnection.LateralMovement == 0.0 ? "-" : GetMeasureConverter().ConvertShortLength(t.DowelConnection.LateralMovement));
-							dataRow["ActionLeft"] = (double.IsNaN(dictionary[text].Action) || dictionary[text].Action == 0.0 ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(dictionary[text].Action, true));
-							dataRow["ActionRight"] = (double.IsNaN(proof2.Action) || proof2.Action == 0.0 ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(proof2.Action, true));
-							dataRow["ResistanceLeft"] = (double.IsNaN(dictionary[text].Resistance) || dictionary[text].Resistance == 0.0 ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(dictionary[text].Resistance, true));
-							dataRow["ResistanceRight"] = (double.IsNaN(proof2.Resistance) || proof2.Resistance == 0.0 ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(proof2.Resistance, true));
-							dataRow["ProofStateLeft"] = ((dictionary[text].ProofState != ProofState.Provided) ? GetLocalizer().Localize("Report.ProofNotProvided") : GetLocalizer().Localize("Report.ProofProvided"));
+							dataRow["TotalJointWidth"] = (double.IsNaN(t.DowelConnection.ExpansionJointSection.Width) ? "-" : MeasureConverter.ConvertShortLength(t.DowelConnection.ExpansionJointSection.Width + t.DowelConnection.LongitudinalMovement));
+							dataRow["LateralDowelMovement"] = (double.IsNaN(t.DowelConnection.LateralMovement) || t.DowelConnection.LateralMovement == 0.0 ? "-" : MeasureConverter.ConvertShortLength(t.DowelConnection.LateralMovement));
+							dataRow["ActionLeft"] = (double.IsNaN(dictionary[text].Action) || dictionary[text].Action == 0.0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(dictionary[text].Action, true));
+							dataRow["ActionRight"] = (double.IsNaN(proof2.Action) || proof2.Action == 0.0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(proof2.Action, true));
+							dataRow["ResistanceLeft"] = (double.IsNaN(dictionary[text].Resistance) || dictionary[text].Resistance == 0.0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(dictionary[text].Resistance, true));
+							dataRow["ResistanceRight"] = (double.IsNaN(proof2.Resistance) || proof2.Resistance == 0.0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(proof2.Resistance, true));
+							dataRow["ProofStateLeft"] = ((dictionary[text].ProofState != ProofState.Provided) ? Localizer.Localize("Report.ProofNotProvided") : Localizer.Localize("Report.ProofProvided"));
 							dataRow["UtilizationLeft"] = $"{dictionary[text].Utilization / 100.0:P0}";
-							dataRow["ProofStateRight"] = ((proof2.ProofState != ProofState.Provided) ? GetLocalizer().Localize("Report.ProofNotProvided") : GetLocalizer().Localize("Report.ProofProvided"));
+							dataRow["ProofStateRight"] = ((proof2.ProofState != ProofState.Provided) ? Localizer.Localize("Report.ProofNotProvided") : Localizer.Localize("Report.ProofProvided"));
 							dataRow["UtilizationRight"] = $"{proof2.Utilization / 100.0:P0}";
 							if (proof2.ProofState == ProofState.Cancellation && dictionary[text].ProofState == ProofState.Cancellation)
 							{
@@ -100,15 +100,15 @@ namespace DowelProofReports
 							dataRow2["DowelConnId"] = u.Positions.Count();
 							dataRow2["DowelConnIdHor"] = u.Positions.Where((ElementPosition obj) => obj.IsHorizontalLoadDowel).Count();
 							dataRow2["DowelConnIdVert"] = u.Positions.Where((ElementPosition obj) => !obj.IsHorizontalLoadDowel).Count();
-							dataRow2["TotalJointWidth"] = (double.IsNaN(t.DowelConnection.ExpansionJointSection.Width) ? "-" : GetMeasureConverter().ConvertShortLength(t.DowelConnection.ExpansionJointSection.Width + t.DowelConnection.LongitudinalMovement));
-							dataRow2["LateralDowelMovement"] = (double.IsNaN(t.DowelConnection.LateralMovement) || t.DowelConnection.LateralMovement == 0.0 ? "-" : GetMeasureConverter().ConvertShortLength(t.DowelConnection.LateralMovement));
+							dataRow2["TotalJointWidth"] = (double.IsNaN(t.DowelConnection.ExpansionJointSection.Width) ? "-" : MeasureConverter.ConvertShortLength(t.DowelConnection.ExpansionJointSection.Width + t.DowelConnection.LongitudinalMovement));
+							dataRow2["LateralDowelMovement"] = (double.IsNaN(t.DowelConnection.LateralMovement) || t.DowelConnection.LateralMovement == 0.0 ? "-" : MeasureConverter.ConvertShortLength(t.DowelConnection.LateralMovement));
 							dataRow2["ActionLeft"] = "-";
 							dataRow2["ProofStateLeft"] = "-";
 							dataRow2["UtilizationLeft"] = "-";
 							dataRow2["ResistanceLeft"] = "-";
-							dataRow2["ActionRight"] = (double.IsNaN(proof2.Action) || proof2.Action == 0.0 ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(proof2.Action, true));
-							dataRow2["ResistanceRight"] = (double.IsNaN(proof2.Resistance) || proof2.Resistance == 0.0 ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(proof2.Resistance, true));
-							dataRow2["ProofStateRight"] = ((proof2.ProofState != ProofState.Provided) ? GetLocalizer().Localize("Report.ProofNotProvided") : GetLocalizer().Localize("Report.ProofProvided"));
+							dataRow2["ActionRight"] = (double.IsNaN(proof2.Action) || proof2.Action == 0.0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(proof2.Action, true));
+							dataRow2["ResistanceRight"] = (double.IsNaN(proof2.Resistance) || proof2.Resistance == 0.0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(proof2.Resistance, true));
+							dataRow2["ProofStateRight"] = ((proof2.ProofState != ProofState.Provided) ? Localizer.Localize("Report.ProofNotProvided") : Localizer.Localize("Report.ProofProvided"));
 							dataRow2["UtilizationRight"] = $"{proof2.Utilization / 100.0:P0}";
 							if (proof2.ProofState == ProofState.Cancellation)
 							{
@@ -153,11 +153,11 @@ namespace DowelProofReports
 					dataRow3["DowelConnId"] = u.Positions.Count();
 					dataRow3["DowelConnIdHor"] = u.Positions.Where((ElementPosition obj) => obj.IsHorizontalLoadDowel).Count();
 					dataRow3["DowelConnIdVert"] = u.Positions.Where((ElementPosition obj) => !obj.IsHorizontalLoadDowel).Count();
-					dataRow3["TotalJointWidth"] = (double.IsNaN(t.DowelConnection.ExpansionJointSection.Width) ? "-" : GetMeasureConverter().ConvertShortLength(t.DowelConnection.ExpansionJointSection.Width + t.DowelConnection.LongitudinalMovement));
-					dataRow3["LateralDowelMovement"] = (double.IsNaN(t.DowelConnection.LateralMovement) || t.DowelConnection.LateralMovement == 0.0 ? "-" : GetMeasureConverter().ConvertShortLength(t.DowelConnection.LateralMovement));
-					dataRow3["ActionLeft"] = (double.IsNaN(item.Value.Action) || item.Value.Action == 0.0 ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(item.Value.Action, true));
-					dataRow3["ResistanceLeft"] = (double.IsNaN(item.Value.Resistance) || item.Value.Resistance == 0.0 ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(item.Value.Resistance, true));
-					dataRow3["ProofStateLeft"] = ((item.Value.ProofState != ProofState.Provided) ? GetLocalizer().Localize("Report.ProofNotProvided") : GetLocalizer().Localize("Report.ProofProvided"));
+					dataRow3["TotalJointWidth"] = (double.IsNaN(t.DowelConnection.ExpansionJointSection.Width) ? "-" : MeasureConverter.ConvertShortLength(t.DowelConnection.ExpansionJointSection.Width + t.DowelConnection.LongitudinalMovement));
+					dataRow3["LateralDowelMovement"] = (double.IsNaN(t.DowelConnection.LateralMovement) || t.DowelConnection.LateralMovement == 0.0 ? "-" : MeasureConverter.ConvertShortLength(t.DowelConnection.LateralMovement));
+					dataRow3["ActionLeft"] = (double.IsNaN(item.Value.Action) || item.Value.Action == 0.0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(item.Value.Action, true));
+					dataRow3["ResistanceLeft"] = (double.IsNaN(item.Value.Resistance) || item.Value.Resistance == 0.0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(item.Value.Resistance, true));
+					dataRow3["ProofStateLeft"] = ((item.Value.ProofState != ProofState.Provided) ? Localizer.Localize("Report.ProofNotProvided") : Localizer.Localize("Report.ProofProvided"));
 					dataRow3["UtilizationLeft"] = $"{item.Value.Utilization / 100.0:P0}";
 					dataRow3["ActionRight"] = "-";
 					dataRow3["ProofStateRight"] = "-";

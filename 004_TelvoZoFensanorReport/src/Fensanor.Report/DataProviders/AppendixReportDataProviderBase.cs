@@ -38,29 +38,29 @@ namespace DowelProofReports
                                         DataRow row = ds.Rows.Add();
                                         row["PositionId"] = i + 1;
                                         row["JointSectionId"] = j + 1;
-                                        row["Position"] = ((MeasureConverterBase)GetMeasureConverter()).ConvertLength(((PointLoad)load).Position, true);
+                                        row["Position"] = ((MeasureConverterBase)MeasureConverter).ConvertLength(((PointLoad)load).Position, true);
                                         row["PointLoadNumber"] = k + 1;
-                                        row["PointLoadPosition"] = double.IsNaN(((PointLoad)load).Position) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertLength(((PointLoad)load).Position, true);
+                                        row["PointLoadPosition"] = double.IsNaN(((PointLoad)load).Position) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertLength(((PointLoad)load).Position, true);
                                         row["IsDND"] = position.DowelSystemType == DowelSystemType.System_for_Dynamic_Loads ? true : false;
                                         row["IsDesignLoad"] = position.LoadType == LoadType.Design_Load ? true : false;
                                         if (position.LoadType == LoadType.Default_Load)
                                         {
                                             row["DesignLoadType"] = false;
-                                            row["PointLoadCharPermLoad"] = double.IsNaN(((PointLoad)load).CharPermanentLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(((PointLoad)load).CharPermanentLoad, true);
-                                            row["PointLoadCharVarLoad"] = double.IsNaN(((PointLoad)load).CharVariableLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(((PointLoad)load).CharVariableLoad, true);
+                                            row["PointLoadCharPermLoad"] = double.IsNaN(((PointLoad)load).CharPermanentLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(((PointLoad)load).CharPermanentLoad, true);
+                                            row["PointLoadCharVarLoad"] = double.IsNaN(((PointLoad)load).CharVariableLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(((PointLoad)load).CharVariableLoad, true);
                                         }
                                         if (position.LoadType == LoadType.Design_Load)
                                         {
                                             if (position.DowelSystemType == DowelSystemType.System_for_Dynamic_Loads)
                                             {
                                                 row["DesignLoadType"] = true;
-                                                row["DynamicLoad"] = double.IsNaN(((PointLoad)load).DynamicLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(((PointLoad)load).DynamicLoad, true);
-                                                row["AmplitudenLoad"] = double.IsNaN(((PointLoad)load).DynamicLoadAmplitude) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(((PointLoad)load).DynamicLoadAmplitude, true);
+                                                row["DynamicLoad"] = double.IsNaN(((PointLoad)load).DynamicLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(((PointLoad)load).DynamicLoad, true);
+                                                row["AmplitudenLoad"] = double.IsNaN(((PointLoad)load).DynamicLoadAmplitude) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(((PointLoad)load).DynamicLoadAmplitude, true);
                                             }
                                             else
                                             {
                                                 row["DesignLoadType"] = true;
-                                                row["DesignLoad"] = double.IsNaN(((PointLoad)load).DesignLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(((PointLoad)load).DesignLoad, true);
+                                                row["DesignLoad"] = double.IsNaN(((PointLoad)load).DesignLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(((PointLoad)load).DesignLoad, true);
                                             }
                                         }
                                     }
@@ -122,29 +122,29 @@ namespace DowelProofReports
                                         DataRow row = ds.Rows.Add();
                                         row["PositionId"] = i + 1;
                                         row["JointSectionId"] = j + 1;
-                                        row["Position"] = ((MeasureConverterBase)GetMeasureConverter()).ConvertLength(((PointLoad)load).Position, true);
+                                        row["Position"] = ((MeasureConverterBase)MeasureConverter).ConvertLength(((PointLoad)load).Position, true);
                                         row["PointLoadNumber"] = k + 1;
-                                        row["PointLoadPosition"] = double.IsNaN(((PointLoad)load).Position) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertLength(((PointLoad)load).Position, true);
+                                        row["PointLoadPosition"] = double.IsNaN(((PointLoad)load).Position) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertLength(((PointLoad)load).Position, true);
                                         row["IsDND"] = position.DowelSystemType == DowelSystemType.System_for_Dynamic_Loads ? true : false;
                                         row["IsDesignLoad"] = position.LoadType == LoadType.Design_Load ? true : false;
                                         if (position.LoadType == LoadType.Default_Load)
                                         {
                                             row["DesignLoadType"] = false;
-                                            row["PointLoadCharPermLoad"] = double.IsNaN(((PointLoad)load).CharPermanentLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(((PointLoad)load).CharPermanentLoad, true);
-                                            row["PointLoadCharVarLoad"] = double.IsNaN(((PointLoad)load).CharVariableLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(((PointLoad)load).CharVariableLoad, true);
+                                            row["PointLoadCharPermLoad"] = double.IsNaN(((PointLoad)load).CharPermanentLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(((PointLoad)load).CharPermanentLoad, true);
+                                            row["PointLoadCharVarLoad"] = double.IsNaN(((PointLoad)load).CharVariableLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(((PointLoad)load).CharVariableLoad, true);
                                         }
                                         if (position.LoadType == LoadType.Design_Load)
                                         {
                                             if (position.DowelSystemType == DowelSystemType.System_for_Dynamic_Loads)
                                             {
                                                 row["DesignLoadType"] = true;
-                                                row["DynamicLoad"] = double.IsNaN(((PointLoad)load).DynamicLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(((PointLoad)load).DynamicLoad, true);
-                                                row["AmplitudenLoad"] = double.IsNaN(((PointLoad)load).DynamicLoadAmplitude) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(((PointLoad)load).DynamicLoadAmplitude, true);
+                                                row["DynamicLoad"] = double.IsNaN(((PointLoad)load).DynamicLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(((PointLoad)load).DynamicLoad, true);
+                                                row["AmplitudenLoad"] = double.IsNaN(((PointLoad)load).DynamicLoadAmplitude) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(((PointLoad)load).DynamicLoadAmplitude, true);
                                             }
                                             else
                                             {
                                                 row["DesignLoadType"] = true;
-                                                row["DesignLoad"] = double.IsNaN(((PointLoad)load).DesignLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(((PointLoad)load).DesignLoad, true);
+                                                row["DesignLoad"] = double.IsNaN(((PointLoad)load).DesignLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(((PointLoad)load).DesignLoad, true);
                                             }
                                         }
                                     }
@@ -211,8 +211,8 @@ namespace DowelProofReports
                                         row["JointSectionId"] = j + 1;
 
                                         row["UniformLineLoadNumber"] = k + 1;
-                                        row["StartPosition"] = double.IsNaN(line.StartPosition) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertLength(line.StartPosition, true);
-                                        row["EndPosition"] = double.IsNaN(line.EndPosition) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertLength(line.EndPosition, true);
+                                        row["StartPosition"] = double.IsNaN(line.StartPosition) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertLength(line.StartPosition, true);
+                                        row["EndPosition"] = double.IsNaN(line.EndPosition) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertLength(line.EndPosition, true);
 
                                         row["IsDND"] = position.DowelSystemType == DowelSystemType.System_for_Dynamic_Loads ? true : false;
 
@@ -221,21 +221,21 @@ namespace DowelProofReports
                                         if (position.LoadType == LoadType.Default_Load)
                                         {
                                             row["DesignLoadType"] = false;
-                                            row["UniformLineLoadCharPermLoad"] = double.IsNaN(line.CharPermanentLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForcePerLength(line.CharPermanentLoad, true);
-                                            row["UniformLineLoadCharVarLoad"] = double.IsNaN(line.CharVariableLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForcePerLength(line.CharVariableLoad, true);
+                                            row["UniformLineLoadCharPermLoad"] = double.IsNaN(line.CharPermanentLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForcePerLength(line.CharPermanentLoad, true);
+                                            row["UniformLineLoadCharVarLoad"] = double.IsNaN(line.CharVariableLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForcePerLength(line.CharVariableLoad, true);
                                         }
                                         if (position.LoadType == LoadType.Design_Load)
                                         {
                                             if (position.DowelSystemType == DowelSystemType.System_for_Dynamic_Loads)
                                             {
                                                 row["DesignLoadType"] = true;
-                                                row["DynamicLoad"] = double.IsNaN(line.DynamicLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForcePerLength(line.DynamicLoad, true);
-                                                row["AmplitudenLoad"] = double.IsNaN(line.DynamicLoadAmplitude) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForcePerLength(line.DynamicLoadAmplitude, true);
+                                                row["DynamicLoad"] = double.IsNaN(line.DynamicLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForcePerLength(line.DynamicLoad, true);
+                                                row["AmplitudenLoad"] = double.IsNaN(line.DynamicLoadAmplitude) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForcePerLength(line.DynamicLoadAmplitude, true);
                                             }
                                             else
                                             {
                                                 row["DesignLoadType"] = true;
-                                                row["DesignLoad"] = double.IsNaN(line.DesignLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForcePerLength(line.DesignLoad, true);
+                                                row["DesignLoad"] = double.IsNaN(line.DesignLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForcePerLength(line.DesignLoad, true);
                                             }
                                         }
                                     }
@@ -306,7 +306,7 @@ namespace DowelProofReports
                                         row["LineLoadNumber"] = k + 1;
                                         row["LineLoadWaypoint"] = l + 1;
 
-                                        row["LineLoadPosition"] = double.IsNaN(waypoint.Position) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertLength(waypoint.Position, true);
+                                        row["LineLoadPosition"] = double.IsNaN(waypoint.Position) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertLength(waypoint.Position, true);
 
                                         row["IsDND"] = position.DowelSystemType == DowelSystemType.System_for_Dynamic_Loads ? true : false;
 
@@ -315,8 +315,8 @@ namespace DowelProofReports
                                         if (position.LoadType == LoadType.Default_Load)
                                         {
                                             row["DesignLoadType"] = false;
-                                            row["LineLoadCharPermLoad"] = double.IsNaN(waypoint.CharPermanentLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForcePerLength(waypoint.CharPermanentLoad, true);
-                                            row["LineLoadCharVarLoad"] = double.IsNaN(waypoint.CharVariableLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForcePerLength(waypoint.CharVariableLoad, true);
+                                            row["LineLoadCharPermLoad"] = double.IsNaN(waypoint.CharPermanentLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForcePerLength(waypoint.CharPermanentLoad, true);
+                                            row["LineLoadCharVarLoad"] = double.IsNaN(waypoint.CharVariableLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForcePerLength(waypoint.CharVariableLoad, true);
                                         }
 
                                         if (position.LoadType == LoadType.Design_Load)
@@ -324,13 +324,13 @@ namespace DowelProofReports
                                             if (position.DowelSystemType == DowelSystemType.System_for_Dynamic_Loads)
                                             {
                                                 row["DesignLoadType"] = true;
-                                                row["DynamicLoad"] = double.IsNaN(waypoint.DynamicLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForcePerLength(waypoint.DynamicLoad, true);
-                                                row["AmplitudenLoad"] = double.IsNaN(waypoint.DynamicLoadAmplitude) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForcePerLength(waypoint.DynamicLoadAmplitude, true);
+                                                row["DynamicLoad"] = double.IsNaN(waypoint.DynamicLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForcePerLength(waypoint.DynamicLoad, true);
+                                                row["AmplitudenLoad"] = double.IsNaN(waypoint.DynamicLoadAmplitude) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForcePerLength(waypoint.DynamicLoadAmplitude, true);
                                             }
                                             else
                                             {
                                                 row["DesignLoadType"] = true;
-                                                row["DesignLoad"] = double.IsNaN(waypoint.DesignLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForcePerLength(waypoint.DesignLoad, true);
+                                                row["DesignLoad"] = double.IsNaN(waypoint.DesignLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForcePerLength(waypoint.DesignLoad, true);
                                             }
                                         }
                                     }

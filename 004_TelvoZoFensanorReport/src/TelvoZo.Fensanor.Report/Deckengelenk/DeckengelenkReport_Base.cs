@@ -327,8 +327,8 @@ namespace DowelProofReports
                 rowVerticalreinforcement["LeftSide"] = rightSide;
                 rowVerticalreinforcement["RightSide"] = rightSide ? false : true;
 
-                rowVerticalreinforcement["Diameter"] = double.IsNaN(GetDefinitionDiameter(reinforcementDefinition)) || GetDefinitionDiameter(reinforcementDefinition) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionDiameter(reinforcementDefinition));
-                rowVerticalreinforcement["Height"] = double.IsNaN(GetDefinitionHeight(reinforcementDefinition)) || GetDefinitionHeight(reinforcementDefinition) == 0d ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionHeight(reinforcementDefinition));
+                rowVerticalreinforcement["Diameter"] = double.IsNaN(GetDefinitionDiameter(reinforcementDefinition)) || GetDefinitionDiameter(reinforcementDefinition) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionDiameter(reinforcementDefinition));
+                rowVerticalreinforcement["Height"] = double.IsNaN(GetDefinitionHeight(reinforcementDefinition)) || GetDefinitionHeight(reinforcementDefinition) == 0d ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionHeight(reinforcementDefinition));
 
                 if (GetDefinitionReinforcementType(reinforcementDefinition) == ReinforcementType.ShearArm)
                 {
@@ -343,17 +343,17 @@ namespace DowelProofReports
 
                 if (GetDefinitionReinforcementType(reinforcementDefinition) == ReinforcementType.ShearArm)
                 {
-                    rowVerticalreinforcement["SpacingL"] = double.IsNaN(GetDefinitionSpacingL(reinforcementDefinition)) || GetDefinitionSpacingL(reinforcementDefinition) == 0d ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionSpacingL(reinforcementDefinition));
-                    rowVerticalreinforcement["SpacingT"] = double.IsNaN(GetDefinitionSpacingT(reinforcementDefinition)) || GetDefinitionSpacingT(reinforcementDefinition) == 0d ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionSpacingT(reinforcementDefinition));
+                    rowVerticalreinforcement["SpacingL"] = double.IsNaN(GetDefinitionSpacingL(reinforcementDefinition)) || GetDefinitionSpacingL(reinforcementDefinition) == 0d ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionSpacingL(reinforcementDefinition));
+                    rowVerticalreinforcement["SpacingT"] = double.IsNaN(GetDefinitionSpacingT(reinforcementDefinition)) || GetDefinitionSpacingT(reinforcementDefinition) == 0d ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionSpacingT(reinforcementDefinition));
                     rowVerticalreinforcement["Spacing0"] = "-";
                     rowVerticalreinforcement["Spacing1"] = "-";
                     rowVerticalreinforcement["Spacing2"] = "-";
                 }
                 else
                 {
-                    rowVerticalreinforcement["Spacing0"] = double.IsNaN(GetDefinitionSpacing0(reinforcementDefinition)) || GetDefinitionSpacing0(reinforcementDefinition) == 0d ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionSpacing0(reinforcementDefinition));
-                    rowVerticalreinforcement["Spacing1"] = double.IsNaN(GetDefinitionSpacing1(reinforcementDefinition)) || GetDefinitionSpacing1(reinforcementDefinition) == 0d ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionSpacing1(reinforcementDefinition));
-                    rowVerticalreinforcement["Spacing2"] = double.IsNaN(GetDefinitionSpacing2(reinforcementDefinition)) || GetDefinitionSpacing2(reinforcementDefinition) == 0d ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionSpacing2(reinforcementDefinition));
+                    rowVerticalreinforcement["Spacing0"] = double.IsNaN(GetDefinitionSpacing0(reinforcementDefinition)) || GetDefinitionSpacing0(reinforcementDefinition) == 0d ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionSpacing0(reinforcementDefinition));
+                    rowVerticalreinforcement["Spacing1"] = double.IsNaN(GetDefinitionSpacing1(reinforcementDefinition)) || GetDefinitionSpacing1(reinforcementDefinition) == 0d ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionSpacing1(reinforcementDefinition));
+                    rowVerticalreinforcement["Spacing2"] = double.IsNaN(GetDefinitionSpacing2(reinforcementDefinition)) || GetDefinitionSpacing2(reinforcementDefinition) == 0d ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionSpacing2(reinforcementDefinition));
                     rowVerticalreinforcement["SpacingL"] = "-";
                     rowVerticalreinforcement["SpacingT"] = "-";
                 }

@@ -39,20 +39,20 @@ namespace DowelProofReports
                         SetDataRowValue(row, "IsHorizontal", isHorizontal);
                         SetDataRowValue(row, "IsShear", isShear);
                         SetDataRowValue(row, "ResultName", ConcatStrings(name, FindResultName(name, labels)));
-                        SetDataRowValue(row, "DiameterLeft", IsNotANumber(GetDefinitionDiameter(left)) || GetDefinitionDiameter(left) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionDiameter(left)));
-                        SetDataRowValue(row, "HeightLeft", IsNotANumber(GetDefinitionHeight(left)) || GetDefinitionHeight(left) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionHeight(left)));
+                        SetDataRowValue(row, "DiameterLeft", IsNotANumber(GetDefinitionDiameter(left)) || GetDefinitionDiameter(left) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionDiameter(left)));
+                        SetDataRowValue(row, "HeightLeft", IsNotANumber(GetDefinitionHeight(left)) || GetDefinitionHeight(left) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionHeight(left)));
                         SetDataRowValue(row, "NumberOfBarsLeft", GetDefinitionNumberOfBars(left));
                         SetDataRowValue(row, "NumberOfLegsLeft", GetDefinitionNumberOfLegs(left));
-                        SetDataRowValue(row, "Spacing0Left", IsNotANumber(GetDefinitionSpacing0(left)) || GetDefinitionSpacing0(left) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionSpacing0(left)));
-                        SetDataRowValue(row, "Spacing1Left", IsNotANumber(GetDefinitionSpacing1(left)) || GetDefinitionSpacing1(left) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionSpacing1(left)));
-                        SetDataRowValue(row, "Spacing2Left", IsNotANumber(GetDefinitionSpacing2(left)) || GetDefinitionSpacing2(left) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionSpacing2(left)));
-                        SetDataRowValue(row, "DiameterRight", IsNotANumber(GetDefinitionDiameter(right)) || GetDefinitionDiameter(right) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionDiameter(right)));
-                        SetDataRowValue(row, "HeightRight", IsNotANumber(GetDefinitionHeight(right)) || GetDefinitionHeight(right) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionHeight(right)));
+                        SetDataRowValue(row, "Spacing0Left", IsNotANumber(GetDefinitionSpacing0(left)) || GetDefinitionSpacing0(left) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionSpacing0(left)));
+                        SetDataRowValue(row, "Spacing1Left", IsNotANumber(GetDefinitionSpacing1(left)) || GetDefinitionSpacing1(left) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionSpacing1(left)));
+                        SetDataRowValue(row, "Spacing2Left", IsNotANumber(GetDefinitionSpacing2(left)) || GetDefinitionSpacing2(left) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionSpacing2(left)));
+                        SetDataRowValue(row, "DiameterRight", IsNotANumber(GetDefinitionDiameter(right)) || GetDefinitionDiameter(right) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionDiameter(right)));
+                        SetDataRowValue(row, "HeightRight", IsNotANumber(GetDefinitionHeight(right)) || GetDefinitionHeight(right) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionHeight(right)));
                         SetDataRowValue(row, "NumberOfBarsRight", GetDefinitionNumberOfBars(right));
                         SetDataRowValue(row, "NumberOfLegsRight", GetDefinitionNumberOfLegs(right));
-                        SetDataRowValue(row, "Spacing0Right", IsNotANumber(GetDefinitionSpacing0(right)) || GetDefinitionSpacing0(right) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionSpacing0(right)));
-                        SetDataRowValue(row, "Spacing1Right", IsNotANumber(GetDefinitionSpacing1(right)) || GetDefinitionSpacing1(right) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionSpacing1(right)));
-                        SetDataRowValue(row, "Spacing2Right", IsNotANumber(GetDefinitionSpacing2(right)) || GetDefinitionSpacing2(right) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionSpacing2(right)));
+                        SetDataRowValue(row, "Spacing0Right", IsNotANumber(GetDefinitionSpacing0(right)) || GetDefinitionSpacing0(right) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionSpacing0(right)));
+                        SetDataRowValue(row, "Spacing1Right", IsNotANumber(GetDefinitionSpacing1(right)) || GetDefinitionSpacing1(right) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionSpacing1(right)));
+                        SetDataRowValue(row, "Spacing2Right", IsNotANumber(GetDefinitionSpacing2(right)) || GetDefinitionSpacing2(right) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionSpacing2(right)));
                         leftDefinitions.Remove(name);
                         if (resultType == ReinforcementResultType.Normal)
                         {
@@ -80,13 +80,13 @@ namespace DowelProofReports
                         SetDataRowValue(row, "Spacing0Left", "-");
                         SetDataRowValue(row, "Spacing1Left", "-");
                         SetDataRowValue(row, "Spacing2Left", "-");
-                        SetDataRowValue(row, "DiameterRight", IsNotANumber(GetDefinitionDiameter(right)) || GetDefinitionDiameter(right) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionDiameter(right)));
-                        SetDataRowValue(row, "HeightRight", IsNotANumber(GetDefinitionHeight(right)) || GetDefinitionHeight(right) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionHeight(right)));
+                        SetDataRowValue(row, "DiameterRight", IsNotANumber(GetDefinitionDiameter(right)) || GetDefinitionDiameter(right) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionDiameter(right)));
+                        SetDataRowValue(row, "HeightRight", IsNotANumber(GetDefinitionHeight(right)) || GetDefinitionHeight(right) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionHeight(right)));
                         SetDataRowValue(row, "NumberOfBarsRight", GetDefinitionNumberOfBars(right));
                         SetDataRowValue(row, "NumberOfLegsRight", GetDefinitionNumberOfLegs(right));
-                        SetDataRowValue(row, "Spacing0Right", IsNotANumber(GetDefinitionSpacing0(right)) || GetDefinitionSpacing0(right) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionSpacing0(right)));
-                        SetDataRowValue(row, "Spacing1Right", IsNotANumber(GetDefinitionSpacing1(right)) || GetDefinitionSpacing1(right) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionSpacing1(right)));
-                        SetDataRowValue(row, "Spacing2Right", IsNotANumber(GetDefinitionSpacing2(right)) || GetDefinitionSpacing2(right) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionSpacing2(right)));
+                        SetDataRowValue(row, "Spacing0Right", IsNotANumber(GetDefinitionSpacing0(right)) || GetDefinitionSpacing0(right) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionSpacing0(right)));
+                        SetDataRowValue(row, "Spacing1Right", IsNotANumber(GetDefinitionSpacing1(right)) || GetDefinitionSpacing1(right) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionSpacing1(right)));
+                        SetDataRowValue(row, "Spacing2Right", IsNotANumber(GetDefinitionSpacing2(right)) || GetDefinitionSpacing2(right) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionSpacing2(right)));
                         if (resultType == ReinforcementResultType.Normal)
                         {
                             SetDataRowValue(row, "isSelectedReinforcementTypeSHEAR", false);
@@ -107,13 +107,13 @@ namespace DowelProofReports
                     SetDataRowValue(row, "IsHorizontal", isHorizontal);
                     SetDataRowValue(row, "IsShear", isShear);
                     SetDataRowValue(row, "ResultName", ConcatStrings(kvp.Key, FindResultName(kvp.Key, labels)));
-                    SetDataRowValue(row, "DiameterLeft", IsNotANumber(GetDefinitionDiameter(kvp.Value)) || GetDefinitionDiameter(kvp.Value) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionDiameter(kvp.Value)));
-                    SetDataRowValue(row, "HeightLeft", IsNotANumber(GetDefinitionHeight(kvp.Value)) || GetDefinitionHeight(kvp.Value) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionHeight(kvp.Value)));
+                    SetDataRowValue(row, "DiameterLeft", IsNotANumber(GetDefinitionDiameter(kvp.Value)) || GetDefinitionDiameter(kvp.Value) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionDiameter(kvp.Value)));
+                    SetDataRowValue(row, "HeightLeft", IsNotANumber(GetDefinitionHeight(kvp.Value)) || GetDefinitionHeight(kvp.Value) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionHeight(kvp.Value)));
                     SetDataRowValue(row, "NumberOfBarsLeft", GetDefinitionNumberOfBars(kvp.Value));
                     SetDataRowValue(row, "NumberOfLegsLeft", GetDefinitionNumberOfLegs(kvp.Value));
-                    SetDataRowValue(row, "Spacing0Left", IsNotANumber(GetDefinitionSpacing0(kvp.Value)) || GetDefinitionSpacing0(kvp.Value) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionSpacing0(kvp.Value)));
-                    SetDataRowValue(row, "Spacing1Left", IsNotANumber(GetDefinitionSpacing1(kvp.Value)) || GetDefinitionSpacing1(kvp.Value) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionSpacing1(kvp.Value)));
-                    SetDataRowValue(row, "Spacing2Left", IsNotANumber(GetDefinitionSpacing2(kvp.Value)) || GetDefinitionSpacing2(kvp.Value) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionSpacing2(kvp.Value)));
+                    SetDataRowValue(row, "Spacing0Left", IsNotANumber(GetDefinitionSpacing0(kvp.Value)) || GetDefinitionSpacing0(kvp.Value) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionSpacing0(kvp.Value)));
+                    SetDataRowValue(row, "Spacing1Left", IsNotANumber(GetDefinitionSpacing1(kvp.Value)) || GetDefinitionSpacing1(kvp.Value) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionSpacing1(kvp.Value)));
+                    SetDataRowValue(row, "Spacing2Left", IsNotANumber(GetDefinitionSpacing2(kvp.Value)) || GetDefinitionSpacing2(kvp.Value) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionSpacing2(kvp.Value)));
                     SetDataRowValue(row, "DiameterRight", "-");
                     SetDataRowValue(row, "HeightRight", "-");
                     SetDataRowValue(row, "NumberOfBarsRight", "-");
@@ -150,13 +150,13 @@ namespace DowelProofReports
                     SetDataRowValue(row, "IsHorizontal", isHorizontal);
                     SetDataRowValue(row, "IsShear", isShear);
                     SetDataRowValue(row, "ResultName", ConcatStrings(name, FindResultName(name, labels)));
-                    SetDataRowValue(row, "DiameterLeft", IsNotANumber(GetDefinitionDiameter(left)) || GetDefinitionDiameter(left) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionDiameter(left)));
-                    SetDataRowValue(row, "HeightLeft", IsNotANumber(GetDefinitionHeight(left)) || GetDefinitionHeight(left) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionHeight(left)));
+                    SetDataRowValue(row, "DiameterLeft", IsNotANumber(GetDefinitionDiameter(left)) || GetDefinitionDiameter(left) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionDiameter(left)));
+                    SetDataRowValue(row, "HeightLeft", IsNotANumber(GetDefinitionHeight(left)) || GetDefinitionHeight(left) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionHeight(left)));
                     SetDataRowValue(row, "NumberOfBarsLeft", GetDefinitionNumberOfBars(left));
                     SetDataRowValue(row, "NumberOfLegsLeft", GetDefinitionNumberOfLegs(left));
-                    SetDataRowValue(row, "Spacing0Left", IsNotANumber(GetDefinitionSpacing0(left)) || GetDefinitionSpacing0(left) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionSpacing0(left)));
-                    SetDataRowValue(row, "Spacing1Left", IsNotANumber(GetDefinitionSpacing1(left)) || GetDefinitionSpacing1(left) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionSpacing1(left)));
-                    SetDataRowValue(row, "Spacing2Left", IsNotANumber(GetDefinitionSpacing2(left)) || GetDefinitionSpacing2(left) == 0 ? "-" : ConvertShortLength2(GetMeasureConverter(), GetDefinitionSpacing2(left)));
+                    SetDataRowValue(row, "Spacing0Left", IsNotANumber(GetDefinitionSpacing0(left)) || GetDefinitionSpacing0(left) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionSpacing0(left)));
+                    SetDataRowValue(row, "Spacing1Left", IsNotANumber(GetDefinitionSpacing1(left)) || GetDefinitionSpacing1(left) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionSpacing1(left)));
+                    SetDataRowValue(row, "Spacing2Left", IsNotANumber(GetDefinitionSpacing2(left)) || GetDefinitionSpacing2(left) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionSpacing2(left)));
                     SetDataRowValue(row, "DiameterRight", "-");
                     SetDataRowValue(row, "HeightRight", "-");
                     SetDataRowValue(row, "NumberOfBarsRight", "-");

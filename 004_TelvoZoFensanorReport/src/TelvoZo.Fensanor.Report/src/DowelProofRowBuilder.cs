@@ -22,7 +22,7 @@ namespace DowelProofReports {
             newrow["Action_Left"] = ((rightProof != null) 
                         ? (double.IsNaN(rightProof.MemberForce) 
                             ? "-" 
-                            : ConvertForceValue(GetMeasureConverter(), rightProof.MemberForce, true)) 
+                            : ConvertForceValue(MeasureConverter, rightProof.MemberForce, true)) 
                         : "-");
             newrow["ProofState_Left"] = (((rightProof != null) 
                         && (rightProof.ProofState == ProofState.Provided)) 
@@ -34,102 +34,102 @@ namespace DowelProofReports {
             newrow["Resistance_Left"] = ((rightProof != null) 
                         ? (double.IsNaN(rightProof.ShearResistance) 
                             ? "-" 
-                            : ConvertForceValue(GetMeasureConverter(), rightProof.ShearResistance, true)) 
+                            : ConvertForceValue(MeasureConverter, rightProof.ShearResistance, true)) 
                         : "-");
             newrow["A_slx_Left"] = ((rightProof != null) 
                         ? (double.IsNaN(rightProof.Area_slx) 
                             ? "-" 
-                            : ConvertAreaValue(GetMeasureConverter(), rightProof.Area_slx, true)) 
+                            : ConvertAreaValue(MeasureConverter, rightProof.Area_slx, true)) 
                         : "-");
             newrow["B_w_Left"] = ((rightProof != null) 
                         ? (double.IsNaN(rightProof.Member_w_or_bw) 
                             ? "-" 
-                            : ConvertShortLength2(GetMeasureConverter(), rightProof.Member_w_or_bw)) 
+                            : ConvertShortLength2(MeasureConverter, rightProof.Member_w_or_bw)) 
                         : "-");
             newrow["Beta_1_Left"] = ((rightProof != null) 
                         ? (double.IsNaN(rightProof.Beta_1) 
                             ? "-" 
-                            : ConvertNumberValue(GetMeasureConverter(), rightProof.Beta_1)) 
+                            : ConvertNumberValue(MeasureConverter, rightProof.Beta_1)) 
                         : "-");
             newrow["Beta_11_Left"] = ((rightProof != null) 
                         ? (double.IsNaN(rightProof.Beta_1_1) 
                             ? "-" 
-                            : ConvertNumberValue(GetMeasureConverter(), rightProof.Beta_1_1)) 
+                            : ConvertNumberValue(MeasureConverter, rightProof.Beta_1_1)) 
                         : "-");
             newrow["Beta_2_Left"] = ((rightProof != null) 
                         ? (double.IsNaN(rightProof.Beta_2) 
                             ? "-" 
-                            : ConvertNumberValue(GetMeasureConverter(), rightProof.Beta_2)) 
+                            : ConvertNumberValue(MeasureConverter, rightProof.Beta_2)) 
                         : "-");
             newrow["Beta_3_Left"] = ((rightProof != null) 
                         ? (double.IsNaN(rightProof.Beta_3) 
                             ? "-" 
-                            : ConvertNumberValue(GetMeasureConverter(), rightProof.Beta_3)) 
+                            : ConvertNumberValue(MeasureConverter, rightProof.Beta_3)) 
                         : "-");
             newrow["C_Left"] = ((rightProof != null) 
                         ? (double.IsNaN(rightProof.Member_c) 
                             ? "-" 
-                            : ConvertShortLength2(GetMeasureConverter(), rightProof.Member_c)) 
+                            : ConvertShortLength2(MeasureConverter, rightProof.Member_c)) 
                         : "-");
             newrow["D_bl_Left"] = ((rightProof != null) 
                         ? (double.IsNaN(rightProof.Db_l) 
                             ? "-" 
-                            : ConvertShortLength2(GetMeasureConverter(), rightProof.Db_l)) 
+                            : ConvertShortLength2(MeasureConverter, rightProof.Db_l)) 
                         : "-");
             newrow["D_o_Left"] = ((rightProof != null) 
                         ? (double.IsNaN(rightProof.Do) 
                             ? "-" 
-                            : ConvertShortLength2(GetMeasureConverter(), rightProof.Do)) 
+                            : ConvertShortLength2(MeasureConverter, rightProof.Do)) 
                         : "-");
             newrow["F_c_Left"] = ((rightProof != null) 
                         ? (double.IsNaN(rightProof.f_c) 
                             ? "-" 
-                            : ConvertStressValue(GetMeasureConverter(), rightProof.f_c, true)) 
+                            : ConvertStressValue(MeasureConverter, rightProof.f_c, true)) 
                         : "-");
             newrow["F_cv_Left"] = ((rightProof != null) 
                         ? (double.IsNaN(rightProof.f_cv) 
                             ? "-" 
-                            : ConvertStressValue(GetMeasureConverter(), rightProof.f_cv, true)) 
+                            : ConvertStressValue(MeasureConverter, rightProof.f_cv, true)) 
                         : "-");
             newrow["F_cv1_Left"] = ((rightProof != null) 
                         ? (double.IsNaN(rightProof.f_cv1) 
                             ? "-" 
-                            : ConvertStressValue(GetMeasureConverter(), rightProof.f_cv1, true)) 
+                            : ConvertStressValue(MeasureConverter, rightProof.f_cv1, true)) 
                         : "-");
             newrow["H_Left"] = ((rightProof != null) 
                         ? (double.IsNaN(rightProof.Member_h) 
                             ? "-" 
-                            : ConvertShortLength2(GetMeasureConverter(), rightProof.Member_h)) 
+                            : ConvertShortLength2(MeasureConverter, rightProof.Member_h)) 
                         : "-");
             newrow["N_l_Left"] = ((rightProof != null) 
                         ? (double.IsNaN(rightProof.n_l) 
                             ? "-" 
-                            : ConvertNumberScaled(GetMeasureConverter(), rightProof.n_l, 0)) 
+                            : ConvertNumberScaled(MeasureConverter, rightProof.n_l, 0)) 
                         : "-");
             newrow["Phi_Left"] = ((rightProof != null) 
                         ? (double.IsNaN(rightProof.Phi) 
                             ? "-" 
-                            : ConvertNumberScaled(GetMeasureConverter(), rightProof.Phi, 2)) 
+                            : ConvertNumberScaled(MeasureConverter, rightProof.Phi, 2)) 
                         : "-");
             newrow["V_Ed_Left"] = ((rightProof != null) 
                         ? (double.IsNaN(rightProof.MemberShearForce) 
                             ? "-" 
-                            : ConvertForceValue(GetMeasureConverter(), rightProof.MemberShearForce, true)) 
+                            : ConvertForceValue(MeasureConverter, rightProof.MemberShearForce, true)) 
                         : "-");
             newrow["V_dc_Left"] = ((rightProof != null) 
                         ? (double.IsNaN(rightProof.V_Rdc) 
                             ? "-" 
-                            : ConvertForceValue(GetMeasureConverter(), rightProof.V_Rdc, true)) 
+                            : ConvertForceValue(MeasureConverter, rightProof.V_Rdc, true)) 
                         : "-");
             newrow["V_uc_Left"] = ((rightProof != null) 
                         ? (double.IsNaN(rightProof.V_Rduc) 
                             ? "-" 
-                            : ConvertForceValue(GetMeasureConverter(), rightProof.V_Rduc, true)) 
+                            : ConvertForceValue(MeasureConverter, rightProof.V_Rduc, true)) 
                         : "-");
             newrow["Action_Right"] = ((leftProof != null) 
                         ? (double.IsNaN(leftProof.MemberForce) 
                             ? "-" 
-                            : ConvertForceValue(GetMeasureConverter(), leftProof.MemberForce, true)) 
+                            : ConvertForceValue(MeasureConverter, leftProof.MemberForce, true)) 
                         : "-");
             newrow["ProofState_Right"] = (((leftProof != null) 
                         && (leftProof.ProofState == ProofState.Provided)) 
@@ -141,97 +141,97 @@ namespace DowelProofReports {
             newrow["Resistance_Right"] = ((leftProof != null) 
                         ? (double.IsNaN(leftProof.ShearResistance) 
                             ? "-" 
-                            : ConvertForceValue(GetMeasureConverter(), leftProof.ShearResistance, true)) 
+                            : ConvertForceValue(MeasureConverter, leftProof.ShearResistance, true)) 
                         : "-");
             newrow["A_slx_Right"] = ((leftProof != null) 
                         ? (double.IsNaN(leftProof.Area_slx) 
                             ? "-" 
-                            : ConvertAreaValue(GetMeasureConverter(), leftProof.Area_slx, true)) 
+                            : ConvertAreaValue(MeasureConverter, leftProof.Area_slx, true)) 
                         : "-");
             newrow["B_w_Right"] = ((leftProof != null) 
                         ? (double.IsNaN(leftProof.Member_w_or_bw) 
                             ? "-" 
-                            : ConvertShortLength2(GetMeasureConverter(), leftProof.Member_w_or_bw)) 
+                            : ConvertShortLength2(MeasureConverter, leftProof.Member_w_or_bw)) 
                         : "-");
             newrow["Beta_1_Right"] = ((leftProof != null) 
                         ? (double.IsNaN(leftProof.Beta_1) 
                             ? "-" 
-                            : ConvertNumberValue(GetMeasureConverter(), leftProof.Beta_1)) 
+                            : ConvertNumberValue(MeasureConverter, leftProof.Beta_1)) 
                         : "-");
             newrow["Beta_11_Right"] = ((leftProof != null) 
                         ? (double.IsNaN(leftProof.Beta_1_1) 
                             ? "-" 
-                            : ConvertNumberValue(GetMeasureConverter(), leftProof.Beta_1_1)) 
+                            : ConvertNumberValue(MeasureConverter, leftProof.Beta_1_1)) 
                         : "-");
             newrow["Beta_2_Right"] = ((leftProof != null) 
                         ? (double.IsNaN(leftProof.Beta_2) 
                             ? "-" 
-                            : ConvertNumberValue(GetMeasureConverter(), leftProof.Beta_2)) 
+                            : ConvertNumberValue(MeasureConverter, leftProof.Beta_2)) 
                         : "-");
             newrow["Beta_3_Right"] = ((leftProof != null) 
                         ? (double.IsNaN(leftProof.Beta_3) 
                             ? "-" 
-                            : ConvertNumberValue(GetMeasureConverter(), leftProof.Beta_3)) 
+                            : ConvertNumberValue(MeasureConverter, leftProof.Beta_3)) 
                         : "-");
             newrow["C_Right"] = ((leftProof != null) 
                         ? (double.IsNaN(leftProof.Member_c) 
                             ? "-" 
-                            : ConvertShortLength2(GetMeasureConverter(), leftProof.Member_c)) 
+                            : ConvertShortLength2(MeasureConverter, leftProof.Member_c)) 
                         : "-");
             newrow["D_bl_Right"] = ((leftProof != null) 
                         ? (double.IsNaN(leftProof.Db_l) 
                             ? "-" 
-                            : ConvertShortLength2(GetMeasureConverter(), leftProof.Db_l)) 
+                            : ConvertShortLength2(MeasureConverter, leftProof.Db_l)) 
                         : "-");
             newrow["D_o_Right"] = ((leftProof != null) 
                         ? (double.IsNaN(leftProof.Do) 
                             ? "-" 
-                            : ConvertShortLength2(GetMeasureConverter(), leftProof.Do)) 
+                            : ConvertShortLength2(MeasureConverter, leftProof.Do)) 
                         : "-");
             newrow["F_c_Right"] = ((leftProof != null) 
                         ? (double.IsNaN(leftProof.f_c) 
                             ? "-" 
-                            : ConvertStressValue(GetMeasureConverter(), leftProof.f_c, true)) 
+                            : ConvertStressValue(MeasureConverter, leftProof.f_c, true)) 
                         : "-");
             newrow["F_cv_Right"] = ((leftProof != null) 
                         ? (double.IsNaN(leftProof.f_cv) 
                             ? "-" 
-                            : ConvertStressValue(GetMeasureConverter(), leftProof.f_cv, true)) 
+                            : ConvertStressValue(MeasureConverter, leftProof.f_cv, true)) 
                         : "-");
             newrow["F_cv1_Right"] = ((leftProof != null) 
                         ? (double.IsNaN(leftProof.f_cv1) 
                             ? "-" 
-                            : ConvertStressValue(GetMeasureConverter(), leftProof.f_cv1, true)) 
+                            : ConvertStressValue(MeasureConverter, leftProof.f_cv1, true)) 
                         : "-");
             newrow["H_Right"] = ((leftProof != null) 
                         ? (double.IsNaN(leftProof.Member_h) 
                             ? "-" 
-                            : ConvertShortLength2(GetMeasureConverter(), leftProof.Member_h)) 
+                            : ConvertShortLength2(MeasureConverter, leftProof.Member_h)) 
                         : "-");
             newrow["N_l_Right"] = ((leftProof != null) 
                         ? (double.IsNaN(leftProof.n_l) 
                             ? "-" 
-                            : ConvertNumberScaled(GetMeasureConverter(), leftProof.n_l, 0)) 
+                            : ConvertNumberScaled(MeasureConverter, leftProof.n_l, 0)) 
                         : "-");
             newrow["Phi_Right"] = ((leftProof != null) 
                         ? (double.IsNaN(leftProof.Phi) 
                             ? "-" 
-                            : ConvertNumberScaled(GetMeasureConverter(), leftProof.Phi, 2)) 
+                            : ConvertNumberScaled(MeasureConverter, leftProof.Phi, 2)) 
                         : "-");
             newrow["V_Ed_Right"] = ((leftProof != null) 
                         ? (double.IsNaN(leftProof.MemberShearForce) 
                             ? "-" 
-                            : ConvertForceValue(GetMeasureConverter(), leftProof.MemberShearForce, true)) 
+                            : ConvertForceValue(MeasureConverter, leftProof.MemberShearForce, true)) 
                         : "-");
             newrow["V_dc_Right"] = ((leftProof != null) 
                         ? (double.IsNaN(leftProof.V_Rdc) 
                             ? "-" 
-                            : ConvertForceValue(GetMeasureConverter(), leftProof.V_Rdc, true)) 
+                            : ConvertForceValue(MeasureConverter, leftProof.V_Rdc, true)) 
                         : "-");
             newrow["V_uc_Right"] = ((leftProof != null) 
                         ? (double.IsNaN(leftProof.V_Rduc) 
                             ? "-" 
-                            : ConvertForceValue(GetMeasureConverter(), leftProof.V_Rduc, true)) 
+                            : ConvertForceValue(MeasureConverter, leftProof.V_Rduc, true)) 
                         : "-");
         }
         

@@ -5,7 +5,7 @@ namespace DowelProofReports {
         private System.Collections.Generic.List<string> ConvertNumbersToStrings(System.Collections.Generic.List<double> values) {
             System.Collections.Generic.List<string> result = new System.Collections.Generic.List<string>();
             foreach (double value in values) {
-                result.Add(GetMeasureConverter().ConvertNumber(value));
+                result.Add(MeasureConverter.ConvertNumber(value));
             }
             return result;
         }

@@ -39,7 +39,7 @@ namespace DowelProofReports
 
             dataRow["Action_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.Action) ? "-"
-                    : GetMeasureConverter().ConvertForce(leftProof.Action, true)
+                    : MeasureConverter.ConvertForce(leftProof.Action, true)
                 : "-";
 
             dataRow["ProofState_Left"] = leftProof != null
@@ -51,157 +51,157 @@ namespace DowelProofReports
 
             dataRow["Resistance_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.Resistance) ? "-"
-                    : GetMeasureConverter().ConvertForce(leftProof.Resistance, true)
+                    : MeasureConverter.ConvertForce(leftProof.Resistance, true)
                 : "-";
 
             dataRow["A_sw_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.A_sw) ? "-"
-                    : GetMeasureConverter().ConvertArea(leftProof.A_sw, true)
+                    : MeasureConverter.ConvertArea(leftProof.A_sw, true)
                 : "-";
 
             dataRow["A_sw_req_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.A_sw_req) ? "-"
-                    : GetMeasureConverter().ConvertArea(leftProof.A_sw_req, true)
+                    : MeasureConverter.ConvertArea(leftProof.A_sw_req, true)
                 : "-";
 
             dataRow["Alpha_cc_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.Alpha_cc) ? "-"
-                    : GetMeasureConverter().ConvertNumber(leftProof.Alpha_cc)
+                    : MeasureConverter.ConvertNumber(leftProof.Alpha_cc)
                 : "-";
 
             dataRow["Alpha_cw_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.Alpha_cw) ? "-"
-                    : GetMeasureConverter().ConvertNumber(leftProof.Alpha_cw)
+                    : MeasureConverter.ConvertNumber(leftProof.Alpha_cw)
                 : "-";
 
             dataRow["c_nom_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.C_nom) ? "-"
-                    : GetMeasureConverter().ConvertNumber(leftProof.C_nom)
+                    : MeasureConverter.ConvertNumber(leftProof.C_nom)
                 : "-";
 
             dataRow["d_q_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.D_q) ? "-"
-                    : GetMeasureConverter().ConvertShortLength(leftProof.D_q)
+                    : MeasureConverter.ConvertShortLength(leftProof.D_q)
                 : "-";
 
             dataRow["d_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.D) ? "-"
-                    : GetMeasureConverter().ConvertShortLength(leftProof.D)
+                    : MeasureConverter.ConvertShortLength(leftProof.D)
                 : "-";
 
             dataRow["E_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.E) ? "-"
-                    : GetMeasureConverter().ConvertShortLength(leftProof.E)
+                    : MeasureConverter.ConvertShortLength(leftProof.E)
                 : "-";
 
             dataRow["F_cd_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.F_cd) ? "-"
-                    : GetMeasureConverter().ConvertStress(leftProof.F_cd, true)
+                    : MeasureConverter.ConvertStress(leftProof.F_cd, true)
                 : "-";
 
             dataRow["F_ck_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.F_ck) ? "-"
-                    : GetMeasureConverter().ConvertStress(leftProof.F_ck, true)
+                    : MeasureConverter.ConvertStress(leftProof.F_ck, true)
                 : "-";
 
             dataRow["F_yd_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.F_yd) ? "-"
-                    : GetMeasureConverter().ConvertStress(leftProof.F_yd, true)
+                    : MeasureConverter.ConvertStress(leftProof.F_yd, true)
                 : "-";
 
             dataRow["F_yk_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.F_yk) ? "-"
-                    : GetMeasureConverter().ConvertStress(leftProof.F_yk, true)
+                    : MeasureConverter.ConvertStress(leftProof.F_yk, true)
                 : "-";
 
             dataRow["Gamma_c_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.Gamma_c) ? "-"
-                    : GetMeasureConverter().ConvertNumber(leftProof.Gamma_c)
+                    : MeasureConverter.ConvertNumber(leftProof.Gamma_c)
                 : "-";
 
             dataRow["Gamma_s_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.Gamma_s) ? "-"
-                    : GetMeasureConverter().ConvertNumber(leftProof.Gamma_s)
+                    : MeasureConverter.ConvertNumber(leftProof.Gamma_s)
                 : "-";
 
             dataRow["H_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.H) ? "-"
-                    : GetMeasureConverter().ConvertShortLength(leftProof.H)
+                    : MeasureConverter.ConvertShortLength(leftProof.H)
                 : "-";
 
             dataRow["n_q_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.N_q) ? "-"
-                    : GetMeasureConverter().ConvertNumber(leftProof.N_q)
+                    : MeasureConverter.ConvertNumber(leftProof.N_q)
                 : "-";
 
             dataRow["Nu_1_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.Nu_1) ? "-"
-                    : GetMeasureConverter().ConvertNumber(leftProof.Nu_1)
+                    : MeasureConverter.ConvertNumber(leftProof.Nu_1)
                 : "-";
 
             dataRow["Nu_2_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.Nu_2) ? "-"
-                    : GetMeasureConverter().ConvertNumber(leftProof.Nu_2)
+                    : MeasureConverter.ConvertNumber(leftProof.Nu_2)
                 : "-";
 
             dataRow["Phi_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.Phi) ? "-"
-                    : GetMeasureConverter().ConvertAngle(leftProof.Phi, true)
+                    : MeasureConverter.ConvertAngle(leftProof.Phi, true)
                 : "-";
 
             dataRow["S_l_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.S_l) ? "-"
-                    : GetMeasureConverter().ConvertShortLength(leftProof.S_l)
+                    : MeasureConverter.ConvertShortLength(leftProof.S_l)
                 : "-";
 
             dataRow["S_L_max_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.S_l_max) ? "-"
-                    : GetMeasureConverter().ConvertShortLength(leftProof.S_l_max)
+                    : MeasureConverter.ConvertShortLength(leftProof.S_l_max)
                 : "-";
 
             dataRow["S_t_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.S_t) ? "-"
-                    : GetMeasureConverter().ConvertShortLength(leftProof.S_t)
+                    : MeasureConverter.ConvertShortLength(leftProof.S_t)
                 : "-";
 
             dataRow["S_t_max_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.S_t_max) ? "-"
-                    : GetMeasureConverter().ConvertShortLength(leftProof.S_t_max)
+                    : MeasureConverter.ConvertShortLength(leftProof.S_t_max)
                 : "-";
 
             dataRow["V_Ed_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.V_Ed) ? "-"
-                    : GetMeasureConverter().ConvertForce(leftProof.V_Ed, true)
+                    : MeasureConverter.ConvertForce(leftProof.V_Ed, true)
                 : "-";
 
             dataRow["V_Rd_c_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.V_Rd_c) ? "-"
-                    : GetMeasureConverter().ConvertForce(leftProof.V_Rd_c, true)
+                    : MeasureConverter.ConvertForce(leftProof.V_Rd_c, true)
                 : "-";
 
             dataRow["V_Rd_s_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.V_Rd_s) ? "-"
-                    : GetMeasureConverter().ConvertForce(leftProof.V_Rd_s, true)
+                    : MeasureConverter.ConvertForce(leftProof.V_Rd_s, true)
                 : "-";
 
             dataRow["V_Rd_max_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.V_Rd_max) ? "-"
-                    : GetMeasureConverter().ConvertForce(leftProof.V_Rd_max, true)
+                    : MeasureConverter.ConvertForce(leftProof.V_Rd_max, true)
                 : "-";
 
             dataRow["z_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.Z) ? "-"
-                    : GetMeasureConverter().ConvertShortLength(leftProof.Z)
+                    : MeasureConverter.ConvertShortLength(leftProof.Z)
                 : "-";
 
             dataRow["c_VI_Left"] = leftProof != null
                 ? double.IsNaN(leftProof.C_VI) ? "-"
-                    : GetMeasureConverter().ConvertShortLength(leftProof.C_VI)
+                    : MeasureConverter.ConvertShortLength(leftProof.C_VI)
                 : "-";
 
             dataRow["Action_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.Action) ? "-"
-                    : GetMeasureConverter().ConvertForce(rightProof.Action, true)
+                    : MeasureConverter.ConvertForce(rightProof.Action, true)
                 : "-";
 
             dataRow["ProofState_Right"] = rightProof != null
@@ -213,152 +213,152 @@ namespace DowelProofReports
 
             dataRow["Resistance_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.Resistance) ? "-"
-                    : GetMeasureConverter().ConvertForce(rightProof.Resistance, true)
+                    : MeasureConverter.ConvertForce(rightProof.Resistance, true)
                 : "-";
 
             dataRow["A_sw_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.A_sw) ? "-"
-                    : GetMeasureConverter().ConvertArea(rightProof.A_sw, true)
+                    : MeasureConverter.ConvertArea(rightProof.A_sw, true)
                 : "-";
 
             dataRow["A_sw_req_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.A_sw_req) ? "-"
-                    : GetMeasureConverter().ConvertArea(rightProof.A_sw_req, true)
+                    : MeasureConverter.ConvertArea(rightProof.A_sw_req, true)
                 : "-";
 
             dataRow["Alpha_cc_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.Alpha_cc) ? "-"
-                    : GetMeasureConverter().ConvertNumber(rightProof.Alpha_cc)
+                    : MeasureConverter.ConvertNumber(rightProof.Alpha_cc)
                 : "-";
 
             dataRow["Alpha_cw_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.Alpha_cw) ? "-"
-                    : GetMeasureConverter().ConvertNumber(rightProof.Alpha_cw)
+                    : MeasureConverter.ConvertNumber(rightProof.Alpha_cw)
                 : "-";
 
             dataRow["c_nom_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.C_nom) ? "-"
-                    : GetMeasureConverter().ConvertNumber(rightProof.C_nom)
+                    : MeasureConverter.ConvertNumber(rightProof.C_nom)
                 : "-";
 
             dataRow["d_q_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.D_q) ? "-"
-                    : GetMeasureConverter().ConvertShortLength(rightProof.D_q)
+                    : MeasureConverter.ConvertShortLength(rightProof.D_q)
                 : "-";
 
             dataRow["d_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.D) ? "-"
-                    : GetMeasureConverter().ConvertShortLength(rightProof.D)
+                    : MeasureConverter.ConvertShortLength(rightProof.D)
                 : "-";
 
             dataRow["E_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.E) ? "-"
-                    : GetMeasureConverter().ConvertShortLength(rightProof.E)
+                    : MeasureConverter.ConvertShortLength(rightProof.E)
                 : "-";
 
             dataRow["F_cd_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.F_cd) ? "-"
-                    : GetMeasureConverter().ConvertStress(rightProof.F_cd, true)
+                    : MeasureConverter.ConvertStress(rightProof.F_cd, true)
                 : "-";
 
             dataRow["F_ck_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.F_ck) ? "-"
-                    : GetMeasureConverter().ConvertStress(rightProof.F_ck, true)
+                    : MeasureConverter.ConvertStress(rightProof.F_ck, true)
                 : "-";
 
             dataRow["F_yd_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.F_yd) ? "-"
-                    : GetMeasureConverter().ConvertStress(rightProof.F_yd, true)
+                    : MeasureConverter.ConvertStress(rightProof.F_yd, true)
                 : "-";
 
             dataRow["F_yk_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.F_yk) ? "-"
-                    : GetMeasureConverter().ConvertStress(rightProof.F_yk, true)
+                    : MeasureConverter.ConvertStress(rightProof.F_yk, true)
                 : "-";
 
             dataRow["Gamma_c_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.Gamma_c) ? "-"
-                    : GetMeasureConverter().ConvertNumber(rightProof.Gamma_c)
+                    : MeasureConverter.ConvertNumber(rightProof.Gamma_c)
                 : "-";
 
             dataRow["Gamma_s_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.Gamma_s) ? "-"
-                    : GetMeasureConverter().ConvertNumber(rightProof.Gamma_s)
+                    : MeasureConverter.ConvertNumber(rightProof.Gamma_s)
                 : "-";
 
             dataRow["H_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.H) ? "-"
-                    : GetMeasureConverter().ConvertShortLength(rightProof.H)
+                    : MeasureConverter.ConvertShortLength(rightProof.H)
                 : "-";
 
             dataRow["n_q_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.N_q) ? "-"
-                    : GetMeasureConverter().ConvertNumber(rightProof.N_q)
+                    : MeasureConverter.ConvertNumber(rightProof.N_q)
                 : "-";
 
             dataRow["Nu_1_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.Nu_1) ? "-"
-                    : GetMeasureConverter().ConvertNumber(rightProof.Nu_1)
+                    : MeasureConverter.ConvertNumber(rightProof.Nu_1)
                 : "-";
 
             dataRow["Nu_2_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.Nu_2) ? "-"
-                    : GetMeasureConverter().ConvertNumber(rightProof.Nu_2)
+                    : MeasureConverter.ConvertNumber(rightProof.Nu_2)
                 : "-";
 
             dataRow["Phi_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.Phi) ? "-"
-                    : GetMeasureConverter().ConvertAngle(rightProof.Phi, true)
+                    : MeasureConverter.ConvertAngle(rightProof.Phi, true)
                 : "-";
 
             dataRow["S_l_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.S_l) ? "-"
-                    : GetMeasureConverter().ConvertShortLength(rightProof.S_l)
+                    : MeasureConverter.ConvertShortLength(rightProof.S_l)
                 : "-";
 
             dataRow["S_L_max_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.S_l_max) ? "-"
-                    : GetMeasureConverter().ConvertShortLength(rightProof.S_l_max)
+                    : MeasureConverter.ConvertShortLength(rightProof.S_l_max)
                 : "-";
 
             dataRow["S_t_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.S_t) ? "-"
-                    : GetMeasureConverter().ConvertShortLength(rightProof.S_t)
+                    : MeasureConverter.ConvertShortLength(rightProof.S_t)
                 : "-";
 
             dataRow["S_t_max_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.S_t_max) ? "-"
-                    : GetMeasureConverter().ConvertShortLength(rightProof.S_t_max)
+                    : MeasureConverter.ConvertShortLength(rightProof.S_t_max)
                 : "-";
 
             dataRow["V_Ed_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.V_Ed) ? "-"
-                    : GetMeasureConverter().ConvertForce(rightProof.V_Ed, true)
+                    : MeasureConverter.ConvertForce(rightProof.V_Ed, true)
                 : "-";
 
             dataRow["V_Rd_c_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.V_Rd_c) ? "-"
-                    : GetMeasureConverter().ConvertForce(rightProof.V_Rd_c, true)
+                    : MeasureConverter.ConvertForce(rightProof.V_Rd_c, true)
                 : "-";
 
             dataRow["V_Rd_s_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.V_Rd_s) ? "-"
-                    : GetMeasureConverter().ConvertForce(rightProof.V_Rd_s, true)
+                    : MeasureConverter.ConvertForce(rightProof.V_Rd_s, true)
                 : "-";
 
             dataRow["V_Rd_max_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.V_Rd_max) ? "-"
-                    : GetMeasureConverter().ConvertForce(rightProof.V_Rd_max, true)
+                    : MeasureConverter.ConvertForce(rightProof.V_Rd_max, true)
                 : "-";
 
             dataRow["z_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.Z) ? "-"
-                    : GetMeasureConverter().ConvertShortLength(rightProof.Z)
+                    : MeasureConverter.ConvertShortLength(rightProof.Z)
                 : "-";
 
             dataRow["c_VI_Right"] = rightProof != null
                 ? double.IsNaN(rightProof.C_VI) ? "-"
-                    : GetMeasureConverter().ConvertShortLength(rightProof.C_VI)
+                    : MeasureConverter.ConvertShortLength(rightProof.C_VI)
                 : "-";
 
             if ((leftProof != null && !double.IsNaN(leftProof.C_VI))

@@ -125,7 +125,7 @@ namespace DowelProofReports {
 
         private string LocalizeProofTitle(string key)
         {
-            return LocalizeText(GetLocalizer(), key).ToString();
+            return LocalizeText(Localizer, key).ToString();
         }
     }
 }

@@ -71,8 +71,8 @@ namespace DowelProofReports
 
                                             row["DesignLoadType"] = false;
 
-                                            row["HorizontalLoadCharPermLoad"] = double.IsNaN(loadHor.CharPermanentLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(loadHor.CharPermanentLoad, true);
-                                            row["HorizontalLoadCharVarLoad"] = double.IsNaN(loadHor.CharVariableLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(loadHor.CharVariableLoad, true);
+                                            row["HorizontalLoadCharPermLoad"] = double.IsNaN(loadHor.CharPermanentLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(loadHor.CharPermanentLoad, true);
+                                            row["HorizontalLoadCharVarLoad"] = double.IsNaN(loadHor.CharVariableLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(loadHor.CharVariableLoad, true);
                                             break;
 
                                         case LoadType.Design:
@@ -80,14 +80,14 @@ namespace DowelProofReports
                                             {
                                                 row["DesignLoadType"] = true;
 
-                                                row["DynamicLoad"] = double.IsNaN(loadHor.DynamicLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(loadHor.DynamicLoad, true);
-                                                row["AmplitudenLoad"] = double.IsNaN(loadHor.DynamicLoadAmplitude) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(loadHor.DynamicLoadAmplitude, true);
+                                                row["DynamicLoad"] = double.IsNaN(loadHor.DynamicLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(loadHor.DynamicLoad, true);
+                                                row["AmplitudenLoad"] = double.IsNaN(loadHor.DynamicLoadAmplitude) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(loadHor.DynamicLoadAmplitude, true);
                                             }
                                             else
                                             {
                                                 row["DesignLoadType"] = true;
 
-                                                row["DesignLoad"] = double.IsNaN(loadHor.DesignLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(loadHor.DesignLoad, true);
+                                                row["DesignLoad"] = double.IsNaN(loadHor.DesignLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(loadHor.DesignLoad, true);
                                             }
                                             break;
 

@@ -28,8 +28,8 @@ namespace DowelProofReports
 			// Title to display
 			row["ProofName"] = proofName;
 
-			string shortLength = (string)ConvertShortLength2(GetMeasureConverter(), 0.0);
-			string forceUnit = (string)ConvertForceValue(GetMeasureConverter(), 0.0, true);
+			string shortLength = (string)ConvertShortLength2(MeasureConverter, 0.0);
+			string forceUnit = (string)ConvertForceValue(MeasureConverter, 0.0, true);
 			row["ShortLength_Unit"] = "[" + shortLength.Substring(2) + "]";
 			row["Force_Unit"] = "[" + forceUnit.Substring(4) + "]";
 
@@ -42,37 +42,37 @@ namespace DowelProofReports
 			}
 
 			// Left side
-			row["Action_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.Action) ? "-" : ConvertForceValue(GetMeasureConverter(), concreteEdgeProofLeft.Action, true);
-			row["ProofState_Left"] = concreteEdgeProofLeft != null && concreteEdgeProofLeft.ProofState == ProofState.OK ? LocalizeText(GetLocalizer(), "Report.ProofProvided") : LocalizeText(GetLocalizer(), "Report.ProofNotProvided");
+			row["Action_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.Action) ? "-" : ConvertForceValue(MeasureConverter, concreteEdgeProofLeft.Action, true);
+			row["ProofState_Left"] = concreteEdgeProofLeft != null && concreteEdgeProofLeft.ProofState == ProofState.OK ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
 			row["Utilization_Left"] = concreteEdgeProofLeft != null ? string.Format("{0:P0}", concreteEdgeProofLeft.Utilization / 100.0) : "-";
-			row["Resistance_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.Resistance) ? "-" : ConvertForceValue(GetMeasureConverter(), concreteEdgeProofLeft.Resistance, true);
-			row["A_s_i_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.A_s_i) ? "-" : ConvertAreaValue(GetMeasureConverter(), concreteEdgeProofLeft.A_s_i, true);
-			row["Alpha_ct_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.Alpha_ct) ? "-" : ConvertNumberScaled(GetMeasureConverter(), concreteEdgeProofLeft.Alpha_ct, 2);
-			row["C_1_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.C_1) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofLeft.C_1);
-			row["C_nom_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.C_nom) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofLeft.C_nom);
-			row["D_s_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.D_s) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofLeft.D_s);
-			row["D_br_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.D_br) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofLeft.D_br);
-			row["Eta_1_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.Eta_1) ? "-" : ConvertNumberValue(GetMeasureConverter(), concreteEdgeProofLeft.Eta_1);
-			row["Eta_2_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.Eta_2) ? "-" : ConvertNumberValue(GetMeasureConverter(), concreteEdgeProofLeft.Eta_2);
-			row["F_bd_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.F_bd) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofLeft.F_bd, true);
-			row["F_ck_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.F_ck) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofLeft.F_ck, true);
-			row["F_cm_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.F_cm) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofLeft.F_cm, true);
-			row["F_ctd_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.F_ctd) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofLeft.F_ctd, true);
-			row["F_ctk_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.F_ctk) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofLeft.F_ctk, true);
-			row["F_ctm_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.F_ctm) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofLeft.F_ctm, true);
-			row["F_stroke_mu_c_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.F_stroke_mu_c) ? "-" : ConvertNumberValue(GetMeasureConverter(), concreteEdgeProofLeft.F_stroke_mu_c);
-			row["F_yk_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.F_yk) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofLeft.F_yk, true);
-			row["Gamma_mc_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.Gamma_mc) ? "-" : ConvertNumberValue(GetMeasureConverter(), concreteEdgeProofLeft.Gamma_mc);
-			row["H_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.H) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofLeft.H);
-			row["L_c_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.L_c) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofLeft.L_c);
+			row["Resistance_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.Resistance) ? "-" : ConvertForceValue(MeasureConverter, concreteEdgeProofLeft.Resistance, true);
+			row["A_s_i_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.A_s_i) ? "-" : ConvertAreaValue(MeasureConverter, concreteEdgeProofLeft.A_s_i, true);
+			row["Alpha_ct_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.Alpha_ct) ? "-" : ConvertNumberScaled(MeasureConverter, concreteEdgeProofLeft.Alpha_ct, 2);
+			row["C_1_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.C_1) ? "-" : ConvertShortLength2(MeasureConverter, concreteEdgeProofLeft.C_1);
+			row["C_nom_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.C_nom) ? "-" : ConvertShortLength2(MeasureConverter, concreteEdgeProofLeft.C_nom);
+			row["D_s_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.D_s) ? "-" : ConvertShortLength2(MeasureConverter, concreteEdgeProofLeft.D_s);
+			row["D_br_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.D_br) ? "-" : ConvertShortLength2(MeasureConverter, concreteEdgeProofLeft.D_br);
+			row["Eta_1_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.Eta_1) ? "-" : ConvertNumberValue(MeasureConverter, concreteEdgeProofLeft.Eta_1);
+			row["Eta_2_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.Eta_2) ? "-" : ConvertNumberValue(MeasureConverter, concreteEdgeProofLeft.Eta_2);
+			row["F_bd_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.F_bd) ? "-" : ConvertStressValue(MeasureConverter, concreteEdgeProofLeft.F_bd, true);
+			row["F_ck_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.F_ck) ? "-" : ConvertStressValue(MeasureConverter, concreteEdgeProofLeft.F_ck, true);
+			row["F_cm_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.F_cm) ? "-" : ConvertStressValue(MeasureConverter, concreteEdgeProofLeft.F_cm, true);
+			row["F_ctd_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.F_ctd) ? "-" : ConvertStressValue(MeasureConverter, concreteEdgeProofLeft.F_ctd, true);
+			row["F_ctk_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.F_ctk) ? "-" : ConvertStressValue(MeasureConverter, concreteEdgeProofLeft.F_ctk, true);
+			row["F_ctm_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.F_ctm) ? "-" : ConvertStressValue(MeasureConverter, concreteEdgeProofLeft.F_ctm, true);
+			row["F_stroke_mu_c_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.F_stroke_mu_c) ? "-" : ConvertNumberValue(MeasureConverter, concreteEdgeProofLeft.F_stroke_mu_c);
+			row["F_yk_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.F_yk) ? "-" : ConvertStressValue(MeasureConverter, concreteEdgeProofLeft.F_yk, true);
+			row["Gamma_mc_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.Gamma_mc) ? "-" : ConvertNumberValue(MeasureConverter, concreteEdgeProofLeft.Gamma_mc);
+			row["H_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.H) ? "-" : ConvertShortLength2(MeasureConverter, concreteEdgeProofLeft.H);
+			row["L_c_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.L_c) ? "-" : ConvertShortLength2(MeasureConverter, concreteEdgeProofLeft.L_c);
 			row["MovementType_Left"] = concreteEdgeProofLeft == null ? "-" : concreteEdgeProofLeft.MovementType.ToString();
-			row["S_1_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.S_1) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofLeft.S_1);
-			row["S_2_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.S_2) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofLeft.S_2);
-			row["V_Ed_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.V_Ed) ? "-" : ConvertForceValue(GetMeasureConverter(), concreteEdgeProofLeft.V_Ed, true);
-			row["V_Rd_ce_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.V_Rd_ce) ? "-" : ConvertForceValue(GetMeasureConverter(), concreteEdgeProofLeft.V_Rd_ce, true);
-			row["Alpha_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.Alpha) ? "-" : ConvertNumberValue(GetMeasureConverter(), concreteEdgeProofLeft.Alpha);
-			row["H_CE_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.H_CE) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofLeft.H_CE);
-			row["L_CE_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.L_CE) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofLeft.L_CE);
+			row["S_1_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.S_1) ? "-" : ConvertShortLength2(MeasureConverter, concreteEdgeProofLeft.S_1);
+			row["S_2_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.S_2) ? "-" : ConvertShortLength2(MeasureConverter, concreteEdgeProofLeft.S_2);
+			row["V_Ed_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.V_Ed) ? "-" : ConvertForceValue(MeasureConverter, concreteEdgeProofLeft.V_Ed, true);
+			row["V_Rd_ce_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.V_Rd_ce) ? "-" : ConvertForceValue(MeasureConverter, concreteEdgeProofLeft.V_Rd_ce, true);
+			row["Alpha_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.Alpha) ? "-" : ConvertNumberValue(MeasureConverter, concreteEdgeProofLeft.Alpha);
+			row["H_CE_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.H_CE) ? "-" : ConvertShortLength2(MeasureConverter, concreteEdgeProofLeft.H_CE);
+			row["L_CE_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.L_CE) ? "-" : ConvertShortLength2(MeasureConverter, concreteEdgeProofLeft.L_CE);
 
 			if (concreteEdgeProofLeft == null)
 			{
@@ -91,37 +91,37 @@ namespace DowelProofReports
 			}
 
 			// Right side
-			row["Action_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.Action) ? "-" : ConvertForceValue(GetMeasureConverter(), concreteEdgeProofRight.Action, true);
-			row["ProofState_Right"] = concreteEdgeProofRight != null && concreteEdgeProofRight.ProofState == ProofState.OK ? LocalizeText(GetLocalizer(), "Report.ProofProvided") : LocalizeText(GetLocalizer(), "Report.ProofNotProvided");
+			row["Action_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.Action) ? "-" : ConvertForceValue(MeasureConverter, concreteEdgeProofRight.Action, true);
+			row["ProofState_Right"] = concreteEdgeProofRight != null && concreteEdgeProofRight.ProofState == ProofState.OK ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
 			row["Utilization_Right"] = concreteEdgeProofRight != null ? string.Format("{0:P0}", concreteEdgeProofRight.Utilization / 100.0) : "-";
-			row["Resistance_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.Resistance) ? "-" : ConvertForceValue(GetMeasureConverter(), concreteEdgeProofRight.Resistance, true);
-			row["A_s_i_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.A_s_i) ? "-" : ConvertAreaValue(GetMeasureConverter(), concreteEdgeProofRight.A_s_i, true);
-			row["Alpha_ct_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.Alpha_ct) ? "-" : ConvertNumberScaled(GetMeasureConverter(), concreteEdgeProofRight.Alpha_ct, 2);
-			row["C_1_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.C_1) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofRight.C_1);
-			row["C_nom_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.C_nom) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofRight.C_nom);
-			row["D_s_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.D_s) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofRight.D_s);
-			row["D_br_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.D_br) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofRight.D_br);
-			row["Eta_1_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.Eta_1) ? "-" : ConvertNumberValue(GetMeasureConverter(), concreteEdgeProofRight.Eta_1);
-			row["Eta_2_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.Eta_2) ? "-" : ConvertNumberValue(GetMeasureConverter(), concreteEdgeProofRight.Eta_2);
-			row["F_bd_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.F_bd) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofRight.F_bd, true);
-			row["F_ck_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.F_ck) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofRight.F_ck, true);
-			row["F_cm_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.F_cm) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofRight.F_cm, true);
-			row["F_ctd_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.F_ctd) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofRight.F_ctd, true);
-			row["F_ctk_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.F_ctk) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofRight.F_ctk, true);
-			row["F_ctm_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.F_ctm) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofRight.F_ctm, true);
-			row["F_stroke_mu_c_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.F_stroke_mu_c) ? "-" : ConvertNumberValue(GetMeasureConverter(), concreteEdgeProofRight.F_stroke_mu_c);
-			row["F_yk_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.F_yk) ? "-" : ConvertStressValue(GetMeasureConverter(), concreteEdgeProofRight.F_yk, true);
-			row["Gamma_mc_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.Gamma_mc) ? "-" : ConvertNumberValue(GetMeasureConverter(), concreteEdgeProofRight.Gamma_mc);
-			row["H_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.H) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofRight.H);
-			row["L_c_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.L_c) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofRight.L_c);
+			row["Resistance_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.Resistance) ? "-" : ConvertForceValue(MeasureConverter, concreteEdgeProofRight.Resistance, true);
+			row["A_s_i_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.A_s_i) ? "-" : ConvertAreaValue(MeasureConverter, concreteEdgeProofRight.A_s_i, true);
+			row["Alpha_ct_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.Alpha_ct) ? "-" : ConvertNumberScaled(MeasureConverter, concreteEdgeProofRight.Alpha_ct, 2);
+			row["C_1_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.C_1) ? "-" : ConvertShortLength2(MeasureConverter, concreteEdgeProofRight.C_1);
+			row["C_nom_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.C_nom) ? "-" : ConvertShortLength2(MeasureConverter, concreteEdgeProofRight.C_nom);
+			row["D_s_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.D_s) ? "-" : ConvertShortLength2(MeasureConverter, concreteEdgeProofRight.D_s);
+			row["D_br_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.D_br) ? "-" : ConvertShortLength2(MeasureConverter, concreteEdgeProofRight.D_br);
+			row["Eta_1_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.Eta_1) ? "-" : ConvertNumberValue(MeasureConverter, concreteEdgeProofRight.Eta_1);
+			row["Eta_2_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.Eta_2) ? "-" : ConvertNumberValue(MeasureConverter, concreteEdgeProofRight.Eta_2);
+			row["F_bd_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.F_bd) ? "-" : ConvertStressValue(MeasureConverter, concreteEdgeProofRight.F_bd, true);
+			row["F_ck_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.F_ck) ? "-" : ConvertStressValue(MeasureConverter, concreteEdgeProofRight.F_ck, true);
+			row["F_cm_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.F_cm) ? "-" : ConvertStressValue(MeasureConverter, concreteEdgeProofRight.F_cm, true);
+			row["F_ctd_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.F_ctd) ? "-" : ConvertStressValue(MeasureConverter, concreteEdgeProofRight.F_ctd, true);
+			row["F_ctk_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.F_ctk) ? "-" : ConvertStressValue(MeasureConverter, concreteEdgeProofRight.F_ctk, true);
+			row["F_ctm_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.F_ctm) ? "-" : ConvertStressValue(MeasureConverter, concreteEdgeProofRight.F_ctm, true);
+			row["F_stroke_mu_c_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.F_stroke_mu_c) ? "-" : ConvertNumberValue(MeasureConverter, concreteEdgeProofRight.F_stroke_mu_c);
+			row["F_yk_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.F_yk) ? "-" : ConvertStressValue(MeasureConverter, concreteEdgeProofRight.F_yk, true);
+			row["Gamma_mc_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.Gamma_mc) ? "-" : ConvertNumberValue(MeasureConverter, concreteEdgeProofRight.Gamma_mc);
+			row["H_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.H) ? "-" : ConvertShortLength2(MeasureConverter, concreteEdgeProofRight.H);
+			row["L_c_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.L_c) ? "-" : ConvertShortLength2(MeasureConverter, concreteEdgeProofRight.L_c);
 			row["MovementType_Right"] = concreteEdgeProofRight == null ? "-" : concreteEdgeProofRight.MovementType.ToString();
-			row["S_1_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.S_1) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofRight.S_1);
-			row["S_2_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.S_2) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofRight.S_2);
-			row["V_Ed_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.V_Ed) ? "-" : ConvertForceValue(GetMeasureConverter(), concreteEdgeProofRight.V_Ed, true);
-			row["V_Rd_ce_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.V_Rd_ce) ? "-" : ConvertForceValue(GetMeasureConverter(), concreteEdgeProofRight.V_Rd_ce, true);
-			row["Alpha_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.Alpha) ? "-" : ConvertNumberValue(GetMeasureConverter(), concreteEdgeProofRight.Alpha);
-			row["H_CE_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.H_CE) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofRight.H_CE);
-			row["L_CE_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.L_CE) ? "-" : ConvertShortLength2(GetMeasureConverter(), concreteEdgeProofRight.L_CE);
+			row["S_1_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.S_1) ? "-" : ConvertShortLength2(MeasureConverter, concreteEdgeProofRight.S_1);
+			row["S_2_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.S_2) ? "-" : ConvertShortLength2(MeasureConverter, concreteEdgeProofRight.S_2);
+			row["V_Ed_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.V_Ed) ? "-" : ConvertForceValue(MeasureConverter, concreteEdgeProofRight.V_Ed, true);
+			row["V_Rd_ce_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.V_Rd_ce) ? "-" : ConvertForceValue(MeasureConverter, concreteEdgeProofRight.V_Rd_ce, true);
+			row["Alpha_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.Alpha) ? "-" : ConvertNumberValue(MeasureConverter, concreteEdgeProofRight.Alpha);
+			row["H_CE_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.H_CE) ? "-" : ConvertShortLength2(MeasureConverter, concreteEdgeProofRight.H_CE);
+			row["L_CE_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.L_CE) ? "-" : ConvertShortLength2(MeasureConverter, concreteEdgeProofRight.L_CE);
 
 			if (concreteEdgeProofRight == null)
 			{

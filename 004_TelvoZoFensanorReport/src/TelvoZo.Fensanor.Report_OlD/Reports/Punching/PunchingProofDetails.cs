@@ -23,251 +23,251 @@ namespace DowelProofReports
             }
 
             row["Action_Left"] = leftProof != null
-                ? double.IsNaN(ReadProofAction(leftProof)) ? "-" : ConvertForceValue(GetMeasureConverter(), ReadProofAction(leftProof), true)
+                ? double.IsNaN(ReadProofAction(leftProof)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofAction(leftProof), true)
                 : "-";
             row["ProofState_Left"] =
                 leftProof != null && ReadProofState(leftProof) == ProofState.Provided
-                    ? LocalizeText(GetLocalizer(), "Report.ProofProvided")
-                    : LocalizeText(GetLocalizer(), "Report.ProofNotProvided");
+                    ? LocalizeText(Localizer, "Report.ProofProvided")
+                    : LocalizeText(Localizer, "Report.ProofNotProvided");
             row["Utilization_Left"] = leftProof != null
                 ? string.Format("{0:P0}", ReadProofUtilization(leftProof) / 100d)
                 : "-";
             row["Resistance_Left"] = leftProof != null
-                ? double.IsNaN(ReadProofResistance(leftProof)) ? "-" : ConvertForceValue(GetMeasureConverter(), ReadProofResistance(leftProof), true)
+                ? double.IsNaN(ReadProofResistance(leftProof)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofResistance(leftProof), true)
                 : "-";
             row["A_cx_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingACx(leftProof)) ? "-" : ConvertAreaValue(GetMeasureConverter(), GetPunchingACx(leftProof), true)
+                ? double.IsNaN(GetPunchingACx(leftProof)) ? "-" : ConvertAreaValue(MeasureConverter, GetPunchingACx(leftProof), true)
                 : "-";
             row["A_cy_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingACy(leftProof)) ? "-" : ConvertAreaValue(GetMeasureConverter(), GetPunchingACy(leftProof), true)
+                ? double.IsNaN(GetPunchingACy(leftProof)) ? "-" : ConvertAreaValue(MeasureConverter, GetPunchingACy(leftProof), true)
                 : "-";
             row["A_slx_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingASlx(leftProof)) ? "-" : ConvertAreaValue(GetMeasureConverter(), GetPunchingASlx(leftProof), true)
+                ? double.IsNaN(GetPunchingASlx(leftProof)) ? "-" : ConvertAreaValue(MeasureConverter, GetPunchingASlx(leftProof), true)
                 : "-";
             row["A_sly_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingASly(leftProof)) ? "-" : ConvertAreaValue(GetMeasureConverter(), GetPunchingASly(leftProof), true)
+                ? double.IsNaN(GetPunchingASly(leftProof)) ? "-" : ConvertAreaValue(MeasureConverter, GetPunchingASly(leftProof), true)
                 : "-";
             row["Alpha_cc_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingAlphaCc(leftProof)) ? "-" : ConvertNumberValue(GetMeasureConverter(), GetPunchingAlphaCc(leftProof))
+                ? double.IsNaN(GetPunchingAlphaCc(leftProof)) ? "-" : ConvertNumberValue(MeasureConverter, GetPunchingAlphaCc(leftProof))
                 : "-";
             row["B_x_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingBx(leftProof)) ? "-" : ConvertShortLength2(GetMeasureConverter(), GetPunchingBx(leftProof))
+                ? double.IsNaN(GetPunchingBx(leftProof)) ? "-" : ConvertShortLength2(MeasureConverter, GetPunchingBx(leftProof))
                 : "-";
             row["B_y_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingBy(leftProof)) ? "-" : ConvertShortLength2(GetMeasureConverter(), GetPunchingBy(leftProof))
+                ? double.IsNaN(GetPunchingBy(leftProof)) ? "-" : ConvertShortLength2(MeasureConverter, GetPunchingBy(leftProof))
                 : "-";
             row["Beta_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingBeta(leftProof)) ? "-" : ConvertNumberValue(GetMeasureConverter(), GetPunchingBeta(leftProof))
+                ? double.IsNaN(GetPunchingBeta(leftProof)) ? "-" : ConvertNumberValue(MeasureConverter, GetPunchingBeta(leftProof))
                 : "-";
             row["C_Rdc_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingCRdc(leftProof)) ? "-" : ConvertNumberValue(GetMeasureConverter(), GetPunchingCRdc(leftProof))
+                ? double.IsNaN(GetPunchingCRdc(leftProof)) ? "-" : ConvertNumberValue(MeasureConverter, GetPunchingCRdc(leftProof))
                 : "-";
             row["C_Rkc_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingCRkc(leftProof)) ? "-" : ConvertNumberValue(GetMeasureConverter(), GetPunchingCRkc(leftProof))
+                ? double.IsNaN(GetPunchingCRkc(leftProof)) ? "-" : ConvertNumberValue(MeasureConverter, GetPunchingCRkc(leftProof))
                 : "-";
             row["C_nom_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingCNom(leftProof)) ? "-" : ConvertNumberValue(GetMeasureConverter(), GetPunchingCNom(leftProof))
+                ? double.IsNaN(GetPunchingCNom(leftProof)) ? "-" : ConvertNumberValue(MeasureConverter, GetPunchingCNom(leftProof))
                 : "-";
             row["C_side_nom_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingCNomSide(leftProof)) ? "-" : ConvertNumberValue(GetMeasureConverter(), GetPunchingCNomSide(leftProof))
+                ? double.IsNaN(GetPunchingCNomSide(leftProof)) ? "-" : ConvertNumberValue(MeasureConverter, GetPunchingCNomSide(leftProof))
                 : "-";
             row["D_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingD(leftProof)) ? "-" : ConvertShortLength2(GetMeasureConverter(), GetPunchingD(leftProof))
+                ? double.IsNaN(GetPunchingD(leftProof)) ? "-" : ConvertShortLength2(MeasureConverter, GetPunchingD(leftProof))
                 : "-";
             row["D_1_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingDL(leftProof)) ? "-" : ConvertShortLength2(GetMeasureConverter(), GetPunchingDL(leftProof))
+                ? double.IsNaN(GetPunchingDL(leftProof)) ? "-" : ConvertShortLength2(MeasureConverter, GetPunchingDL(leftProof))
                 : "-";
             row["D_q_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingDQ(leftProof)) ? "-" : ConvertShortLength2(GetMeasureConverter(), GetPunchingDQ(leftProof))
+                ? double.IsNaN(GetPunchingDQ(leftProof)) ? "-" : ConvertShortLength2(MeasureConverter, GetPunchingDQ(leftProof))
                 : "-";
             row["E_L_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingEL(leftProof)) ? "-" : ConvertShortLength2(GetMeasureConverter(), GetPunchingEL(leftProof))
+                ? double.IsNaN(GetPunchingEL(leftProof)) ? "-" : ConvertShortLength2(MeasureConverter, GetPunchingEL(leftProof))
                 : "-";
             row["E_R_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingER(leftProof)) ? "-" : ConvertShortLength2(GetMeasureConverter(), GetPunchingER(leftProof))
+                ? double.IsNaN(GetPunchingER(leftProof)) ? "-" : ConvertShortLength2(MeasureConverter, GetPunchingER(leftProof))
                 : "-";
             row["F_cd_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingFCd(leftProof)) ? "-" : ConvertStressValue(GetMeasureConverter(), GetPunchingFCd(leftProof), true)
+                ? double.IsNaN(GetPunchingFCd(leftProof)) ? "-" : ConvertStressValue(MeasureConverter, GetPunchingFCd(leftProof), true)
                 : "-";
             row["F_ck_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingFCk(leftProof)) ? "-" : ConvertStressValue(GetMeasureConverter(), GetPunchingFCk(leftProof), true)
+                ? double.IsNaN(GetPunchingFCk(leftProof)) ? "-" : ConvertStressValue(MeasureConverter, GetPunchingFCk(leftProof), true)
                 : "-";
             row["F_yd_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingFYd(leftProof)) ? "-" : ConvertStressValue(GetMeasureConverter(), GetPunchingFYd(leftProof), true)
+                ? double.IsNaN(GetPunchingFYd(leftProof)) ? "-" : ConvertStressValue(MeasureConverter, GetPunchingFYd(leftProof), true)
                 : "-";
             row["F_yk_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingFYk(leftProof)) ? "-" : ConvertStressValue(GetMeasureConverter(), GetPunchingFYk(leftProof), true)
+                ? double.IsNaN(GetPunchingFYk(leftProof)) ? "-" : ConvertStressValue(MeasureConverter, GetPunchingFYk(leftProof), true)
                 : "-";
             row["Gamma_c_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingGammaC(leftProof)) ? "-" : ConvertNumberValue(GetMeasureConverter(), GetPunchingGammaC(leftProof))
+                ? double.IsNaN(GetPunchingGammaC(leftProof)) ? "-" : ConvertNumberValue(MeasureConverter, GetPunchingGammaC(leftProof))
                 : "-";
             row["Gamma_s_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingGammaS(leftProof)) ? "-" : ConvertNumberValue(GetMeasureConverter(), GetPunchingGammaS(leftProof))
+                ? double.IsNaN(GetPunchingGammaS(leftProof)) ? "-" : ConvertNumberValue(MeasureConverter, GetPunchingGammaS(leftProof))
                 : "-";
             row["H_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingH(leftProof)) ? "-" : ConvertShortLength2(GetMeasureConverter(), GetPunchingH(leftProof))
+                ? double.IsNaN(GetPunchingH(leftProof)) ? "-" : ConvertShortLength2(MeasureConverter, GetPunchingH(leftProof))
                 : "-";
             row["K_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingK(leftProof)) ? "-" : ConvertNumberValue(GetMeasureConverter(), GetPunchingK(leftProof))
+                ? double.IsNaN(GetPunchingK(leftProof)) ? "-" : ConvertNumberValue(MeasureConverter, GetPunchingK(leftProof))
                 : "-";
             row["K_0_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingPrefactorNuMin(leftProof)) ? "-" : ConvertNumberScaled(GetMeasureConverter(), GetPunchingPrefactorNuMin(leftProof), 4)
+                ? double.IsNaN(GetPunchingPrefactorNuMin(leftProof)) ? "-" : ConvertNumberScaled(MeasureConverter, GetPunchingPrefactorNuMin(leftProof), 4)
                 : "-";
             row["L_c_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingLC(leftProof)) ? "-" : ConvertShortLength2(GetMeasureConverter(), GetPunchingLC(leftProof))
+                ? double.IsNaN(GetPunchingLC(leftProof)) ? "-" : ConvertShortLength2(MeasureConverter, GetPunchingLC(leftProof))
                 : "-";
             row["N_l_Left"] = leftProof == null ? "-" : GetPunchingNL(leftProof).ToString();
             row["N_q_Left"] = leftProof == null ? "-" : GetPunchingNQ(leftProof).ToString();
             row["Nu_min_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingNuMin(leftProof)) ? "-" : ConvertStressValue(GetMeasureConverter(), GetPunchingNuMin(leftProof), true)
+                ? double.IsNaN(GetPunchingNuMin(leftProof)) ? "-" : ConvertStressValue(MeasureConverter, GetPunchingNuMin(leftProof), true)
                 : "-";
             row["Rho_l_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingRhoL(leftProof)) ? "-" : ConvertNumberScaled(GetMeasureConverter(), GetPunchingRhoL(leftProof), 4)
+                ? double.IsNaN(GetPunchingRhoL(leftProof)) ? "-" : ConvertNumberScaled(MeasureConverter, GetPunchingRhoL(leftProof), 4)
                 : "-";
             row["Rho_l1_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingRhoL1(leftProof)) ? "-" : ConvertNumberScaled(GetMeasureConverter(), GetPunchingRhoL1(leftProof), 4)
+                ? double.IsNaN(GetPunchingRhoL1(leftProof)) ? "-" : ConvertNumberScaled(MeasureConverter, GetPunchingRhoL1(leftProof), 4)
                 : "-";
             row["Rho_l2_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingRhoL2(leftProof)) ? "-" : ConvertNumberScaled(GetMeasureConverter(), GetPunchingRhoL2(leftProof), 4)
+                ? double.IsNaN(GetPunchingRhoL2(leftProof)) ? "-" : ConvertNumberScaled(MeasureConverter, GetPunchingRhoL2(leftProof), 4)
                 : "-";
             row["Rho_lx_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingRhoLx(leftProof)) ? "-" : ConvertNumberScaled(GetMeasureConverter(), GetPunchingRhoLx(leftProof), 4)
+                ? double.IsNaN(GetPunchingRhoLx(leftProof)) ? "-" : ConvertNumberScaled(MeasureConverter, GetPunchingRhoLx(leftProof), 4)
                 : "-";
             row["Rho_ly_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingRhoLy(leftProof)) ? "-" : ConvertNumberScaled(GetMeasureConverter(), GetPunchingRhoLy(leftProof), 4)
+                ? double.IsNaN(GetPunchingRhoLy(leftProof)) ? "-" : ConvertNumberScaled(MeasureConverter, GetPunchingRhoLy(leftProof), 4)
                 : "-";
             row["U_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingU(leftProof)) ? "-" : ConvertShortLength2(GetMeasureConverter(), GetPunchingU(leftProof))
+                ? double.IsNaN(GetPunchingU(leftProof)) ? "-" : ConvertShortLength2(MeasureConverter, GetPunchingU(leftProof))
                 : "-";
             row["V_Ed_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingVEd(leftProof)) ? "-" : ConvertForceValue(GetMeasureConverter(), GetPunchingVEd(leftProof), true)
+                ? double.IsNaN(GetPunchingVEd(leftProof)) ? "-" : ConvertForceValue(MeasureConverter, GetPunchingVEd(leftProof), true)
                 : "-";
             row["V_Rd_c_Left"] = leftProof != null
-                ? double.IsNaN(GetPunchingVRdC(leftProof)) ? "-" : ConvertForceValue(GetMeasureConverter(), GetPunchingVRdC(leftProof), true)
+                ? double.IsNaN(GetPunchingVRdC(leftProof)) ? "-" : ConvertForceValue(MeasureConverter, GetPunchingVRdC(leftProof), true)
                 : "-";
 
             row["Action_Right"] = rightProof != null
-                ? double.IsNaN(ReadProofAction(rightProof)) ? "-" : ConvertForceValue(GetMeasureConverter(), ReadProofAction(rightProof), true)
+                ? double.IsNaN(ReadProofAction(rightProof)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofAction(rightProof), true)
                 : "-";
             row["ProofState_Right"] =
                 rightProof != null && ReadProofState(rightProof) == ProofState.Provided
-                    ? LocalizeText(GetLocalizer(), "Report.ProofProvided")
-                    : LocalizeText(GetLocalizer(), "Report.ProofNotProvided");
+                    ? LocalizeText(Localizer, "Report.ProofProvided")
+                    : LocalizeText(Localizer, "Report.ProofNotProvided");
             row["Utilization_Right"] = rightProof != null
                 ? string.Format("{0:P0}", ReadProofUtilization(rightProof) / 100d)
                 : "-";
             row["Resistance_Right"] = rightProof != null
-                ? double.IsNaN(ReadProofResistance(rightProof)) ? "-" : ConvertForceValue(GetMeasureConverter(), ReadProofResistance(rightProof), true)
+                ? double.IsNaN(ReadProofResistance(rightProof)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofResistance(rightProof), true)
                 : "-";
             row["A_cx_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingACx(rightProof)) ? "-" : ConvertAreaValue(GetMeasureConverter(), GetPunchingACx(rightProof), true)
+                ? double.IsNaN(GetPunchingACx(rightProof)) ? "-" : ConvertAreaValue(MeasureConverter, GetPunchingACx(rightProof), true)
                 : "-";
             row["A_cy_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingACy(rightProof)) ? "-" : ConvertAreaValue(GetMeasureConverter(), GetPunchingACy(rightProof), true)
+                ? double.IsNaN(GetPunchingACy(rightProof)) ? "-" : ConvertAreaValue(MeasureConverter, GetPunchingACy(rightProof), true)
                 : "-";
             row["A_slx_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingASlx(rightProof)) ? "-" : ConvertAreaValue(GetMeasureConverter(), GetPunchingASlx(rightProof), true)
+                ? double.IsNaN(GetPunchingASlx(rightProof)) ? "-" : ConvertAreaValue(MeasureConverter, GetPunchingASlx(rightProof), true)
                 : "-";
             row["A_sly_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingASly(rightProof)) ? "-" : ConvertAreaValue(GetMeasureConverter(), GetPunchingASly(rightProof), true)
+                ? double.IsNaN(GetPunchingASly(rightProof)) ? "-" : ConvertAreaValue(MeasureConverter, GetPunchingASly(rightProof), true)
                 : "-";
             row["Alpha_cc_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingAlphaCc(rightProof)) ? "-" : ConvertNumberValue(GetMeasureConverter(), GetPunchingAlphaCc(rightProof))
+                ? double.IsNaN(GetPunchingAlphaCc(rightProof)) ? "-" : ConvertNumberValue(MeasureConverter, GetPunchingAlphaCc(rightProof))
                 : "-";
             row["B_x_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingBx(rightProof)) ? "-" : ConvertShortLength2(GetMeasureConverter(), GetPunchingBx(rightProof))
+                ? double.IsNaN(GetPunchingBx(rightProof)) ? "-" : ConvertShortLength2(MeasureConverter, GetPunchingBx(rightProof))
                 : "-";
             row["B_y_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingBy(rightProof)) ? "-" : ConvertShortLength2(GetMeasureConverter(), GetPunchingBy(rightProof))
+                ? double.IsNaN(GetPunchingBy(rightProof)) ? "-" : ConvertShortLength2(MeasureConverter, GetPunchingBy(rightProof))
                 : "-";
             row["Beta_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingBeta(rightProof)) ? "-" : ConvertNumberValue(GetMeasureConverter(), GetPunchingBeta(rightProof))
+                ? double.IsNaN(GetPunchingBeta(rightProof)) ? "-" : ConvertNumberValue(MeasureConverter, GetPunchingBeta(rightProof))
                 : "-";
             row["C_Rdc_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingCRdc(rightProof)) ? "-" : ConvertNumberValue(GetMeasureConverter(), GetPunchingCRdc(rightProof))
+                ? double.IsNaN(GetPunchingCRdc(rightProof)) ? "-" : ConvertNumberValue(MeasureConverter, GetPunchingCRdc(rightProof))
                 : "-";
             row["C_Rkc_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingCRkc(rightProof)) ? "-" : ConvertNumberValue(GetMeasureConverter(), GetPunchingCRkc(rightProof))
+                ? double.IsNaN(GetPunchingCRkc(rightProof)) ? "-" : ConvertNumberValue(MeasureConverter, GetPunchingCRkc(rightProof))
                 : "-";
             row["C_nom_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingCNom(rightProof)) ? "-" : ConvertNumberValue(GetMeasureConverter(), GetPunchingCNom(rightProof))
+                ? double.IsNaN(GetPunchingCNom(rightProof)) ? "-" : ConvertNumberValue(MeasureConverter, GetPunchingCNom(rightProof))
                 : "-";
             row["C_nom_side_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingCNomSide(rightProof)) ? "-" : ConvertNumberValue(GetMeasureConverter(), GetPunchingCNomSide(rightProof))
+                ? double.IsNaN(GetPunchingCNomSide(rightProof)) ? "-" : ConvertNumberValue(MeasureConverter, GetPunchingCNomSide(rightProof))
                 : "-";
             row["D_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingD(rightProof)) ? "-" : ConvertShortLength2(GetMeasureConverter(), GetPunchingD(rightProof))
+                ? double.IsNaN(GetPunchingD(rightProof)) ? "-" : ConvertShortLength2(MeasureConverter, GetPunchingD(rightProof))
                 : "-";
             row["D_1_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingDL(rightProof)) ? "-" : ConvertShortLength2(GetMeasureConverter(), GetPunchingDL(rightProof))
+                ? double.IsNaN(GetPunchingDL(rightProof)) ? "-" : ConvertShortLength2(MeasureConverter, GetPunchingDL(rightProof))
                 : "-";
             row["D_q_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingDQ(rightProof)) ? "-" : ConvertShortLength2(GetMeasureConverter(), GetPunchingDQ(rightProof))
+                ? double.IsNaN(GetPunchingDQ(rightProof)) ? "-" : ConvertShortLength2(MeasureConverter, GetPunchingDQ(rightProof))
                 : "-";
             row["E_L_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingEL(rightProof)) ? "-" : ConvertShortLength2(GetMeasureConverter(), GetPunchingEL(rightProof))
+                ? double.IsNaN(GetPunchingEL(rightProof)) ? "-" : ConvertShortLength2(MeasureConverter, GetPunchingEL(rightProof))
                 : "-";
             row["E_R_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingER(rightProof)) ? "-" : ConvertShortLength2(GetMeasureConverter(), GetPunchingER(rightProof))
+                ? double.IsNaN(GetPunchingER(rightProof)) ? "-" : ConvertShortLength2(MeasureConverter, GetPunchingER(rightProof))
                 : "-";
             row["F_cd_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingFCd(rightProof)) ? "-" : ConvertStressValue(GetMeasureConverter(), GetPunchingFCd(rightProof), true)
+                ? double.IsNaN(GetPunchingFCd(rightProof)) ? "-" : ConvertStressValue(MeasureConverter, GetPunchingFCd(rightProof), true)
                 : "-";
             row["F_ck_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingFCk(rightProof)) ? "-" : ConvertStressValue(GetMeasureConverter(), GetPunchingFCk(rightProof), true)
+                ? double.IsNaN(GetPunchingFCk(rightProof)) ? "-" : ConvertStressValue(MeasureConverter, GetPunchingFCk(rightProof), true)
                 : "-";
             row["F_yd_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingFYd(rightProof)) ? "-" : ConvertStressValue(GetMeasureConverter(), GetPunchingFYd(rightProof), true)
+                ? double.IsNaN(GetPunchingFYd(rightProof)) ? "-" : ConvertStressValue(MeasureConverter, GetPunchingFYd(rightProof), true)
                 : "-";
             row["F_yk_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingFYk(rightProof)) ? "-" : ConvertStressValue(GetMeasureConverter(), GetPunchingFYk(rightProof), true)
+                ? double.IsNaN(GetPunchingFYk(rightProof)) ? "-" : ConvertStressValue(MeasureConverter, GetPunchingFYk(rightProof), true)
                 : "-";
             row["Gamma_c_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingGammaC(rightProof)) ? "-" : ConvertNumberValue(GetMeasureConverter(), GetPunchingGammaC(rightProof))
+                ? double.IsNaN(GetPunchingGammaC(rightProof)) ? "-" : ConvertNumberValue(MeasureConverter, GetPunchingGammaC(rightProof))
                 : "-";
             row["Gamma_s_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingGammaS(rightProof)) ? "-" : ConvertNumberValue(GetMeasureConverter(), GetPunchingGammaS(rightProof))
+                ? double.IsNaN(GetPunchingGammaS(rightProof)) ? "-" : ConvertNumberValue(MeasureConverter, GetPunchingGammaS(rightProof))
                 : "-";
             row["H_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingH(rightProof)) ? "-" : ConvertShortLength2(GetMeasureConverter(), GetPunchingH(rightProof))
+                ? double.IsNaN(GetPunchingH(rightProof)) ? "-" : ConvertShortLength2(MeasureConverter, GetPunchingH(rightProof))
                 : "-";
             row["K_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingK(rightProof)) ? "-" : ConvertNumberValue(GetMeasureConverter(), GetPunchingK(rightProof))
+                ? double.IsNaN(GetPunchingK(rightProof)) ? "-" : ConvertNumberValue(MeasureConverter, GetPunchingK(rightProof))
                 : "-";
             row["K_0_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingPrefactorNuMin(rightProof)) ? "-" : ConvertNumberScaled(GetMeasureConverter(), GetPunchingPrefactorNuMin(rightProof), 4)
+                ? double.IsNaN(GetPunchingPrefactorNuMin(rightProof)) ? "-" : ConvertNumberScaled(MeasureConverter, GetPunchingPrefactorNuMin(rightProof), 4)
                 : "-";
             row["L_c_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingLC(rightProof)) ? "-" : ConvertShortLength2(GetMeasureConverter(), GetPunchingLC(rightProof))
+                ? double.IsNaN(GetPunchingLC(rightProof)) ? "-" : ConvertShortLength2(MeasureConverter, GetPunchingLC(rightProof))
                 : "-";
             row["N_l_Right"] = rightProof == null ? "-" : GetPunchingNL(rightProof).ToString();
             row["N_q_Right"] = rightProof == null ? "-" : GetPunchingNQ(rightProof).ToString();
             row["Nu_min_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingNuMin(rightProof)) ? "-" : ConvertStressValue(GetMeasureConverter(), GetPunchingNuMin(rightProof), true)
+                ? double.IsNaN(GetPunchingNuMin(rightProof)) ? "-" : ConvertStressValue(MeasureConverter, GetPunchingNuMin(rightProof), true)
                 : "-";
             row["Rho_l_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingRhoL(rightProof)) ? "-" : ConvertNumberScaled(GetMeasureConverter(), GetPunchingRhoL(rightProof), 4)
+                ? double.IsNaN(GetPunchingRhoL(rightProof)) ? "-" : ConvertNumberScaled(MeasureConverter, GetPunchingRhoL(rightProof), 4)
                 : "-";
             row["Rho_l1_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingRhoL1(rightProof)) ? "-" : ConvertNumberScaled(GetMeasureConverter(), GetPunchingRhoL1(rightProof), 4)
+                ? double.IsNaN(GetPunchingRhoL1(rightProof)) ? "-" : ConvertNumberScaled(MeasureConverter, GetPunchingRhoL1(rightProof), 4)
                 : "-";
             row["Rho_l2_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingRhoL2(rightProof)) ? "-" : ConvertNumberScaled(GetMeasureConverter(), GetPunchingRhoL2(rightProof), 4)
+                ? double.IsNaN(GetPunchingRhoL2(rightProof)) ? "-" : ConvertNumberScaled(MeasureConverter, GetPunchingRhoL2(rightProof), 4)
                 : "-";
             row["Rho_lx_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingRhoLx(rightProof)) ? "-" : ConvertNumberScaled(GetMeasureConverter(), GetPunchingRhoLx(rightProof), 4)
+                ? double.IsNaN(GetPunchingRhoLx(rightProof)) ? "-" : ConvertNumberScaled(MeasureConverter, GetPunchingRhoLx(rightProof), 4)
                 : "-";
             row["Rho_ly_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingRhoLy(rightProof)) ? "-" : ConvertNumberScaled(GetMeasureConverter(), GetPunchingRhoLy(rightProof), 4)
+                ? double.IsNaN(GetPunchingRhoLy(rightProof)) ? "-" : ConvertNumberScaled(MeasureConverter, GetPunchingRhoLy(rightProof), 4)
                 : "-";
             row["U_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingU(rightProof)) ? "-" : ConvertShortLength2(GetMeasureConverter(), GetPunchingU(rightProof))
+                ? double.IsNaN(GetPunchingU(rightProof)) ? "-" : ConvertShortLength2(MeasureConverter, GetPunchingU(rightProof))
                 : "-";
             row["V_Ed_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingVEd(rightProof)) ? "-" : ConvertForceValue(GetMeasureConverter(), GetPunchingVEd(rightProof), true)
+                ? double.IsNaN(GetPunchingVEd(rightProof)) ? "-" : ConvertForceValue(MeasureConverter, GetPunchingVEd(rightProof), true)
                 : "-";
             row["V_Rd_c_Right"] = rightProof != null
-                ? double.IsNaN(GetPunchingVRdC(rightProof)) ? "-" : ConvertForceValue(GetMeasureConverter(), GetPunchingVRdC(rightProof), true)
+                ? double.IsNaN(GetPunchingVRdC(rightProof)) ? "-" : ConvertForceValue(MeasureConverter, GetPunchingVRdC(rightProof), true)
                 : "-";
 
             switch (dowelSystemType)

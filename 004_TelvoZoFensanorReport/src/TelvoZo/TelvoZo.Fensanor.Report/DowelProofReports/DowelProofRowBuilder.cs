@@ -81,40 +81,40 @@ namespace DowelProofReports
             dataRow["isDynamicA_Left"] = leftProof == null ? false : leftProof.Dnd_Steel.IsDynamicForceActionsConsidered;
 
             dataRow["Action_Left"] = leftProof != null ? (double.IsNaN(leftProof.Action) ?
-                "-" : ConvertForceValue(GetMeasureConverter(), leftProof.Action, true)) : "-";
+                "-" : ConvertForceValue(MeasureConverter, leftProof.Action, true)) : "-";
 
             dataRow["ProofState_Left"] = leftProof != null && leftProof.State == ProofState.Fulfilled ?
-                LocalizeText(GetLocalizer(), "Report.ProofProvided") : LocalizeText(GetLocalizer(), "Report.ProofNotProvided");
+                LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
 
             dataRow["Utilization_Left"] = leftProof != null ? string.Format("{0:P0}", leftProof.Utilization / 100) : "-";
 
             dataRow["Resistance_Left"] = leftProof != null ? (double.IsNaN(leftProof.Resistance) ?
-                "-" : ConvertForceValue(GetMeasureConverter(), leftProof.Resistance, true)) : "-";
+                "-" : ConvertForceValue(MeasureConverter, leftProof.Resistance, true)) : "-";
 
             dataRow["Delta_V_Ed_Left"] = leftProof == null ? "-" : double.IsNaN(leftProof.Delta_V_Ed) ?
-                "-" : ConvertForceValue(GetMeasureConverter(), leftProof.Delta_V_Ed, true);
+                "-" : ConvertForceValue(MeasureConverter, leftProof.Delta_V_Ed, true);
 
             dataRow["Delta_V_Rd_s_Left"] = leftProof == null ? "-" : double.IsNaN(leftProof.Delta_V_Rd_s) ?
-                "-" : ConvertForceValue(GetMeasureConverter(), leftProof.Delta_V_Rd_s, true);
+                "-" : ConvertForceValue(MeasureConverter, leftProof.Delta_V_Rd_s, true);
 
             dataRow["isDynamicA_Right"] = rightProof == null ? false : rightProof.Dnd_Steel.IsDynamicForceActionsConsidered;
 
             dataRow["Action_Right"] = rightProof != null ? (double.IsNaN(rightProof.Action) ?
-                "-" : ConvertForceValue(GetMeasureConverter(), rightProof.Action, true)) : "-";
+                "-" : ConvertForceValue(MeasureConverter, rightProof.Action, true)) : "-";
 
             dataRow["ProofState_Right"] = rightProof != null && rightProof.State == ProofState.Fulfilled ?
-                LocalizeText(GetLocalizer(), "Report.ProofProvided") : LocalizeText(GetLocalizer(), "Report.ProofNotProvided");
+                LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
 
             dataRow["Utilization_Right"] = rightProof != null ? string.Format("{0:P0}", rightProof.Utilization / 100) : "-";
 
             dataRow["Resistance_Right"] = rightProof != null ? (double.IsNaN(rightProof.Resistance) ?
-                "-" : ConvertForceValue(GetMeasureConverter(), rightProof.Resistance, true)) : "-";
+                "-" : ConvertForceValue(MeasureConverter, rightProof.Resistance, true)) : "-";
 
             dataRow["Delta_V_Ed_Right"] = rightProof == null ? "-" : double.IsNaN(rightProof.Delta_V_Ed) ?
-                "-" : ConvertForceValue(GetMeasureConverter(), rightProof.Delta_V_Ed, true);
+                "-" : ConvertForceValue(MeasureConverter, rightProof.Delta_V_Ed, true);
 
             dataRow["Delta_V_Rd_s_Right"] = rightProof == null ? "-" : double.IsNaN(rightProof.Delta_V_Rd_s) ?
-                "-" : ConvertForceValue(GetMeasureConverter(), rightProof.Delta_V_Rd_s, true);
+                "-" : ConvertForceValue(MeasureConverter, rightProof.Delta_V_Rd_s, true);
         }
 
         /// <summary>
@@ -140,40 +140,40 @@ namespace DowelProofReports
             dataRow["isDynamicA_Left"] = leftProof == null ? false : leftProof.Dnd_Steel.IsDynamicForceActionsConsidered;
 
             dataRow["Action_Left"] = leftProof != null ? (double.IsNaN(leftProof.Action) ?
-                "-" : ConvertForceValue(GetMeasureConverter(), leftProof.Action, true)) : "-";
+                "-" : ConvertForceValue(MeasureConverter, leftProof.Action, true)) : "-";
 
             dataRow["ProofState_Left"] = leftProof != null && leftProof.State == ProofState.Fulfilled ?
-                LocalizeText(GetLocalizer(), "Report.ProofProvided") : LocalizeText(GetLocalizer(), "Report.ProofNotProvided");
+                LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
 
             dataRow["Utilization_Left"] = leftProof != null ? string.Format("{0:P0}", leftProof.Utilization / 100) : "-";
 
             dataRow["Resistance_Left"] = leftProof != null ? (double.IsNaN(leftProof.Resistance) ?
-                "-" : ConvertForceValue(GetMeasureConverter(), leftProof.Resistance, true)) : "-";
+                "-" : ConvertForceValue(MeasureConverter, leftProof.Resistance, true)) : "-";
 
             dataRow["V_Ed_Left"] = leftProof == null ? "-" : double.IsNaN(leftProof.V_Ed) ?
-                "-" : ConvertForceValue(GetMeasureConverter(), leftProof.V_Ed, true);
+                "-" : ConvertForceValue(MeasureConverter, leftProof.V_Ed, true);
 
             dataRow["V_Rd_s_Left"] = leftProof == null ? "-" : double.IsNaN(leftProof.V_Rd_s) ?
-                "-" : ConvertForceValue(GetMeasureConverter(), leftProof.V_Rd_s, true);
+                "-" : ConvertForceValue(MeasureConverter, leftProof.V_Rd_s, true);
 
             dataRow["isDynamicA_Right"] = rightProof == null ? false : rightProof.Dnd_Steel.IsDynamicForceActionsConsidered;
 
             dataRow["Action_Right"] = rightProof != null ? (double.IsNaN(rightProof.Action) ?
-                "-" : ConvertForceValue(GetMeasureConverter(), rightProof.Action, true)) : "-";
+                "-" : ConvertForceValue(MeasureConverter, rightProof.Action, true)) : "-";
 
             dataRow["ProofState_Right"] = rightProof != null && rightProof.State == ProofState.Fulfilled ?
-                LocalizeText(GetLocalizer(), "Report.ProofProvided") : LocalizeText(GetLocalizer(), "Report.ProofNotProvided");
+                LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
 
             dataRow["Utilization_Right"] = rightProof != null ? string.Format("{0:P0}", rightProof.Utilization / 100) : "-";
 
             dataRow["Resistance_Right"] = rightProof != null ? (double.IsNaN(rightProof.Resistance) ?
-                "-" : ConvertForceValue(GetMeasureConverter(), rightProof.Resistance, true)) : "-";
+                "-" : ConvertForceValue(MeasureConverter, rightProof.Resistance, true)) : "-";
 
             dataRow["V_Ed_Right"] = rightProof == null ? "-" : double.IsNaN(rightProof.V_Ed) ?
-                "-" : ConvertForceValue(GetMeasureConverter(), rightProof.V_Ed, true);
+                "-" : ConvertForceValue(MeasureConverter, rightProof.V_Ed, true);
 
             dataRow["V_Rd_s_Right"] = rightProof == null ? "-" : double.IsNaN(rightProof.V_Rd_s) ?
-                "-" : ConvertForceValue(GetMeasureConverter(), rightProof.V_Rd_s, true);
+                "-" : ConvertForceValue(MeasureConverter, rightProof.V_Rd_s, true);
         }
     }
 }

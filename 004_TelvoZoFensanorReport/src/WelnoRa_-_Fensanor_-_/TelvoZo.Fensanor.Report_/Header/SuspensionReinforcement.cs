@@ -40,71 +40,71 @@ namespace DowelProofReports
             }
             row["ReinfPositionType_Left"] = leftProof == null ? "-" : leftProof.ReinfPositionType.ToString();
             row["Action_Left"] = leftProof == null ? "-" :
-                                                                leftProof.Action.IsNull() ? "-" : ConvertForceValue(GetMeasureConverter(), leftProof.Action, true);
+                                                                leftProof.Action.IsNull() ? "-" : ConvertForceValue(MeasureConverter, leftProof.Action, true);
             row["ProofState_Left"] = leftProof != null && leftProof.ProofState == ProofState.Proof_Provided ?
                                                                 Resources.GetResourcesValue(AppSettings.Instance.Localization.CurrentRegion.LanguageCode, "Report.ProofProvided") :
                                                                 Resources.GetResourcesValue(AppSettings.Instance.Localization.CurrentRegion.LanguageCode, "Report.ProofNotProvided");
             row["Utilization_Left"] = leftProof == null ? "-" :
                                                                 string.Format("{0:P0}", (leftProof.Utilization / 100d));
             row["Resistance_Left"] = leftProof == null ? "-" :
-                                                                leftProof.Ved_Resistance.IsNull() ? "-" : ConvertForceValue(GetMeasureConverter(), leftProof.Ved_Resistance, true);
+                                                                leftProof.Ved_Resistance.IsNull() ? "-" : ConvertForceValue(MeasureConverter, leftProof.Ved_Resistance, true);
             row["A_sw_tot_Left"] = leftProof == null ? "-" :
-                                                                leftProof.A_sw_tot.IsNull() ? "-" : ConvertAreaValue(GetMeasureConverter(), leftProof.A_sw_tot, true);
+                                                                leftProof.A_sw_tot.IsNull() ? "-" : ConvertAreaValue(MeasureConverter, leftProof.A_sw_tot, true);
 
             row["D_Left"] = leftProof == null ? "-" :
-                                                                leftProof.D.IsNull() ? "-" : ConvertShortLength2(GetMeasureConverter(), leftProof.D);
+                                                                leftProof.D.IsNull() ? "-" : ConvertShortLength2(MeasureConverter, leftProof.D);
             row["F_yd_Left"] = leftProof == null ? "-" :
-                                                                leftProof.Fyd.IsNull() ? "-" : ConvertStressValue(GetMeasureConverter(), leftProof.Fyd, true);
+                                                                leftProof.Fyd.IsNull() ? "-" : ConvertStressValue(MeasureConverter, leftProof.Fyd, true);
             row["F_yk_Left"] = leftProof == null ? "-" :
-                                                                leftProof.Fyk.IsNull() ? "-" : ConvertStressValue(GetMeasureConverter(), leftProof.Fyk, true);
+                                                                leftProof.Fyk.IsNull() ? "-" : ConvertStressValue(MeasureConverter, leftProof.Fyk, true);
             row["Gamma_s_Left"] = leftProof == null ? "-" :
-                                                                leftProof.Gamma_s.IsNull() ? "-" : ConvertNumberValue(GetMeasureConverter(), leftProof.Gamma_s);
+                                                                leftProof.Gamma_s.IsNull() ? "-" : ConvertNumberValue(MeasureConverter, leftProof.Gamma_s);
             row["N_Left"] = leftProof == null ? "-" :
-                                                                leftProof.N.IsNull() ? "-" : ConvertNumberScaled(GetMeasureConverter(), leftProof.N, 0);
+                                                                leftProof.N.IsNull() ? "-" : ConvertNumberScaled(MeasureConverter, leftProof.N, 0);
             row["N_legs_Left"] = leftProof == null ? "-" :
-                                                                leftProof.N_legs.IsNull() ? "-" : ConvertNumberScaled(GetMeasureConverter(), leftProof.N_legs, 0);
+                                                                leftProof.N_legs.IsNull() ? "-" : ConvertNumberScaled(MeasureConverter, leftProof.N_legs, 0);
             row["S_Left"] = leftProof == null ? "-" :
-                                                                leftProof.S.IsNull() ? "-" : ConvertShortLength2(GetMeasureConverter(), leftProof.S);
+                                                                leftProof.S.IsNull() ? "-" : ConvertShortLength2(MeasureConverter, leftProof.S);
             // Ved is reported as V_Ed or H_Ed depending on the load direction of the dowel
             row["V_Ed_Left"] = (leftProof == null || leftProof.IsHorizontal()) ? "-" :
-                                                                leftProof.Ved.IsNull() ? "-" : ConvertForceValue(GetMeasureConverter(), leftProof.Ved, true);
+                                                                leftProof.Ved.IsNull() ? "-" : ConvertForceValue(MeasureConverter, leftProof.Ved, true);
             row["H_Ed_Left"] = (leftProof == null || !leftProof.IsHorizontal()) ? "-" :
-                                                                leftProof.Ved.IsNull() ? "-" : ConvertForceValue(GetMeasureConverter(), leftProof.Ved, true);
+                                                                leftProof.Ved.IsNull() ? "-" : ConvertForceValue(MeasureConverter, leftProof.Ved, true);
             row["A_sw_req_Left"] = leftProof == null ? "-" :
-                                                                leftProof.ReqArea.IsNull() ? "-" : ConvertAreaValue(GetMeasureConverter(), leftProof.ReqArea, true);
+                                                                leftProof.ReqArea.IsNull() ? "-" : ConvertAreaValue(MeasureConverter, leftProof.ReqArea, true);
             row["ReinfPositionType_Right"] = rightProof == null ? "-" : rightProof.ReinfPositionType.ToString();
             row["Action_Right"] = rightProof == null ? "-" :
-                                                                    rightProof.Action.IsNull() ? "-" : ConvertForceValue(GetMeasureConverter(), rightProof.Action, true);
+                                                                    rightProof.Action.IsNull() ? "-" : ConvertForceValue(MeasureConverter, rightProof.Action, true);
             row["ProofState_Right"] = rightProof != null && rightProof.ProofState == ProofState.Proof_Provided ?
                                                                    Resources.GetResourcesValue(AppSettings.Instance.Localization.CurrentRegion.LanguageCode, "Report.ProofProvided") :
                                                                    Resources.GetResourcesValue(AppSettings.Instance.Localization.CurrentRegion.LanguageCode, "Report.ProofNotProvided");
             row["Utilization_Right"] = rightProof == null ? "-" :
                                                                     string.Format("{0:P0}", (rightProof.Utilization / 100d));
             row["Resistance_Right"] = rightProof == null ? "-" :
-                                                                    rightProof.Ved_Resistance.IsNull() ? "-" : ConvertForceValue(GetMeasureConverter(), rightProof.Ved_Resistance, true);
+                                                                    rightProof.Ved_Resistance.IsNull() ? "-" : ConvertForceValue(MeasureConverter, rightProof.Ved_Resistance, true);
             row["A_sw_tot_Right"] = rightProof == null ? "-" :
-                                                                    rightProof.A_sw_tot.IsNull() ? "-" : ConvertAreaValue(GetMeasureConverter(), rightProof.A_sw_tot, true);
+                                                                    rightProof.A_sw_tot.IsNull() ? "-" : ConvertAreaValue(MeasureConverter, rightProof.A_sw_tot, true);
             row["D_Right"] = rightProof == null ? "-" :
-                                                                    rightProof.D.IsNull() ? "-" : ConvertShortLength2(GetMeasureConverter(), rightProof.D);
+                                                                    rightProof.D.IsNull() ? "-" : ConvertShortLength2(MeasureConverter, rightProof.D);
             row["F_yd_Right"] = rightProof == null ? "-" :
-                                                                    rightProof.Fyd.IsNull() ? "-" : ConvertStressValue(GetMeasureConverter(), rightProof.Fyd, true);
+                                                                    rightProof.Fyd.IsNull() ? "-" : ConvertStressValue(MeasureConverter, rightProof.Fyd, true);
             row["F_yk_Right"] = rightProof == null ? "-" :
-                                                                    rightProof.Fyk.IsNull() ? "-" : ConvertStressValue(GetMeasureConverter(), rightProof.Fyk, true);
+                                                                    rightProof.Fyk.IsNull() ? "-" : ConvertStressValue(MeasureConverter, rightProof.Fyk, true);
             row["Gamma_s_Right"] = rightProof == null ? "-" :
-                                                                    rightProof.Gamma_s.IsNull() ? "-" : ConvertNumberValue(GetMeasureConverter(), rightProof.Gamma_s);
+                                                                    rightProof.Gamma_s.IsNull() ? "-" : ConvertNumberValue(MeasureConverter, rightProof.Gamma_s);
             row["N_Right"] = rightProof == null ? "-" :
-                                                                    rightProof.N.IsNull() ? "-" : ConvertNumberScaled(GetMeasureConverter(), rightProof.N, 0);
+                                                                    rightProof.N.IsNull() ? "-" : ConvertNumberScaled(MeasureConverter, rightProof.N, 0);
             row["N_legs_Right"] = rightProof == null ? "-" :
-                                                                    rightProof.N_legs.IsNull() ? "-" : ConvertNumberScaled(GetMeasureConverter(), rightProof.N_legs, 0);
+                                                                    rightProof.N_legs.IsNull() ? "-" : ConvertNumberScaled(MeasureConverter, rightProof.N_legs, 0);
             row["S_Right"] = rightProof == null ? "-" :
-                                                                    rightProof.S.IsNull() ? "-" : ConvertShortLength2(GetMeasureConverter(), rightProof.S);
+                                                                    rightProof.S.IsNull() ? "-" : ConvertShortLength2(MeasureConverter, rightProof.S);
             // Ved is reported as V_Ed or H_Ed depending on the load direction of the dowel
             row["V_Ed_Right"] = (rightProof == null || rightProof.IsHorizontal()) ? "-" :
-                                                                    rightProof.Ved.IsNull() ? "-" : ConvertForceValue(GetMeasureConverter(), rightProof.Ved, true);
+                                                                    rightProof.Ved.IsNull() ? "-" : ConvertForceValue(MeasureConverter, rightProof.Ved, true);
             row["H_Ed_Right"] = (rightProof == null || !rightProof.IsHorizontal()) ? "-" :
-                                                                    rightProof.Ved.IsNull() ? "-" : ConvertForceValue(GetMeasureConverter(), rightProof.Ved, true);
+                                                                    rightProof.Ved.IsNull() ? "-" : ConvertForceValue(MeasureConverter, rightProof.Ved, true);
             row["A_sw_req_Right"] = rightProof == null ? "-" :
-                                                                    rightProof.ReqArea.IsNull() ? "-" : ConvertAreaValue(GetMeasureConverter(), rightProof.ReqArea, true);
+                                                                    rightProof.ReqArea.IsNull() ? "-" : ConvertAreaValue(MeasureConverter, rightProof.ReqArea, true);
         }
     }
 }

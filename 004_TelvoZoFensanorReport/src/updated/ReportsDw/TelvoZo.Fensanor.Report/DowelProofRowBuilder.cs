@@ -99,15 +99,15 @@ namespace DowelProofReports
                     dataRow["LoadTypeCharacteristic"] =
                         (projectPosition.LoadType == LoadType.Characteristic) ? true : false;
                     dataRow["IsSteelOnly"] = (projectPosition.DesignWithConcreteProofs == false) ? true : false;
-                    dataRow["SafetyFactorPermLoad"] = GetMeasureConverter().ConvertNumber(projectPosition.SafetyFactorPermLoad, 2);
-                    dataRow["SafetyFactorVarLoad"] = GetMeasureConverter().ConvertNumber(projectPosition.SafetyFactorVarLoad, 2);
+                    dataRow["SafetyFactorPermLoad"] = MeasureConverter.ConvertNumber(projectPosition.SafetyFactorPermLoad, 2);
+                    dataRow["SafetyFactorVarLoad"] = MeasureConverter.ConvertNumber(projectPosition.SafetyFactorVarLoad, 2);
                     dataRow["ReductionFactorPermLoad"] =
-                        GetMeasureConverter().ConvertNumber(projectPosition.ReductionFactorPermLoad, 2);
+                        MeasureConverter.ConvertNumber(projectPosition.ReductionFactorPermLoad, 2);
                     dataRow["ReductionFactorVarLoad"] =
-                        GetMeasureConverter().ConvertNumber(projectPosition.ReductionFactorVarLoad, 2);
-                    dataRow["MaterialConcrete"] = GetMeasureConverter().ConvertNumber(projectPosition.MaterialSafetyFactorConcrete, 2);
+                        MeasureConverter.ConvertNumber(projectPosition.ReductionFactorVarLoad, 2);
+                    dataRow["MaterialConcrete"] = MeasureConverter.ConvertNumber(projectPosition.MaterialSafetyFactorConcrete, 2);
                     dataRow["MaterialReinforcement"] =
-                        GetMeasureConverter().ConvertNumber(projectPosition.MaterialSafetyFactorReinforcement, 2);
+                        MeasureConverter.ConvertNumber(projectPosition.MaterialSafetyFactorReinforcement, 2);
 
                     dataRow["InstallationType"] = projectPosition.InstallationType;
                     dataRow["DowelSystemType"] = projectPosition.DowelSystemType;
@@ -248,7 +248,7 @@ namespace DowelProofReports
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected string GetLocalizedText(string key)
         {
-            return GetLocalizer().Localize(key) as string;
+            return Localizer.Localize(key) as string;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -381,14 +381,14 @@ namespace DowelProofReports
                         dataRow["LoadCombinationType"] = "LC_" + lct.ToString();
                         dataRow["LoadCombinationId"] = lcId;
                         dataRow["PermLoadUnfavourable"] =
-                            GetLocalizer()
+                            Localizer
                                 .Localize(
                                     "Report.LoadCombinationSection.PermLoadUnfavourable");
                         dataRow["VarLoadUnfavourable"] =
-                            GetLocalizer().Localize(
+                            Localizer.Localize(
                                 "Report.LoadCombinationSection.VarLoadUnfavourable");
                         dataRow["PermLoadFavourable"] =
-                            GetLocalizer()
+                            Localizer
                                 .Localize(
                                     "Report.LoadCombinationSection.PermLoadFavourable");
 

@@ -36,36 +36,36 @@ namespace DowelProofReports
             }
 
             //left
-            dataRow["Action_Left"] = (proofLeft != null) ? (double.IsNaN(ReadProofAction(proofLeft)) ? "-" : ConvertForceValue(GetMeasureConverter(), ReadProofAction(proofLeft), true)) : "-";
-            dataRow["ProofState_Left"] = (proofLeft == null) ? "-" : ((proofLeft != null && ReadProofState(proofLeft) == ProofState.ProofProvided) ? LocalizeText(GetLocalizer(), "Report.ProofProvided") : LocalizeText(GetLocalizer(), "Report.ProofNotProvided"));
+            dataRow["Action_Left"] = (proofLeft != null) ? (double.IsNaN(ReadProofAction(proofLeft)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofAction(proofLeft), true)) : "-";
+            dataRow["ProofState_Left"] = (proofLeft == null) ? "-" : ((proofLeft != null && ReadProofState(proofLeft) == ProofState.ProofProvided) ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided"));
             dataRow["Utilization_Left"] = (proofLeft != null) ? string.Format("{0:P0}", (ReadProofUtilization(proofLeft) / 100.0)) : "-";
-            dataRow["Resistance_Left"] = (proofLeft != null) ? (double.IsNaN(ReadProofResistance(proofLeft)) ? "-" : ConvertForceValue(GetMeasureConverter(), ReadProofResistance(proofLeft), true)) : "-";
-            dataRow["B_w_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebBw(proofLeft)) ? "-" : ConvertShortLength2(GetMeasureConverter(), AusWebBw(proofLeft))) : "-";
-            dataRow["C_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebC(proofLeft)) ? "-" : ConvertShortLength2(GetMeasureConverter(), AusWebC(proofLeft))) : "-";
-            dataRow["D_bl_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebDbl(proofLeft)) ? "-" : ConvertShortLength2(GetMeasureConverter(), AusWebDbl(proofLeft))) : "-";
-            dataRow["D_o_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebDo(proofLeft)) ? "-" : ConvertShortLength2(GetMeasureConverter(), AusWebDo(proofLeft))) : "-";
-            dataRow["F_c_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebFc(proofLeft)) ? "-" : ConvertStressValue(GetMeasureConverter(), AusWebFc(proofLeft), true)) : "-";
-            dataRow["H_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebH(proofLeft)) ? "-" : ConvertShortLength2(GetMeasureConverter(), AusWebH(proofLeft))) : "-";
-            dataRow["Phi_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebPhi(proofLeft)) ? "-" : ConvertNumberScaled(GetMeasureConverter(), AusWebPhi(proofLeft), 0)) : "-";
-            dataRow["V_Ed_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebVEd(proofLeft)) ? "-" : ConvertForceValue(GetMeasureConverter(), AusWebVEd(proofLeft), true)) : "-";
-            dataRow["V_dmax_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebVdmax(proofLeft)) ? "-" : ConvertForceValue(GetMeasureConverter(), AusWebVdmax(proofLeft), true)) : "-";
-            dataRow["V_umax_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebVumax(proofLeft)) ? "-" : ConvertForceValue(GetMeasureConverter(), AusWebVumax(proofLeft), true)) : "-";
+            dataRow["Resistance_Left"] = (proofLeft != null) ? (double.IsNaN(ReadProofResistance(proofLeft)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofResistance(proofLeft), true)) : "-";
+            dataRow["B_w_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebBw(proofLeft)) ? "-" : ConvertShortLength2(MeasureConverter, AusWebBw(proofLeft))) : "-";
+            dataRow["C_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebC(proofLeft)) ? "-" : ConvertShortLength2(MeasureConverter, AusWebC(proofLeft))) : "-";
+            dataRow["D_bl_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebDbl(proofLeft)) ? "-" : ConvertShortLength2(MeasureConverter, AusWebDbl(proofLeft))) : "-";
+            dataRow["D_o_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebDo(proofLeft)) ? "-" : ConvertShortLength2(MeasureConverter, AusWebDo(proofLeft))) : "-";
+            dataRow["F_c_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebFc(proofLeft)) ? "-" : ConvertStressValue(MeasureConverter, AusWebFc(proofLeft), true)) : "-";
+            dataRow["H_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebH(proofLeft)) ? "-" : ConvertShortLength2(MeasureConverter, AusWebH(proofLeft))) : "-";
+            dataRow["Phi_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebPhi(proofLeft)) ? "-" : ConvertNumberScaled(MeasureConverter, AusWebPhi(proofLeft), 0)) : "-";
+            dataRow["V_Ed_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebVEd(proofLeft)) ? "-" : ConvertForceValue(MeasureConverter, AusWebVEd(proofLeft), true)) : "-";
+            dataRow["V_dmax_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebVdmax(proofLeft)) ? "-" : ConvertForceValue(MeasureConverter, AusWebVdmax(proofLeft), true)) : "-";
+            dataRow["V_umax_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebVumax(proofLeft)) ? "-" : ConvertForceValue(MeasureConverter, AusWebVumax(proofLeft), true)) : "-";
 
             // right
-            dataRow["Action_Right"] = (proofRight != null) ? (double.IsNaN(ReadProofAction(proofRight)) ? "-" : ConvertForceValue(GetMeasureConverter(), ReadProofAction(proofRight), true)) : "-";
-            dataRow["ProofState_Right"] = (proofRight == null) ? "-" : ((proofRight != null && ReadProofState(proofRight) == ProofState.ProofProvided) ? LocalizeText(GetLocalizer(), "Report.ProofProvided") : LocalizeText(GetLocalizer(), "Report.ProofNotProvided"));
+            dataRow["Action_Right"] = (proofRight != null) ? (double.IsNaN(ReadProofAction(proofRight)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofAction(proofRight), true)) : "-";
+            dataRow["ProofState_Right"] = (proofRight == null) ? "-" : ((proofRight != null && ReadProofState(proofRight) == ProofState.ProofProvided) ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided"));
             dataRow["Utilization_Right"] = (proofRight != null) ? string.Format("{0:P0}", (ReadProofUtilization(proofRight) / 100.0)) : "-";
-            dataRow["Resistance_Right"] = (proofRight != null) ? (double.IsNaN(ReadProofResistance(proofRight)) ? "-" : ConvertForceValue(GetMeasureConverter(), ReadProofResistance(proofRight), true)) : "-";
-            dataRow["B_w_Right"] = (proofRight != null) ? (double.IsNaN(AusWebBw(proofRight)) ? "-" : ConvertShortLength2(GetMeasureConverter(), AusWebBw(proofRight))) : "-";
-            dataRow["C_Right"] = (proofRight != null) ? (double.IsNaN(AusWebC(proofRight)) ? "-" : ConvertShortLength2(GetMeasureConverter(), AusWebC(proofRight))) : "-";
-            dataRow["D_bl_Right"] = (proofRight != null) ? (double.IsNaN(AusWebDbl(proofRight)) ? "-" : ConvertShortLength2(GetMeasureConverter(), AusWebDbl(proofRight))) : "-";
-            dataRow["D_o_Right"] = (proofRight != null) ? (double.IsNaN(AusWebDo(proofRight)) ? "-" : ConvertShortLength2(GetMeasureConverter(), AusWebDo(proofRight))) : "-";
-            dataRow["F_c_Right"] = (proofRight != null) ? (double.IsNaN(AusWebFc(proofRight)) ? "-" : ConvertStressValue(GetMeasureConverter(), AusWebFc(proofRight), true)) : "-";
-            dataRow["H_Right"] = (proofRight != null) ? (double.IsNaN(AusWebH(proofRight)) ? "-" : ConvertShortLength2(GetMeasureConverter(), AusWebH(proofRight))) : "-";
-            dataRow["Phi_Right"] = (proofRight != null) ? (double.IsNaN(AusWebPhi(proofRight)) ? "-" : ConvertNumberScaled(GetMeasureConverter(), AusWebPhi(proofRight), 0)) : "-";
-            dataRow["V_Ed_Right"] = (proofRight != null) ? (double.IsNaN(AusWebVEd(proofRight)) ? "-" : ConvertForceValue(GetMeasureConverter(), AusWebVEd(proofRight), true)) : "-";
-            dataRow["V_dmax_Right"] = (proofRight != null) ? (double.IsNaN(AusWebVdmax(proofRight)) ? "-" : ConvertForceValue(GetMeasureConverter(), AusWebVdmax(proofRight), true)) : "-";
-            dataRow["V_umax_Right"] = (proofRight != null) ? (double.IsNaN(AusWebVumax(proofRight)) ? "-" : ConvertForceValue(GetMeasureConverter(), AusWebVumax(proofRight), true)) : "-";
+            dataRow["Resistance_Right"] = (proofRight != null) ? (double.IsNaN(ReadProofResistance(proofRight)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofResistance(proofRight), true)) : "-";
+            dataRow["B_w_Right"] = (proofRight != null) ? (double.IsNaN(AusWebBw(proofRight)) ? "-" : ConvertShortLength2(MeasureConverter, AusWebBw(proofRight))) : "-";
+            dataRow["C_Right"] = (proofRight != null) ? (double.IsNaN(AusWebC(proofRight)) ? "-" : ConvertShortLength2(MeasureConverter, AusWebC(proofRight))) : "-";
+            dataRow["D_bl_Right"] = (proofRight != null) ? (double.IsNaN(AusWebDbl(proofRight)) ? "-" : ConvertShortLength2(MeasureConverter, AusWebDbl(proofRight))) : "-";
+            dataRow["D_o_Right"] = (proofRight != null) ? (double.IsNaN(AusWebDo(proofRight)) ? "-" : ConvertShortLength2(MeasureConverter, AusWebDo(proofRight))) : "-";
+            dataRow["F_c_Right"] = (proofRight != null) ? (double.IsNaN(AusWebFc(proofRight)) ? "-" : ConvertStressValue(MeasureConverter, AusWebFc(proofRight), true)) : "-";
+            dataRow["H_Right"] = (proofRight != null) ? (double.IsNaN(AusWebH(proofRight)) ? "-" : ConvertShortLength2(MeasureConverter, AusWebH(proofRight))) : "-";
+            dataRow["Phi_Right"] = (proofRight != null) ? (double.IsNaN(AusWebPhi(proofRight)) ? "-" : ConvertNumberScaled(MeasureConverter, AusWebPhi(proofRight), 0)) : "-";
+            dataRow["V_Ed_Right"] = (proofRight != null) ? (double.IsNaN(AusWebVEd(proofRight)) ? "-" : ConvertForceValue(MeasureConverter, AusWebVEd(proofRight), true)) : "-";
+            dataRow["V_dmax_Right"] = (proofRight != null) ? (double.IsNaN(AusWebVdmax(proofRight)) ? "-" : ConvertForceValue(MeasureConverter, AusWebVdmax(proofRight), true)) : "-";
+            dataRow["V_umax_Right"] = (proofRight != null) ? (double.IsNaN(AusWebVumax(proofRight)) ? "-" : ConvertForceValue(MeasureConverter, AusWebVumax(proofRight), true)) : "-";
         }
     
 

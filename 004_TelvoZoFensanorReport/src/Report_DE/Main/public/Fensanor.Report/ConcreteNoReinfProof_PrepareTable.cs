@@ -27,47 +27,47 @@ namespace DowelProofReports
 		    row["IsHorizontal"] = posL?.IsHorizontal ?? posR.IsHorizontal;
             row["ProofName"] = proofName;
 			#region PositionLeft
-            row["Action_Left"] = posL != null ? (double.IsNaN(posL.Action) ? "-" : ConvertForceValue(GetMeasureConverter(), posL.Action, true)) : "-";
+            row["Action_Left"] = posL != null ? (double.IsNaN(posL.Action) ? "-" : ConvertForceValue(MeasureConverter, posL.Action, true)) : "-";
             row["ProofState_Left"] = posL == null ? "-" : posL != null && posL.ProofState ==
 			                         ProofState.Ok
 				? TextResources.GetResourceText(Localization, "Report.ProofProvided") : TextResources.GetResourceText(Localization, "Report.ProofNotProvided");
 			row["Utilization_Left"] = posL != null ? $"{(posL.Utilization/100d):P0}" : "-";
-			row["Resistance_Left"] = posL != null ? (double.IsNaN(posL.Resistance) ? "-" : ConvertForceValue(GetMeasureConverter(), posL.Resistance, true)) : "-";
-			row["C_nom_Left"] = posL != null ? (double.IsNaN(posL.C_nom) ? "-" : ConvertShortLength2(GetMeasureConverter(), posL.C_nom)) : "-";
-			row["D_Left"] = posL != null ? (double.IsNaN(posL.D) ? "-" : ConvertShortLength2(GetMeasureConverter(), posL.D)) : "-";
-			row["D_l_Left"] = posL != null ? (double.IsNaN(posL.D_l) ? "-" : ConvertShortLength2(GetMeasureConverter(), posL.D_l)) : "-";
-			row["E_Left"] = posL != null ? (double.IsNaN(posL.E) ? "-" : ConvertShortLength2(GetMeasureConverter(), posL.E)) : "-";
-			row["F_ck_Left"] = posL != null ? (double.IsNaN(posL.F_ck) ? "-" : ConvertStressValue(GetMeasureConverter(), posL.F_ck, true)) : "-";
-			row["Gamma_c_Left"] = posL != null ? (double.IsNaN(posL.Gamma_c) ? "-" : ConvertNumberValue(GetMeasureConverter(), posL.Gamma_c)) : "-";
-			row["H_Left"] = posL != null ? (double.IsNaN(posL.H) ? "-" : ConvertShortLength2(GetMeasureConverter(), posL.H)) : "-";
-            row["K_Left"] = posL != null ? (double.IsNaN(posL.K) ? "-" : ConvertNumberValue(GetMeasureConverter(), posL.K)) : "-";
-            row["K_1_Left"] = posL != null ? (double.IsNaN(posL.K_1) ? "-" : ConvertNumberValue(GetMeasureConverter(), posL.K_1)) : "-";
-            row["K_2_Left"] = posL != null ? (double.IsNaN(posL.K_2) ? "-" : ConvertNumberValue(GetMeasureConverter(), posL.K_2)) : "-";
-            row["K_0_Left"] = posL != null ? (double.IsNaN(posL.K_0) ? "-" : ConvertNumberScaled(GetMeasureConverter(), posL.K_0, 4)) : "-";
-            row["Nu_min_Left"] = posL != null ? (double.IsNaN(posL.Nu_min) ? "-" : ConvertStressValue(GetMeasureConverter(), posL.Nu_min, true)) : "-";
-            row["V_Ed_Left"] = posL != null ? (double.IsNaN(posL.V_Ed) ? "-" : ConvertForceValue(GetMeasureConverter(), posL.V_Ed, true)) : "-";
-            row["V_Rd_c_Left"] = posL != null ? (double.IsNaN(posL.V_Rd_c) ? "-" : ConvertForceValue(GetMeasureConverter(), posL.V_Rd_c, true)) : "-";
+			row["Resistance_Left"] = posL != null ? (double.IsNaN(posL.Resistance) ? "-" : ConvertForceValue(MeasureConverter, posL.Resistance, true)) : "-";
+			row["C_nom_Left"] = posL != null ? (double.IsNaN(posL.C_nom) ? "-" : ConvertShortLength2(MeasureConverter, posL.C_nom)) : "-";
+			row["D_Left"] = posL != null ? (double.IsNaN(posL.D) ? "-" : ConvertShortLength2(MeasureConverter, posL.D)) : "-";
+			row["D_l_Left"] = posL != null ? (double.IsNaN(posL.D_l) ? "-" : ConvertShortLength2(MeasureConverter, posL.D_l)) : "-";
+			row["E_Left"] = posL != null ? (double.IsNaN(posL.E) ? "-" : ConvertShortLength2(MeasureConverter, posL.E)) : "-";
+			row["F_ck_Left"] = posL != null ? (double.IsNaN(posL.F_ck) ? "-" : ConvertStressValue(MeasureConverter, posL.F_ck, true)) : "-";
+			row["Gamma_c_Left"] = posL != null ? (double.IsNaN(posL.Gamma_c) ? "-" : ConvertNumberValue(MeasureConverter, posL.Gamma_c)) : "-";
+			row["H_Left"] = posL != null ? (double.IsNaN(posL.H) ? "-" : ConvertShortLength2(MeasureConverter, posL.H)) : "-";
+            row["K_Left"] = posL != null ? (double.IsNaN(posL.K) ? "-" : ConvertNumberValue(MeasureConverter, posL.K)) : "-";
+            row["K_1_Left"] = posL != null ? (double.IsNaN(posL.K_1) ? "-" : ConvertNumberValue(MeasureConverter, posL.K_1)) : "-";
+            row["K_2_Left"] = posL != null ? (double.IsNaN(posL.K_2) ? "-" : ConvertNumberValue(MeasureConverter, posL.K_2)) : "-";
+            row["K_0_Left"] = posL != null ? (double.IsNaN(posL.K_0) ? "-" : ConvertNumberScaled(MeasureConverter, posL.K_0, 4)) : "-";
+            row["Nu_min_Left"] = posL != null ? (double.IsNaN(posL.Nu_min) ? "-" : ConvertStressValue(MeasureConverter, posL.Nu_min, true)) : "-";
+            row["V_Ed_Left"] = posL != null ? (double.IsNaN(posL.V_Ed) ? "-" : ConvertForceValue(MeasureConverter, posL.V_Ed, true)) : "-";
+            row["V_Rd_c_Left"] = posL != null ? (double.IsNaN(posL.V_Rd_c) ? "-" : ConvertForceValue(MeasureConverter, posL.V_Rd_c, true)) : "-";
 			#endregion
 			#region PositionRight
-            row["Action_Right"] = posR != null ? (double.IsNaN(posR.Action) ? "-" : ConvertForceValue(GetMeasureConverter(), posR.Action, true)) : "-";
+            row["Action_Right"] = posR != null ? (double.IsNaN(posR.Action) ? "-" : ConvertForceValue(MeasureConverter, posR.Action, true)) : "-";
 			row["ProofState_Right"] = posR != null && posR.ProofState == ProofState.Ok
 				? TextResources.GetResourceText(Localization, "Report.ProofProvided") : TextResources.GetResourceText(Localization, "Report.ProofNotProvided");
 			row["Utilization_Right"] = posR != null ? $"{(posR.Utilization / 100d):P0}" : "-";
-			row["Resistance_Right"] = posR != null ? (double.IsNaN(posR.Resistance) ? "-" : ConvertForceValue(GetMeasureConverter(), posR.Resistance, true)) : "-";
-			row["C_nom_Right"] = posR != null ? (double.IsNaN(posR.C_nom) ? "-" : ConvertShortLength2(GetMeasureConverter(), posR.C_nom)) : "-";
-			row["D_Right"] = posR != null ? (double.IsNaN(posR.D) ? "-" : ConvertShortLength2(GetMeasureConverter(), posR.D)) : "-";
-			row["D_l_Right"] = posR != null ? (double.IsNaN(posR.D_l) ? "-" : ConvertShortLength2(GetMeasureConverter(), posR.D_l)) : "-";
-			row["E_Right"] = posR != null ? (double.IsNaN(posR.E) ? "-" : ConvertShortLength2(GetMeasureConverter(), posR.E)) : "-";
-			row["F_ck_Right"] = posR != null ? (double.IsNaN(posR.F_ck) ? "-" : ConvertStressValue(GetMeasureConverter(), posR.F_ck, true)) : "-";
-			row["Gamma_c_Right"] = posR != null ? (double.IsNaN(posR.Gamma_c) ? "-" : ConvertNumberValue(GetMeasureConverter(), posR.Gamma_c)) : "-";
-			row["H_Right"] = posR != null ? (double.IsNaN(posR.H) ? "-" : ConvertShortLength2(GetMeasureConverter(), posR.H)) : "-";
-			row["K_Right"] = posR != null ? (double.IsNaN(posR.K) ? "-" : ConvertNumberValue(GetMeasureConverter(), posR.K)) : "-";
-			row["K_1_Right"] = posR != null ? (double.IsNaN(posR.K_1) ? "-" : ConvertNumberValue(GetMeasureConverter(), posR.K_1)) : "-";
-			row["K_2_Right"] = posR != null ? (double.IsNaN(posR.K_2) ? "-" : ConvertNumberValue(GetMeasureConverter(), posR.K_2)) : "-";
-			row["K_0_Right"] = posR != null ? (double.IsNaN(posR.K_0) ? "-" : ConvertNumberScaled(GetMeasureConverter(), posR.K_0, 4)) : "-";
-			row["Nu_min_Right"] = posR != null ? (double.IsNaN(posR.Nu_min) ? "-" : ConvertStressValue(GetMeasureConverter(), posR.Nu_min, true)) : "-";
-			row["V_Ed_Right"] = posR != null ? (double.IsNaN(posR.V_Ed) ? "-" : ConvertForceValue(GetMeasureConverter(), posR.V_Ed, true)) : "-";
-			row["V_Rd_c_Right"] = posR != null ? (double.IsNaN(posR.V_Rd_c) ? "-" : ConvertForceValue(GetMeasureConverter(), posR.V_Rd_c, true)) : "-";
+			row["Resistance_Right"] = posR != null ? (double.IsNaN(posR.Resistance) ? "-" : ConvertForceValue(MeasureConverter, posR.Resistance, true)) : "-";
+			row["C_nom_Right"] = posR != null ? (double.IsNaN(posR.C_nom) ? "-" : ConvertShortLength2(MeasureConverter, posR.C_nom)) : "-";
+			row["D_Right"] = posR != null ? (double.IsNaN(posR.D) ? "-" : ConvertShortLength2(MeasureConverter, posR.D)) : "-";
+			row["D_l_Right"] = posR != null ? (double.IsNaN(posR.D_l) ? "-" : ConvertShortLength2(MeasureConverter, posR.D_l)) : "-";
+			row["E_Right"] = posR != null ? (double.IsNaN(posR.E) ? "-" : ConvertShortLength2(MeasureConverter, posR.E)) : "-";
+			row["F_ck_Right"] = posR != null ? (double.IsNaN(posR.F_ck) ? "-" : ConvertStressValue(MeasureConverter, posR.F_ck, true)) : "-";
+			row["Gamma_c_Right"] = posR != null ? (double.IsNaN(posR.Gamma_c) ? "-" : ConvertNumberValue(MeasureConverter, posR.Gamma_c)) : "-";
+			row["H_Right"] = posR != null ? (double.IsNaN(posR.H) ? "-" : ConvertShortLength2(MeasureConverter, posR.H)) : "-";
+			row["K_Right"] = posR != null ? (double.IsNaN(posR.K) ? "-" : ConvertNumberValue(MeasureConverter, posR.K)) : "-";
+			row["K_1_Right"] = posR != null ? (double.IsNaN(posR.K_1) ? "-" : ConvertNumberValue(MeasureConverter, posR.K_1)) : "-";
+			row["K_2_Right"] = posR != null ? (double.IsNaN(posR.K_2) ? "-" : ConvertNumberValue(MeasureConverter, posR.K_2)) : "-";
+			row["K_0_Right"] = posR != null ? (double.IsNaN(posR.K_0) ? "-" : ConvertNumberScaled(MeasureConverter, posR.K_0, 4)) : "-";
+			row["Nu_min_Right"] = posR != null ? (double.IsNaN(posR.Nu_min) ? "-" : ConvertStressValue(MeasureConverter, posR.Nu_min, true)) : "-";
+			row["V_Ed_Right"] = posR != null ? (double.IsNaN(posR.V_Ed) ? "-" : ConvertForceValue(MeasureConverter, posR.V_Ed, true)) : "-";
+			row["V_Rd_c_Right"] = posR != null ? (double.IsNaN(posR.V_Rd_c) ? "-" : ConvertForceValue(MeasureConverter, posR.V_Rd_c, true)) : "-";
 			#endregion
 			tblConcreteNoReinfProof.Rows.Add(row);
 		}

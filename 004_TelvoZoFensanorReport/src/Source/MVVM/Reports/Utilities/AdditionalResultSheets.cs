@@ -25,7 +25,7 @@ namespace DowelProofReports
             }
 
             row["Action_Left"] = FormatForce(ll, ReadProofAction);
-            row["ProofState_Left"] = (ll != null && ReadProofState(ll) == ProofState.CertificateProvided) ? LocalizeText(GetLocalizer(), "Report.ProofProvided") : LocalizeText(GetLocalizer(), "Report.ProofNotProvided");
+            row["ProofState_Left"] = (ll != null && ReadProofState(ll) == ProofState.CertificateProvided) ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
             row["Utilization_Left"] = (ll != null) ? string.Format("{0:P0}", ReadProofUtilization(ll) / 100d) : "-";
             row["Resistance_Left"] = FormatForce(ll, ReadProofResistance);
             row["D_k_Left"] = FormatShortLength(ll, GetSteelDK);
@@ -49,16 +49,16 @@ namespace DowelProofReports
             row["L_cor_Left"] = FormatShortLength(ll, GetSteelCorrectionFactor);
             row["V_Rd_el_Left"] = FormatForce(ll, GetSteelVRdEl);
 
-            int precision = GetShortLengthPrecision(GetMeasureConverter());
-            SetShortLengthPrecision(GetMeasureConverter(), 3);
+            int precision = GetShortLengthPrecision(MeasureConverter);
+            SetShortLengthPrecision(MeasureConverter, 3);
             row["X_Left"] = FormatShortLength(ll, GetSteelX);
-            SetShortLengthPrecision(GetMeasureConverter(), precision);
+            SetShortLengthPrecision(MeasureConverter, precision);
 
             row["F_sp_Left"] = FormatNumber(ll, GetSteelFSp);
             row["Formula_V_Rds_Left"] = (ll != null) ? (GetSteelVRd2(ll) <= GetSteelVplRd(ll) / 2) ? "V_{Rd2} \\lte{} V_{Rd,pl} / 2 ==>  V_{Rd,s} = V_{Rd,2}" : "V_{Rd2} \\gt{} V_{Rd,pl} / 2 ==>  V_{Rd,s} = V_{Rd,1}" : "-";
 
             row["Action_Right"] = FormatForce(rl, ReadProofAction);
-            row["ProofState_Right"] = (rl != null) ? (ReadProofState(rl) == ProofState.CertificateProvided) ? LocalizeText(GetLocalizer(), "Report.ProofProvided") : LocalizeText(GetLocalizer(), "Report.ProofNotProvided") : "-";
+            row["ProofState_Right"] = (rl != null) ? (ReadProofState(rl) == ProofState.CertificateProvided) ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided") : "-";
             row["Utilization_Right"] = (rl != null) ? string.Format("{0:P0}", ReadProofUtilization(rl) / 100d) : "-";
             row["Resistance_Right"] = FormatForce(rl, ReadProofResistance);
             row["D_k_Right"] = FormatShortLength(rl, GetSteelDK);
@@ -82,10 +82,10 @@ namespace DowelProofReports
             row["L_cor_Right"] = FormatShortLength(rl, GetSteelCorrectionFactor);
             row["V_Rd_el_Right"] = FormatForce(rl, GetSteelVRdEl);
 
-            precision = GetShortLengthPrecision(GetMeasureConverter());
-            SetShortLengthPrecision(GetMeasureConverter(), 3);
+            precision = GetShortLengthPrecision(MeasureConverter);
+            SetShortLengthPrecision(MeasureConverter, 3);
             row["X_Right"] = FormatShortLength(rl, GetSteelX);
-            SetShortLengthPrecision(GetMeasureConverter(), precision);
+            SetShortLengthPrecision(MeasureConverter, precision);
 
             row["F_sp_Right"] = FormatNumber(rl, GetSteelFSp);
             row["Formula_V_Rds_Right"] = (rl != null) ? (GetSteelVRd2(rl) <= GetSteelVplRd(rl) / 2) ? "V_{Rd2} \\lte{} V_{Rd,pl} / 2 ==>  V_{Rd,s} = V_{Rd,2}" : "V_{Rd2} \\gt{} V_{Rd,pl} / 2 ==>  V_{Rd,s} = V_{Rd,1}" : "-";
@@ -142,27 +142,27 @@ namespace DowelProofReports
 
         private object FormatForce(SteelProof proof, Func<object, double> getValue)
         {
-            return FormatProofValue(proof, getValue, value => ConvertForceValue(GetMeasureConverter(), value, true));
+            return FormatProofValue(proof, getValue, value => ConvertForceValue(MeasureConverter, value, true));
         }
 
         private object FormatStress(SteelProof proof, Func<object, double> getValue)
         {
-            return FormatProofValue(proof, getValue, value => ConvertStressValue(GetMeasureConverter(), value, true));
+            return FormatProofValue(proof, getValue, value => ConvertStressValue(MeasureConverter, value, true));
         }
 
         private object FormatVolume(SteelProof proof, Func<object, double> getValue)
         {
-            return FormatProofValue(proof, getValue, value => InvokeConvertVolume(GetMeasureConverter(), value, true));
+            return FormatProofValue(proof, getValue, value => InvokeConvertVolume(MeasureConverter, value, true));
         }
 
         private object FormatNumber(SteelProof proof, Func<object, double> getValue)
         {
-            return FormatProofValue(proof, getValue, value => ConvertNumberValue(GetMeasureConverter(), value));
+            return FormatProofValue(proof, getValue, value => ConvertNumberValue(MeasureConverter, value));
         }
 
         private object FormatShortLength(SteelProof proof, Func<object, double> getValue)
         {
-            return FormatProofValue(proof, getValue, value => ConvertShortLength2(GetMeasureConverter(), value));
+            return FormatProofValue(proof, getValue, value => ConvertShortLength2(MeasureConverter, value));
         }
     }
 }

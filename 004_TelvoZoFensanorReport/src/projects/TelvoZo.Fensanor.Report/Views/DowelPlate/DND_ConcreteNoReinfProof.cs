@@ -69,152 +69,152 @@ namespace DowelProofReports
 
             row["Action_Left"] = leftProof != null ? double.IsNaN(ReadProofAction(leftProof))
                         ? "-"
-                        : ConvertForceValue(GetMeasureConverter(), ReadProofAction(leftProof), true)
+                        : ConvertForceValue(MeasureConverter, ReadProofAction(leftProof), true)
                     : "-";
-            row["ProofState_Left"] = leftProof == null ? "-" : leftProof != null && ReadProofState(leftProof) == TelvoZo.Fensanor.Entities.ProofState.Provided ? LocalizeText(GetLocalizer(), "Report.ProofProvided") : LocalizeText(GetLocalizer(), "Report.ProofNotProvided");
+            row["ProofState_Left"] = leftProof == null ? "-" : leftProof != null && ReadProofState(leftProof) == TelvoZo.Fensanor.Entities.ProofState.Provided ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
             row["Utilization_Left"] = leftProof != null ? string.Format("{0:P0}", ReadProofUtilization(leftProof) / 100d) : "-";
             row["Resistance_Left"] = leftProof != null ? double.IsNaN(ReadProofResistance(leftProof))
                         ? "-"
-                        : ConvertForceValue(GetMeasureConverter(), ReadProofResistance(leftProof), true)
+                        : ConvertForceValue(MeasureConverter, ReadProofResistance(leftProof), true)
                     : "-";
             row["C_nom_Left"] = leftProof != null ? double.IsNaN(GetDndNoReinfCNom(leftProof))
                         ? "-"
-                        : ConvertShortLength2(GetMeasureConverter(), GetDndNoReinfCNom(leftProof))
+                        : ConvertShortLength2(MeasureConverter, GetDndNoReinfCNom(leftProof))
                     : "-";
             row["D_Left"] = leftProof != null ? double.IsNaN(GetDndNoReinfD(leftProof))
                         ? "-"
-                        : ConvertShortLength2(GetMeasureConverter(), GetDndNoReinfD(leftProof))
+                        : ConvertShortLength2(MeasureConverter, GetDndNoReinfD(leftProof))
                     : "-";
             row["D_l_Left"] = leftProof != null ? double.IsNaN(GetDndNoReinfDL(leftProof))
                         ? "-"
-                        : ConvertShortLength2(GetMeasureConverter(), GetDndNoReinfDL(leftProof))
+                        : ConvertShortLength2(MeasureConverter, GetDndNoReinfDL(leftProof))
                     : "-";
             row["Delta_V_Ed_Left"] = leftProof != null ? double.IsNaN(GetDndNoReinfDeltaVEd(leftProof))
                         ? "-"
-                        : ConvertForceValue(GetMeasureConverter(), GetDndNoReinfDeltaVEd(leftProof), true)
+                        : ConvertForceValue(MeasureConverter, GetDndNoReinfDeltaVEd(leftProof), true)
                     : "-";
             row["Delta_V_Rd_c_Left"] = leftProof != null ? double.IsNaN(GetDndNoReinfDeltaVRdC(leftProof))
                         ? "-"
-                        : ConvertForceValue(GetMeasureConverter(), GetDndNoReinfDeltaVRdC(leftProof), true)
+                        : ConvertForceValue(MeasureConverter, GetDndNoReinfDeltaVRdC(leftProof), true)
                     : "-";
             row["E_Left"] = leftProof != null ? double.IsNaN(GetDndNoReinfE(leftProof))
                         ? "-"
-                        : ConvertShortLength2(GetMeasureConverter(), GetDndNoReinfE(leftProof))
+                        : ConvertShortLength2(MeasureConverter, GetDndNoReinfE(leftProof))
                     : "-";
             row["F_ck_Left"] = leftProof != null ? double.IsNaN(GetDndNoReinfFCk(leftProof))
                         ? "-"
-                        : ConvertStressValue(GetMeasureConverter(), GetDndNoReinfFCk(leftProof), true)
+                        : ConvertStressValue(MeasureConverter, GetDndNoReinfFCk(leftProof), true)
                     : "-";
             row["Gamma_c_Left"] = leftProof != null ? double.IsNaN(GetDndNoReinfGammaC(leftProof))
                         ? "-"
-                        : ConvertNumberValue(GetMeasureConverter(), GetDndNoReinfGammaC(leftProof))
+                        : ConvertNumberValue(MeasureConverter, GetDndNoReinfGammaC(leftProof))
                     : "-";
             row["H_Left"] = leftProof != null ? double.IsNaN(GetDndNoReinfH(leftProof))
                         ? "-"
-                        : ConvertShortLength2(GetMeasureConverter(), GetDndNoReinfH(leftProof))
+                        : ConvertShortLength2(MeasureConverter, GetDndNoReinfH(leftProof))
                     : "-";
             row["K_Left"] = leftProof != null ? double.IsNaN(GetDndNoReinfK(leftProof))
                         ? "-"
-                        : ConvertNumberValue(GetMeasureConverter(), GetDndNoReinfK(leftProof))
+                        : ConvertNumberValue(MeasureConverter, GetDndNoReinfK(leftProof))
                     : "-";
             row["K_0_Left"] = leftProof != null ? double.IsNaN(GetDndNoReinfPrefactorNuMin(leftProof))
                         ? "-"
-                        : ConvertNumberScaled(GetMeasureConverter(), GetDndNoReinfPrefactorNuMin(leftProof), 4)
+                        : ConvertNumberScaled(MeasureConverter, GetDndNoReinfPrefactorNuMin(leftProof), 4)
                     : "-";
             row["K_1_Left"] = leftProof != null ? double.IsNaN(GetDndNoReinfK1(leftProof))
                         ? "-"
-                        : ConvertNumberValue(GetMeasureConverter(), GetDndNoReinfK1(leftProof))
+                        : ConvertNumberValue(MeasureConverter, GetDndNoReinfK1(leftProof))
                     : "-";
             row["K_2_Left"] = leftProof != null ? double.IsNaN(GetDndNoReinfK2(leftProof))
                         ? "-"
-                        : ConvertNumberValue(GetMeasureConverter(), GetDndNoReinfK2(leftProof))
+                        : ConvertNumberValue(MeasureConverter, GetDndNoReinfK2(leftProof))
                     : "-";
             row["Nu_min_Left"] = leftProof != null ? double.IsNaN(GetDndNoReinfNuMin(leftProof))
                         ? "-"
-                        : ConvertStressValue(GetMeasureConverter(), GetDndNoReinfNuMin(leftProof), true)
+                        : ConvertStressValue(MeasureConverter, GetDndNoReinfNuMin(leftProof), true)
                     : "-";
             row["V_Ed_Left"] = leftProof != null ? double.IsNaN(GetDndNoReinfVEd(leftProof))
                         ? "-"
-                        : ConvertForceValue(GetMeasureConverter(), GetDndNoReinfVEd(leftProof), true)
+                        : ConvertForceValue(MeasureConverter, GetDndNoReinfVEd(leftProof), true)
                     : "-";
             row["V_Rd_c_Left"] = leftProof != null ? double.IsNaN(GetDndNoReinfVRdC(leftProof))
                         ? "-"
-                        : ConvertForceValue(GetMeasureConverter(), GetDndNoReinfVRdC(leftProof), true)
+                        : ConvertForceValue(MeasureConverter, GetDndNoReinfVRdC(leftProof), true)
                     : "-";
 
             row["Action_Right"] = rightProof != null ? double.IsNaN(ReadProofAction(rightProof))
                         ? "-"
-                        : ConvertForceValue(GetMeasureConverter(), ReadProofAction(rightProof), true)
+                        : ConvertForceValue(MeasureConverter, ReadProofAction(rightProof), true)
                     : "-";
-            row["ProofState_Right"] = rightProof == null ? "-" : ReadProofState(rightProof) == TelvoZo.Fensanor.Entities.ProofState.Provided ? LocalizeText(GetLocalizer(), "Report.ProofProvided") : LocalizeText(GetLocalizer(), "Report.ProofNotProvided");
+            row["ProofState_Right"] = rightProof == null ? "-" : ReadProofState(rightProof) == TelvoZo.Fensanor.Entities.ProofState.Provided ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
             row["Utilization_Right"] = rightProof != null ? string.Format("{0:P0}", ReadProofUtilization(rightProof) / 100d) : "-";
             row["Resistance_Right"] = rightProof != null ? double.IsNaN(ReadProofResistance(rightProof))
                         ? "-"
-                        : ConvertForceValue(GetMeasureConverter(), ReadProofResistance(rightProof), true)
+                        : ConvertForceValue(MeasureConverter, ReadProofResistance(rightProof), true)
                     : "-";
             row["C_nom_Right"] = rightProof != null ? double.IsNaN(GetDndNoReinfCNom(rightProof))
                         ? "-"
-                        : ConvertShortLength2(GetMeasureConverter(), GetDndNoReinfCNom(rightProof))
+                        : ConvertShortLength2(MeasureConverter, GetDndNoReinfCNom(rightProof))
                     : "-";
             row["D_Right"] = rightProof != null ? double.IsNaN(GetDndNoReinfD(rightProof))
                         ? "-"
-                        : ConvertShortLength2(GetMeasureConverter(), GetDndNoReinfD(rightProof))
+                        : ConvertShortLength2(MeasureConverter, GetDndNoReinfD(rightProof))
                     : "-";
             row["D_l_Right"] = rightProof != null ? double.IsNaN(GetDndNoReinfDL(rightProof))
                         ? "-"
-                        : ConvertShortLength2(GetMeasureConverter(), GetDndNoReinfDL(rightProof))
+                        : ConvertShortLength2(MeasureConverter, GetDndNoReinfDL(rightProof))
                     : "-";
             row["Delta_V_Ed_Right"] = rightProof != null ? double.IsNaN(GetDndNoReinfDeltaVEd(rightProof))
                         ? "-"
-                        : ConvertForceValue(GetMeasureConverter(), GetDndNoReinfDeltaVEd(rightProof), true)
+                        : ConvertForceValue(MeasureConverter, GetDndNoReinfDeltaVEd(rightProof), true)
                     : "-";
             row["Delta_V_Rd_c_Right"] = rightProof != null ? double.IsNaN(GetDndNoReinfDeltaVRdC(rightProof))
                         ? "-"
-                        : ConvertForceValue(GetMeasureConverter(), GetDndNoReinfDeltaVRdC(rightProof), true)
+                        : ConvertForceValue(MeasureConverter, GetDndNoReinfDeltaVRdC(rightProof), true)
                     : "-";
             row["E_Right"] = rightProof != null ? double.IsNaN(GetDndNoReinfE(rightProof))
                         ? "-"
-                        : ConvertShortLength2(GetMeasureConverter(), GetDndNoReinfE(rightProof))
+                        : ConvertShortLength2(MeasureConverter, GetDndNoReinfE(rightProof))
                     : "-";
             row["F_ck_Right"] = rightProof != null ? double.IsNaN(GetDndNoReinfFCk(rightProof))
                         ? "-"
-                        : ConvertStressValue(GetMeasureConverter(), GetDndNoReinfFCk(rightProof), true)
+                        : ConvertStressValue(MeasureConverter, GetDndNoReinfFCk(rightProof), true)
                     : "-";
             row["Gamma_c_Right"] = rightProof != null ? double.IsNaN(GetDndNoReinfGammaC(rightProof))
                         ? "-"
-                        : ConvertNumberValue(GetMeasureConverter(), GetDndNoReinfGammaC(rightProof))
+                        : ConvertNumberValue(MeasureConverter, GetDndNoReinfGammaC(rightProof))
                     : "-";
             row["H_Right"] = rightProof != null ? double.IsNaN(GetDndNoReinfH(rightProof))
                         ? "-"
-                        : ConvertShortLength2(GetMeasureConverter(), GetDndNoReinfH(rightProof))
+                        : ConvertShortLength2(MeasureConverter, GetDndNoReinfH(rightProof))
                     : "-";
             row["K_Right"] = rightProof != null ? double.IsNaN(GetDndNoReinfK(rightProof))
                         ? "-"
-                        : ConvertNumberValue(GetMeasureConverter(), GetDndNoReinfK(rightProof))
+                        : ConvertNumberValue(MeasureConverter, GetDndNoReinfK(rightProof))
                     : "-";
             row["K_0_Right"] = rightProof != null ? double.IsNaN(GetDndNoReinfPrefactorNuMin(rightProof))
                         ? "-"
-                        : ConvertNumberScaled(GetMeasureConverter(), GetDndNoReinfPrefactorNuMin(rightProof), 4)
+                        : ConvertNumberScaled(MeasureConverter, GetDndNoReinfPrefactorNuMin(rightProof), 4)
                     : "-";
             row["K_1_Right"] = rightProof != null ? double.IsNaN(GetDndNoReinfK1(rightProof))
                         ? "-"
-                        : ConvertNumberValue(GetMeasureConverter(), GetDndNoReinfK1(rightProof))
+                        : ConvertNumberValue(MeasureConverter, GetDndNoReinfK1(rightProof))
                     : "-";
             row["K_2_Right"] = rightProof != null ? double.IsNaN(GetDndNoReinfK2(rightProof))
                         ? "-"
-                        : ConvertNumberValue(GetMeasureConverter(), GetDndNoReinfK2(rightProof))
+                        : ConvertNumberValue(MeasureConverter, GetDndNoReinfK2(rightProof))
                     : "-";
             row["Nu_min_Right"] = rightProof != null ? double.IsNaN(GetDndNoReinfNuMin(rightProof))
                         ? "-"
-                        : ConvertStressValue(GetMeasureConverter(), GetDndNoReinfNuMin(rightProof), true)
+                        : ConvertStressValue(MeasureConverter, GetDndNoReinfNuMin(rightProof), true)
                     : "-";
             row["V_Ed_Right"] = rightProof != null ? double.IsNaN(GetDndNoReinfVEd(rightProof))
                         ? "-"
-                        : ConvertForceValue(GetMeasureConverter(), GetDndNoReinfVEd(rightProof), true)
+                        : ConvertForceValue(MeasureConverter, GetDndNoReinfVEd(rightProof), true)
                     : "-";
             row["V_Rd_c_Right"] = rightProof != null ? double.IsNaN(GetDndNoReinfVRdC(rightProof))
                         ? "-"
-                        : ConvertForceValue(GetMeasureConverter(), GetDndNoReinfVRdC(rightProof), true)
+                        : ConvertForceValue(MeasureConverter, GetDndNoReinfVRdC(rightProof), true)
                     : "-";
 
             if (leftProof != null || rightProof != null)
