@@ -28,7 +28,7 @@ namespace DowelProofReports
             }
 
             SetDataRowValue(y, "Action_Left", v != null ? (IsNotANumber(ReadProofAction(v)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofAction(v), true)) : "-");
-            SetDataRowValue(y, "ProofState_Left", v != null && ReadProofState(v) == ProofState.Provided ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided"));
+            SetDataRowValue(y, "ProofState_Left", v != null && ReadProofState(v) == ProofState.Ok ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided"));
             SetDataRowValue(y, "Utilization_Left", v != null ? FormatText("{0:P0}", (ReadProofUtilization(v)) / 100d) : "-");
             SetDataRowValue(y, "Resistance_Left", v != null ? (IsNotANumber(ReadProofResistance(v)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofResistance(v), true)) : "-");
             SetDataRowValue(y, "A_Left", v != null ? (IsNotANumber(ReadLoopA(v)) ? "-" : ConvertAreaValue(MeasureConverter, ReadLoopA(v), true)) : "-");
@@ -55,7 +55,7 @@ namespace DowelProofReports
             SetDataRowValue(y, "n_loop_Left", v != null ? (IsNotANumber(ReadLoopNLoop(v)) ? "-" : ConvertNumberScaled(MeasureConverter, ReadLoopNLoop(v), 0)) : "-");
             SetDataRowValue(y, "n_cap_Left", v != null ? (IsNotANumber(ReadLoopNCap(v)) ? "-" : ConvertNumberScaled(MeasureConverter, ReadLoopNCap(v), 0)) : "-");
             SetDataRowValue(y, "Action_Right", u != null ? (IsNotANumber(ReadProofAction(u)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofAction(u), true)) : "-");
-            SetDataRowValue(y, "ProofState_Right", u != null && ReadProofState(u) == ProofState.Provided ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided"));
+            SetDataRowValue(y, "ProofState_Right", u != null && ReadProofState(u) == ProofState.Ok ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided"));
             SetDataRowValue(y, "Utilization_Right", u != null ? FormatText("{0:P0}", (ReadProofUtilization(u)) / 100d) : "-");
             SetDataRowValue(y, "Resistance_Right", u != null ? (IsNotANumber(ReadProofResistance(u)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofResistance(u), true)) : "-");
             SetDataRowValue(y, "A_Right", u != null ? (IsNotANumber(ReadLoopA(u)) ? "-" : ConvertAreaValue(MeasureConverter, ReadLoopA(u), true)) : "-");

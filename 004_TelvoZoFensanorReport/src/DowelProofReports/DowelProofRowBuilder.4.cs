@@ -28,7 +28,7 @@ namespace DowelProofReports
             }
 
             dr["Action_Left"] = leftBlockProof != null ? (double.IsNaN(ReadProofAction(leftBlockProof)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofAction(leftBlockProof), true)) : "-";
-            dr["ProofState_Left"] = leftBlockProof != null && ReadProofState(leftBlockProof) == ProofState.Satisfied ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
+            dr["ProofState_Left"] = leftBlockProof != null && ReadProofState(leftBlockProof) == ProofState.Ok ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
             dr["Utilization_Left"] = leftBlockProof != null ? string.Format("{0:P0}", ReadProofUtilization(leftBlockProof) / 100d) : "-";
             dr["Resistance_Left"] = leftBlockProof != null ? (double.IsNaN(ReadProofResistance(leftBlockProof)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofResistance(leftBlockProof), true)) : "-";
             dr["A_s_i_Left"] = leftBlockProof != null ? (double.IsNaN(GetDndEdgeASI(leftBlockProof)) ? "-" : ConvertAreaValue(MeasureConverter, GetDndEdgeASI(leftBlockProof), true)) : "-";
@@ -78,7 +78,7 @@ namespace DowelProofReports
             }
 
             dr["Action_Right"] = rightBlockProof != null ? (double.IsNaN(ReadProofAction(rightBlockProof)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofAction(rightBlockProof), true)) : "-";
-            dr["ProofState_Right"] = rightBlockProof != null && ReadProofState(rightBlockProof) == ProofState.Satisfied ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
+            dr["ProofState_Right"] = rightBlockProof != null && ReadProofState(rightBlockProof) == ProofState.Ok ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
             dr["Utilization_Right"] = rightBlockProof != null ? string.Format("{0:P0}", ReadProofUtilization(rightBlockProof) / 100d) : "-";
             dr["Resistance_Right"] = rightBlockProof != null ? (double.IsNaN(ReadProofResistance(rightBlockProof)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofResistance(rightBlockProof), true)) : "-";
             dr["A_s_i_Right"] = rightBlockProof != null ? (double.IsNaN(GetDndEdgeASI(rightBlockProof)) ? "-" : ConvertAreaValue(MeasureConverter, GetDndEdgeASI(rightBlockProof), true)) : "-";

@@ -83,9 +83,9 @@ namespace DowelProofReports
                                 row["ActionRight"] = double.IsNaN(proofRight.Action) || proofRight.Action == 0 ? "-" : MeasureConverter.ConvertForce(proofRight.Action, true);
                                 row["ResistanceRight"] = double.IsNaN(proofRight.Resistance) || proofRight.Resistance == 0 ? "-" : MeasureConverter.ConvertForce(proofRight.Resistance, true);
                             }
-                            row["ProofStateLeft"] = proofsList[proofName].ProofState == ProofState.Provided ? Localizer.Localize("Report.ProofProvided") : Localizer.Localize("Report.ProofNotProvided");
+                            row["ProofStateLeft"] = proofsList[proofName].ProofState == ProofState.Ok ? Localizer.Localize("Report.ProofProvided") : Localizer.Localize("Report.ProofNotProvided");
                             row["UtilizationLeft"] = String.Format("{0:P0}", proofsList[proofName].Utilization / 100);
-                            row["ProofStateRight"] = proofRight.ProofState == ProofState.Provided ? Localizer.Localize("Report.ProofProvided") : Localizer.Localize("Report.ProofNotProvided");
+                            row["ProofStateRight"] = proofRight.ProofState == ProofState.Ok ? Localizer.Localize("Report.ProofProvided") : Localizer.Localize("Report.ProofNotProvided");
                             row["UtilizationRight"] = String.Format("{0:P0}", proofRight.Utilization / 100);
 
                             if (proofRight.ProofState == ProofState.NotRelevant && proofsList[proofName].ProofState == ProofState.NotRelevant)
@@ -146,7 +146,7 @@ namespace DowelProofReports
                                 row["ActionRight"] = double.IsNaN(proofRight.Action) || proofRight.Action == 0 ? "-" : MeasureConverter.ConvertForce(proofRight.Action, true);
                                 row["ResistanceRight"] = double.IsNaN(proofRight.Resistance) || proofRight.Resistance == 0 ? "-" : MeasureConverter.ConvertForce(proofRight.Resistance, true);
                             }
-                            row["ProofStateRight"] = proofRight.ProofState == ProofState.Provided ? Localizer.Localize("Report.ProofProvided") : Localizer.Localize("Report.ProofNotProvided");
+                            row["ProofStateRight"] = proofRight.ProofState == ProofState.Ok ? Localizer.Localize("Report.ProofProvided") : Localizer.Localize("Report.ProofNotProvided");
                             row["UtilizationRight"] = String.Format("{0:P0}", proofRight.Utilization / 100);
 
                             if (proofName == Localizer.Localize("Report.ConcreteLoopReinfProof").ToString())
@@ -214,7 +214,7 @@ namespace DowelProofReports
                         row["ActionLeft"] = double.IsNaN(proof.Value.Action) || proof.Value.Action == 0 ? "-" : MeasureConverter.ConvertForce(proof.Value.Action, true);
                         row["ResistanceLeft"] = double.IsNaN(proof.Value.Resistance) || proof.Value.Resistance == 0 ? "-" : MeasureConverter.ConvertForce(proof.Value.Resistance, true);
                     }
-                    row["ProofStateLeft"] = proof.Value.ProofState == ProofState.Provided ? Localizer.Localize("Report.ProofProvided") : Localizer.Localize("Report.ProofNotProvided");
+                    row["ProofStateLeft"] = proof.Value.ProofState == ProofState.Ok ? Localizer.Localize("Report.ProofProvided") : Localizer.Localize("Report.ProofNotProvided");
                     row["UtilizationLeft"] = String.Format("{0:P0}", proof.Value.Utilization / 100);
 
                     if (proof.Key == Localizer.Localize("Report.ConcreteLoopReinfProof").ToString())

@@ -23,7 +23,7 @@ namespace DowelProofReports
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static RuntimeTypeHandle ResolveTypeHandle(Int32 token)
 		{
-			return Metadata.Resolution.MetadataResolver.GetRuntimeTypeHandle(token);
+			return (token switch { 16777219 => typeof(Int32), 16777220 => typeof(Boolean), 16777225 => typeof(String) }).TypeHandle;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static Type GetTypeFromHandle(RuntimeTypeHandle handle)

@@ -13,25 +13,25 @@ namespace DowelProofReports {
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual System.Data.DataTable CreateSegmentTable() {
             System.Data.DataTable segmentTable = new System.Data.DataTable("FensanorSegment");
-            this.AddDataColumn(this.GetDataTableColumns(segmentTable), "Position", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
-            this.AddDataColumn(this.GetDataTableColumns(segmentTable), "PositionId", this.GetTypeFromHandle(this.ResolveTypeHandle(16777219)));
-            this.AddDataColumn(this.GetDataTableColumns(segmentTable), "JointSectionId", this.GetTypeFromHandle(this.ResolveTypeHandle(16777219)));
-            this.AddDataColumn(this.GetDataTableColumns(segmentTable), "InstallationType", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
-            this.AddDataColumn(this.GetDataTableColumns(segmentTable), "IsGirderToGirder", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
-            this.AddDataColumn(this.GetDataTableColumns(segmentTable), "IsPlateToGirder", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
-            this.AddDataColumn(this.GetDataTableColumns(segmentTable), "IsPlateToWall", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
-            this.AddDataColumn(this.GetDataTableColumns(segmentTable), "IsWallToEndOfWall", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
-            this.AddDataColumn(this.GetDataTableColumns(segmentTable), "IsWallToFaceOfWall", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
-            this.AddDataColumn(this.GetDataTableColumns(segmentTable), "IsPlateToPlate", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
-            this.AddDataColumn(this.GetDataTableColumns(segmentTable), "IsDowelConnection", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
-            this.AddDataColumn(this.GetDataTableColumns(segmentTable), "DowelSystemType", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
-            this.AddDataColumn(this.GetDataTableColumns(segmentTable), "FensanorDND", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
-            this.AddDataColumn(this.GetDataTableColumns(segmentTable), "Fensanor", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
-            this.AddDataColumn(this.GetDataTableColumns(segmentTable), "Sollabex", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
-            this.AddDataColumn(this.GetDataTableColumns(segmentTable), "Egcodübel", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
-            this.AddDataColumn(this.GetDataTableColumns(segmentTable), "SollabexLight", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
-            this.AddDataColumn(this.GetDataTableColumns(segmentTable), "CharacteristicLoadType", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
-            this.AddDataColumn(this.GetDataTableColumns(segmentTable), "DesignLoadType", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(segmentTable), "Position", GetTypeFromHandle(ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(segmentTable), "PositionId", GetTypeFromHandle(ResolveTypeHandle(16777219)));
+            AddDataColumn(GetDataTableColumns(segmentTable), "JointSectionId", GetTypeFromHandle(ResolveTypeHandle(16777219)));
+            AddDataColumn(GetDataTableColumns(segmentTable), "InstallationType", GetTypeFromHandle(ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(segmentTable), "IsGirderToGirder", GetTypeFromHandle(ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(segmentTable), "IsPlateToGirder", GetTypeFromHandle(ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(segmentTable), "IsPlateToWall", GetTypeFromHandle(ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(segmentTable), "IsWallToEndOfWall", GetTypeFromHandle(ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(segmentTable), "IsWallToFaceOfWall", GetTypeFromHandle(ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(segmentTable), "IsPlateToPlate", GetTypeFromHandle(ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(segmentTable), "IsDowelConnection", GetTypeFromHandle(ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(segmentTable), "DowelSystemType", GetTypeFromHandle(ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(segmentTable), "FensanorDND", GetTypeFromHandle(ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(segmentTable), "Fensanor", GetTypeFromHandle(ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(segmentTable), "Sollabex", GetTypeFromHandle(ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(segmentTable), "Egcodübel", GetTypeFromHandle(ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(segmentTable), "SollabexLight", GetTypeFromHandle(ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(segmentTable), "CharacteristicLoadType", GetTypeFromHandle(ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(segmentTable), "DesignLoadType", GetTypeFromHandle(ResolveTypeHandle(16777220)));
             return segmentTable;
         }
 
@@ -80,10 +80,10 @@ namespace DowelProofReports {
                         case DowelSystemType.Fensanor:
                             newRow["Fensanor"] = true;
                             break;
-                        case DowelSystemType.FensanorDND:
+                        case DowelSystemType.FensanorDnd:
                             newRow["FensanorDND"] = true;
                             break;
-                        case DowelSystemType.FensanorManschette:
+                        case DowelSystemType.Egcodubel:
                             newRow["Egcodübel"] = true;
                             break;
                         case DowelSystemType.Sollabex:
@@ -108,51 +108,51 @@ namespace DowelProofReports {
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual System.Data.DataTable CreateJointGeometryTable() {
             System.Data.DataTable jointGeometryTable = new System.Data.DataTable("JointGeometry");
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "PositionId", this.GetTypeFromHandle(this.ResolveTypeHandle(16777219)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "JointSectionId", this.GetTypeFromHandle(this.ResolveTypeHandle(16777219)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "JointSectionName", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "IsPictureWall", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "IsPicturePlate", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "Installationtyp", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "PositionId", GetTypeFromHandle(ResolveTypeHandle(16777219)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "JointSectionId", GetTypeFromHandle(ResolveTypeHandle(16777219)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "JointSectionName", GetTypeFromHandle(ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "IsPictureWall", GetTypeFromHandle(ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "IsPicturePlate", GetTypeFromHandle(ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "Installationtyp", GetTypeFromHandle(ResolveTypeHandle(16777225)));
 
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "DowelConn", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "LoadTypeCharac", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "DowelConn", GetTypeFromHandle(ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "LoadTypeCharac", GetTypeFromHandle(ResolveTypeHandle(16777220)));
 
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "Doweltype", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "FireResistance", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "SectionStartNodeX", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "SectionStartNodeY", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "SectionEndNodeX", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "SectionEndNodeY", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "StartNodeThicknessConcreteElementLeft", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "StartNodeThicknessConcreteElementRight", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "EndNodeThicknessConcreteElementLeft", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "EndNodeThicknessConcreteElementRight", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "IsDowelConnection", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "GeometryDrawingLeft", this.GetTypeFromHandle(typeof(byte[]).TypeHandle));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "GeometryDrawingRight", this.GetTypeFromHandle(typeof(byte[]).TypeHandle));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "GeometryDrawing", this.GetTypeFromHandle(typeof(byte[]).TypeHandle));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "DesignMethod", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "Doweltype", GetTypeFromHandle(ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "FireResistance", GetTypeFromHandle(ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "SectionStartNodeX", GetTypeFromHandle(ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "SectionStartNodeY", GetTypeFromHandle(ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "SectionEndNodeX", GetTypeFromHandle(ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "SectionEndNodeY", GetTypeFromHandle(ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "StartNodeThicknessConcreteElementLeft", GetTypeFromHandle(ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "StartNodeThicknessConcreteElementRight", GetTypeFromHandle(ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "EndNodeThicknessConcreteElementLeft", GetTypeFromHandle(ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "EndNodeThicknessConcreteElementRight", GetTypeFromHandle(ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "IsDowelConnection", GetTypeFromHandle(ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "GeometryDrawingLeft", GetTypeFromHandle(typeof(byte[]).TypeHandle));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "GeometryDrawingRight", GetTypeFromHandle(typeof(byte[]).TypeHandle));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "GeometryDrawing", GetTypeFromHandle(typeof(byte[]).TypeHandle));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "DesignMethod", GetTypeFromHandle(ResolveTypeHandle(16777225)));
 
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "SleeveMaterialType", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "CoatingMaterialType", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "ApplicationType", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "SleeveMaterialType", GetTypeFromHandle(ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "CoatingMaterialType", GetTypeFromHandle(ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "ApplicationType", GetTypeFromHandle(ResolveTypeHandle(16777225)));
 
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "Egcodübel", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "isWallToFaceOfWall", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "isWallToEndOfWall", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "isSlabToWall", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "isSlabToGirder", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "isSlabToSlab", this.GetTypeFromHandle(this.ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "Egcodübel", GetTypeFromHandle(ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "isWallToFaceOfWall", GetTypeFromHandle(ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "isWallToEndOfWall", GetTypeFromHandle(ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "isSlabToWall", GetTypeFromHandle(ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "isSlabToGirder", GetTypeFromHandle(ResolveTypeHandle(16777220)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "isSlabToSlab", GetTypeFromHandle(ResolveTypeHandle(16777220)));
 
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "HeigthOffset", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "HorizontalOffset", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "Supports", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "GirderWidth", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "JointWidth", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "WallHeight", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "WallLength", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
-            this.AddDataColumn(this.GetDataTableColumns(jointGeometryTable), "JointPosition", this.GetTypeFromHandle(this.ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "HeigthOffset", GetTypeFromHandle(ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "HorizontalOffset", GetTypeFromHandle(ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "Supports", GetTypeFromHandle(ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "GirderWidth", GetTypeFromHandle(ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "JointWidth", GetTypeFromHandle(ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "WallHeight", GetTypeFromHandle(ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "WallLength", GetTypeFromHandle(ResolveTypeHandle(16777225)));
+            AddDataColumn(GetDataTableColumns(jointGeometryTable), "JointPosition", GetTypeFromHandle(ResolveTypeHandle(16777225)));
             return jointGeometryTable;
         }
     }

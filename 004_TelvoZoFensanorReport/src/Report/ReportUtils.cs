@@ -83,12 +83,12 @@ namespace DowelProofReports
               z["ConcreteCoverSide"] = !double.IsNaN(x.DowelConnection.ConcreteCoverSide) && x.DowelConnection.ConcreteCoverSide != 0 ? this.MeasureConverter.ConvertShortLength(x.DowelConnection.ConcreteCoverSide) : "-";
               z["ConcreteCoverTop"] = !double.IsNaN(x.DowelConnection.ConcreteCoverTop) && x.DowelConnection.ConcreteCoverTop != 0 ? this.MeasureConverter.ConvertShortLength(x.DowelConnection.ConcreteCoverTop) : "-";
               z["FireResistance"] = v.WithFireResistance;
-              if (v.DowelSystemType == DowelSystemType.FensanorEgcodoebelKvkqr)
+              if (v.DowelSystemType == DowelSystemType.Egcodubel)
               {
                 z["Egcodübel"] = true;
                 switch (v.SleeveMaterialType)
                 {
-                  case MaterialType.Steel:
+                  case MaterialType.NormalSteel:
                     z["SleeveMaterialType"] = this.Localizer.Localize("Report.Geometry.NormalSteel");
                     break;
                   case MaterialType.Plastic:
@@ -100,7 +100,7 @@ namespace DowelProofReports
                 }
                 switch (v.CoatingMaterialType)
                 {
-                  case MaterialType.Steel:
+                  case MaterialType.NormalSteel:
                     z["CoatingMaterialType"] = this.Localizer.Localize("Report.Geometry.NormalSteel");
                     break;
                   case MaterialType.Plastic:
@@ -112,10 +112,10 @@ namespace DowelProofReports
                 }
                 switch (v.SollabexApplicationType)
                 {
-                  case SollabexApplicationType.InSitu:
+                  case SollabexApplicationType.InSituConcrete:
                     z["ApplicationType"] = this.Localizer.Localize("Report.Geometry.InSituConcrete");
                     break;
-                  case SollabexApplicationType.Prefabricated:
+                  case SollabexApplicationType.PreCastElement:
                     z["ApplicationType"] = this.Localizer.Localize("Report.Geometry.PreCastElement");
                     break;
                 }
@@ -127,7 +127,7 @@ namespace DowelProofReports
               z["Doweltype"] = v.DowelSystemType;
               switch (v.InstallationType)
               {
-                case InstallationType.Unknown:
+                case InstallationType.GirderToGirder:
                   z["Installationtyp"] = v.InstallationType;
                   break;
                 case InstallationType.PlateToGirder:
@@ -139,32 +139,32 @@ namespace DowelProofReports
                 case InstallationType.PlateToWall:
                   z["Installationtyp"] = this.Localizer.Localize("Report.ConnSubReport.PlateToWall");
                   break;
-                case InstallationType.WallToWall:
+                case InstallationType.WallToEndOfWall:
                   z["Installationtyp"] = this.Localizer.Localize("Report.ConnSubReport.WallToWall");
                   break;
-                case InstallationType.WallToOrthogonalWall:
+                case InstallationType.WallToFaceOfWall:
                   z["Installationtyp"] = this.Localizer.Localize("Report.ConnSubReport.WallToOrthogonalWall");
                   break;
               }
               switch (v.DowelSystemType)
               {
-                case DowelSystemType.FensanorWnwq:
+                case DowelSystemType.Fensanor:
                   z["Doweltype"] = this.Localizer.Localize("Report.ConnectionSubReport.FensanorWNWQ");
                   break;
                 case DowelSystemType.FensanorDnd:
                   z["Doweltype"] = this.Localizer.Localize("Report.ConnectionSubReport.FensanorDND");
                   break;
-                case DowelSystemType.FensanorEgcodoebelKvkqr:
+                case DowelSystemType.Egcodubel:
                   z["Doweltype"] = this.Localizer.Localize("Report.ConnectionSubReport.Egcoduebel");
                   break;
-                case DowelSystemType.FensanorSollabex:
+                case DowelSystemType.Sollabex:
                   z["Doweltype"] = this.Localizer.Localize("Report.ConnectionSubReport.Sollabex");
                   break;
-                case DowelSystemType.FensanorSollabexLight:
+                case DowelSystemType.SollabexLight:
                   z["Doweltype"] = this.Localizer.Localize("Report.ConnectionSubReport.SollabexLight");
                   break;
               }
-              var h = new BitmapExporter { BitmapHeight = 550, BitmapWidth = 1748, IsOptimizedForPrint = true, UseOrthographicProjection = true };
+              var h = new BitmapExporter { BitmapHeight = 550, BitmapWidth = 1748, IsOptimizedForPrint = true, UseOrthographicProjection = true, ConvertDimensionToString = value => MeasureConverter.ConvertLength(value, true), ConvertForceToString = value => MeasureConverter.ConvertForce(value, true), Country = o.Country };
               z["JointGeometryScene"] = h.ExportExpansionJointGeometryScene(v, x);
             }
           }
@@ -304,8 +304,8 @@ namespace DowelProofReports
             af["MaxDowelElementSpacingLeft"] = z != null ? this.MeasureConverter.ConvertShortLength(z.DowelSpacingsLeft.MaxDowelSpacingInJoint) : "-";
             af["MaxDowelElementSpacingRight"] = z != null ? this.MeasureConverter.ConvertShortLength(z.DowelSpacingsRight.MaxDowelSpacingInJoint) : "-";
             af["DowelElementHeightOffset"] = y.DowelConnection != null ? this.MeasureConverter.ConvertShortLength(y.DowelConnection.DowelJointCenterlineOffset) : "-";
-            af["IsSollabexLight"] = w.DowelSystemType == DowelSystemType.FensanorSollabexLight;
-            if ((w.InstallationType == InstallationType.WallToWall) || (w.InstallationType == InstallationType.WallToOrthogonalWall))
+            af["IsSollabexLight"] = w.DowelSystemType == DowelSystemType.SollabexLight;
+            if ((w.InstallationType == InstallationType.WallToEndOfWall) || (w.InstallationType == InstallationType.WallToFaceOfWall))
             {
               af["WallExpansionJointParameter"] = true;
               af["PlateExpansionJointParameter"] = false;
@@ -319,7 +319,7 @@ namespace DowelProofReports
             af["IsOptionalLoopReinforcement"] = y.DowelConnection.HasOptionalLoopReinforcement;
             switch (y.DowelConnection.ConstantDowelElementSpacingType)
             {
-              case ConstantDowelElementSpacingType.FollowSlabThickness:
+              case ConstantDowelElementSpacingType.SlabThicknessDependent:
                 af["CustomDowelElementSpacingType"] = this.Localizer.Localize("Report.MaxDowelElementSpacingType.SlapThicknessDependent");
                 af["CustomDowelElementSpacing"] = " ";
                 break;
@@ -327,11 +327,11 @@ namespace DowelProofReports
                 af["CustomDowelElementSpacingType"] = this.Localizer.Localize("Report.MaxDowelElementSpacingType.Unlimited");
                 af["CustomDowelElementSpacing"] = " ";
                 break;
-              case ConstantDowelElementSpacingType.Custom:
+              case ConstantDowelElementSpacingType.CustomMaximumValue:
                 af["CustomDowelElementSpacingType"] = this.Localizer.Localize("Report.MaxDowelElementSpacingType.UserDefined");
                 af["CustomDowelElementSpacing"] = y.DowelConnection != null ? ((MeasureConverterBase)this.MeasureConverter).ConvertLength(y.DowelConnection.CustomDowelElementSpacing, true) : " ";
                 break;
-              case ConstantDowelElementSpacingType.FixedValue:
+              case ConstantDowelElementSpacingType.CustomFixedValue:
                 af["CustomDowelElementSpacingType"] = this.Localizer.Localize("Report.MaxDowelElementSpacingType.FixedValue");
                 af["CustomDowelElementSpacing"] = y.DowelConnection != null ? ((MeasureConverterBase)this.MeasureConverter).ConvertLength(y.DowelConnection.CustomDowelElementSpacing, true) : " ";
                 break;

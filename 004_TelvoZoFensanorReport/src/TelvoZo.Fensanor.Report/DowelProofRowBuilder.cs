@@ -150,8 +150,8 @@ namespace DowelProofReports
                         row["HeigthOffset"]                  = double.IsNaN(slabToSlab.HeightOffset) || slabToSlab.HeightOffset == 0 ? "-" : MeasureConverter.ConvertLength(slabToSlab.HeightOffset, true);
                         }
 
-                        row["IsPictureWall"]                 = position.InstallationType == InstallationType.DowelConnectionVerticalWall || position.InstallationType == InstallationType.FreeMovementVerticalWall || position.InstallationType == InstallationType.FreeMovementVerticalWall2;
-                        row["IsPicturePlate"]                = position.InstallationType == InstallationType.DowelDesignDowelConnection || position.InstallationType == InstallationType.DowelConnectionOrizontalWall;
+                        row["IsPictureWall"]                 = position.InstallationType == InstallationType.PlateToWall || position.InstallationType == InstallationType.WallToEndOfWall || position.InstallationType == InstallationType.WallToFaceOfWall;
+                        row["IsPicturePlate"]                = position.InstallationType == InstallationType.PlateToPlate || position.InstallationType == InstallationType.PlateToGirder;
 
                         row["DowelConn"]                     = section.DowelConnection != null;
 
@@ -188,7 +188,7 @@ namespace DowelProofReports
                                     row["SleeveMaterialType"] = Localizer.Localize("Report.Geometry.Plastic");
                                     break;
 
-                                case MaterialType.HighGradeSteel:
+                                case MaterialType.StainlessSteel:
                                     row["SleeveMaterialType"] = Localizer.Localize("Report.Geometry.StainlessSteel");
                                     break;
                             }
@@ -203,18 +203,18 @@ namespace DowelProofReports
                                     row["CoatingMaterialType"] = Localizer.Localize("Report.Geometry.Plastic");
                                     break;
 
-                                case MaterialType.HighGradeSteel:
+                                case MaterialType.StainlessSteel:
                                     row["CoatingMaterialType"] = Localizer.Localize("Report.Geometry.StainlessSteel");
                                     break;
                             }
 
                             switch (position.SollabexApplicationType)
                             {
-                                case SollabexApplicationType.InSitu:
+                                case SollabexApplicationType.InSituConcrete:
                                     row["ApplicationType"] = Localizer.Localize("Report.Geometry.InSituConcrete");
                                     break;
 
-                                case SollabexApplicationType.Fertigteil:
+                                case SollabexApplicationType.PreCastElement:
                                     row["ApplicationType"] = Localizer.Localize("Report.Geometry.PreCastElement");
                                     break;
                             }
@@ -225,29 +225,29 @@ namespace DowelProofReports
                             row["Egcodübel"] = false;
                         }
 
-                        BitmapExporter BitmapDrawingWall  = new BitmapExporter { BitmapHeight = 1700, BitmapWidth = 1700, IsOptimizedForPrint = true, UseOrthographicProjection = true };
-                        BitmapExporter BitmapDrawingPlate = new BitmapExporter { BitmapHeight = 850, BitmapWidth = 1700, IsOptimizedForPrint = true, UseOrthographicProjection = true };
+                        BitmapExporter BitmapDrawingWall  = new BitmapExporter { BitmapHeight = 1700, BitmapWidth = 1700, IsOptimizedForPrint = true, UseOrthographicProjection = true, ConvertDimensionToString = value => MeasureConverter.ConvertLength(value, true), ConvertForceToString = value => MeasureConverter.ConvertForce(value, true), Country = project.Country };
+                        BitmapExporter BitmapDrawingPlate = new BitmapExporter { BitmapHeight = 850, BitmapWidth = 1700, IsOptimizedForPrint = true, UseOrthographicProjection = true, ConvertDimensionToString = value => MeasureConverter.ConvertLength(value, true), ConvertForceToString = value => MeasureConverter.ConvertForce(value, true), Country = project.Country };
 
-                        row["IsPictureWall"]  = position.InstallationType == InstallationType.DowelConnectionVerticalWall || position.InstallationType == InstallationType.FreeMovementVerticalWall || position.InstallationType == InstallationType.FreeMovementVerticalWall2;
-                        row["IsPicturePlate"] = position.InstallationType == InstallationType.DowelDesignDowelConnection || position.InstallationType == InstallationType.DowelConnectionOrizontalWall;
+                        row["IsPictureWall"]  = position.InstallationType == InstallationType.PlateToWall || position.InstallationType == InstallationType.WallToEndOfWall || position.InstallationType == InstallationType.WallToFaceOfWall;
+                        row["IsPicturePlate"] = position.InstallationType == InstallationType.PlateToPlate || position.InstallationType == InstallationType.PlateToGirder;
 
                         switch (position.InstallationType)
                         {
-                            case InstallationType.DesignJointGeometry:
+                            case InstallationType.GirderToGirder:
                                 break;
-                            case InstallationType.DowelDesignDowelConnection:
+                            case InstallationType.PlateToPlate:
                                 row["GeometryDrawing"] = BitmapDrawingPlate.ExportConcreteDimensionsScene(position, section);
                                 break;
-                            case InstallationType.DowelConnectionOrizontalWall:
+                            case InstallationType.PlateToGirder:
                                 row["GeometryDrawing"] = BitmapDrawingPlate.ExportConcreteDimensionsScene(position, section);
                                 break;
-                            case InstallationType.DowelConnectionVerticalWall:
+                            case InstallationType.PlateToWall:
                                 row["GeometryDrawing"] = BitmapDrawingWall.ExportConcreteDimensionsScene(position, section);
                                 break;
-                            case InstallationType.FreeMovementVerticalWall:
+                            case InstallationType.WallToEndOfWall:
                                 row["GeometryDrawing"] = BitmapDrawingWall.ExportConcreteDimensionsScene(position, section);
                                 break;
-                            case InstallationType.FreeMovementVerticalWall2:
+                            case InstallationType.WallToFaceOfWall:
                                 row["GeometryDrawing"] = BitmapDrawingWall.ExportConcreteDimensionsScene(position, section);
                                 break;
                         }

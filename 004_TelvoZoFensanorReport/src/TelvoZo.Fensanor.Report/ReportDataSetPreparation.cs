@@ -57,11 +57,11 @@ namespace DowelProofReports
 							dataRow["ActionRight"] = (double.IsNaN(proof2.Action) || proof2.Action == 0.0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(proof2.Action, true));
 							dataRow["ResistanceLeft"] = (double.IsNaN(dictionary[text].Resistance) || dictionary[text].Resistance == 0.0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(dictionary[text].Resistance, true));
 							dataRow["ResistanceRight"] = (double.IsNaN(proof2.Resistance) || proof2.Resistance == 0.0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(proof2.Resistance, true));
-							dataRow["ProofStateLeft"] = ((dictionary[text].ProofState != ProofState.Provided) ? Localizer.Localize("Report.ProofNotProvided") : Localizer.Localize("Report.ProofProvided"));
+							dataRow["ProofStateLeft"] = ((dictionary[text].ProofState != ProofState.Ok) ? Localizer.Localize("Report.ProofNotProvided") : Localizer.Localize("Report.ProofProvided"));
 							dataRow["UtilizationLeft"] = $"{dictionary[text].Utilization / 100.0:P0}";
-							dataRow["ProofStateRight"] = ((proof2.ProofState != ProofState.Provided) ? Localizer.Localize("Report.ProofNotProvided") : Localizer.Localize("Report.ProofProvided"));
+							dataRow["ProofStateRight"] = ((proof2.ProofState != ProofState.Ok) ? Localizer.Localize("Report.ProofNotProvided") : Localizer.Localize("Report.ProofProvided"));
 							dataRow["UtilizationRight"] = $"{proof2.Utilization / 100.0:P0}";
-							if (proof2.ProofState == ProofState.Cancellation && dictionary[text].ProofState == ProofState.Cancellation)
+							if (proof2.ProofState == ProofState.NotRelevant && dictionary[text].ProofState == ProofState.NotRelevant)
 							{
 								dataRow["IsProofStateNOTRelevant"] = true;
 							}
@@ -108,9 +108,9 @@ namespace DowelProofReports
 							dataRow2["ResistanceLeft"] = "-";
 							dataRow2["ActionRight"] = (double.IsNaN(proof2.Action) || proof2.Action == 0.0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(proof2.Action, true));
 							dataRow2["ResistanceRight"] = (double.IsNaN(proof2.Resistance) || proof2.Resistance == 0.0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(proof2.Resistance, true));
-							dataRow2["ProofStateRight"] = ((proof2.ProofState != ProofState.Provided) ? Localizer.Localize("Report.ProofNotProvided") : Localizer.Localize("Report.ProofProvided"));
+							dataRow2["ProofStateRight"] = ((proof2.ProofState != ProofState.Ok) ? Localizer.Localize("Report.ProofNotProvided") : Localizer.Localize("Report.ProofProvided"));
 							dataRow2["UtilizationRight"] = $"{proof2.Utilization / 100.0:P0}";
-							if (proof2.ProofState == ProofState.Cancellation)
+							if (proof2.ProofState == ProofState.NotRelevant)
 							{
 								dataRow2["IsProofStateNOTRelevant"] = true;
 							}
@@ -157,13 +157,13 @@ namespace DowelProofReports
 					dataRow3["LateralDowelMovement"] = (double.IsNaN(t.DowelConnection.LateralMovement) || t.DowelConnection.LateralMovement == 0.0 ? "-" : MeasureConverter.ConvertShortLength(t.DowelConnection.LateralMovement));
 					dataRow3["ActionLeft"] = (double.IsNaN(item.Value.Action) || item.Value.Action == 0.0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(item.Value.Action, true));
 					dataRow3["ResistanceLeft"] = (double.IsNaN(item.Value.Resistance) || item.Value.Resistance == 0.0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(item.Value.Resistance, true));
-					dataRow3["ProofStateLeft"] = ((item.Value.ProofState != ProofState.Provided) ? Localizer.Localize("Report.ProofNotProvided") : Localizer.Localize("Report.ProofProvided"));
+					dataRow3["ProofStateLeft"] = ((item.Value.ProofState != ProofState.Ok) ? Localizer.Localize("Report.ProofNotProvided") : Localizer.Localize("Report.ProofProvided"));
 					dataRow3["UtilizationLeft"] = $"{item.Value.Utilization / 100.0:P0}";
 					dataRow3["ActionRight"] = "-";
 					dataRow3["ProofStateRight"] = "-";
 					dataRow3["UtilizationRight"] = "-";
 					dataRow3["ResistanceRight"] = "-";
-					if (item.Value.ProofState == ProofState.Cancellation)
+					if (item.Value.ProofState == ProofState.NotRelevant)
 					{
 						dataRow3["IsProofStateNOTRelevant"] = true;
 					}

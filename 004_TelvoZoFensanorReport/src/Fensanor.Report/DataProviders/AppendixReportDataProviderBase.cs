@@ -41,17 +41,17 @@ namespace DowelProofReports
                                         row["Position"] = ((MeasureConverterBase)MeasureConverter).ConvertLength(((PointLoad)load).Position, true);
                                         row["PointLoadNumber"] = k + 1;
                                         row["PointLoadPosition"] = double.IsNaN(((PointLoad)load).Position) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertLength(((PointLoad)load).Position, true);
-                                        row["IsDND"] = position.DowelSystemType == DowelSystemType.System_for_Dynamic_Loads ? true : false;
-                                        row["IsDesignLoad"] = position.LoadType == LoadType.Design_Load ? true : false;
-                                        if (position.LoadType == LoadType.Default_Load)
+                                        row["IsDND"] = position.DowelSystemType == DowelSystemType.FensanorDnd ? true : false;
+                                        row["IsDesignLoad"] = position.LoadType == LoadType.Design ? true : false;
+                                        if (position.LoadType == LoadType.Characteristic)
                                         {
                                             row["DesignLoadType"] = false;
                                             row["PointLoadCharPermLoad"] = double.IsNaN(((PointLoad)load).CharPermanentLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(((PointLoad)load).CharPermanentLoad, true);
                                             row["PointLoadCharVarLoad"] = double.IsNaN(((PointLoad)load).CharVariableLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(((PointLoad)load).CharVariableLoad, true);
                                         }
-                                        if (position.LoadType == LoadType.Design_Load)
+                                        if (position.LoadType == LoadType.Design)
                                         {
-                                            if (position.DowelSystemType == DowelSystemType.System_for_Dynamic_Loads)
+                                            if (position.DowelSystemType == DowelSystemType.FensanorDnd)
                                             {
                                                 row["DesignLoadType"] = true;
                                                 row["DynamicLoad"] = double.IsNaN(((PointLoad)load).DynamicLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(((PointLoad)load).DynamicLoad, true);
@@ -125,17 +125,17 @@ namespace DowelProofReports
                                         row["Position"] = ((MeasureConverterBase)MeasureConverter).ConvertLength(((PointLoad)load).Position, true);
                                         row["PointLoadNumber"] = k + 1;
                                         row["PointLoadPosition"] = double.IsNaN(((PointLoad)load).Position) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertLength(((PointLoad)load).Position, true);
-                                        row["IsDND"] = position.DowelSystemType == DowelSystemType.System_for_Dynamic_Loads ? true : false;
-                                        row["IsDesignLoad"] = position.LoadType == LoadType.Design_Load ? true : false;
-                                        if (position.LoadType == LoadType.Default_Load)
+                                        row["IsDND"] = position.DowelSystemType == DowelSystemType.FensanorDnd ? true : false;
+                                        row["IsDesignLoad"] = position.LoadType == LoadType.Design ? true : false;
+                                        if (position.LoadType == LoadType.Characteristic)
                                         {
                                             row["DesignLoadType"] = false;
                                             row["PointLoadCharPermLoad"] = double.IsNaN(((PointLoad)load).CharPermanentLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(((PointLoad)load).CharPermanentLoad, true);
                                             row["PointLoadCharVarLoad"] = double.IsNaN(((PointLoad)load).CharVariableLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(((PointLoad)load).CharVariableLoad, true);
                                         }
-                                        if (position.LoadType == LoadType.Design_Load)
+                                        if (position.LoadType == LoadType.Design)
                                         {
-                                            if (position.DowelSystemType == DowelSystemType.System_for_Dynamic_Loads)
+                                            if (position.DowelSystemType == DowelSystemType.FensanorDnd)
                                             {
                                                 row["DesignLoadType"] = true;
                                                 row["DynamicLoad"] = double.IsNaN(((PointLoad)load).DynamicLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(((PointLoad)load).DynamicLoad, true);
@@ -214,19 +214,19 @@ namespace DowelProofReports
                                         row["StartPosition"] = double.IsNaN(line.StartPosition) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertLength(line.StartPosition, true);
                                         row["EndPosition"] = double.IsNaN(line.EndPosition) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertLength(line.EndPosition, true);
 
-                                        row["IsDND"] = position.DowelSystemType == DowelSystemType.System_for_Dynamic_Loads ? true : false;
+                                        row["IsDND"] = position.DowelSystemType == DowelSystemType.FensanorDnd ? true : false;
 
-                                        row["IsDesignLoad"] = position.LoadType == LoadType.Design_Load ? true : false;
+                                        row["IsDesignLoad"] = position.LoadType == LoadType.Design ? true : false;
 
-                                        if (position.LoadType == LoadType.Default_Load)
+                                        if (position.LoadType == LoadType.Characteristic)
                                         {
                                             row["DesignLoadType"] = false;
                                             row["UniformLineLoadCharPermLoad"] = double.IsNaN(line.CharPermanentLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForcePerLength(line.CharPermanentLoad, true);
                                             row["UniformLineLoadCharVarLoad"] = double.IsNaN(line.CharVariableLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForcePerLength(line.CharVariableLoad, true);
                                         }
-                                        if (position.LoadType == LoadType.Design_Load)
+                                        if (position.LoadType == LoadType.Design)
                                         {
-                                            if (position.DowelSystemType == DowelSystemType.System_for_Dynamic_Loads)
+                                            if (position.DowelSystemType == DowelSystemType.FensanorDnd)
                                             {
                                                 row["DesignLoadType"] = true;
                                                 row["DynamicLoad"] = double.IsNaN(line.DynamicLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForcePerLength(line.DynamicLoad, true);
@@ -308,20 +308,20 @@ namespace DowelProofReports
 
                                         row["LineLoadPosition"] = double.IsNaN(waypoint.Position) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertLength(waypoint.Position, true);
 
-                                        row["IsDND"] = position.DowelSystemType == DowelSystemType.System_for_Dynamic_Loads ? true : false;
+                                        row["IsDND"] = position.DowelSystemType == DowelSystemType.FensanorDnd ? true : false;
 
-                                        row["IsDesignLoad"] = position.LoadType == LoadType.Design_Load ? true : false;
+                                        row["IsDesignLoad"] = position.LoadType == LoadType.Design ? true : false;
 
-                                        if (position.LoadType == LoadType.Default_Load)
+                                        if (position.LoadType == LoadType.Characteristic)
                                         {
                                             row["DesignLoadType"] = false;
                                             row["LineLoadCharPermLoad"] = double.IsNaN(waypoint.CharPermanentLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForcePerLength(waypoint.CharPermanentLoad, true);
                                             row["LineLoadCharVarLoad"] = double.IsNaN(waypoint.CharVariableLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForcePerLength(waypoint.CharVariableLoad, true);
                                         }
 
-                                        if (position.LoadType == LoadType.Design_Load)
+                                        if (position.LoadType == LoadType.Design)
                                         {
-                                            if (position.DowelSystemType == DowelSystemType.System_for_Dynamic_Loads)
+                                            if (position.DowelSystemType == DowelSystemType.FensanorDnd)
                                             {
                                                 row["DesignLoadType"] = true;
                                                 row["DynamicLoad"] = double.IsNaN(waypoint.DynamicLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForcePerLength(waypoint.DynamicLoad, true);

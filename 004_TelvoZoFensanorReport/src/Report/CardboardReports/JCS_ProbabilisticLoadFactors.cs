@@ -27,7 +27,7 @@ internal partial class DowelProofRowBuilder : ProjectReportBase
         dataRow["ProofName"] = proofName;
 
         dataRow["Action_Left"] = FormatValue(leftProof?.Action, value => ConvertForceValue(MeasureConverter, value, true));
-        dataRow["ProofState_Left"] = leftProof != null && leftProof.ProofState == ProofState.ProofProvided ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
+        dataRow["ProofState_Left"] = leftProof != null && leftProof.ProofState == ProofState.Ok ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
         dataRow["Utilization_Left"] = leftProof != null ? $"{leftProof.Utilization / 100d:P0}" : "-";
         dataRow["Resistance_Left"] = FormatValue(leftProof?.Resistance, value => ConvertForceValue(MeasureConverter, value, true));
         dataRow["A_cx_Left"] = FormatValue(leftProof?.A_cx, value => ConvertAreaValue(MeasureConverter, value, true));
@@ -57,7 +57,7 @@ internal partial class DowelProofRowBuilder : ProjectReportBase
         dataRow["Z_Left"] = FormatValue(leftProof?.Z, value => ConvertShortLength2(MeasureConverter, value));
 
         dataRow["Action_Right"] = FormatValue(rightProof?.Action, value => ConvertForceValue(MeasureConverter, value, true));
-        dataRow["ProofState_Right"] = rightProof != null && rightProof.ProofState == ProofState.ProofProvided ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
+        dataRow["ProofState_Right"] = rightProof != null && rightProof.ProofState == ProofState.Ok ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
         dataRow["Utilization_Right"] = rightProof != null ? $"{rightProof.Utilization / 100d:P0}" : "-";
         dataRow["Resistance_Right"] = FormatValue(rightProof?.Resistance, value => ConvertForceValue(MeasureConverter, value, true));
         dataRow["A_cx_Right"] = FormatValue(rightProof?.A_cx, value => ConvertAreaValue(MeasureConverter, value, true));

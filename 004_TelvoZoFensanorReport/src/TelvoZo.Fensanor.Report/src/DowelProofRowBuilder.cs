@@ -25,7 +25,7 @@ namespace DowelProofReports {
                             : ConvertForceValue(MeasureConverter, rightProof.MemberForce, true)) 
                         : "-");
             newrow["ProofState_Left"] = (((rightProof != null) 
-                        && (rightProof.ProofState == ProofState.Provided)) 
+                        && (rightProof.ProofState == ProofState.Ok)) 
                             ? Localizer.GetString("Report.ProofProvided") 
                             : Localizer.GetString("Report.ProofNotProvided"));
             newrow["Utilization_Left"] = ((rightProof != null) 
@@ -132,7 +132,7 @@ namespace DowelProofReports {
                             : ConvertForceValue(MeasureConverter, leftProof.MemberForce, true)) 
                         : "-");
             newrow["ProofState_Right"] = (((leftProof != null) 
-                        && (leftProof.ProofState == ProofState.Provided)) 
+                        && (leftProof.ProofState == ProofState.Ok)) 
                             ? Localizer.GetString("Report.ProofProvided") 
                             : Localizer.GetString("Report.ProofNotProvided"));
             newrow["Utilization_Right"] = ((leftProof != null) 

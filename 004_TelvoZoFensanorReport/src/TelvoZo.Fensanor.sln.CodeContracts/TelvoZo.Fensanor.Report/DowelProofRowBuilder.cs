@@ -22,7 +22,7 @@ namespace DowelProofReports
 				row[ "isVisible" ] = true;
 			}
 			row["Action_Left"] = leftProof != null ? (IsNotANumber(ReadProofAction(leftProof)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofAction(leftProof), true)) : "-";
-			row["ProofState_Left"] = leftProof != null && ReadProofState(leftProof) == ProofState.PROOF_OK ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
+			row["ProofState_Left"] = leftProof != null && ReadProofState(leftProof) == ProofState.Ok ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
 			row["Utilization_Left"] = leftProof != null ? string.Format("{0:P0}", ReadProofUtilization(leftProof) / 100d) : "-";
 			row["Resistance_Left"] = leftProof != null ? (IsNotANumber(ReadProofResistance(leftProof)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofResistance(leftProof), true)) : "-";
 			row["A_c_Left"] = leftProof != null ? (IsNotANumber(ReadEnLongReinfAc(leftProof)) ? "-" : ConvertAreaValue(MeasureConverter, ReadEnLongReinfAc(leftProof), true)) : "-";
@@ -42,7 +42,7 @@ namespace DowelProofReports
 			row["V_Ed_Left"] = leftProof != null ? (IsNotANumber(ReadEnLongReinfVEd(leftProof)) ? "-" : ConvertForceValue(MeasureConverter, ReadEnLongReinfVEd(leftProof), true)) : "-";
 			row["V_Rd_c_Left"] = leftProof != null ? (IsNotANumber(ReadEnLongReinfVRdC(leftProof)) ? "-" : ConvertForceValue(MeasureConverter, ReadEnLongReinfVRdC(leftProof), true)) : "-";
 			row["Action_Right"] = rightProof != null ? (IsNotANumber(ReadProofAction(rightProof)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofAction(rightProof), true)) : "-";
-			row["ProofState_Right"] = rightProof != null && ReadProofState(rightProof) == ProofState.PROOF_OK ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
+			row["ProofState_Right"] = rightProof != null && ReadProofState(rightProof) == ProofState.Ok ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
 			row["Utilization_Right"] = rightProof != null ? string.Format("{0:P0}", ReadProofUtilization(rightProof) / 100d) : "-";
 			row["Resistance_Right"] = rightProof != null ? (IsNotANumber(ReadProofResistance(rightProof)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofResistance(rightProof), true)) : "-";
 			row["A_c_Right"] = rightProof != null ? (IsNotANumber(ReadEnLongReinfAc(rightProof)) ? "-" : ConvertAreaValue(MeasureConverter, ReadEnLongReinfAc(rightProof), true)) : "-";

@@ -26,63 +26,63 @@ namespace DowelProofReports
 
             r2["Action_Left"] = (fb != null ? (IsNotANumber(ReadProofAction(fb)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofAction(fb), true)) : "-"); // Action_Left
 
-            r2["ProofState_Left"] = (fb != null && ReadProofState(fb) == ProofState.Fulfilled ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided")); // ProofState_Left
+            r2["ProofState_Left"] = (fb != null && ReadProofState(fb) == ProofState.Ok ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided")); // ProofState_Left
             r2["Utilization_Left"] = (fb != null ? FormatText("{0:P0}", (ReadProofUtilization(fb) / 100.0)) : "-"); // Utilization_Left
             r2["Resistance_Left"] = (fb != null ? (IsNotANumber(ReadProofResistance(fb)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofResistance(fb), true)) : "-"); // Resistance_Left
 
-            r2["Alpha_Left"] = (fb != null ? (IsNotANumber(GirderAlpha(fb)) ? "-" : ConvertNumberScaled(MeasureConverter, GirderAlpha(fb), 0)) : "-"); //  Alpha_Left
+            r2["Alpha_Left"] = (fb != null ? (IsNotANumber(fb.Alpha) ? "-" : ConvertNumberScaled(MeasureConverter, fb.Alpha, 0)) : "-"); //  Alpha_Left
 
-            r2["A_sw_tot_Left"] = (fb != null ? (IsNotANumber(GirderASwTot(fb)) ? "-" : ConvertAreaValue(MeasureConverter, GirderASwTot(fb), true)) : "-"); //  A_sw_tot_Left
+            r2["A_sw_tot_Left"] = (fb != null ? (IsNotANumber(fb.A_sw_tot) ? "-" : ConvertAreaValue(MeasureConverter, fb.A_sw_tot, true)) : "-"); //  A_sw_tot_Left
 
-            r2["D_Left"] = (fb != null ? (IsNotANumber(GirderD(fb)) ? "-" : ConvertShortLength2(MeasureConverter, GirderD(fb))) : "-"); //  D_Left
-            r2["Gamma_Left"] = (fb != null ? (IsNotANumber(GirderGammaS(fb)) ? "-" : ConvertNumberScaled(MeasureConverter, GirderGammaS(fb), 0)) : "-"); //  Gamma_Left
-            r2["F_yk_Left"] = (fb != null ? (IsNotANumber(GirderFyk(fb)) ? "-" : ConvertStressValue(MeasureConverter, GirderFyk(fb), true)) : "-"); //  F_yk_Left
-            r2["F_yd_Left"] = (fb != null ? (IsNotANumber(GirderFyd(fb)) ? "-" : ConvertStressValue(MeasureConverter, GirderFyd(fb), true)) : "-"); // F_yd_Left
+            r2["D_Left"] = (fb != null ? (IsNotANumber(fb.D) ? "-" : ConvertShortLength2(MeasureConverter, fb.D)) : "-"); //  D_Left
+            r2["Gamma_Left"] = (fb != null ? (IsNotANumber(fb.Gamma_s) ? "-" : ConvertNumberScaled(MeasureConverter, fb.Gamma_s, 0)) : "-"); //  Gamma_Left
+            r2["F_yk_Left"] = (fb != null ? (IsNotANumber(fb.F_yk) ? "-" : ConvertStressValue(MeasureConverter, fb.F_yk, true)) : "-"); //  F_yk_Left
+            r2["F_yd_Left"] = (fb != null ? (IsNotANumber(fb.F_yd) ? "-" : ConvertStressValue(MeasureConverter, fb.F_yd, true)) : "-"); // F_yd_Left
 
-            r2["V_Ed_Left"] = (fb != null ? (IsNotANumber(GirderVEd(fb)) ? "-" : ConvertForceValue(MeasureConverter, GirderVEd(fb), true)) : "-");
-            r2["Z_Ed_hor_Left"] = (fb != null ? (IsNotANumber(GirderZEdHor(fb)) ? "-" : ConvertForceValue(MeasureConverter, GirderZEdHor(fb), true)) : "-");
-            r2["Z_Rd_hor_Left"] = (fb != null ? (IsNotANumber(GirderZRdHor(fb)) ? "-" : ConvertForceValue(MeasureConverter, GirderZRdHor(fb), true)) : "-");
-            r2["D_ab_Left"] = (fb != null ? (IsNotANumber(GirderDAb(fb)) ? "-" : ConvertShortLength2(MeasureConverter, GirderDAb(fb))) : "-");
-            r2["L_c_Left"] = (fb != null ? (IsNotANumber(GirderLc(fb)) ? "-" : ConvertShortLength2(MeasureConverter, GirderLc(fb))) : "-");
-            r2["H_D_Left"] = (fb != null ? (IsNotANumber(GirderHD(fb)) ? "-" : ConvertShortLength2(MeasureConverter, GirderHD(fb))) : "-");
-            r2["C_nom_Left"] = (fb != null ? (IsNotANumber(GirderCNom(fb)) ? "-" : ConvertShortLength2(MeasureConverter, GirderCNom(fb))) : "-");
-            r2["C_1_Left"] = (fb != null ? (IsNotANumber(GirderC1(fb)) ? "-" : ConvertShortLength2(MeasureConverter, GirderC1(fb))) : "-");
-            r2["X_Left"] = (fb != null ? (IsNotANumber(GirderX(fb)) ? "-" : ConvertShortLength2(MeasureConverter, GirderX(fb))) : "-");
-            r2["Y_Left"] = (fb != null ? (IsNotANumber(GirderY(fb)) ? "-" : ConvertShortLength2(MeasureConverter, GirderY(fb))) : "-");
-            r2["A_sw_req_Left"] = (fb != null ? (IsNotANumber(GirderASwReq(fb)) ? "-" : ConvertAreaValue(MeasureConverter, GirderASwReq(fb), true)) : "-");
-            r2["D_susp_Left"] = (fb != null ? (IsNotANumber(GirderDSusp(fb)) ? "-" : ConvertAreaValue(MeasureConverter, GirderDSusp(fb), true)) : "-");
-            r2["N_susp_Left"] = (fb != null ? (IsNotANumber(GirderNSusp(fb)) ? "-" : ConvertAreaValue(MeasureConverter, GirderNSusp(fb), true)) : "-");
-            r2["S_susp_Left"] = (fb != null ? (IsNotANumber(GirderSSusp(fb)) ? "-" : ConvertAreaValue(MeasureConverter, GirderSSusp(fb), true)) : "-");
+            r2["V_Ed_Left"] = (fb != null ? (IsNotANumber(fb.V_Ed) ? "-" : ConvertForceValue(MeasureConverter, fb.V_Ed, true)) : "-");
+            r2["Z_Ed_hor_Left"] = (fb != null ? (IsNotANumber(fb.Z_Ed_hor) ? "-" : ConvertForceValue(MeasureConverter, fb.Z_Ed_hor, true)) : "-");
+            r2["Z_Rd_hor_Left"] = (fb != null ? (IsNotANumber(fb.Z_Rd_hor) ? "-" : ConvertForceValue(MeasureConverter, fb.Z_Rd_hor, true)) : "-");
+            r2["D_ab_Left"] = (fb != null ? (IsNotANumber(fb.D_ab) ? "-" : ConvertShortLength2(MeasureConverter, fb.D_ab)) : "-");
+            r2["L_c_Left"] = (fb != null ? (IsNotANumber(fb.L_c) ? "-" : ConvertShortLength2(MeasureConverter, fb.L_c)) : "-");
+            r2["H_D_Left"] = (fb != null ? (IsNotANumber(fb.H_D) ? "-" : ConvertShortLength2(MeasureConverter, fb.H_D)) : "-");
+            r2["C_nom_Left"] = (fb != null ? (IsNotANumber(fb.C_nom) ? "-" : ConvertShortLength2(MeasureConverter, fb.C_nom)) : "-");
+            r2["C_1_Left"] = (fb != null ? (IsNotANumber(fb.C_1) ? "-" : ConvertShortLength2(MeasureConverter, fb.C_1)) : "-");
+            r2["X_Left"] = (fb != null ? (IsNotANumber(fb.X) ? "-" : ConvertShortLength2(MeasureConverter, fb.X)) : "-");
+            r2["Y_Left"] = (fb != null ? (IsNotANumber(fb.Y) ? "-" : ConvertShortLength2(MeasureConverter, fb.Y)) : "-");
+            r2["A_sw_req_Left"] = (fb != null ? (IsNotANumber(fb.A_sw_req) ? "-" : ConvertAreaValue(MeasureConverter, fb.A_sw_req, true)) : "-");
+            r2["D_susp_Left"] = (fb != null ? (IsNotANumber(fb.D_susp) ? "-" : ConvertAreaValue(MeasureConverter, fb.D_susp, true)) : "-");
+            r2["N_susp_Left"] = (fb != null ? (IsNotANumber(fb.N_susp) ? "-" : ConvertAreaValue(MeasureConverter, fb.N_susp, true)) : "-");
+            r2["S_susp_Left"] = (fb != null ? (IsNotANumber(fb.S_susp) ? "-" : ConvertAreaValue(MeasureConverter, fb.S_susp, true)) : "-");
 
             r2["Action_Right"] = (fa != null ? (IsNotANumber(ReadProofAction(fa)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofAction(fa), true)) : "-"); // Action_Right
 
-            r2["ProofState_Right"] = (fa != null && ReadProofState(fa) == ProofState.Fulfilled ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided")); // ProofState_Right
+            r2["ProofState_Right"] = (fa != null && ReadProofState(fa) == ProofState.Ok ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided")); // ProofState_Right
             r2["Utilization_Right"] = (fa != null ? FormatText("{0:P0}", (ReadProofUtilization(fa) / 100.0)) : "-"); // Utilization_Right
             r2["Resistance_Right"] = (fa != null ? (IsNotANumber(ReadProofResistance(fa)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofResistance(fa), true)) : "-"); // Resistance_Right
 
-            r2["Alpha_Right"] = (fa != null ? (IsNotANumber(GirderAlpha(fa)) ? "-" : ConvertNumberValue(MeasureConverter, GirderAlpha(fa))) : "-"); //  Alpha_Right
+            r2["Alpha_Right"] = (fa != null ? (IsNotANumber(fa.Alpha) ? "-" : ConvertNumberValue(MeasureConverter, fa.Alpha)) : "-"); //  Alpha_Right
 
-            r2["A_sw_tot_Right"] = (fa != null ? (IsNotANumber(GirderASwTot(fa)) ? "-" : ConvertAreaValue(MeasureConverter, GirderASwTot(fa), true)) : "-"); //  A_sw_tot_Right
+            r2["A_sw_tot_Right"] = (fa != null ? (IsNotANumber(fa.A_sw_tot) ? "-" : ConvertAreaValue(MeasureConverter, fa.A_sw_tot, true)) : "-"); //  A_sw_tot_Right
 
-            r2["D_Right"] = (fa != null ? (IsNotANumber(GirderD(fa)) ? "-" : ConvertShortLength2(MeasureConverter, GirderD(fa))) : "-"); //  D_Right
-            r2["Gamma_Right"] = (fa != null ? (IsNotANumber(GirderGammaS(fa)) ? "-" : ConvertNumberValue(MeasureConverter, GirderGammaS(fa))) : "-"); //  Gamma_Right
-            r2["F_yk_Right"] = (fa != null ? (IsNotANumber(GirderFyk(fa)) ? "-" : ConvertStressValue(MeasureConverter, GirderFyk(fa), true)) : "-"); //  F_yk_Right
-            r2["F_yd_Right"] = (fa != null ? (IsNotANumber(GirderFyd(fa)) ? "-" : ConvertStressValue(MeasureConverter, GirderFyd(fa), true)) : "-"); // F_yd_Right
+            r2["D_Right"] = (fa != null ? (IsNotANumber(fa.D) ? "-" : ConvertShortLength2(MeasureConverter, fa.D)) : "-"); //  D_Right
+            r2["Gamma_Right"] = (fa != null ? (IsNotANumber(fa.Gamma_s) ? "-" : ConvertNumberValue(MeasureConverter, fa.Gamma_s)) : "-"); //  Gamma_Right
+            r2["F_yk_Right"] = (fa != null ? (IsNotANumber(fa.F_yk) ? "-" : ConvertStressValue(MeasureConverter, fa.F_yk, true)) : "-"); //  F_yk_Right
+            r2["F_yd_Right"] = (fa != null ? (IsNotANumber(fa.F_yd) ? "-" : ConvertStressValue(MeasureConverter, fa.F_yd, true)) : "-"); // F_yd_Right
 
-            r2["V_Ed_Right"] = (fa != null ? (IsNotANumber(GirderVEd(fa)) ? "-" : ConvertForceValue(MeasureConverter, GirderVEd(fa), true)) : "-");
-            r2["Z_Ed_hor_Right"] = (fa != null ? (IsNotANumber(GirderZEdHor(fa)) ? "-" : ConvertForceValue(MeasureConverter, GirderZEdHor(fa), true)) : "-");
-            r2["Z_Rd_hor_Right"] = (fa != null ? (IsNotANumber(GirderZRdHor(fa)) ? "-" : ConvertForceValue(MeasureConverter, GirderZRdHor(fa), true)) : "-");
-            r2["D_ab_Right"] = (fa != null ? (IsNotANumber(GirderDAb(fa)) ? "-" : ConvertShortLength2(MeasureConverter, GirderDAb(fa))) : "-");
-            r2["L_c_Right"] = (fa != null ? (IsNotANumber(GirderLc(fa)) ? "-" : ConvertShortLength2(MeasureConverter, GirderLc(fa))) : "-");
-            r2["H_D_Right"] = (fa != null ? (IsNotANumber(GirderHD(fa)) ? "-" : ConvertShortLength2(MeasureConverter, GirderHD(fa))) : "-");
-            r2["C_nom_Right"] = (fa != null ? (IsNotANumber(GirderCNom(fa)) ? "-" : ConvertShortLength2(MeasureConverter, GirderCNom(fa))) : "-");
-            r2["C_1_Right"] = (fa != null ? (IsNotANumber(GirderC1(fa)) ? "-" : ConvertShortLength2(MeasureConverter, GirderC1(fa))) : "-");
-            r2["X_Right"] = (fa != null ? (IsNotANumber(GirderX(fa)) ? "-" : ConvertShortLength2(MeasureConverter, GirderX(fa))) : "-");
-            r2["Y_Right"] = (fa != null ? (IsNotANumber(GirderY(fa)) ? "-" : ConvertShortLength2(MeasureConverter, GirderY(fa))) : "-");
-            r2["A_sw_req_Right"] = (fa != null ? (IsNotANumber(GirderASwReq(fa)) ? "-" : ConvertAreaValue(MeasureConverter, GirderASwReq(fa), true)) : "-");
-            r2["D_susp_Right"] = (fa != null ? (IsNotANumber(GirderDSusp(fa)) ? "-" : ConvertAreaValue(MeasureConverter, GirderDSusp(fa), true)) : "-");
-            r2["N_susp_Right"] = (fa != null ? (IsNotANumber(GirderNSusp(fa)) ? "-" : ConvertAreaValue(MeasureConverter, GirderNSusp(fa), true)) : "-");
-            r2["S_susp_Right"] = (fa != null ? (IsNotANumber(GirderSSusp(fa)) ? "-" : ConvertAreaValue(MeasureConverter, GirderSSusp(fa), true)) : "-");
+            r2["V_Ed_Right"] = (fa != null ? (IsNotANumber(fa.V_Ed) ? "-" : ConvertForceValue(MeasureConverter, fa.V_Ed, true)) : "-");
+            r2["Z_Ed_hor_Right"] = (fa != null ? (IsNotANumber(fa.Z_Ed_hor) ? "-" : ConvertForceValue(MeasureConverter, fa.Z_Ed_hor, true)) : "-");
+            r2["Z_Rd_hor_Right"] = (fa != null ? (IsNotANumber(fa.Z_Rd_hor) ? "-" : ConvertForceValue(MeasureConverter, fa.Z_Rd_hor, true)) : "-");
+            r2["D_ab_Right"] = (fa != null ? (IsNotANumber(fa.D_ab) ? "-" : ConvertShortLength2(MeasureConverter, fa.D_ab)) : "-");
+            r2["L_c_Right"] = (fa != null ? (IsNotANumber(fa.L_c) ? "-" : ConvertShortLength2(MeasureConverter, fa.L_c)) : "-");
+            r2["H_D_Right"] = (fa != null ? (IsNotANumber(fa.H_D) ? "-" : ConvertShortLength2(MeasureConverter, fa.H_D)) : "-");
+            r2["C_nom_Right"] = (fa != null ? (IsNotANumber(fa.C_nom) ? "-" : ConvertShortLength2(MeasureConverter, fa.C_nom)) : "-");
+            r2["C_1_Right"] = (fa != null ? (IsNotANumber(fa.C_1) ? "-" : ConvertShortLength2(MeasureConverter, fa.C_1)) : "-");
+            r2["X_Right"] = (fa != null ? (IsNotANumber(fa.X) ? "-" : ConvertShortLength2(MeasureConverter, fa.X)) : "-");
+            r2["Y_Right"] = (fa != null ? (IsNotANumber(fa.Y) ? "-" : ConvertShortLength2(MeasureConverter, fa.Y)) : "-");
+            r2["A_sw_req_Right"] = (fa != null ? (IsNotANumber(fa.A_sw_req) ? "-" : ConvertAreaValue(MeasureConverter, fa.A_sw_req, true)) : "-");
+            r2["D_susp_Right"] = (fa != null ? (IsNotANumber(fa.D_susp) ? "-" : ConvertAreaValue(MeasureConverter, fa.D_susp, true)) : "-");
+            r2["N_susp_Right"] = (fa != null ? (IsNotANumber(fa.N_susp) ? "-" : ConvertAreaValue(MeasureConverter, fa.N_susp, true)) : "-");
+            r2["S_susp_Right"] = (fa != null ? (IsNotANumber(fa.S_susp) ? "-" : ConvertAreaValue(MeasureConverter, fa.S_susp, true)) : "-");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -43,7 +43,7 @@ namespace DowelProofReports
                 : "-";
 
             dataRow["ProofState_Left"] = leftProof != null
-                                         && leftProof.ProofState == ProofState.NotApplicable
+                                         && leftProof.ProofState == ProofState.NotRelevant
                 ? LocalizationService.GetText("Report.ProofProvided")
                 : LocalizationService.GetText("Report.ProofNotProvided");
 
@@ -205,7 +205,7 @@ namespace DowelProofReports
                 : "-";
 
             dataRow["ProofState_Right"] = rightProof != null
-                                          && rightProof.ProofState == ProofState.NotApplicable
+                                          && rightProof.ProofState == ProofState.NotRelevant
                 ? LocalizationService.GetText("Report.ProofProvided")
                 : LocalizationService.GetText("Report.ProofNotProvided");
 

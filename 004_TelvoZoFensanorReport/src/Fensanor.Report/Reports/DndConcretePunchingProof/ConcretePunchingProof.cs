@@ -37,7 +37,7 @@ namespace DowelProofReports
 			}
 
 			row["Action_Left"] = null != proofRight ? double.IsNaN(proofRight.Actions) ? "-" : MeasureConverter.ConvertForce(proofRight.Actions, true) : "-";
-			row["ProofState_Left"] = (null != proofRight && proofRight.State == ProofState.Complete) ? Localizer.GetString("Report.ProofProvided") : Localizer.GetString("Report.ProofNotProvided");
+			row["ProofState_Left"] = (null != proofRight && proofRight.State == ProofState.Ok) ? Localizer.GetString("Report.ProofProvided") : Localizer.GetString("Report.ProofNotProvided");
 			row["Utilization_Left"] = null != proofRight ? string.Format("{0:P0}", proofRight.Utilization / 100) : "-";
 			row["Resistance_Left"] = null != proofRight ? double.IsNaN(proofRight.Resistance) ? "-" : MeasureConverter.ConvertForce(proofRight.Resistance, true) : "-";
 			row["A_cx_Left"] = null != proofRight ? double.IsNaN(proofRight.A_cx) ? "-" : MeasureConverter.ConvertArea(proofRight.A_cx, true) : "-";
@@ -87,7 +87,7 @@ namespace DowelProofReports
 			}
 
 			row["Action_Right"] = null != proofLeft ? double.IsNaN(proofLeft.Actions) ? "-" : MeasureConverter.ConvertForce(proofLeft.Actions, true) : "-";
-			row["ProofState_Right"] = (null != proofLeft && proofLeft.State == ProofState.Complete) ? Localizer.GetString("Report.ProofProvided") : Localizer.GetString("Report.ProofNotProvided");
+			row["ProofState_Right"] = (null != proofLeft && proofLeft.State == ProofState.Ok) ? Localizer.GetString("Report.ProofProvided") : Localizer.GetString("Report.ProofNotProvided");
 			row["Utilization_Right"] = null != proofLeft ? string.Format("{0:P0}", proofLeft.Utilization / 100) : "-";
 			row["Resistance_Right"] = null != proofLeft ? double.IsNaN(proofLeft.Resistance) ? "-" : MeasureConverter.ConvertForce(proofLeft.Resistance, true) : "-";
 			row["A_cx_Right"] = null != proofLeft ? double.IsNaN(proofLeft.A_cx) ? "-" : MeasureConverter.ConvertArea(proofLeft.A_cx, true) : "-";

@@ -21,7 +21,7 @@ namespace DowelProofReports
 
             SetDataRowValue(row, "FaceOfWallType_Left", proofRight == null ? "-" : ReadFaceOfWallProofType(proofRight).ToString());
             SetDataRowValue(row, "Action_Left", proofRight == null ? "-" : IsNotANumber(ReadProofAction(proofRight)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofAction(proofRight), true));
-            SetDataRowValue(row, "ProofState_Left", proofRight != null && ReadProofState(proofRight) == ProofState.Provided ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided"));
+            SetDataRowValue(row, "ProofState_Left", proofRight != null && ReadProofState(proofRight) == ProofState.Ok ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided"));
             SetDataRowValue(row, "Utilization_Left", proofRight != null ? string.Format("{0:P0}", ReadProofUtilization(proofRight) / 100.0) : "-");
             SetDataRowValue(row, "Resistance_Left", proofRight == null ? "-" : IsNotANumber(ReadProofResistance(proofRight)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofResistance(proofRight), true));
             SetDataRowValue(row, "Alpha_cc_Left", proofRight == null ? "-" : IsNotANumber(GetWallAlphaCc(proofRight)) ? "-" : ConvertNumberValue(MeasureConverter, GetWallAlphaCc(proofRight)));
@@ -43,7 +43,7 @@ namespace DowelProofReports
             SetDataRowValue(row, "Z_Left", proofRight == null ? "-" : IsNotANumber(GetWallZ(proofRight)) ? "-" : ConvertShortLength2(MeasureConverter, GetWallZ(proofRight)));
             SetDataRowValue(row, "FaceOfWallType_Right", proofLeft == null ? "-" : ReadFaceOfWallProofType(proofLeft).ToString());
             SetDataRowValue(row, "Action_Right", proofLeft == null ? "-" : IsNotANumber(ReadProofAction(proofLeft)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofAction(proofLeft), true));
-            SetDataRowValue(row, "ProofState_Right", proofLeft != null && ReadProofState(proofLeft) == ProofState.Provided ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided"));
+            SetDataRowValue(row, "ProofState_Right", proofLeft != null && ReadProofState(proofLeft) == ProofState.Ok ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided"));
             SetDataRowValue(row, "Utilization_Right", proofLeft != null ? string.Format("{0:P0}", ReadProofUtilization(proofLeft) / 100.0) : "-");
             SetDataRowValue(row, "Resistance_Right", proofLeft == null ? "-" : IsNotANumber(ReadProofResistance(proofLeft)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofResistance(proofLeft), true));
             SetDataRowValue(row, "Alpha_cc_Right", proofLeft == null ? "-" : IsNotANumber(GetWallAlphaCc(proofLeft)) ? "-" : ConvertNumberValue(MeasureConverter, GetWallAlphaCc(proofLeft)));

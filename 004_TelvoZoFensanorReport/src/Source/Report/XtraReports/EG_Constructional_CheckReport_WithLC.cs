@@ -43,7 +43,7 @@ namespace DowelProofReports
 
 			// Left side
 			row["Action_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.Action) ? "-" : ConvertForceValue(MeasureConverter, concreteEdgeProofLeft.Action, true);
-			row["ProofState_Left"] = concreteEdgeProofLeft != null && concreteEdgeProofLeft.ProofState == ProofState.OK ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
+			row["ProofState_Left"] = concreteEdgeProofLeft != null && concreteEdgeProofLeft.ProofState == ProofState.Ok ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
 			row["Utilization_Left"] = concreteEdgeProofLeft != null ? string.Format("{0:P0}", concreteEdgeProofLeft.Utilization / 100.0) : "-";
 			row["Resistance_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.Resistance) ? "-" : ConvertForceValue(MeasureConverter, concreteEdgeProofLeft.Resistance, true);
 			row["A_s_i_Left"] = concreteEdgeProofLeft == null || double.IsNaN(concreteEdgeProofLeft.A_s_i) ? "-" : ConvertAreaValue(MeasureConverter, concreteEdgeProofLeft.A_s_i, true);
@@ -92,7 +92,7 @@ namespace DowelProofReports
 
 			// Right side
 			row["Action_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.Action) ? "-" : ConvertForceValue(MeasureConverter, concreteEdgeProofRight.Action, true);
-			row["ProofState_Right"] = concreteEdgeProofRight != null && concreteEdgeProofRight.ProofState == ProofState.OK ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
+			row["ProofState_Right"] = concreteEdgeProofRight != null && concreteEdgeProofRight.ProofState == ProofState.Ok ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
 			row["Utilization_Right"] = concreteEdgeProofRight != null ? string.Format("{0:P0}", concreteEdgeProofRight.Utilization / 100.0) : "-";
 			row["Resistance_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.Resistance) ? "-" : ConvertForceValue(MeasureConverter, concreteEdgeProofRight.Resistance, true);
 			row["A_s_i_Right"] = concreteEdgeProofRight == null || double.IsNaN(concreteEdgeProofRight.A_s_i) ? "-" : ConvertAreaValue(MeasureConverter, concreteEdgeProofRight.A_s_i, true);

@@ -59,22 +59,22 @@ namespace DowelProofReports
             }
             else if (proof is FaceOfWallProof)
             {
-                if(((FaceOfWallProof)proof).ProofType == FaceOfWallProofType.ConcreteStrutFaceOfWallProof)
+                if(((FaceOfWallProof)proof).ProofType == FaceOfWallProofType.ConcreteStrut)
                 {
                     proofName = Globals.ReportResourceManager.GetString("Report.ConcreteStrutFaceOfWallProof").ToString();
 
                 }
-                if (((FaceOfWallProof)proof).ProofType == FaceOfWallProofType.HorizontalReinfFaceOfWallProof)
+                if (((FaceOfWallProof)proof).ProofType == FaceOfWallProofType.HorizontalReinf)
                 {
                     proofName = Globals.ReportResourceManager.GetString("Report.HorizontalReinfFaceOfWallProof").ToString();
 
                 }
-                if (((FaceOfWallProof)proof).ProofType == FaceOfWallProofType.StructSafetyFaceOfWallProof)
+                if (((FaceOfWallProof)proof).ProofType == FaceOfWallProofType.StructSafety)
                 {
                     proofName = Globals.ReportResourceManager.GetString("Report.StructSafetyFaceOfWallProof").ToString();
 
                 }
-                if (((FaceOfWallProof)proof).ProofType == FaceOfWallProofType.VerticalReinfFaceOfWallProof)
+                if (((FaceOfWallProof)proof).ProofType == FaceOfWallProofType.VerticalReinf)
                 {
                     proofName = Globals.ReportResourceManager.GetString("Report.VerticalReinfFaceOfWallProof").ToString();
 

@@ -26,7 +26,7 @@ namespace DowelProofReports
                 ? double.IsNaN(ReadProofAction(leftProof)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofAction(leftProof), true)
                 : "-";
             row["ProofState_Left"] =
-                leftProof != null && ReadProofState(leftProof) == ProofState.Provided
+                leftProof != null && ReadProofState(leftProof) == ProofState.Ok
                     ? LocalizeText(Localizer, "Report.ProofProvided")
                     : LocalizeText(Localizer, "Report.ProofNotProvided");
             row["Utilization_Left"] = leftProof != null
@@ -150,7 +150,7 @@ namespace DowelProofReports
                 ? double.IsNaN(ReadProofAction(rightProof)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofAction(rightProof), true)
                 : "-";
             row["ProofState_Right"] =
-                rightProof != null && ReadProofState(rightProof) == ProofState.Provided
+                rightProof != null && ReadProofState(rightProof) == ProofState.Ok
                     ? LocalizeText(Localizer, "Report.ProofProvided")
                     : LocalizeText(Localizer, "Report.ProofNotProvided");
             row["Utilization_Right"] = rightProof != null

@@ -83,7 +83,7 @@ namespace DowelProofReports
             dataRow["Action_Left"] = leftProof != null ? (double.IsNaN(leftProof.Action) ?
                 "-" : ConvertForceValue(MeasureConverter, leftProof.Action, true)) : "-";
 
-            dataRow["ProofState_Left"] = leftProof != null && leftProof.State == ProofState.Fulfilled ?
+            dataRow["ProofState_Left"] = leftProof != null && leftProof.State == ProofState.Ok ?
                 LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
 
             dataRow["Utilization_Left"] = leftProof != null ? string.Format("{0:P0}", leftProof.Utilization / 100) : "-";
@@ -102,7 +102,7 @@ namespace DowelProofReports
             dataRow["Action_Right"] = rightProof != null ? (double.IsNaN(rightProof.Action) ?
                 "-" : ConvertForceValue(MeasureConverter, rightProof.Action, true)) : "-";
 
-            dataRow["ProofState_Right"] = rightProof != null && rightProof.State == ProofState.Fulfilled ?
+            dataRow["ProofState_Right"] = rightProof != null && rightProof.State == ProofState.Ok ?
                 LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
 
             dataRow["Utilization_Right"] = rightProof != null ? string.Format("{0:P0}", rightProof.Utilization / 100) : "-";
@@ -142,7 +142,7 @@ namespace DowelProofReports
             dataRow["Action_Left"] = leftProof != null ? (double.IsNaN(leftProof.Action) ?
                 "-" : ConvertForceValue(MeasureConverter, leftProof.Action, true)) : "-";
 
-            dataRow["ProofState_Left"] = leftProof != null && leftProof.State == ProofState.Fulfilled ?
+            dataRow["ProofState_Left"] = leftProof != null && leftProof.State == ProofState.Ok ?
                 LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
 
             dataRow["Utilization_Left"] = leftProof != null ? string.Format("{0:P0}", leftProof.Utilization / 100) : "-";
@@ -161,7 +161,7 @@ namespace DowelProofReports
             dataRow["Action_Right"] = rightProof != null ? (double.IsNaN(rightProof.Action) ?
                 "-" : ConvertForceValue(MeasureConverter, rightProof.Action, true)) : "-";
 
-            dataRow["ProofState_Right"] = rightProof != null && rightProof.State == ProofState.Fulfilled ?
+            dataRow["ProofState_Right"] = rightProof != null && rightProof.State == ProofState.Ok ?
                 LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
 
             dataRow["Utilization_Right"] = rightProof != null ? string.Format("{0:P0}", rightProof.Utilization / 100) : "-";

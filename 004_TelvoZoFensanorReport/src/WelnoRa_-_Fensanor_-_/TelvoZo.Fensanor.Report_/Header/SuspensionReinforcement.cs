@@ -41,7 +41,7 @@ namespace DowelProofReports
             row["ReinfPositionType_Left"] = leftProof == null ? "-" : leftProof.ReinfPositionType.ToString();
             row["Action_Left"] = leftProof == null ? "-" :
                                                                 leftProof.Action.IsNull() ? "-" : ConvertForceValue(MeasureConverter, leftProof.Action, true);
-            row["ProofState_Left"] = leftProof != null && leftProof.ProofState == ProofState.Proof_Provided ?
+            row["ProofState_Left"] = leftProof != null && leftProof.ProofState == ProofState.Ok ?
                                                                 Resources.GetResourcesValue(AppSettings.Instance.Localization.CurrentRegion.LanguageCode, "Report.ProofProvided") :
                                                                 Resources.GetResourcesValue(AppSettings.Instance.Localization.CurrentRegion.LanguageCode, "Report.ProofNotProvided");
             row["Utilization_Left"] = leftProof == null ? "-" :
@@ -75,7 +75,7 @@ namespace DowelProofReports
             row["ReinfPositionType_Right"] = rightProof == null ? "-" : rightProof.ReinfPositionType.ToString();
             row["Action_Right"] = rightProof == null ? "-" :
                                                                     rightProof.Action.IsNull() ? "-" : ConvertForceValue(MeasureConverter, rightProof.Action, true);
-            row["ProofState_Right"] = rightProof != null && rightProof.ProofState == ProofState.Proof_Provided ?
+            row["ProofState_Right"] = rightProof != null && rightProof.ProofState == ProofState.Ok ?
                                                                    Resources.GetResourcesValue(AppSettings.Instance.Localization.CurrentRegion.LanguageCode, "Report.ProofProvided") :
                                                                    Resources.GetResourcesValue(AppSettings.Instance.Localization.CurrentRegion.LanguageCode, "Report.ProofNotProvided");
             row["Utilization_Right"] = rightProof == null ? "-" :

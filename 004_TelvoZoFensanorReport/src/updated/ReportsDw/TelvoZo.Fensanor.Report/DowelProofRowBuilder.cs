@@ -142,10 +142,10 @@ namespace DowelProofReports
                         case DowelSystemType.Fensanor:
                             dataRow["Fensanor"] = true;
                             break;
-                        case DowelSystemType.FensanorDND:
+                        case DowelSystemType.FensanorDnd:
                             dataRow["FensanorDND"] = true;
                             break;
-                        case DowelSystemType.Egcodübel:
+                        case DowelSystemType.Egcodubel:
                             dataRow["Egcodübel"] = true;
                             break;
                         case DowelSystemType.Sollabex:
@@ -373,7 +373,7 @@ namespace DowelProofReports
 
                         int lcId = elementResult.GetGovLoadCombinationResult(
                             dowelConnectionResult.SelectedReinforcementResultType).LoadCombinationId;
-                        LoadCombinationType lct = (LoadCombinationType)lcId;
+                        LoadCombinationType lct = (LoadCombinationType)(lcId - 1);
 
                         DataRow dataRow = dtLoadCombination.Rows.Add();
                         dataRow["PositionId"] = i + 1;

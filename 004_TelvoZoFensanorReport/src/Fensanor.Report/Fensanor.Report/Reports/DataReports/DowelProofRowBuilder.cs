@@ -37,35 +37,35 @@ namespace DowelProofReports
 
             //left
             dataRow["Action_Left"] = (proofLeft != null) ? (double.IsNaN(ReadProofAction(proofLeft)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofAction(proofLeft), true)) : "-";
-            dataRow["ProofState_Left"] = (proofLeft == null) ? "-" : ((proofLeft != null && ReadProofState(proofLeft) == ProofState.ProofProvided) ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided"));
+            dataRow["ProofState_Left"] = (proofLeft == null) ? "-" : ((proofLeft != null && ReadProofState(proofLeft) == ProofState.Ok) ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided"));
             dataRow["Utilization_Left"] = (proofLeft != null) ? string.Format("{0:P0}", (ReadProofUtilization(proofLeft) / 100.0)) : "-";
             dataRow["Resistance_Left"] = (proofLeft != null) ? (double.IsNaN(ReadProofResistance(proofLeft)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofResistance(proofLeft), true)) : "-";
-            dataRow["B_w_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebBw(proofLeft)) ? "-" : ConvertShortLength2(MeasureConverter, AusWebBw(proofLeft))) : "-";
-            dataRow["C_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebC(proofLeft)) ? "-" : ConvertShortLength2(MeasureConverter, AusWebC(proofLeft))) : "-";
-            dataRow["D_bl_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebDbl(proofLeft)) ? "-" : ConvertShortLength2(MeasureConverter, AusWebDbl(proofLeft))) : "-";
-            dataRow["D_o_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebDo(proofLeft)) ? "-" : ConvertShortLength2(MeasureConverter, AusWebDo(proofLeft))) : "-";
-            dataRow["F_c_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebFc(proofLeft)) ? "-" : ConvertStressValue(MeasureConverter, AusWebFc(proofLeft), true)) : "-";
-            dataRow["H_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebH(proofLeft)) ? "-" : ConvertShortLength2(MeasureConverter, AusWebH(proofLeft))) : "-";
-            dataRow["Phi_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebPhi(proofLeft)) ? "-" : ConvertNumberScaled(MeasureConverter, AusWebPhi(proofLeft), 0)) : "-";
-            dataRow["V_Ed_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebVEd(proofLeft)) ? "-" : ConvertForceValue(MeasureConverter, AusWebVEd(proofLeft), true)) : "-";
-            dataRow["V_dmax_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebVdmax(proofLeft)) ? "-" : ConvertForceValue(MeasureConverter, AusWebVdmax(proofLeft), true)) : "-";
-            dataRow["V_umax_Left"] = (proofLeft != null) ? (double.IsNaN(AusWebVumax(proofLeft)) ? "-" : ConvertForceValue(MeasureConverter, AusWebVumax(proofLeft), true)) : "-";
+            dataRow["B_w_Left"] = (proofLeft != null) ? (double.IsNaN(proofLeft.B_w) ? "-" : ConvertShortLength2(MeasureConverter, proofLeft.B_w)) : "-";
+            dataRow["C_Left"] = (proofLeft != null) ? (double.IsNaN(proofLeft.C) ? "-" : ConvertShortLength2(MeasureConverter, proofLeft.C)) : "-";
+            dataRow["D_bl_Left"] = (proofLeft != null) ? (double.IsNaN(proofLeft.D_bl) ? "-" : ConvertShortLength2(MeasureConverter, proofLeft.D_bl)) : "-";
+            dataRow["D_o_Left"] = (proofLeft != null) ? (double.IsNaN(proofLeft.D_o) ? "-" : ConvertShortLength2(MeasureConverter, proofLeft.D_o)) : "-";
+            dataRow["F_c_Left"] = (proofLeft != null) ? (double.IsNaN(proofLeft.F_c) ? "-" : ConvertStressValue(MeasureConverter, proofLeft.F_c, true)) : "-";
+            dataRow["H_Left"] = (proofLeft != null) ? (double.IsNaN(proofLeft.H) ? "-" : ConvertShortLength2(MeasureConverter, proofLeft.H)) : "-";
+            dataRow["Phi_Left"] = (proofLeft != null) ? (double.IsNaN(proofLeft.Phi) ? "-" : ConvertNumberScaled(MeasureConverter, proofLeft.Phi, 0)) : "-";
+            dataRow["V_Ed_Left"] = (proofLeft != null) ? (double.IsNaN(proofLeft.V_Ed) ? "-" : ConvertForceValue(MeasureConverter, proofLeft.V_Ed, true)) : "-";
+            dataRow["V_dmax_Left"] = (proofLeft != null) ? (double.IsNaN(proofLeft.V_dmax) ? "-" : ConvertForceValue(MeasureConverter, proofLeft.V_dmax, true)) : "-";
+            dataRow["V_umax_Left"] = (proofLeft != null) ? (double.IsNaN(proofLeft.V_umax) ? "-" : ConvertForceValue(MeasureConverter, proofLeft.V_umax, true)) : "-";
 
             // right
             dataRow["Action_Right"] = (proofRight != null) ? (double.IsNaN(ReadProofAction(proofRight)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofAction(proofRight), true)) : "-";
-            dataRow["ProofState_Right"] = (proofRight == null) ? "-" : ((proofRight != null && ReadProofState(proofRight) == ProofState.ProofProvided) ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided"));
+            dataRow["ProofState_Right"] = (proofRight == null) ? "-" : ((proofRight != null && ReadProofState(proofRight) == ProofState.Ok) ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided"));
             dataRow["Utilization_Right"] = (proofRight != null) ? string.Format("{0:P0}", (ReadProofUtilization(proofRight) / 100.0)) : "-";
             dataRow["Resistance_Right"] = (proofRight != null) ? (double.IsNaN(ReadProofResistance(proofRight)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofResistance(proofRight), true)) : "-";
-            dataRow["B_w_Right"] = (proofRight != null) ? (double.IsNaN(AusWebBw(proofRight)) ? "-" : ConvertShortLength2(MeasureConverter, AusWebBw(proofRight))) : "-";
-            dataRow["C_Right"] = (proofRight != null) ? (double.IsNaN(AusWebC(proofRight)) ? "-" : ConvertShortLength2(MeasureConverter, AusWebC(proofRight))) : "-";
-            dataRow["D_bl_Right"] = (proofRight != null) ? (double.IsNaN(AusWebDbl(proofRight)) ? "-" : ConvertShortLength2(MeasureConverter, AusWebDbl(proofRight))) : "-";
-            dataRow["D_o_Right"] = (proofRight != null) ? (double.IsNaN(AusWebDo(proofRight)) ? "-" : ConvertShortLength2(MeasureConverter, AusWebDo(proofRight))) : "-";
-            dataRow["F_c_Right"] = (proofRight != null) ? (double.IsNaN(AusWebFc(proofRight)) ? "-" : ConvertStressValue(MeasureConverter, AusWebFc(proofRight), true)) : "-";
-            dataRow["H_Right"] = (proofRight != null) ? (double.IsNaN(AusWebH(proofRight)) ? "-" : ConvertShortLength2(MeasureConverter, AusWebH(proofRight))) : "-";
-            dataRow["Phi_Right"] = (proofRight != null) ? (double.IsNaN(AusWebPhi(proofRight)) ? "-" : ConvertNumberScaled(MeasureConverter, AusWebPhi(proofRight), 0)) : "-";
-            dataRow["V_Ed_Right"] = (proofRight != null) ? (double.IsNaN(AusWebVEd(proofRight)) ? "-" : ConvertForceValue(MeasureConverter, AusWebVEd(proofRight), true)) : "-";
-            dataRow["V_dmax_Right"] = (proofRight != null) ? (double.IsNaN(AusWebVdmax(proofRight)) ? "-" : ConvertForceValue(MeasureConverter, AusWebVdmax(proofRight), true)) : "-";
-            dataRow["V_umax_Right"] = (proofRight != null) ? (double.IsNaN(AusWebVumax(proofRight)) ? "-" : ConvertForceValue(MeasureConverter, AusWebVumax(proofRight), true)) : "-";
+            dataRow["B_w_Right"] = (proofRight != null) ? (double.IsNaN(proofRight.B_w) ? "-" : ConvertShortLength2(MeasureConverter, proofRight.B_w)) : "-";
+            dataRow["C_Right"] = (proofRight != null) ? (double.IsNaN(proofRight.C) ? "-" : ConvertShortLength2(MeasureConverter, proofRight.C)) : "-";
+            dataRow["D_bl_Right"] = (proofRight != null) ? (double.IsNaN(proofRight.D_bl) ? "-" : ConvertShortLength2(MeasureConverter, proofRight.D_bl)) : "-";
+            dataRow["D_o_Right"] = (proofRight != null) ? (double.IsNaN(proofRight.D_o) ? "-" : ConvertShortLength2(MeasureConverter, proofRight.D_o)) : "-";
+            dataRow["F_c_Right"] = (proofRight != null) ? (double.IsNaN(proofRight.F_c) ? "-" : ConvertStressValue(MeasureConverter, proofRight.F_c, true)) : "-";
+            dataRow["H_Right"] = (proofRight != null) ? (double.IsNaN(proofRight.H) ? "-" : ConvertShortLength2(MeasureConverter, proofRight.H)) : "-";
+            dataRow["Phi_Right"] = (proofRight != null) ? (double.IsNaN(proofRight.Phi) ? "-" : ConvertNumberScaled(MeasureConverter, proofRight.Phi, 0)) : "-";
+            dataRow["V_Ed_Right"] = (proofRight != null) ? (double.IsNaN(proofRight.V_Ed) ? "-" : ConvertForceValue(MeasureConverter, proofRight.V_Ed, true)) : "-";
+            dataRow["V_dmax_Right"] = (proofRight != null) ? (double.IsNaN(proofRight.V_dmax) ? "-" : ConvertForceValue(MeasureConverter, proofRight.V_dmax, true)) : "-";
+            dataRow["V_umax_Right"] = (proofRight != null) ? (double.IsNaN(proofRight.V_umax) ? "-" : ConvertForceValue(MeasureConverter, proofRight.V_umax, true)) : "-";
         }
     
 

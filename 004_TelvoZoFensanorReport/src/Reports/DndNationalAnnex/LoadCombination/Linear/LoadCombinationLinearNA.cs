@@ -85,11 +85,11 @@ namespace DowelProofReports
                             reportRecord["LateralDowelMovement"] = double.IsNaN(dndResult.DowelConnection.LateralMovement) || dndResult.DowelConnection.LateralMovement == 0 ? "-" : MeasureConverter.ConvertShortLength(dndResult.DowelConnection.LateralMovement);
 
                             reportRecord["ActionLeft"] = double.IsNaN(leftProofs[proofName].Action) || leftProofs[proofName].Action == 0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(leftProofs[proofName].Action, true);
-                            reportRecord["ProofStateLeft"] = leftProofs[proofName].ProofState == ProofState.Fulfilled ? Localizer.Localize("Report.ProofProvided") : Localizer.Localize("Report.ProofNotProvided");
+                            reportRecord["ProofStateLeft"] = leftProofs[proofName].ProofState == ProofState.Ok ? Localizer.Localize("Report.ProofProvided") : Localizer.Localize("Report.ProofNotProvided");
                             reportRecord["UtilizationLeft"] = string.Format("{0:P0}", leftProofs[proofName].Utilization / 100);
                             reportRecord["ResistanceLeft"] = double.IsNaN(leftProofs[proofName].Resistance) || leftProofs[proofName].Resistance == 0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(leftProofs[proofName].Resistance, true);
                             reportRecord["ActionRight"] = double.IsNaN(proof.Action) || proof.Action == 0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(proof.Action, true);
-                            reportRecord["ProofStateRight"] = proof.ProofState == ProofState.Fulfilled ? Localizer.Localize("Report.ProofProvided") : Localizer.Localize("Report.ProofNotProvided");
+                            reportRecord["ProofStateRight"] = proof.ProofState == ProofState.Ok ? Localizer.Localize("Report.ProofProvided") : Localizer.Localize("Report.ProofNotProvided");
                             reportRecord["UtilizationRight"] = string.Format("{0:P0}", proof.Utilization / 100);
                             reportRecord["ResistanceRight"] = double.IsNaN(proof.Resistance) || proof.Resistance == 0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(proof.Resistance, true);
                             if (proof.ProofState == ProofState.NotRelevant && leftProofs[proofName].ProofState == ProofState.NotRelevant)
@@ -146,7 +146,7 @@ namespace DowelProofReports
                             reportRecord["UtilizationLeft"] = "-";
                             reportRecord["ResistanceLeft"] = "-";
                             reportRecord["ActionRight"] = double.IsNaN(proof.Action) || proof.Action == 0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(proof.Action, true);
-                            reportRecord["ProofStateRight"] = proof.ProofState == ProofState.Fulfilled ? Localizer.Localize("Report.ProofProvided") : Localizer.Localize("Report.ProofNotProvided");
+                            reportRecord["ProofStateRight"] = proof.ProofState == ProofState.Ok ? Localizer.Localize("Report.ProofProvided") : Localizer.Localize("Report.ProofNotProvided");
                             reportRecord["UtilizationRight"] = string.Format("{0:P0}", proof.Utilization / 100);
                             reportRecord["ResistanceRight"] = double.IsNaN(proof.Resistance) || proof.Resistance == 0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(proof.Resistance, true);
                             if (proof.ProofState == ProofState.NotRelevant)
@@ -200,7 +200,7 @@ namespace DowelProofReports
                     reportRecord["TotalJointWidth"] = double.IsNaN(dndResult.DowelConnection.ExpansionJointSection.Width) ? "-" : MeasureConverter.ConvertShortLength(dndResult.DowelConnection.ExpansionJointSection.Width + dndResult.DowelConnection.LongitudinalMovement);
                     reportRecord["LateralDowelMovement"] = double.IsNaN(dndResult.DowelConnection.LateralMovement) || dndResult.DowelConnection.LateralMovement == 0 ? "-" : MeasureConverter.ConvertShortLength(dndResult.DowelConnection.LateralMovement);
                     reportRecord["ActionLeft"] = double.IsNaN(proof.Value.Action) || proof.Value.Action == 0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(proof.Value.Action, true);
-                    reportRecord["ProofStateLeft"] = proof.Value.ProofState == ProofState.Fulfilled ? Localizer.Localize("Report.ProofProvided") : Localizer.Localize("Report.ProofNotProvided");
+                    reportRecord["ProofStateLeft"] = proof.Value.ProofState == ProofState.Ok ? Localizer.Localize("Report.ProofProvided") : Localizer.Localize("Report.ProofNotProvided");
                     reportRecord["UtilizationLeft"] = string.Format("{0:P0}", proof.Value.Utilization / 100);
                     reportRecord["ResistanceLeft"] = double.IsNaN(proof.Value.Resistance) || proof.Value.Resistance == 0 ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(proof.Value.Resistance, true);
                     reportRecord["ActionRight"] = "-";

@@ -25,7 +25,7 @@ namespace DowelProofReports
             }
 
             row["Action_Left"] = FormatForce(ll, ReadProofAction);
-            row["ProofState_Left"] = (ll != null && ReadProofState(ll) == ProofState.CertificateProvided) ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
+            row["ProofState_Left"] = (ll != null && ReadProofState(ll) == ProofState.Ok) ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
             row["Utilization_Left"] = (ll != null) ? string.Format("{0:P0}", ReadProofUtilization(ll) / 100d) : "-";
             row["Resistance_Left"] = FormatForce(ll, ReadProofResistance);
             row["D_k_Left"] = FormatShortLength(ll, GetSteelDK);
@@ -58,7 +58,7 @@ namespace DowelProofReports
             row["Formula_V_Rds_Left"] = (ll != null) ? (GetSteelVRd2(ll) <= GetSteelVplRd(ll) / 2) ? "V_{Rd2} \\lte{} V_{Rd,pl} / 2 ==>  V_{Rd,s} = V_{Rd,2}" : "V_{Rd2} \\gt{} V_{Rd,pl} / 2 ==>  V_{Rd,s} = V_{Rd,1}" : "-";
 
             row["Action_Right"] = FormatForce(rl, ReadProofAction);
-            row["ProofState_Right"] = (rl != null) ? (ReadProofState(rl) == ProofState.CertificateProvided) ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided") : "-";
+            row["ProofState_Right"] = (rl != null) ? (ReadProofState(rl) == ProofState.Ok) ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided") : "-";
             row["Utilization_Right"] = (rl != null) ? string.Format("{0:P0}", ReadProofUtilization(rl) / 100d) : "-";
             row["Resistance_Right"] = FormatForce(rl, ReadProofResistance);
             row["D_k_Right"] = FormatShortLength(rl, GetSteelDK);

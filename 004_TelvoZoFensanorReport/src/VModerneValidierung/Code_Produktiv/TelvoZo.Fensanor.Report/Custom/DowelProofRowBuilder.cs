@@ -34,7 +34,7 @@ namespace DowelProofReports
             }
 
             row["Action_Left"] = leftProof == null ? "-" : (double.IsNaN(leftProof.Action) ? "-" : ConvertForceValue(MeasureConverter, leftProof.Action, true));
-            row["ProofState_Left"] = leftProof != null && leftProof.State == TelvoZo.Fensanor.Entities.ProofState.Provided ? (LocalizeText(Localizer, "Report.ProofProvided")) : (LocalizeText(Localizer, "Report.ProofNotProvided"));
+            row["ProofState_Left"] = leftProof != null && leftProof.State == TelvoZo.Fensanor.Entities.ProofState.Ok ? (LocalizeText(Localizer, "Report.ProofProvided")) : (LocalizeText(Localizer, "Report.ProofNotProvided"));
             row["Utilization_Left"] = leftProof != null ? (string.Format("{0:P0}", leftProof.UtilizationPercent / 100.0)) : "-";
             row["Resistance_Left"] = leftProof == null ? "-" : (double.IsNaN(leftProof.Resistance) ? "-" : ConvertForceValue(MeasureConverter, leftProof.Resistance, true));
 
@@ -66,7 +66,7 @@ namespace DowelProofReports
             row["z_Left"] = leftProof == null ? "-" : (double.IsNaN(leftProof.z) ? "-" : ConvertShortLength2(MeasureConverter, leftProof.z));
 
             row["Action_Right"] = rightProof == null ? "-" : (double.IsNaN(rightProof.Action) ? "-" : ConvertForceValue(MeasureConverter, rightProof.Action, true));
-            row["ProofState_Right"] = rightProof != null && rightProof.State == TelvoZo.Fensanor.Entities.ProofState.Provided ? (LocalizeText(Localizer, "Report.ProofProvided")) : (LocalizeText(Localizer, "Report.ProofNotProvided"));
+            row["ProofState_Right"] = rightProof != null && rightProof.State == TelvoZo.Fensanor.Entities.ProofState.Ok ? (LocalizeText(Localizer, "Report.ProofProvided")) : (LocalizeText(Localizer, "Report.ProofNotProvided"));
             row["Utilization_Right"] = rightProof != null ? (string.Format("{0:P0}", rightProof.UtilizationPercent / 100.0)) : "-";
             row["Resistance_Right"] = rightProof == null ? "-" : (double.IsNaN(rightProof.Resistance) ? "-" : ConvertForceValue(MeasureConverter, rightProof.Resistance, true));
 

@@ -32,7 +32,7 @@ namespace DowelProofReports {
                             ? "-"
                             : ConvertForceValue(MeasureConverter, leftProof.Action, true)));
             row["ProofState_Left"] = ((leftProof != null) 
-                        && (leftProof.State == ProofState.Provided)
+                        && (leftProof.State == ProofState.Ok)
                         ? LocalizeText(Localizer, "Report.ProofProvided")
                         : LocalizeText(Localizer, "Report.ProofNotProvided"));
             row["Utilization_Left"] = ((leftProof != null) 
@@ -222,7 +222,7 @@ namespace DowelProofReports {
                             ? "-"
                             : ConvertForceValue(MeasureConverter, rightProof.Action, true)));
             row["ProofState_Right"] = ((rightProof != null) 
-                        && (rightProof.State == ProofState.Provided)
+                        && (rightProof.State == ProofState.Ok)
                         ? LocalizeText(Localizer, "Report.ProofProvided")
                         : LocalizeText(Localizer, "Report.ProofNotProvided"));
             row["Utilization_Right"] = ((rightProof != null) 

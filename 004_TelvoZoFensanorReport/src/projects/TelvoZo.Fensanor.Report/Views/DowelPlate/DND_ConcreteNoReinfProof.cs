@@ -71,7 +71,7 @@ namespace DowelProofReports
                         ? "-"
                         : ConvertForceValue(MeasureConverter, ReadProofAction(leftProof), true)
                     : "-";
-            row["ProofState_Left"] = leftProof == null ? "-" : leftProof != null && ReadProofState(leftProof) == TelvoZo.Fensanor.Entities.ProofState.Provided ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
+            row["ProofState_Left"] = leftProof == null ? "-" : leftProof != null && ReadProofState(leftProof) == TelvoZo.Fensanor.Entities.ProofState.Ok ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
             row["Utilization_Left"] = leftProof != null ? string.Format("{0:P0}", ReadProofUtilization(leftProof) / 100d) : "-";
             row["Resistance_Left"] = leftProof != null ? double.IsNaN(ReadProofResistance(leftProof))
                         ? "-"
@@ -146,7 +146,7 @@ namespace DowelProofReports
                         ? "-"
                         : ConvertForceValue(MeasureConverter, ReadProofAction(rightProof), true)
                     : "-";
-            row["ProofState_Right"] = rightProof == null ? "-" : ReadProofState(rightProof) == TelvoZo.Fensanor.Entities.ProofState.Provided ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
+            row["ProofState_Right"] = rightProof == null ? "-" : ReadProofState(rightProof) == TelvoZo.Fensanor.Entities.ProofState.Ok ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
             row["Utilization_Right"] = rightProof != null ? string.Format("{0:P0}", ReadProofUtilization(rightProof) / 100d) : "-";
             row["Resistance_Right"] = rightProof != null ? double.IsNaN(ReadProofResistance(rightProof))
                         ? "-"

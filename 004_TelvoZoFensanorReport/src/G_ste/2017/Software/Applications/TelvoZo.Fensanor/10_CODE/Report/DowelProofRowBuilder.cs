@@ -23,7 +23,7 @@ namespace DowelProofReports
 
             SetDataRowValue(row, "FaceOfWallType_Left", leftProof == null ? "-" : ReadFaceOfWallProofType(leftProof).ToString());
             SetDataRowValue(row, "Action_Left", leftProof != null && !IsNotANumber(ReadProofAction(leftProof)) ? ConvertForceValue(MeasureConverter, ReadProofAction(leftProof), true) : (object)"-");
-            SetDataRowValue(row, "ProofState_Left", leftProof != null && ReadProofState(leftProof) == global::TelvoZo.Fensanor.Entities.ProofState.Provided ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided"));
+            SetDataRowValue(row, "ProofState_Left", leftProof != null && ReadProofState(leftProof) == global::TelvoZo.Fensanor.Entities.ProofState.Ok ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided"));
             SetDataRowValue(row, "Utilization_Left", leftProof != null ? FormatText("{0:P0}", ReadProofUtilization(leftProof) / 100.0) : (object)"-");
             SetDataRowValue(row, "Resistance_Left", leftProof != null && !IsNotANumber(ReadProofResistance(leftProof)) ? ConvertForceValue(MeasureConverter, ReadProofResistance(leftProof), true) : (object)"-");
             SetDataRowValue(row, "A_sw_v_Left", leftProof != null && !IsNotANumber(GetWallAS(leftProof)) ? ConvertAreaValue(MeasureConverter, GetWallAS(leftProof), true) : (object)"-");
@@ -59,7 +59,7 @@ namespace DowelProofReports
 
             SetDataRowValue(row, "FaceOfWallType_Right", rightProof == null ? "-" : ReadFaceOfWallProofType(rightProof).ToString());
             SetDataRowValue(row, "Action_Right", rightProof != null && !IsNotANumber(ReadProofAction(rightProof)) ? ConvertForceValue(MeasureConverter, ReadProofAction(rightProof), true) : (object)"-");
-            SetDataRowValue(row, "ProofState_Right", rightProof != null && ReadProofState(rightProof) == global::TelvoZo.Fensanor.Entities.ProofState.Provided ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided"));
+            SetDataRowValue(row, "ProofState_Right", rightProof != null && ReadProofState(rightProof) == global::TelvoZo.Fensanor.Entities.ProofState.Ok ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided"));
             SetDataRowValue(row, "Utilization_Right", rightProof != null ? FormatText("{0:P0}", ReadProofUtilization(rightProof) / 100.0) : (object)"-");
             SetDataRowValue(row, "Resistance_Right", rightProof != null && !IsNotANumber(ReadProofResistance(rightProof)) ? ConvertForceValue(MeasureConverter, ReadProofResistance(rightProof), true) : (object)"-");
             SetDataRowValue(row, "A_sw_v_Right", rightProof != null && !IsNotANumber(GetWallAS(rightProof)) ? ConvertAreaValue(MeasureConverter, GetWallAS(rightProof), true) : (object)"-");
