@@ -17,21 +17,21 @@ namespace DowelProofReports
             ReinforcementType type = GetDefinitionReinforcementType(definition);
             switch (type)
             {
-                case ReinforcementType.Casing:
+                case ReinforcementType.Shear:
                     return LocalizeText(Localizer, "Report.ReinfSubReport.Shear").ToString();
-                case ReinforcementType.StrengthenSuspendedPosition4:
+                case ReinforcementType.SuspendedPos4:
                     return LocalizeText(Localizer, "Report.ReinfSubReport.SuspendedPos4").ToString();
-                case ReinforcementType.Suspended:
+                case ReinforcementType.SuspendedGirder:
                     return LocalizeText(Localizer, "Report.ReinfSubReport.SuspendedGirder").ToString();
-                case ReinforcementType.ElementContraction:
+                case ReinforcementType.Cap:
                     return LocalizeText(Localizer, "Report.ReinfSubReport.Cap").ToString();
                 case ReinforcementType.Loop:
                     return LocalizeText(Localizer, "Report.ReinfSubReport.Loop").ToString();
-                case ReinforcementType.RowOfStirrups:
+                case ReinforcementType.Suspended:
                     return LocalizeText(Localizer, "Report.ReinfSubReport.Suspended").ToString();
-                case ReinforcementType.StrengthenSuspendedPosition1:
+                case ReinforcementType.SuspendedPos1:
                     return LocalizeText(Localizer, "Report.ReinfSubReport.SuspendedPos1").ToString();
-                case ReinforcementType.StrengthenSuspendedPosition3:
+                case ReinforcementType.SuspendedPos3:
                     return LocalizeText(Localizer, "Report.ReinfSubReport.SuspendedPos3").ToString();
                 case ReinforcementType.HorizontalApprovalSlabToWall:
                     return LocalizeText(Localizer, "Report.ReinfSubReport.HorizontalApprovalSlabToWall").ToString();
@@ -39,7 +39,7 @@ namespace DowelProofReports
                     return LocalizeText(Localizer, "Report.ReinfSubReport.Vertical").ToString();
                 case ReinforcementType.SuspendedLocal:
                     return LocalizeText(Localizer, "Report.ReinfSubReport.SuspendedLocal").ToString();
-                case ReinforcementType.StrengthenSuspendedShear:
+                case ReinforcementType.SuspendedShearReinforcement:
                     return LocalizeText(Localizer, "Report.ReinfSubReport.SuspendedShear").ToString();
                 case ReinforcementType.Longitudinal:
                     return LocalizeText(Localizer, "Report.ReinfSubReport.Longitudinal").ToString();
@@ -47,7 +47,7 @@ namespace DowelProofReports
                     return LocalizeText(Localizer, "Report.ReinfSubReport.Horizontal").ToString();
                 case ReinforcementType.HorizontalApprovalWallToWall:
                     return LocalizeText(Localizer, "Report.ReinfSubReport.HorizontalApprovalWallToWall").ToString();
-                case ReinforcementType.StrengthenSuspendedPosition2:
+                case ReinforcementType.SuspendedPos2:
                     return LocalizeText(Localizer, "Report.ReinfSubReport.SuspendedPos2").ToString();
                 default:
                     return null;
@@ -205,7 +205,7 @@ namespace DowelProofReports
                     {
                         double jointSectionId = 0;
                         DowelConnectionResult connectionResult = position.DesignResult.DowelConnectionResults.ElementAt(resultIndex);
-                        isDnd = position.DowelSystemType == DowelSystemType.ShockboxPressureType;
+                        isDnd = position.DowelSystemType == DowelSystemType.FensanorDnd;
 
                         if (connectionResult.SelectedElementResult != null)
                         {

@@ -225,7 +225,7 @@ namespace DowelProofReports {
                                 }
                                 if (aj is TelvoZo.Fensanor.Entities.LongReinfGirderProof) {
                                     ah1 = u.Tables["LongReinfGirderProof"];
-                                    FillGirderProofRow(ah1, (v + 1), aa, aj as TelvoZo.Fensanor.Entities.LongReinfGirderProof, al as TelvoZo.Fensanor.Entities.LongReinfGirderProof, ak, w.DowelSystemType);
+                                    AddGirderProofRow(ah1, (v + 1), aa, aj as TelvoZo.Fensanor.Entities.LongReinfGirderProof, al as TelvoZo.Fensanor.Entities.LongReinfGirderProof, ak, w.DowelSystemType);
                                 }
                             }
                         }
@@ -314,7 +314,7 @@ namespace DowelProofReports {
                                 }
                                 if (aj is TelvoZo.Fensanor.Entities.LongReinfGirderProof) {
                                     ah1 = u.Tables["LongReinfGirderProof"];
-                                    FillGirderProofRow(ah1, (v + 1), aa, ai as TelvoZo.Fensanor.Entities.LongReinfGirderProof, aj as TelvoZo.Fensanor.Entities.LongReinfGirderProof, ah.Key, w.DowelSystemType);
+                                    AddGirderProofRow(ah1, (v + 1), aa, ai as TelvoZo.Fensanor.Entities.LongReinfGirderProof, aj as TelvoZo.Fensanor.Entities.LongReinfGirderProof, ah.Key, w.DowelSystemType);
                                 }
                             }
                         }

@@ -140,7 +140,7 @@ namespace DowelProofReports
 
             Dictionary<string, string> result = new Dictionary<string, string>();
             Dictionary<int, ReinforcementDefinition> reinforcementDefinitions = new Dictionary<int, ReinforcementDefinition>();
-            List<ReinforcementDefinition> _sortedList = reinforcementResult.ReinforcementDefinitions.OrderBy(rd => rd.Type).ToList();
+            List<ReinforcementDefinition> _sortedList = reinforcementResult.ReinforcementDefinitions.OrderBy(rd => rd.ReinforcementType).ToList();
 
             if (reinforcementResult != null)
             {
@@ -152,7 +152,7 @@ namespace DowelProofReports
 
                 foreach (var item in reinforcementDefinitions)
                 {
-                    var value = GetReinforcementName(item.Value);
+                    var value = GetReinforcementTypeText(item.Value);
 
                     result.Add(value, String.Format(tmplate, s_Alphabet[item.Key]));
                 }
@@ -171,7 +171,7 @@ namespace DowelProofReports
 
             Dictionary<string, string> result = new Dictionary<string, string>();
             Dictionary<int, ReinforcementDefinition> reinforcementDefinitions = new Dictionary<int, ReinforcementDefinition>();
-            List<ReinforcementDefinition> _sortedList = reinforcementResult.ReinforcementDefinitions.OrderBy(rd => rd.Type).ToList();
+            List<ReinforcementDefinition> _sortedList = reinforcementResult.ReinforcementDefinitions.OrderBy(rd => rd.ReinforcementType).ToList();
 
             if (reinforcementResult != null)
             {
@@ -183,7 +183,7 @@ namespace DowelProofReports
 
                 foreach (var item in reinforcementDefinitions)
                 {
-                    var value = GetReinforcementName(item.Value);
+                    var value = GetReinforcementTypeText(item.Value);
 
                     result.Add(value, String.Format(tmplate, s_Alphabet[item.Key]));
                 }
@@ -208,8 +208,8 @@ namespace DowelProofReports
             Dictionary<string, string> result = new Dictionary<string, string>();
             Dictionary<int, ReinforcementDefinition> reinforcementDefinitionsLeft = new Dictionary<int, ReinforcementDefinition>();
             Dictionary<int, ReinforcementDefinition> reinforcementDefinitionsRight = new Dictionary<int, ReinforcementDefinition>();
-            List<ReinforcementDefinition> _sortedListLeft = reinforcementResultLeft.ReinforcementDefinitions.OrderBy(rd => rd.Type).ToList();
-            List<ReinforcementDefinition> _sortedListRight = reinforcementResultRight.ReinforcementDefinitions.OrderBy(rd => rd.Type).ToList();
+            List<ReinforcementDefinition> _sortedListLeft = reinforcementResultLeft.ReinforcementDefinitions.OrderBy(rd => rd.ReinforcementType).ToList();
+            List<ReinforcementDefinition> _sortedListRight = reinforcementResultRight.ReinforcementDefinitions.OrderBy(rd => rd.ReinforcementType).ToList();
 
             if (reinforcementResultLeft != null && reinforcementResultRight != null)
             {
@@ -228,11 +228,11 @@ namespace DowelProofReports
                 {
                     int currentItem = 0;
 
-                    itemLeft = GetReinforcementName(item1.Value);
+                    itemLeft = GetReinforcementTypeText(item1.Value);
 
                     foreach (var item2 in reinforcementDefinitionsRight)
                     {
-                        itemRight = GetReinforcementName(item2.Value);
+                        itemRight = GetReinforcementTypeText(item2.Value);
 
                         if (itemRight.Equals(itemLeft))
                         {
@@ -255,7 +255,7 @@ namespace DowelProofReports
                 {
                     foreach (var item in reinforcementDefinitionsRight)
                     {
-                        itemRight = GetReinforcementName(item.Value);
+                        itemRight = GetReinforcementTypeText(item.Value);
                         result.Add(itemRight, String.Format(tmplate, s_Alphabet[item.Key] + "2"));
                     }
                 }
@@ -265,7 +265,7 @@ namespace DowelProofReports
                 for (int i = 0; (i < _sortedListLeft.Count()); i++)
                 {
                     ReinforcementDefinition current = _sortedListLeft.ElementAt(i);
-                    itemLeft = GetReinforcementName(current);
+                    itemLeft = GetReinforcementTypeText(current);
 
                     result.Add(itemLeft, String.Format(tmplate, s_Alphabet[i] + "1"));
 
@@ -276,7 +276,7 @@ namespace DowelProofReports
                 for (int i = 0; (i < _sortedListRight.Count()); i++)
                 {
                     ReinforcementDefinition current = _sortedListRight.ElementAt(i);
-                    itemRight = GetReinforcementName(current);
+                    itemRight = GetReinforcementTypeText(current);
 
                     result.Add(itemRight, String.Format(tmplate, s_Alphabet[i] + "2"));
 
@@ -315,7 +315,7 @@ namespace DowelProofReports
             for (int reinforcementDefinitionIndex = 0; reinforcementDefinitionIndex < reinforcementResult.ReinforcementDefinitions.Count(); reinforcementDefinitionIndex++)
             {
                 ReinforcementDefinition reinforcementDefinition = reinforcementResult.ReinforcementDefinitions.ElementAt(reinforcementDefinitionIndex);
-                var resultName = GetReinforcementName(reinforcementDefinition);
+                var resultName = GetReinforcementTypeText(reinforcementDefinition);
 
                 DataRow rowVerticalreinforcement = detailInformationTable.Rows.Add();
 
@@ -330,7 +330,7 @@ namespace DowelProofReports
                 rowVerticalreinforcement["Diameter"] = double.IsNaN(GetDefinitionDiameter(reinforcementDefinition)) || GetDefinitionDiameter(reinforcementDefinition) == 0 ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionDiameter(reinforcementDefinition));
                 rowVerticalreinforcement["Height"] = double.IsNaN(GetDefinitionHeight(reinforcementDefinition)) || GetDefinitionHeight(reinforcementDefinition) == 0d ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionHeight(reinforcementDefinition));
 
-                if (GetDefinitionReinforcementType(reinforcementDefinition) == ReinforcementType.ShearArm)
+                if (GetDefinitionReinforcementType(reinforcementDefinition) == ReinforcementType.Shear)
                 {
                     rowVerticalreinforcement["NumberOfBars"] = "-";
                 }
@@ -341,7 +341,7 @@ namespace DowelProofReports
 
                 rowVerticalreinforcement["NumberOfLegs"] = GetDefinitionNumberOfLegs(reinforcementDefinition);
 
-                if (GetDefinitionReinforcementType(reinforcementDefinition) == ReinforcementType.ShearArm)
+                if (GetDefinitionReinforcementType(reinforcementDefinition) == ReinforcementType.Shear)
                 {
                     rowVerticalreinforcement["SpacingL"] = double.IsNaN(GetDefinitionSpacingL(reinforcementDefinition)) || GetDefinitionSpacingL(reinforcementDefinition) == 0d ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionSpacingL(reinforcementDefinition));
                     rowVerticalreinforcement["SpacingT"] = double.IsNaN(GetDefinitionSpacingT(reinforcementDefinition)) || GetDefinitionSpacingT(reinforcementDefinition) == 0d ? "-" : ConvertShortLength2(MeasureConverter, GetDefinitionSpacingT(reinforcementDefinition));

@@ -20,7 +20,7 @@ namespace DowelProofReports
                 for (int leftIndex = 0; leftIndex < leftResult.ReinforcementDefinitions.Count(); leftIndex++)
                 {
                     ReinforcementDefinition definition = leftResult.ReinforcementDefinitions.ElementAt(leftIndex);
-                    string definitionName = GetDefinitionName(definition);
+                    string definitionName = GetReinforcementTypeText(definition);
                     leftDefinitions.Add(definitionName, definition);
                 }
             }
@@ -29,7 +29,7 @@ namespace DowelProofReports
                 for (int rightIndex = 0; rightIndex < rightResult.ReinforcementDefinitions.Count(); rightIndex++)
                 {
                     ReinforcementDefinition right = rightResult.ReinforcementDefinitions.ElementAt(rightIndex);
-                    string name = GetDefinitionName(right);
+                    string name = GetReinforcementTypeText(right);
                     if (leftDefinitions.ContainsKey(name))
                     {
                         ReinforcementDefinition left = leftDefinitions[name];
@@ -138,7 +138,7 @@ namespace DowelProofReports
                 for (int leftIndex = 0; leftIndex < leftResult.ReinforcementDefinitions.Count(); leftIndex++)
                 {
                     ReinforcementDefinition definition = leftResult.ReinforcementDefinitions.ElementAt(leftIndex);
-                    string name = GetDefinitionName(definition);
+                    string name = GetReinforcementTypeText(definition);
                     if (!leftDefinitions.ContainsKey(name))
                     {
                         continue;

@@ -9,7 +9,7 @@ namespace DowelProofReports {
             newrow["JointSectionId"] = sectId;
             newrow["PositionId"] = posId;
             newrow["IsHorizontal"] = ((rightProof != null) 
-                        ? rightProof.Position.IsHorizontal : leftProof.Position.IsHorizontal);
+                        ? rightProof.Position.IsHorizontalLoadDowel : leftProof.Position.IsHorizontalLoadDowel);
             newrow["ProofName"] = name;
             if ((rightProof != null)) {
                 newrow["isVisible"] = true;
@@ -20,31 +20,31 @@ namespace DowelProofReports {
                 }
             }
             newrow["Action_Left"] = ((rightProof != null) 
-                        ? (double.IsNaN(rightProof.MemberForce) 
+                        ? (double.IsNaN(rightProof.Action) 
                             ? "-" 
-                            : ConvertForceValue(MeasureConverter, rightProof.MemberForce, true)) 
+                            : ConvertForceValue(MeasureConverter, rightProof.Action, true)) 
                         : "-");
             newrow["ProofState_Left"] = (((rightProof != null) 
                         && (rightProof.ProofState == ProofState.Ok)) 
-                            ? Localizer.GetString("Report.ProofProvided") 
-                            : Localizer.GetString("Report.ProofNotProvided"));
+                            ? Localizer.Localize("Report.ProofProvided") 
+                            : Localizer.Localize("Report.ProofNotProvided"));
             newrow["Utilization_Left"] = ((rightProof != null) 
                         ? string.Format("{0:P0}", (rightProof.Utilization / 100d))
                         : "-");
             newrow["Resistance_Left"] = ((rightProof != null) 
-                        ? (double.IsNaN(rightProof.ShearResistance) 
+                        ? (double.IsNaN(rightProof.Resistance) 
                             ? "-" 
-                            : ConvertForceValue(MeasureConverter, rightProof.ShearResistance, true)) 
+                            : ConvertForceValue(MeasureConverter, rightProof.Resistance, true)) 
                         : "-");
             newrow["A_slx_Left"] = ((rightProof != null) 
-                        ? (double.IsNaN(rightProof.Area_slx) 
+                        ? (double.IsNaN(rightProof.A_slx) 
                             ? "-" 
-                            : ConvertAreaValue(MeasureConverter, rightProof.Area_slx, true)) 
+                            : ConvertAreaValue(MeasureConverter, rightProof.A_slx, true)) 
                         : "-");
             newrow["B_w_Left"] = ((rightProof != null) 
-                        ? (double.IsNaN(rightProof.Member_w_or_bw) 
+                        ? (double.IsNaN(rightProof.B_w) 
                             ? "-" 
-                            : ConvertShortLength2(MeasureConverter, rightProof.Member_w_or_bw)) 
+                            : ConvertShortLength2(MeasureConverter, rightProof.B_w)) 
                         : "-");
             newrow["Beta_1_Left"] = ((rightProof != null) 
                         ? (double.IsNaN(rightProof.Beta_1) 
@@ -52,9 +52,9 @@ namespace DowelProofReports {
                             : ConvertNumberValue(MeasureConverter, rightProof.Beta_1)) 
                         : "-");
             newrow["Beta_11_Left"] = ((rightProof != null) 
-                        ? (double.IsNaN(rightProof.Beta_1_1) 
+                        ? (double.IsNaN(rightProof.Beta_11) 
                             ? "-" 
-                            : ConvertNumberValue(MeasureConverter, rightProof.Beta_1_1)) 
+                            : ConvertNumberValue(MeasureConverter, rightProof.Beta_11)) 
                         : "-");
             newrow["Beta_2_Left"] = ((rightProof != null) 
                         ? (double.IsNaN(rightProof.Beta_2) 
@@ -67,44 +67,44 @@ namespace DowelProofReports {
                             : ConvertNumberValue(MeasureConverter, rightProof.Beta_3)) 
                         : "-");
             newrow["C_Left"] = ((rightProof != null) 
-                        ? (double.IsNaN(rightProof.Member_c) 
+                        ? (double.IsNaN(rightProof.C) 
                             ? "-" 
-                            : ConvertShortLength2(MeasureConverter, rightProof.Member_c)) 
+                            : ConvertShortLength2(MeasureConverter, rightProof.C)) 
                         : "-");
             newrow["D_bl_Left"] = ((rightProof != null) 
-                        ? (double.IsNaN(rightProof.Db_l) 
+                        ? (double.IsNaN(rightProof.D_bl) 
                             ? "-" 
-                            : ConvertShortLength2(MeasureConverter, rightProof.Db_l)) 
+                            : ConvertShortLength2(MeasureConverter, rightProof.D_bl)) 
                         : "-");
             newrow["D_o_Left"] = ((rightProof != null) 
-                        ? (double.IsNaN(rightProof.Do) 
+                        ? (double.IsNaN(rightProof.D_o) 
                             ? "-" 
-                            : ConvertShortLength2(MeasureConverter, rightProof.Do)) 
+                            : ConvertShortLength2(MeasureConverter, rightProof.D_o)) 
                         : "-");
             newrow["F_c_Left"] = ((rightProof != null) 
-                        ? (double.IsNaN(rightProof.f_c) 
+                        ? (double.IsNaN(rightProof.F_c) 
                             ? "-" 
-                            : ConvertStressValue(MeasureConverter, rightProof.f_c, true)) 
+                            : ConvertStressValue(MeasureConverter, rightProof.F_c, true)) 
                         : "-");
             newrow["F_cv_Left"] = ((rightProof != null) 
-                        ? (double.IsNaN(rightProof.f_cv) 
+                        ? (double.IsNaN(rightProof.F_cv) 
                             ? "-" 
-                            : ConvertStressValue(MeasureConverter, rightProof.f_cv, true)) 
+                            : ConvertStressValue(MeasureConverter, rightProof.F_cv, true)) 
                         : "-");
             newrow["F_cv1_Left"] = ((rightProof != null) 
-                        ? (double.IsNaN(rightProof.f_cv1) 
+                        ? (double.IsNaN(rightProof.F_cv1) 
                             ? "-" 
-                            : ConvertStressValue(MeasureConverter, rightProof.f_cv1, true)) 
+                            : ConvertStressValue(MeasureConverter, rightProof.F_cv1, true)) 
                         : "-");
             newrow["H_Left"] = ((rightProof != null) 
-                        ? (double.IsNaN(rightProof.Member_h) 
+                        ? (double.IsNaN(rightProof.H) 
                             ? "-" 
-                            : ConvertShortLength2(MeasureConverter, rightProof.Member_h)) 
+                            : ConvertShortLength2(MeasureConverter, rightProof.H)) 
                         : "-");
             newrow["N_l_Left"] = ((rightProof != null) 
-                        ? (double.IsNaN(rightProof.n_l) 
+                        ? (double.IsNaN(rightProof.N_l) 
                             ? "-" 
-                            : ConvertNumberScaled(MeasureConverter, rightProof.n_l, 0)) 
+                            : ConvertNumberScaled(MeasureConverter, rightProof.N_l, 0)) 
                         : "-");
             newrow["Phi_Left"] = ((rightProof != null) 
                         ? (double.IsNaN(rightProof.Phi) 
@@ -112,46 +112,46 @@ namespace DowelProofReports {
                             : ConvertNumberScaled(MeasureConverter, rightProof.Phi, 2)) 
                         : "-");
             newrow["V_Ed_Left"] = ((rightProof != null) 
-                        ? (double.IsNaN(rightProof.MemberShearForce) 
+                        ? (double.IsNaN(rightProof.V_Ed) 
                             ? "-" 
-                            : ConvertForceValue(MeasureConverter, rightProof.MemberShearForce, true)) 
+                            : ConvertForceValue(MeasureConverter, rightProof.V_Ed, true)) 
                         : "-");
             newrow["V_dc_Left"] = ((rightProof != null) 
-                        ? (double.IsNaN(rightProof.V_Rdc) 
+                        ? (double.IsNaN(rightProof.V_dc) 
                             ? "-" 
-                            : ConvertForceValue(MeasureConverter, rightProof.V_Rdc, true)) 
+                            : ConvertForceValue(MeasureConverter, rightProof.V_dc, true)) 
                         : "-");
             newrow["V_uc_Left"] = ((rightProof != null) 
-                        ? (double.IsNaN(rightProof.V_Rduc) 
+                        ? (double.IsNaN(rightProof.V_uc) 
                             ? "-" 
-                            : ConvertForceValue(MeasureConverter, rightProof.V_Rduc, true)) 
+                            : ConvertForceValue(MeasureConverter, rightProof.V_uc, true)) 
                         : "-");
             newrow["Action_Right"] = ((leftProof != null) 
-                        ? (double.IsNaN(leftProof.MemberForce) 
+                        ? (double.IsNaN(leftProof.Action) 
                             ? "-" 
-                            : ConvertForceValue(MeasureConverter, leftProof.MemberForce, true)) 
+                            : ConvertForceValue(MeasureConverter, leftProof.Action, true)) 
                         : "-");
             newrow["ProofState_Right"] = (((leftProof != null) 
                         && (leftProof.ProofState == ProofState.Ok)) 
-                            ? Localizer.GetString("Report.ProofProvided") 
-                            : Localizer.GetString("Report.ProofNotProvided"));
+                            ? Localizer.Localize("Report.ProofProvided") 
+                            : Localizer.Localize("Report.ProofNotProvided"));
             newrow["Utilization_Right"] = ((leftProof != null) 
                         ? string.Format("{0:P0}", (leftProof.Utilization / 100d))
                         : "-");
             newrow["Resistance_Right"] = ((leftProof != null) 
-                        ? (double.IsNaN(leftProof.ShearResistance) 
+                        ? (double.IsNaN(leftProof.Resistance) 
                             ? "-" 
-                            : ConvertForceValue(MeasureConverter, leftProof.ShearResistance, true)) 
+                            : ConvertForceValue(MeasureConverter, leftProof.Resistance, true)) 
                         : "-");
             newrow["A_slx_Right"] = ((leftProof != null) 
-                        ? (double.IsNaN(leftProof.Area_slx) 
+                        ? (double.IsNaN(leftProof.A_slx) 
                             ? "-" 
-                            : ConvertAreaValue(MeasureConverter, leftProof.Area_slx, true)) 
+                            : ConvertAreaValue(MeasureConverter, leftProof.A_slx, true)) 
                         : "-");
             newrow["B_w_Right"] = ((leftProof != null) 
-                        ? (double.IsNaN(leftProof.Member_w_or_bw) 
+                        ? (double.IsNaN(leftProof.B_w) 
                             ? "-" 
-                            : ConvertShortLength2(MeasureConverter, leftProof.Member_w_or_bw)) 
+                            : ConvertShortLength2(MeasureConverter, leftProof.B_w)) 
                         : "-");
             newrow["Beta_1_Right"] = ((leftProof != null) 
                         ? (double.IsNaN(leftProof.Beta_1) 
@@ -159,9 +159,9 @@ namespace DowelProofReports {
                             : ConvertNumberValue(MeasureConverter, leftProof.Beta_1)) 
                         : "-");
             newrow["Beta_11_Right"] = ((leftProof != null) 
-                        ? (double.IsNaN(leftProof.Beta_1_1) 
+                        ? (double.IsNaN(leftProof.Beta_11) 
                             ? "-" 
-                            : ConvertNumberValue(MeasureConverter, leftProof.Beta_1_1)) 
+                            : ConvertNumberValue(MeasureConverter, leftProof.Beta_11)) 
                         : "-");
             newrow["Beta_2_Right"] = ((leftProof != null) 
                         ? (double.IsNaN(leftProof.Beta_2) 
@@ -174,44 +174,44 @@ namespace DowelProofReports {
                             : ConvertNumberValue(MeasureConverter, leftProof.Beta_3)) 
                         : "-");
             newrow["C_Right"] = ((leftProof != null) 
-                        ? (double.IsNaN(leftProof.Member_c) 
+                        ? (double.IsNaN(leftProof.C) 
                             ? "-" 
-                            : ConvertShortLength2(MeasureConverter, leftProof.Member_c)) 
+                            : ConvertShortLength2(MeasureConverter, leftProof.C)) 
                         : "-");
             newrow["D_bl_Right"] = ((leftProof != null) 
-                        ? (double.IsNaN(leftProof.Db_l) 
+                        ? (double.IsNaN(leftProof.D_bl) 
                             ? "-" 
-                            : ConvertShortLength2(MeasureConverter, leftProof.Db_l)) 
+                            : ConvertShortLength2(MeasureConverter, leftProof.D_bl)) 
                         : "-");
             newrow["D_o_Right"] = ((leftProof != null) 
-                        ? (double.IsNaN(leftProof.Do) 
+                        ? (double.IsNaN(leftProof.D_o) 
                             ? "-" 
-                            : ConvertShortLength2(MeasureConverter, leftProof.Do)) 
+                            : ConvertShortLength2(MeasureConverter, leftProof.D_o)) 
                         : "-");
             newrow["F_c_Right"] = ((leftProof != null) 
-                        ? (double.IsNaN(leftProof.f_c) 
+                        ? (double.IsNaN(leftProof.F_c) 
                             ? "-" 
-                            : ConvertStressValue(MeasureConverter, leftProof.f_c, true)) 
+                            : ConvertStressValue(MeasureConverter, leftProof.F_c, true)) 
                         : "-");
             newrow["F_cv_Right"] = ((leftProof != null) 
-                        ? (double.IsNaN(leftProof.f_cv) 
+                        ? (double.IsNaN(leftProof.F_cv) 
                             ? "-" 
-                            : ConvertStressValue(MeasureConverter, leftProof.f_cv, true)) 
+                            : ConvertStressValue(MeasureConverter, leftProof.F_cv, true)) 
                         : "-");
             newrow["F_cv1_Right"] = ((leftProof != null) 
-                        ? (double.IsNaN(leftProof.f_cv1) 
+                        ? (double.IsNaN(leftProof.F_cv1) 
                             ? "-" 
-                            : ConvertStressValue(MeasureConverter, leftProof.f_cv1, true)) 
+                            : ConvertStressValue(MeasureConverter, leftProof.F_cv1, true)) 
                         : "-");
             newrow["H_Right"] = ((leftProof != null) 
-                        ? (double.IsNaN(leftProof.Member_h) 
+                        ? (double.IsNaN(leftProof.H) 
                             ? "-" 
-                            : ConvertShortLength2(MeasureConverter, leftProof.Member_h)) 
+                            : ConvertShortLength2(MeasureConverter, leftProof.H)) 
                         : "-");
             newrow["N_l_Right"] = ((leftProof != null) 
-                        ? (double.IsNaN(leftProof.n_l) 
+                        ? (double.IsNaN(leftProof.N_l) 
                             ? "-" 
-                            : ConvertNumberScaled(MeasureConverter, leftProof.n_l, 0)) 
+                            : ConvertNumberScaled(MeasureConverter, leftProof.N_l, 0)) 
                         : "-");
             newrow["Phi_Right"] = ((leftProof != null) 
                         ? (double.IsNaN(leftProof.Phi) 
@@ -219,19 +219,19 @@ namespace DowelProofReports {
                             : ConvertNumberScaled(MeasureConverter, leftProof.Phi, 2)) 
                         : "-");
             newrow["V_Ed_Right"] = ((leftProof != null) 
-                        ? (double.IsNaN(leftProof.MemberShearForce) 
+                        ? (double.IsNaN(leftProof.V_Ed) 
                             ? "-" 
-                            : ConvertForceValue(MeasureConverter, leftProof.MemberShearForce, true)) 
+                            : ConvertForceValue(MeasureConverter, leftProof.V_Ed, true)) 
                         : "-");
             newrow["V_dc_Right"] = ((leftProof != null) 
-                        ? (double.IsNaN(leftProof.V_Rdc) 
+                        ? (double.IsNaN(leftProof.V_dc) 
                             ? "-" 
-                            : ConvertForceValue(MeasureConverter, leftProof.V_Rdc, true)) 
+                            : ConvertForceValue(MeasureConverter, leftProof.V_dc, true)) 
                         : "-");
             newrow["V_uc_Right"] = ((leftProof != null) 
-                        ? (double.IsNaN(leftProof.V_Rduc) 
+                        ? (double.IsNaN(leftProof.V_uc) 
                             ? "-" 
-                            : ConvertForceValue(MeasureConverter, leftProof.V_Rduc, true)) 
+                            : ConvertForceValue(MeasureConverter, leftProof.V_uc, true)) 
                         : "-");
         }
         

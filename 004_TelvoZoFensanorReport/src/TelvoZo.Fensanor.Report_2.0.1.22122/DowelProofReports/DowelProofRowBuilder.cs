@@ -106,6 +106,9 @@ namespace DowelProofReports
                         BitmapWidth = 850,
                         IsOptimizedForPrint = true,
                         UseOrthographicProjection = true,
+                        ConvertDimensionToString = value => MeasureConverter.ConvertLength(value, true),
+                        ConvertForceToString = value => MeasureConverter.ConvertForce(value, true),
+                        Country = project.Country
                     };
 
                     var exporter_2 = new Fensanor.Visualization.BitmapExporter()
@@ -113,7 +116,10 @@ namespace DowelProofReports
                         BitmapHeight = 550,
                         BitmapWidth = 1750,
                         IsOptimizedForPrint = true,
-                        UseOrthographicProjection = true
+                        UseOrthographicProjection = true,
+                        ConvertDimensionToString = value => MeasureConverter.ConvertLength(value, true),
+                        ConvertForceToString = value => MeasureConverter.ConvertForce(value, true),
+                        Country = project.Country
                     };
 
                     var exporter_3 = new Fensanor.Visualization.BitmapExporter()
@@ -121,7 +127,10 @@ namespace DowelProofReports
                         BitmapHeight = 850,
                         BitmapWidth = 1744,
                         IsOptimizedForPrint = true,
-                        UseOrthographicProjection = true
+                        UseOrthographicProjection = true,
+                        ConvertDimensionToString = value => MeasureConverter.ConvertLength(value, true),
+                        ConvertForceToString = value => MeasureConverter.ConvertForce(value, true),
+                        Country = project.Country
                     };
 
                     var exporter_4 = new Fensanor.Visualization.BitmapExporter()
@@ -129,7 +138,10 @@ namespace DowelProofReports
                         BitmapHeight = 850,
                         BitmapWidth = 1700,
                         IsOptimizedForPrint = true,
-                        UseOrthographicProjection = true
+                        UseOrthographicProjection = true,
+                        ConvertDimensionToString = value => MeasureConverter.ConvertLength(value, true),
+                        ConvertForceToString = value => MeasureConverter.ConvertForce(value, true),
+                        Country = project.Country
                     };
 
                     var exporter_5 = new Fensanor.Visualization.BitmapExporter()
@@ -137,7 +149,10 @@ namespace DowelProofReports
                         BitmapHeight = 1700,
                         BitmapWidth = 1700,
                         IsOptimizedForPrint = true,
-                        UseOrthographicProjection = true
+                        UseOrthographicProjection = true,
+                        ConvertDimensionToString = value => MeasureConverter.ConvertLength(value, true),
+                        ConvertForceToString = value => MeasureConverter.ConvertForce(value, true),
+                        Country = project.Country
                     };
 
                     var firstDowel = elementResult.Positions.FirstOrDefault(PredicateCache.Instance.IsNotHorizontalLoadDowel);
@@ -178,8 +193,8 @@ namespace DowelProofReports
                     //
                     switch (projectPosition.InstallationType)
                     {
-                        case Fensanor.Entities.InstallationType.HollowSlab:
-                        case Fensanor.Entities.InstallationType.SolidSlab:
+                        case Fensanor.Entities.InstallationType.PlateToGirder:
+                        case Fensanor.Entities.InstallationType.GirderToGirder:
                             row["IsPlateToGirder"] = true;
                             break;
                         case Fensanor.Entities.InstallationType.PlateToPlate:
@@ -208,14 +223,14 @@ namespace DowelProofReports
                                                            || projectPosition.InstallationType == Fensanor.Entities.InstallationType.WallToFaceOfWall;
 
                     row["IsPicturePlateForJointLoadDrawing"] = projectPosition.InstallationType == Fensanor.Entities.InstallationType.PlateToWall
-                                                            || projectPosition.InstallationType == Fensanor.Entities.InstallationType.HollowSlab
+                                                            || projectPosition.InstallationType == Fensanor.Entities.InstallationType.PlateToGirder
                                                             || projectPosition.InstallationType == Fensanor.Entities.InstallationType.PlateToPlate;
 
                     row["IsPictureWall"] = projectPosition.InstallationType == Fensanor.Entities.InstallationType.PlateToWall
                                         || projectPosition.InstallationType == Fensanor.Entities.InstallationType.WallToEndOfWall
                                         || projectPosition.InstallationType == Fensanor.Entities.InstallationType.WallToFaceOfWall;
                                         
-                    row["IsPicturePlate"] = projectPosition.InstallationType == Fensanor.Entities.InstallationType.HollowSlab
+                    row["IsPicturePlate"] = projectPosition.InstallationType == Fensanor.Entities.InstallationType.PlateToGirder
                                          || projectPosition.InstallationType == Fensanor.Entities.InstallationType.PlateToPlate;
 
                     row["JointLoadDrawing"] = exporter_2.ExportExpansionJointLoadsScene(projectPosition, jointSection);

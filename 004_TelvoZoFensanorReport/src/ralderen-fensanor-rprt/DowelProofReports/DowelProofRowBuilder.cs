@@ -229,7 +229,6 @@ namespace DowelProofReports
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DowelProofRowBuilder()
         {
-            InitializeProofCatalog();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

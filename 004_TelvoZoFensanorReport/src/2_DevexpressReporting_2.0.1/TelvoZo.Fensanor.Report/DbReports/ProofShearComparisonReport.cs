@@ -27,8 +27,8 @@ namespace DowelProofReports
             dataRow["JointSectionId"] = jointSectionId;
 
             dataRow["IsHorizontal"] = leftProof != null
-                ? leftProof.Position.HorizontalLoadDowel
-                : rightProof.Position.HorizontalLoadDowel;
+                ? leftProof.Position.IsHorizontalLoadDowel
+                : rightProof.Position.IsHorizontalLoadDowel;
 
             dataRow["ProofName"] = proofNameR;
 
@@ -44,8 +44,8 @@ namespace DowelProofReports
 
             dataRow["ProofState_Left"] = leftProof != null
                                          && leftProof.ProofState == ProofState.NotRelevant
-                ? LocalizationService.GetText("Report.ProofProvided")
-                : LocalizationService.GetText("Report.ProofNotProvided");
+                ? LocalizeText(Localizer, "Report.ProofProvided")
+                : LocalizeText(Localizer, "Report.ProofNotProvided");
 
             dataRow["Utilization_Left"] = leftProof != null ? $"{leftProof.Utilization / 100:P0}" : "-";
 
@@ -195,8 +195,8 @@ namespace DowelProofReports
                 : "-";
 
             dataRow["c_VI_Left"] = leftProof != null
-                ? double.IsNaN(leftProof.C_VI) ? "-"
-                    : MeasureConverter.ConvertShortLength(leftProof.C_VI)
+                ? double.IsNaN(leftProof.C_vi) ? "-"
+                    : MeasureConverter.ConvertShortLength(leftProof.C_vi)
                 : "-";
 
             dataRow["Action_Right"] = rightProof != null
@@ -206,8 +206,8 @@ namespace DowelProofReports
 
             dataRow["ProofState_Right"] = rightProof != null
                                           && rightProof.ProofState == ProofState.NotRelevant
-                ? LocalizationService.GetText("Report.ProofProvided")
-                : LocalizationService.GetText("Report.ProofNotProvided");
+                ? LocalizeText(Localizer, "Report.ProofProvided")
+                : LocalizeText(Localizer, "Report.ProofNotProvided");
 
             dataRow["Utilization_Right"] = rightProof != null ? $"{rightProof.Utilization / 100:P0}" : "-";
 
@@ -357,12 +357,12 @@ namespace DowelProofReports
                 : "-";
 
             dataRow["c_VI_Right"] = rightProof != null
-                ? double.IsNaN(rightProof.C_VI) ? "-"
-                    : MeasureConverter.ConvertShortLength(rightProof.C_VI)
+                ? double.IsNaN(rightProof.C_vi) ? "-"
+                    : MeasureConverter.ConvertShortLength(rightProof.C_vi)
                 : "-";
 
-            if ((leftProof != null && !double.IsNaN(leftProof.C_VI))
-                || (rightProof != null && !double.IsNaN(rightProof.C_VI)))
+            if ((leftProof != null && !double.IsNaN(leftProof.C_vi))
+                || (rightProof != null && !double.IsNaN(rightProof.C_vi)))
             {
                 dataRow["Formula_z"] = "z = min(0.9 \\cdot{} d, d - 2 \\cdot{} c_{ V,I}, d - c_{ V,I} - 30)";
                 dataRow["Formula_c_vi"] = "c_{V,I} = c_{nom} + d_{q}";

@@ -17,10 +17,10 @@ namespace DowelProofReports
 			var isDin10451 = false;
 			if (null != proofRight)
 			{
-				isDin10451 = FensanorDndPunchingProofNorm.DIN10451 == proofRight.Norm;
+				isDin10451 = FensanorDndPunchingProofNorm.Din1045_1 == proofRight.ProofNorm;
 			} else if (null != proofLeft)
 			{
-				isDin10451 = FensanorDndPunchingProofNorm.DIN10451 == proofLeft.Norm;
+				isDin10451 = FensanorDndPunchingProofNorm.Din1045_1 == proofLeft.ProofNorm;
 			}
 
 			var row = table.Rows.Add();
@@ -28,7 +28,7 @@ namespace DowelProofReports
 			row["PositionId"] = positionId;
 			row["JointSectionId"] = jointSectionId;
 
-			row["IsHorizontal"] = null != proofRight ? proofRight.AreaPosition.IsHorizontal : proofLeft.AreaPosition.IsHorizontal;
+			row["IsHorizontal"] = null != proofRight ? proofRight.Position.IsHorizontalLoadDowel : proofLeft.Position.IsHorizontalLoadDowel;
 			row["ProofName"] = proofName;
 
 			if (null != proofRight || null != proofLeft)
@@ -36,8 +36,8 @@ namespace DowelProofReports
 				row["isVisible"] = true;
 			}
 
-			row["Action_Left"] = null != proofRight ? double.IsNaN(proofRight.Actions) ? "-" : MeasureConverter.ConvertForce(proofRight.Actions, true) : "-";
-			row["ProofState_Left"] = (null != proofRight && proofRight.State == ProofState.Ok) ? Localizer.GetString("Report.ProofProvided") : Localizer.GetString("Report.ProofNotProvided");
+			row["Action_Left"] = null != proofRight ? double.IsNaN(proofRight.Action) ? "-" : MeasureConverter.ConvertForce(proofRight.Action, true) : "-";
+			row["ProofState_Left"] = (null != proofRight && proofRight.ProofState == ProofState.Ok) ? Localizer.Localize("Report.ProofProvided") : Localizer.Localize("Report.ProofNotProvided");
 			row["Utilization_Left"] = null != proofRight ? string.Format("{0:P0}", proofRight.Utilization / 100) : "-";
 			row["Resistance_Left"] = null != proofRight ? double.IsNaN(proofRight.Resistance) ? "-" : MeasureConverter.ConvertForce(proofRight.Resistance, true) : "-";
 			row["A_cx_Left"] = null != proofRight ? double.IsNaN(proofRight.A_cx) ? "-" : MeasureConverter.ConvertArea(proofRight.A_cx, true) : "-";
@@ -53,12 +53,12 @@ namespace DowelProofReports
 			row["C_nom_Left"] = null != proofRight ? (double.IsNaN(proofRight.C_nom) ? "-" : MeasureConverter.ConvertShortLength(proofRight.C_nom)) : "-";
 			row["C_nom_side_Left"] = null != proofRight ? (double.IsNaN(proofRight.C_nom_side) ? "-" : MeasureConverter.ConvertShortLength(proofRight.C_nom_side)) : "-";
 			row["D_Left"] = null != proofRight ? (double.IsNaN(proofRight.D) ? "-" : MeasureConverter.ConvertShortLength(proofRight.D)) : "-";
-			row["D_1_Left"] = null != proofRight ? (double.IsNaN(proofRight.D_1) ? "-" : MeasureConverter.ConvertShortLength(proofRight.D_1)) : "-";
+			row["D_1_Left"] = null != proofRight ? (double.IsNaN(proofRight.D_l) ? "-" : MeasureConverter.ConvertShortLength(proofRight.D_l)) : "-";
 			row["D_q_Left"] = null != proofRight ? (double.IsNaN(proofRight.D_q) ? "-" : MeasureConverter.ConvertShortLength(proofRight.D_q)) : "-";
-			row["Delta_V_Ed_Left"] = null != proofRight ? (double.IsNaN(proofRight.Delta_VEd) ? "-" : MeasureConverter.ConvertForce(proofRight.Delta_VEd, true)) : "-";
-			row["Delta_V_Rd_c_Left"] = null != proofRight ? (double.IsNaN(proofRight.Delta_VRdc) ? "-" : MeasureConverter.ConvertForce(proofRight.Delta_VRdc, true)) : "-";
-			row["E_R_Left"] = null != proofRight ? (double.IsNaN(proofRight.E_L) ? "-" : MeasureConverter.ConvertShortLength(proofRight.E_L)) : "-";
-			row["E_L_Left"] = null != proofRight ? (double.IsNaN(proofRight.E_R) ? "-" : MeasureConverter.ConvertShortLength(proofRight.E_R)) : "-";
+			row["Delta_V_Ed_Left"] = null != proofRight ? (double.IsNaN(proofRight.Delta_V_Ed) ? "-" : MeasureConverter.ConvertForce(proofRight.Delta_V_Ed, true)) : "-";
+			row["Delta_V_Rd_c_Left"] = null != proofRight ? (double.IsNaN(proofRight.Delta_V_Rd_c) ? "-" : MeasureConverter.ConvertForce(proofRight.Delta_V_Rd_c, true)) : "-";
+			row["E_R_Left"] = null != proofRight ? (double.IsNaN(proofRight.E_l) ? "-" : MeasureConverter.ConvertShortLength(proofRight.E_l)) : "-";
+			row["E_L_Left"] = null != proofRight ? (double.IsNaN(proofRight.E_r) ? "-" : MeasureConverter.ConvertShortLength(proofRight.E_r)) : "-";
 			row["F_cd_Left"] = null != proofRight ? (double.IsNaN(proofRight.F_cd) ? "-" : MeasureConverter.ConvertStress(proofRight.F_cd, true)) : "-";
 			row["F_ck_Left"] = null != proofRight ? (double.IsNaN(proofRight.F_ck) ? "-" : MeasureConverter.ConvertStress(proofRight.F_ck, true)) : "-";
 			row["F_yd_Left"] = null != proofRight ? (double.IsNaN(proofRight.F_yd) ? "-" : MeasureConverter.ConvertStress(proofRight.F_yd, true)) : "-";
@@ -67,7 +67,7 @@ namespace DowelProofReports
 			row["Gamma_s_Left"] = null != proofRight ? (double.IsNaN(proofRight.Gamma_s) ? "-" : MeasureConverter.ConvertNumber(proofRight.Gamma_s)) : "-";
 			row["H_Left"] = null != proofRight ? (double.IsNaN(proofRight.H) ? "-" : MeasureConverter.ConvertShortLength(proofRight.H)) : "-";
 			row["K_Left"] = null != proofRight ? (double.IsNaN(proofRight.K) ? "-" : MeasureConverter.ConvertNumber(proofRight.K)) : "-";
-			row["K_0_Left"] = null != proofRight ? (double.IsNaN(proofRight.K_0) ? "-" : MeasureConverter.ConvertNumber(proofRight.K_0, 4)) : "-";
+			row["K_0_Left"] = null != proofRight ? (double.IsNaN(proofRight.Prefactor_Nu_Min) ? "-" : MeasureConverter.ConvertNumber(proofRight.Prefactor_Nu_Min, 4)) : "-";
 			row["L_c_Left"] = null != proofRight ? (double.IsNaN(proofRight.L_c) ? "-" : MeasureConverter.ConvertShortLength(proofRight.L_c)) : "-";
 			row["N_l_Left"] = null != proofRight ? (double.IsNaN(proofRight.N_l) ? "-" : MeasureConverter.ConvertNumber(proofRight.N_l, 0)) : "-";
 			row["N_q_Left"] = null != proofRight ? (double.IsNaN(proofRight.N_q) ? "-" : MeasureConverter.ConvertNumber(proofRight.N_q, 0)) : "-";
@@ -83,11 +83,11 @@ namespace DowelProofReports
 
 			if (null != proofRight)
 			{
-				row["IsDynamicA_Left"] = proofRight.IsDynamicA;
+				row["IsDynamicA_Left"] = proofRight.IsDynamicLoadAmplitude;
 			}
 
-			row["Action_Right"] = null != proofLeft ? double.IsNaN(proofLeft.Actions) ? "-" : MeasureConverter.ConvertForce(proofLeft.Actions, true) : "-";
-			row["ProofState_Right"] = (null != proofLeft && proofLeft.State == ProofState.Ok) ? Localizer.GetString("Report.ProofProvided") : Localizer.GetString("Report.ProofNotProvided");
+			row["Action_Right"] = null != proofLeft ? double.IsNaN(proofLeft.Action) ? "-" : MeasureConverter.ConvertForce(proofLeft.Action, true) : "-";
+			row["ProofState_Right"] = (null != proofLeft && proofLeft.ProofState == ProofState.Ok) ? Localizer.Localize("Report.ProofProvided") : Localizer.Localize("Report.ProofNotProvided");
 			row["Utilization_Right"] = null != proofLeft ? string.Format("{0:P0}", proofLeft.Utilization / 100) : "-";
 			row["Resistance_Right"] = null != proofLeft ? double.IsNaN(proofLeft.Resistance) ? "-" : MeasureConverter.ConvertForce(proofLeft.Resistance, true) : "-";
 			row["A_cx_Right"] = null != proofLeft ? double.IsNaN(proofLeft.A_cx) ? "-" : MeasureConverter.ConvertArea(proofLeft.A_cx, true) : "-";
@@ -103,12 +103,12 @@ namespace DowelProofReports
 			row["C_nom_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.C_nom) ? "-" : MeasureConverter.ConvertShortLength(proofLeft.C_nom)) : "-";
 			row["C_nom_side_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.C_nom_side) ? "-" : MeasureConverter.ConvertShortLength(proofLeft.C_nom_side)) : "-";
 			row["D_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.D) ? "-" : MeasureConverter.ConvertShortLength(proofLeft.D)) : "-";
-			row["D_1_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.D_1) ? "-" : MeasureConverter.ConvertShortLength(proofLeft.D_1)) : "-";
+			row["D_1_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.D_l) ? "-" : MeasureConverter.ConvertShortLength(proofLeft.D_l)) : "-";
 			row["D_q_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.D_q) ? "-" : MeasureConverter.ConvertShortLength(proofLeft.D_q)) : "-";
-			row["Delta_V_Ed_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.Delta_VEd) ? "-" : MeasureConverter.ConvertForce(proofLeft.Delta_VEd, true)) : "-";
-			row["Delta_V_Rd_c_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.Delta_VRdc) ? "-" : MeasureConverter.ConvertForce(proofLeft.Delta_VRdc, true)) : "-";
-			row["E_L_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.E_L) ? "-" : MeasureConverter.ConvertShortLength(proofLeft.E_L)) : "-";
-			row["E_R_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.E_R) ? "-" : MeasureConverter.ConvertShortLength(proofLeft.E_R)) : "-";
+			row["Delta_V_Ed_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.Delta_V_Ed) ? "-" : MeasureConverter.ConvertForce(proofLeft.Delta_V_Ed, true)) : "-";
+			row["Delta_V_Rd_c_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.Delta_V_Rd_c) ? "-" : MeasureConverter.ConvertForce(proofLeft.Delta_V_Rd_c, true)) : "-";
+			row["E_L_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.E_l) ? "-" : MeasureConverter.ConvertShortLength(proofLeft.E_l)) : "-";
+			row["E_R_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.E_r) ? "-" : MeasureConverter.ConvertShortLength(proofLeft.E_r)) : "-";
 			row["F_cd_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.F_cd) ? "-" : MeasureConverter.ConvertStress(proofLeft.F_cd, true)) : "-";
 			row["F_ck_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.F_ck) ? "-" : MeasureConverter.ConvertStress(proofLeft.F_ck, true)) : "-";
 			row["F_yd_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.F_yd) ? "-" : MeasureConverter.ConvertStress(proofLeft.F_yd, true)) : "-";
@@ -117,7 +117,7 @@ namespace DowelProofReports
 			row["Gamma_s_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.Gamma_s) ? "-" : MeasureConverter.ConvertNumber(proofLeft.Gamma_s)) : "-";
 			row["H_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.H) ? "-" : MeasureConverter.ConvertShortLength(proofLeft.H)) : "-";
 			row["K_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.K) ? "-" : MeasureConverter.ConvertNumber(proofLeft.K)) : "-";
-			row["K_0_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.K_0) ? "-" : MeasureConverter.ConvertNumber(proofLeft.K_0, 4)) : "-";
+			row["K_0_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.Prefactor_Nu_Min) ? "-" : MeasureConverter.ConvertNumber(proofLeft.Prefactor_Nu_Min, 4)) : "-";
 			row["L_c_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.L_c) ? "-" : MeasureConverter.ConvertShortLength(proofLeft.L_c)) : "-";
 			row["N_l_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.N_l) ? "-" : MeasureConverter.ConvertNumber(proofLeft.N_l, 0)) : "-";
 			row["N_q_Right"] = null != proofLeft ? (double.IsNaN(proofLeft.N_q) ? "-" : MeasureConverter.ConvertNumber(proofLeft.N_q, 0)) : "-";
@@ -133,12 +133,12 @@ namespace DowelProofReports
 
 			if (null != proofLeft)
 			{
-				row["IsDynamicA_Right"] = proofLeft.IsDynamicA;
+				row["IsDynamicA_Right"] = proofLeft.IsDynamicLoadAmplitude;
 			}
 
 			if (isDin10451)
 			{
-				row["NormName"] = Localizer.GetString("Report.DetailProof.DIN10451");
+				row["NormName"] = Localizer.Localize("Report.DetailProof.DIN10451");
 				row["Formula_V_Rd_c/ct"] = "V_{Rd,ct} = 0.14 \\cdot{} k \\cdot{} (100 \\cdot{} \\rho{}_{l} \\cdot{} f_{ck})^{ \\fract{1}{3}} \\cdot{} u \\cdot{} \\fract{d}{\\beta{}}";
 				row["Formula_C_Rdc"] = String.Empty;
 				row["Formula_bx"] = "bx = 3 \\cdot{} d_{eff} + l_{c}";
@@ -156,7 +156,7 @@ namespace DowelProofReports
 			else
 			{
 				row["isEC2"] = true;
-				row["NormName"] = Localizer.GetString("Report.DetailProof.EC2");
+				row["NormName"] = Localizer.Localize("Report.DetailProof.EC2");
 				row["Formula_C_Rdc"] = "C_{Rdc} = \\fract{0.18}{\\gamma{}_{c}}";
 				row["Formula_V_Rd_c/ct"] = "V_{Rd,c} = max \\bracket{rect}{()}{\\nu{}_{min}, C_{Rdc} \\cdot{} k \\cdot{} \\bracket{round}{()}{100 \\cdot{} \\rho{}_{ l} \\cdot{} f_{ck}}^{1/3}} \\cdot{} u \\cdot{} \\fract{d}{ß}";
 				row["Formula_bx"] = "bx = 3 \\cdot{} d_{eff} + l_{c}";

@@ -57,17 +57,17 @@ namespace DowelProofReports
                                     row["JointSectionId"] = j + 1;
                                     row["HorizontalLoadNumber"] = k + 1;
 
-                                    if (position.InstallationType == InstallationType.RoofSlab || position.InstallationType == InstallationType.Respire || position.InstallationType == InstallationType.Wall)
-                                        row["Title"] = LanguageBinding.Instance.Localize("Report.LoadSection.VerticalLoad");
+                                    if (position.InstallationType == InstallationType.WallToEndOfWall || position.InstallationType == InstallationType.WallToFaceOfWall)
+                                        row["Title"] = Localizer.Localize("Report.LoadSection.VerticalLoad");
                                     else
-                                        row["Title"] = LanguageBinding.Instance.Localize("Report.LoadSection.HorizontalLoad");
+                                        row["Title"] = Localizer.Localize("Report.LoadSection.HorizontalLoad");
 
-                                    row["IsDND"] = position.DowelSystemType == DowelSystemType.R2 ? true : false;
+                                    row["IsDND"] = position.DowelSystemType == DowelSystemType.FensanorDnd ? true : false;
                                     row["IsDesignLoad"] = position.LoadType == LoadType.Design ? true : false;
 
                                     switch (position.LoadType)
                                     {
-                                        case LoadType.Virtual:
+                                        case LoadType.Characteristic:
 
                                             row["DesignLoadType"] = false;
 
@@ -76,7 +76,7 @@ namespace DowelProofReports
                                             break;
 
                                         case LoadType.Design:
-                                            if (position.DowelSystemType == DowelSystemType.R2)
+                                            if (position.DowelSystemType == DowelSystemType.FensanorDnd)
                                             {
                                                 row["DesignLoadType"] = true;
 

@@ -33,7 +33,7 @@ namespace DowelProofReports
 			row["ShortLength_Unit"] = "[" + shortLength.Substring(2) + "]";
 			row["Force_Unit"] = "[" + forceUnit.Substring(4) + "]";
 
-			row["RowName_lc_dst"] = activeSystemType == DowelSystemType.System_lfd ? "d_{st}" : "l_{c}";
+			row["RowName_lc_dst"] = activeSystemType == DowelSystemType.Egcodubel ? "d_{st}" : "l_{c}";
 
 			if (concreteEdgeProofLeft != null || concreteEdgeProofRight != null)
 			{
@@ -142,13 +142,13 @@ namespace DowelProofReports
 			// Specialized tex formula
 			switch (activeSystemType)
 			{
-				case DowelSystemType.System_lfd:
+				case DowelSystemType.Egcodubel:
 					row["Formula_V_Ed"] = "V_{Ed} \\lte{} f'_{u,c} \\cdot{} V_{Rd,ce}";
 					break;
-				case DowelSystemType.System_Standard:
+				case DowelSystemType.Fensanor:
 					row["Formula_V_Ed"] = "V_{Ed} \\lte{} V_{Rd,ce}";
 					break;
-				case DowelSystemType.System_Heavy:
+				case DowelSystemType.FensanorDnd:
 					row["Formula_V_Ed"] = "V_{Ed} \\lte{} V_{Rd,ce}";
 					break;
 			}

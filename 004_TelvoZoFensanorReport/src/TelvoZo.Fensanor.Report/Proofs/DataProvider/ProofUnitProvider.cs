@@ -12,48 +12,48 @@ namespace DowelProofReports
 
             if (proof is ConcreteEdgeProof)
             {
-                proofName = Globals.ReportResourceManager.GetString("Report.ConcreteEdgeProof").ToString();
+                proofName = LocalizeText(Localizer, "Report.ConcreteEdgeProof").ToString();
 
             }
             else if (proof is LongReinfGirderProof)
             {
-                proofName = Globals.ReportResourceManager.GetString("Report.LongReinfGirderProof").ToString();
+                proofName = LocalizeText(Localizer, "Report.LongReinfGirderProof").ToString();
 
             }
             else if (proof is EnConcreteLongReinfProof)
             {
-                proofName = Globals.ReportResourceManager.GetString("Report.ConcreteLongReinfProof").ToString();
+                proofName = LocalizeText(Localizer, "Report.ConcreteLongReinfProof").ToString();
 
             }
             else if (proof is  ConcreteLoopReinfProof)
             {
-                proofName = Globals.ReportResourceManager.GetString("Report.ConcreteLoopReinfProof").ToString();
+                proofName = LocalizeText(Localizer, "Report.ConcreteLoopReinfProof").ToString();
 
             }
             else if(proof is EnConcreteNoReinfProof)
             {
-                proofName=Globals.ReportResourceManager.GetString("Report.ConcreteNoReinfProof").ToString();
+                proofName=LocalizeText(Localizer, "Report.ConcreteNoReinfProof").ToString();
 
             }
             else if (proof is EnConcretePunchingProof)
             {
-                proofName = Globals.ReportResourceManager.GetString("Report.ConcretePunchingProof").ToString();
+                proofName = LocalizeText(Localizer, "Report.ConcretePunchingProof").ToString();
 
             }
             else if (proof is EnConcreteShearReinfProof)
             {
-                proofName = Globals.ReportResourceManager.GetString("Report.ConcreteShearReinfProof").ToString();
+                proofName = LocalizeText(Localizer, "Report.ConcreteShearReinfProof").ToString();
 
             }
             else if (proof is  ConcreteStrutEndOfWallProof)
             {
                 if (ReadElementHorizontalLoadDowel(ReadProofPosition(proof)))
                 {
-                    proofName = Globals.ReportResourceManager.GetString("Report.ConcreteStrutHorizontalProof").ToString();
+                    proofName = LocalizeText(Localizer, "Report.ConcreteStrutHorizontalProof").ToString();
                 }
                 else
                 {
-                    proofName = Globals.ReportResourceManager.GetString("Report.ConcreteStrutEndOfWallProof").ToString();
+                    proofName = LocalizeText(Localizer, "Report.ConcreteStrutEndOfWallProof").ToString();
                 }
 
             }
@@ -61,22 +61,22 @@ namespace DowelProofReports
             {
                 if(((FaceOfWallProof)proof).ProofType == FaceOfWallProofType.ConcreteStrut)
                 {
-                    proofName = Globals.ReportResourceManager.GetString("Report.ConcreteStrutFaceOfWallProof").ToString();
+                    proofName = LocalizeText(Localizer, "Report.ConcreteStrutFaceOfWallProof").ToString();
 
                 }
                 if (((FaceOfWallProof)proof).ProofType == FaceOfWallProofType.HorizontalReinf)
                 {
-                    proofName = Globals.ReportResourceManager.GetString("Report.HorizontalReinfFaceOfWallProof").ToString();
+                    proofName = LocalizeText(Localizer, "Report.HorizontalReinfFaceOfWallProof").ToString();
 
                 }
                 if (((FaceOfWallProof)proof).ProofType == FaceOfWallProofType.StructSafety)
                 {
-                    proofName = Globals.ReportResourceManager.GetString("Report.StructSafetyFaceOfWallProof").ToString();
+                    proofName = LocalizeText(Localizer, "Report.StructSafetyFaceOfWallProof").ToString();
 
                 }
                 if (((FaceOfWallProof)proof).ProofType == FaceOfWallProofType.VerticalReinf)
                 {
-                    proofName = Globals.ReportResourceManager.GetString("Report.VerticalReinfFaceOfWallProof").ToString();
+                    proofName = LocalizeText(Localizer, "Report.VerticalReinfFaceOfWallProof").ToString();
 
                 }
             }
@@ -84,11 +84,11 @@ namespace DowelProofReports
             {
                 if (ReadElementHorizontalLoadDowel(ReadProofPosition((SteelProof)proof)))
                 {
-                    proofName = Globals.ReportResourceManager.GetString("Report.SteelHorizontalProof").ToString();
+                    proofName = LocalizeText(Localizer, "Report.SteelHorizontalProof").ToString();
                 }
                 else
                 {
-                    proofName = Globals.ReportResourceManager.GetString("Report.SteelVerticalProof").ToString();
+                    proofName = LocalizeText(Localizer, "Report.SteelVerticalProof").ToString();
                 }
 
             }
@@ -100,16 +100,16 @@ namespace DowelProofReports
                     switch (ReadSuspReinfSteelPosition(steelProof))
                     {
                         case SuspReinfEndOfWallPosition.Pos1:
-                            proofName = Globals.ReportResourceManager.GetString("Report.SuspReinfHorizontalPos1Proof").ToString();
+                            proofName = LocalizeText(Localizer, "Report.SuspReinfHorizontalPos1Proof").ToString();
                             break;
                         case SuspReinfEndOfWallPosition.Pos2:
-                            proofName = Globals.ReportResourceManager.GetString("Report.SuspReinfHorizontalPos2Proof").ToString();
+                            proofName = LocalizeText(Localizer, "Report.SuspReinfHorizontalPos2Proof").ToString();
                             break;
                         case SuspReinfEndOfWallPosition.Pos3:
-                            proofName = Globals.ReportResourceManager.GetString("Report.SuspReinfHorizontalPos3Proof").ToString();
+                            proofName = LocalizeText(Localizer, "Report.SuspReinfHorizontalPos3Proof").ToString();
                             break;
                         case SuspReinfEndOfWallPosition.Pos4:
-                            proofName = Globals.ReportResourceManager.GetString("Report.SuspReinfHorizontalPos4Proof").ToString();
+                            proofName = LocalizeText(Localizer, "Report.SuspReinfHorizontalPos4Proof").ToString();
                             break;
                     }
                 }
@@ -118,19 +118,19 @@ namespace DowelProofReports
                     switch (ReadSuspReinfSteelPosition(steelProof))
                     {
                         case SuspReinfEndOfWallPosition.Pos1:
-                            proofName = Globals.ReportResourceManager.GetString("Report.SuspReinfEndOfWallPos1Proof").ToString();
+                            proofName = LocalizeText(Localizer, "Report.SuspReinfEndOfWallPos1Proof").ToString();
                             break;
                         case SuspReinfEndOfWallPosition.Pos2:
-                            proofName = Globals.ReportResourceManager.GetString("Report.SuspReinfEndOfWallPos2Proof").ToString();
+                            proofName = LocalizeText(Localizer, "Report.SuspReinfEndOfWallPos2Proof").ToString();
                             break;
                         case SuspReinfEndOfWallPosition.Pos3:
-                            proofName = Globals.ReportResourceManager.GetString("Report.SuspReinfEndOfWallPos3Proof").ToString();
+                            proofName = LocalizeText(Localizer, "Report.SuspReinfEndOfWallPos3Proof").ToString();
                             break;
                         case SuspReinfEndOfWallPosition.Pos4:
-                            proofName = Globals.ReportResourceManager.GetString("Report.SuspReinfEndOfWallPos4Proof").ToString();
+                            proofName = LocalizeText(Localizer, "Report.SuspReinfEndOfWallPos4Proof").ToString();
                             break;
                         default:
-                            proofName = Globals.ReportResourceManager.GetString("Report.SuspendedGirderProof").ToString();
+                            proofName = LocalizeText(Localizer, "Report.SuspendedGirderProof").ToString();
                             break;
                     }
                 }
@@ -139,11 +139,11 @@ namespace DowelProofReports
             {
                 if (ReadDndEdgeDynamicLoad((DndConcreteEdgeProof)proof))
                 {
-                    proofName = Globals.ReportResourceManager.GetString("Report.ConcreteEdgeFatiqueProof").ToString();
+                    proofName = LocalizeText(Localizer, "Report.ConcreteEdgeFatiqueProof").ToString();
                 }
                 else
                 {
-                    proofName = Globals.ReportResourceManager.GetString("Report.ConcreteEdgeProof").ToString();
+                    proofName = LocalizeText(Localizer, "Report.ConcreteEdgeProof").ToString();
                 }
 
             }
@@ -151,11 +151,11 @@ namespace DowelProofReports
             {
                 if (ReadDndPunchingDynamicLoad((DndConcretePunchingProof)proof))
                 {
-                    proofName = Globals.ReportResourceManager.GetString("Report.ConcretePunchingFatique").ToString();
+                    proofName = LocalizeText(Localizer, "Report.ConcretePunchingFatique").ToString();
                 }
                 else
                 {
-                    proofName = Globals.ReportResourceManager.GetString("Report.ConcretePunching").ToString();
+                    proofName = LocalizeText(Localizer, "Report.ConcretePunching").ToString();
                 }
 
             }
@@ -163,11 +163,11 @@ namespace DowelProofReports
             {
                 if (ReadDndLongReinfDynamicLoad((DndConcreteLongReinfProof)proof))
                 {
-                    proofName = Globals.ReportResourceManager.GetString("Report.ConcreteLongReinfFatiqueProof").ToString();
+                    proofName = LocalizeText(Localizer, "Report.ConcreteLongReinfFatiqueProof").ToString();
                 }
                 else
                 {
-                    proofName = Globals.ReportResourceManager.GetString("Report.ConcreteLongReinfProof").ToString();
+                    proofName = LocalizeText(Localizer, "Report.ConcreteLongReinfProof").ToString();
                 }
 
             }
@@ -175,11 +175,11 @@ namespace DowelProofReports
             {
                 if (ReadDndNoReinfDynamicLoad((DndConcreteNoReinfProof)proof))
                 {
-                    proofName = Globals.ReportResourceManager.GetString("Report.ConcreteNoReinfFatiqueProof").ToString();
+                    proofName = LocalizeText(Localizer, "Report.ConcreteNoReinfFatiqueProof").ToString();
                 }
                 else
                 {
-                    proofName = Globals.ReportResourceManager.GetString("Report.ConcreteNoReinfProof").ToString();
+                    proofName = LocalizeText(Localizer, "Report.ConcreteNoReinfProof").ToString();
                 }
 
             }
@@ -187,32 +187,32 @@ namespace DowelProofReports
             {
                 if (ReadDndSteelDynamicLoad((DndSteelProof)proof))
                 {
-                    proofName = Globals.ReportResourceManager.GetString("Report.SteelFatiqueProof").ToString();
+                    proofName = LocalizeText(Localizer, "Report.SteelFatiqueProof").ToString();
                 }
                 else
                 {
-                    proofName = Globals.ReportResourceManager.GetString("Report.SteelProof").ToString();
+                    proofName = LocalizeText(Localizer, "Report.SteelProof").ToString();
                 }
 
             }
             else if (proof is AusConcreteLongReinfProof)
             {
-                proofName = Globals.ReportResourceManager.GetString("Report.ConcreteLongReinfProof").ToString();
+                proofName = LocalizeText(Localizer, "Report.ConcreteLongReinfProof").ToString();
 
             }
             else if (proof is AusConcreteWebCrushingProof)
             {
-                proofName=Globals.ReportResourceManager.GetString("Report.AusConcreteWebCrushingProof").ToString();
+                proofName=LocalizeText(Localizer, "Report.AusConcreteWebCrushingProof").ToString();
 
             }
             else if (proof is AusConcretePunchingProof)
             {
-                proofName = Globals.ReportResourceManager.GetString("Report.ConcretePunchingProof").ToString();
+                proofName = LocalizeText(Localizer, "Report.ConcretePunchingProof").ToString();
 
             }
             else if (proof is SiaConcreteLongReinfProof)
             {
-                proofName = Globals.ReportResourceManager.GetString("Report.ConcreteLongReinfProof").ToString();
+                proofName = LocalizeText(Localizer, "Report.ConcreteLongReinfProof").ToString();
 
             }
 

@@ -272,18 +272,18 @@ namespace DowelProofReports
 
             switch (dowelSystemType)
             {
-                case DowelSystemType.Type0:
+                case DowelSystemType.Fensanor:
                     row["Formula_V_Ed"] = "V_{Ed} \\lte{} V_{Rd,c}   &   \\fract{b_{x}}{2} \\lte{} min(e_{L}, e_{R})";
                     row["Formula_deff"] = "d_{eff} = h - c_{nom} - \\fract{\\bracket{round}{()}{d_{ l} + d_{q}}}{2}";
                     row["Formula_d"] = "d = h - c_{nom} - \\fract{\\bracket{round}{()}{d_{ l} + d_{q}}}{2}";
                     break;
-                case DowelSystemType.Type2:
+                case DowelSystemType.Egcodubel:
                     row["Formula_V_Ed"] = "V_{Ed} \\lte{} f'_{\\mu{},c}V_{Rd,c}   &   \\fract{b_{x}}{2} \\lte{} min(e_{L}, e_{R})";
                     row["Formula_deff"] = "d = h - c_{nom} - \\fract{(d_{l} + d_{q})}{2}";
                     row["Formula_d"] = "";
                     break;
-                case DowelSystemType.Type3:
-                case DowelSystemType.Type4:
+                case DowelSystemType.Sollabex:
+                case DowelSystemType.SollabexLight:
                     row["Formula_V_Ed"] = "V_{Ed} \\lte{} V_{Rd,c}   &   \\fract{b_{x}}{2} \\lte{} min(e_{L}, e_{R})";
                     row["Formula_deff"] = "d_{eff} = 1.0 \\cdot{} d";
                     row["Formula_d"] = "d = h - c_{nom} - \\fract{(d_{l} + d_{q})}{2}";

@@ -59,6 +59,31 @@ namespace DowelProofReports
         }
 
         /// <summary>
+        /// Define the DataTable for the steel proofs under the dynamic load amplitude
+        /// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        protected virtual DataTable CreateProofTable12()
+        {
+            DataTable table = new DataTable("DndSteelDynamicProof");
+            table.Columns.Add("PositionId", typeof(int));
+            table.Columns.Add("JointSectionId", typeof(int));
+            table.Columns.Add("IsHorizontal", typeof(bool));
+            table.Columns.Add("ProofName", typeof(string));
+            table.Columns.Add("isVisible", typeof(bool));
+            foreach (string side in new[] { "_Left", "_Right" })
+            {
+                table.Columns.Add("Action" + side, typeof(string));
+                table.Columns.Add("ProofState" + side, typeof(string));
+                table.Columns.Add("Utilization" + side, typeof(string));
+                table.Columns.Add("Resistance" + side, typeof(string));
+                table.Columns.Add("isDynamicA" + side, typeof(bool));
+                table.Columns.Add("Delta_V_Ed" + side, typeof(string));
+                table.Columns.Add("Delta_V_Rd_s" + side, typeof(string));
+            }
+            return table;
+        }
+
+        /// <summary>
         /// Define a DataRow
         /// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -71,19 +96,19 @@ namespace DowelProofReports
 
             dataRow["JointSectionId"] = jointSectionId;
 
-            dataRow["IsHorizontal"] = leftProof != null ? leftProof.JointSection.IsHorizontalSection : rightProof.JointSection.IsHorizontalSection;
+            dataRow["IsHorizontal"] = leftProof != null ? leftProof.Position.IsHorizontalLoadDowel : rightProof.Position.IsHorizontalLoadDowel;
 
             dataRow["ProofName"] = proofName;
 
             if (leftProof != null || rightProof != null)
                 dataRow["isVisible"] = true;
 
-            dataRow["isDynamicA_Left"] = leftProof == null ? false : leftProof.Dnd_Steel.IsDynamicForceActionsConsidered;
+            dataRow["isDynamicA_Left"] = leftProof == null ? false : leftProof.IsDynamicLoadAmplitude;
 
             dataRow["Action_Left"] = leftProof != null ? (double.IsNaN(leftProof.Action) ?
                 "-" : ConvertForceValue(MeasureConverter, leftProof.Action, true)) : "-";
 
-            dataRow["ProofState_Left"] = leftProof != null && leftProof.State == ProofState.Ok ?
+            dataRow["ProofState_Left"] = leftProof != null && leftProof.ProofState == ProofState.Ok ?
                 LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
 
             dataRow["Utilization_Left"] = leftProof != null ? string.Format("{0:P0}", leftProof.Utilization / 100) : "-";
@@ -97,12 +122,12 @@ namespace DowelProofReports
             dataRow["Delta_V_Rd_s_Left"] = leftProof == null ? "-" : double.IsNaN(leftProof.Delta_V_Rd_s) ?
                 "-" : ConvertForceValue(MeasureConverter, leftProof.Delta_V_Rd_s, true);
 
-            dataRow["isDynamicA_Right"] = rightProof == null ? false : rightProof.Dnd_Steel.IsDynamicForceActionsConsidered;
+            dataRow["isDynamicA_Right"] = rightProof == null ? false : rightProof.IsDynamicLoadAmplitude;
 
             dataRow["Action_Right"] = rightProof != null ? (double.IsNaN(rightProof.Action) ?
                 "-" : ConvertForceValue(MeasureConverter, rightProof.Action, true)) : "-";
 
-            dataRow["ProofState_Right"] = rightProof != null && rightProof.State == ProofState.Ok ?
+            dataRow["ProofState_Right"] = rightProof != null && rightProof.ProofState == ProofState.Ok ?
                 LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
 
             dataRow["Utilization_Right"] = rightProof != null ? string.Format("{0:P0}", rightProof.Utilization / 100) : "-";
@@ -130,19 +155,19 @@ namespace DowelProofReports
 
             dataRow["JointSectionId"] = jointSectionId;
 
-            dataRow["IsHorizontal"] = leftProof != null ? leftProof.JointSection.IsHorizontalSection : rightProof.JointSection.IsHorizontalSection;
+            dataRow["IsHorizontal"] = leftProof != null ? leftProof.Position.IsHorizontalLoadDowel : rightProof.Position.IsHorizontalLoadDowel;
 
             dataRow["ProofName"] = proofName;
 
             if (leftProof != null || rightProof != null)
                 dataRow["isVisible"] = true;
 
-            dataRow["isDynamicA_Left"] = leftProof == null ? false : leftProof.Dnd_Steel.IsDynamicForceActionsConsidered;
+            dataRow["isDynamicA_Left"] = leftProof == null ? false : leftProof.IsDynamicLoadAmplitude;
 
             dataRow["Action_Left"] = leftProof != null ? (double.IsNaN(leftProof.Action) ?
                 "-" : ConvertForceValue(MeasureConverter, leftProof.Action, true)) : "-";
 
-            dataRow["ProofState_Left"] = leftProof != null && leftProof.State == ProofState.Ok ?
+            dataRow["ProofState_Left"] = leftProof != null && leftProof.ProofState == ProofState.Ok ?
                 LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
 
             dataRow["Utilization_Left"] = leftProof != null ? string.Format("{0:P0}", leftProof.Utilization / 100) : "-";
@@ -156,12 +181,12 @@ namespace DowelProofReports
             dataRow["V_Rd_s_Left"] = leftProof == null ? "-" : double.IsNaN(leftProof.V_Rd_s) ?
                 "-" : ConvertForceValue(MeasureConverter, leftProof.V_Rd_s, true);
 
-            dataRow["isDynamicA_Right"] = rightProof == null ? false : rightProof.Dnd_Steel.IsDynamicForceActionsConsidered;
+            dataRow["isDynamicA_Right"] = rightProof == null ? false : rightProof.IsDynamicLoadAmplitude;
 
             dataRow["Action_Right"] = rightProof != null ? (double.IsNaN(rightProof.Action) ?
                 "-" : ConvertForceValue(MeasureConverter, rightProof.Action, true)) : "-";
 
-            dataRow["ProofState_Right"] = rightProof != null && rightProof.State == ProofState.Ok ?
+            dataRow["ProofState_Right"] = rightProof != null && rightProof.ProofState == ProofState.Ok ?
                 LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
 
             dataRow["Utilization_Right"] = rightProof != null ? string.Format("{0:P0}", rightProof.Utilization / 100) : "-";

@@ -117,7 +117,7 @@ namespace DowelProofReports
 			}
 			else if (proof is DndConcreteLongReinfProof)
 			{
-				if (XofWhc5O47X3Neqr3xh(proofSet) != null && XofWhc5O47X3Neqr3xh(proofSet).Equals(proof))
+				if (GetDndConcreteLongReinf(proofSet) != null && GetDndConcreteLongReinf(proofSet).Equals(proof))
 					label = LocalizeText(Localizer, "Report.ConcreteLongReinfProof").ToString();
 				if (GetDndConcreteLongReinfFatigue(proofSet) != null && GetDndConcreteLongReinfFatigue(proofSet).Equals(proof))
 					label = LocalizeText(Localizer, "Report.ConcreteLongReinfFatiqueProof").ToString();

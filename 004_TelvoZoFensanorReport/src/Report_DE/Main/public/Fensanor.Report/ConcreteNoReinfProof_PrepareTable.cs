@@ -24,13 +24,13 @@ namespace DowelProofReports
 			row["PositionId"] = positionId;
 			row["isVisible"] = true;
 			row["JointSectionId"] = jointSectionId;
-		    row["IsHorizontal"] = posL?.IsHorizontal ?? posR.IsHorizontal;
+		    row["IsHorizontal"] = posL?.Position.IsHorizontalLoadDowel ?? posR.Position.IsHorizontalLoadDowel;
             row["ProofName"] = proofName;
 			#region PositionLeft
             row["Action_Left"] = posL != null ? (double.IsNaN(posL.Action) ? "-" : ConvertForceValue(MeasureConverter, posL.Action, true)) : "-";
             row["ProofState_Left"] = posL == null ? "-" : posL != null && posL.ProofState ==
 			                         ProofState.Ok
-				? TextResources.GetResourceText(Localization, "Report.ProofProvided") : TextResources.GetResourceText(Localization, "Report.ProofNotProvided");
+				? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
 			row["Utilization_Left"] = posL != null ? $"{(posL.Utilization/100d):P0}" : "-";
 			row["Resistance_Left"] = posL != null ? (double.IsNaN(posL.Resistance) ? "-" : ConvertForceValue(MeasureConverter, posL.Resistance, true)) : "-";
 			row["C_nom_Left"] = posL != null ? (double.IsNaN(posL.C_nom) ? "-" : ConvertShortLength2(MeasureConverter, posL.C_nom)) : "-";
@@ -43,7 +43,7 @@ namespace DowelProofReports
             row["K_Left"] = posL != null ? (double.IsNaN(posL.K) ? "-" : ConvertNumberValue(MeasureConverter, posL.K)) : "-";
             row["K_1_Left"] = posL != null ? (double.IsNaN(posL.K_1) ? "-" : ConvertNumberValue(MeasureConverter, posL.K_1)) : "-";
             row["K_2_Left"] = posL != null ? (double.IsNaN(posL.K_2) ? "-" : ConvertNumberValue(MeasureConverter, posL.K_2)) : "-";
-            row["K_0_Left"] = posL != null ? (double.IsNaN(posL.K_0) ? "-" : ConvertNumberScaled(MeasureConverter, posL.K_0, 4)) : "-";
+            row["K_0_Left"] = posL != null ? (double.IsNaN(posL.Prefactor_Nu_Min) ? "-" : ConvertNumberScaled(MeasureConverter, posL.Prefactor_Nu_Min, 4)) : "-";
             row["Nu_min_Left"] = posL != null ? (double.IsNaN(posL.Nu_min) ? "-" : ConvertStressValue(MeasureConverter, posL.Nu_min, true)) : "-";
             row["V_Ed_Left"] = posL != null ? (double.IsNaN(posL.V_Ed) ? "-" : ConvertForceValue(MeasureConverter, posL.V_Ed, true)) : "-";
             row["V_Rd_c_Left"] = posL != null ? (double.IsNaN(posL.V_Rd_c) ? "-" : ConvertForceValue(MeasureConverter, posL.V_Rd_c, true)) : "-";
@@ -51,7 +51,7 @@ namespace DowelProofReports
 			#region PositionRight
             row["Action_Right"] = posR != null ? (double.IsNaN(posR.Action) ? "-" : ConvertForceValue(MeasureConverter, posR.Action, true)) : "-";
 			row["ProofState_Right"] = posR != null && posR.ProofState == ProofState.Ok
-				? TextResources.GetResourceText(Localization, "Report.ProofProvided") : TextResources.GetResourceText(Localization, "Report.ProofNotProvided");
+				? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
 			row["Utilization_Right"] = posR != null ? $"{(posR.Utilization / 100d):P0}" : "-";
 			row["Resistance_Right"] = posR != null ? (double.IsNaN(posR.Resistance) ? "-" : ConvertForceValue(MeasureConverter, posR.Resistance, true)) : "-";
 			row["C_nom_Right"] = posR != null ? (double.IsNaN(posR.C_nom) ? "-" : ConvertShortLength2(MeasureConverter, posR.C_nom)) : "-";
@@ -64,7 +64,7 @@ namespace DowelProofReports
 			row["K_Right"] = posR != null ? (double.IsNaN(posR.K) ? "-" : ConvertNumberValue(MeasureConverter, posR.K)) : "-";
 			row["K_1_Right"] = posR != null ? (double.IsNaN(posR.K_1) ? "-" : ConvertNumberValue(MeasureConverter, posR.K_1)) : "-";
 			row["K_2_Right"] = posR != null ? (double.IsNaN(posR.K_2) ? "-" : ConvertNumberValue(MeasureConverter, posR.K_2)) : "-";
-			row["K_0_Right"] = posR != null ? (double.IsNaN(posR.K_0) ? "-" : ConvertNumberScaled(MeasureConverter, posR.K_0, 4)) : "-";
+			row["K_0_Right"] = posR != null ? (double.IsNaN(posR.Prefactor_Nu_Min) ? "-" : ConvertNumberScaled(MeasureConverter, posR.Prefactor_Nu_Min, 4)) : "-";
 			row["Nu_min_Right"] = posR != null ? (double.IsNaN(posR.Nu_min) ? "-" : ConvertStressValue(MeasureConverter, posR.Nu_min, true)) : "-";
 			row["V_Ed_Right"] = posR != null ? (double.IsNaN(posR.V_Ed) ? "-" : ConvertForceValue(MeasureConverter, posR.V_Ed, true)) : "-";
 			row["V_Rd_c_Right"] = posR != null ? (double.IsNaN(posR.V_Rd_c) ? "-" : ConvertForceValue(MeasureConverter, posR.V_Rd_c, true)) : "-";

@@ -78,7 +78,7 @@ namespace DowelProofReports
                             reportRecord["DowelConnIdHor"] = selectedElementResult.Positions
                             .Where(x => x.IsHorizontalLoadDowel == true).Count();
                             reportRecord["DowelConnIdVert"] = selectedElementResult.Positions
-                            .Where(x => x.IsHorizontalLoadDowel == false && x.IsPermanentPosition == true).Count();
+                            .Where(x => x.IsHorizontalLoadDowel == false).Count();
 
                             reportRecord["TotalJointWidth"] = double.IsNaN(dndResult.DowelConnection.ExpansionJointSection.Width) ? "-" : MeasureConverter.ConvertShortLength(dndResult.DowelConnection.ExpansionJointSection.Width + dndResult.DowelConnection.LongitudinalMovement);
 
@@ -135,7 +135,7 @@ namespace DowelProofReports
                             reportRecord["DowelConnIdHor"] = selectedElementResult.Positions
                             .Where(x => x.IsHorizontalLoadDowel == true).Count();
                             reportRecord["DowelConnIdVert"] = selectedElementResult.Positions
-                            .Where(x => x.IsHorizontalLoadDowel == false && x.IsPermanentPosition == true).Count();
+                            .Where(x => x.IsHorizontalLoadDowel == false).Count();
 
                             reportRecord["TotalJointWidth"] = double.IsNaN(dndResult.DowelConnection.ExpansionJointSection.Width) ? "-" : MeasureConverter.ConvertShortLength(dndResult.DowelConnection.ExpansionJointSection.Width + dndResult.DowelConnection.LongitudinalMovement);
 
@@ -195,7 +195,7 @@ namespace DowelProofReports
                     reportRecord["DowelConnIdHor"] = selectedElementResult.Positions
                     .Where(x => x.IsHorizontalLoadDowel == true).Count();
                     reportRecord["DowelConnIdVert"] = selectedElementResult.Positions
-                    .Where(x => x.IsHorizontalLoadDowel == false && x.IsPermanentPosition == true).Count();
+                    .Where(x => x.IsHorizontalLoadDowel == false).Count();
 
                     reportRecord["TotalJointWidth"] = double.IsNaN(dndResult.DowelConnection.ExpansionJointSection.Width) ? "-" : MeasureConverter.ConvertShortLength(dndResult.DowelConnection.ExpansionJointSection.Width + dndResult.DowelConnection.LongitudinalMovement);
                     reportRecord["LateralDowelMovement"] = double.IsNaN(dndResult.DowelConnection.LateralMovement) || dndResult.DowelConnection.LateralMovement == 0 ? "-" : MeasureConverter.ConvertShortLength(dndResult.DowelConnection.LateralMovement);

@@ -92,7 +92,7 @@ namespace DowelProofReports
 
             switch (systemType)
             {
-                case DowelSystemType.SystemIII:
+                case DowelSystemType.Fensanor:
                     row["Formula_V_Ed"] = "V_{Ed} \\lte{} min (f'_{\\mu{},L} \\cdot{} f'_{\\mu{},Q} \\cdot{} V_{Rd,s} , V_{Rd,ab})";
                     row["Formula_W_pl"] = "W_{pl} = \\fract{d_{ k}^{3}}{6}";
                     row["Formula_V_pl_Rd"] = "V_{pl,Rd} = \\fract{d_{ k}^{ 2}}{4} \\pi{} \\cdot{}  \\bracket{round}{()}{\\fract{f_{yk}}{ \\sqrt2{3} \\cdot{} \\gamma{}_{s}}}";
@@ -101,14 +101,14 @@ namespace DowelProofReports
                     row["Formula_x"] = "x = \\fract{0.5 \\cdot{} z + 5 \\cdot{} d_{ k} - 10}{5 \\cdot{} d_{ k} - 10 - 0.5 \\cdot{} min(d_{ ab}, 25)}";
                     row["Formula_V_Rd,ab"] = "V_{Rd,ab} = \\fract{d_{ ab}^{ 2} \\cdot{} \\pi{}}{4} \\cdot{} \\fract{f_{ yk,ab}}{\\gamma{}_{s,ab}} \\cdot{} 2 \\cdot{} cos(25) \\cdot{} \\fract{1}{x}";
                     break;
-                case DowelSystemType.SystemIV:
+                case DowelSystemType.SollabexLight:
                     row["Formula_V_Ed"] = "V_{Ed} \\lte{} min(f'_{\\mu{},L} \\cdot{} f'_{\\mu{},Q} \\cdot{} V_{Rd,s}, V_{Rd,El})";
                     row["Formula_W_pl"] = "W_{pl} = \\fract{d_{ k}^{3}}{6}";
                     row["Formula_V_pl_Rd"] = "V_{pl,Rd} = \\fract{d_{ k}^{ 2}}{4} \\pi{} \\cdot{}  \\bracket{round}{()}{\\fract{f_{yk}}{ \\sqrt2{3} \\cdot{} \\gamma{}_{s}}}";
                     row["Formula_V_Rd1"] = "V_{Rd,1} = V_{pl,Rd} \\cdot{} \\bracket{round}{()}{\\bracket{round}{()}{1-V_{pl,Rd} \\cdot{} (z+l_{ab} + f_{sp} \\cdot{} d_{o})}(4\\cdot{}f_{yk}/\\gamma{}_{s}\\cdot{}W_{pl})}";
                     row["Formula_V_Rd2"] = "V_{Rd,2} = \\bracket{round}{()}{f_{yk} / \\gamma{}_{s} W_{pl}} / (z + l_{ab} + f_{sp} \\cdot{} d_{o})";
                     break;
-                case DowelSystemType.SystemV:
+                case DowelSystemType.Sollabex:
                     row["Formula_V_Ed"] = "V_{Ed} \\lte{} min(f'_{\\mu{},L} \\cdot{} f'_{\\mu{},Q} \\cdot{} V_{Rd,s} , V_{Rd,El} , V_{Rd,ab})";
                     row["Formula_W_pl"] = "W_{pl} = \\fract{d_{ k}^{3}}{6}";
                     row["Formula_V_pl_Rd"] = "V_{pl,Rd} = \\fract{d_{ k}^{ 2}}{4} \\pi{} \\cdot{}  \\bracket{round}{()}{\\fract{f_{yk}}{ \\sqrt2{3} \\cdot{} \\gamma{}_{s}}}";
@@ -117,14 +117,14 @@ namespace DowelProofReports
                     row["Formula_x"] = "x = \\fract{0.5 \\cdot{} z + 5 \\cdot{} d_{ k} - 10}{5 \\cdot{} d_{ k} - 10 - 0.5 \\cdot{} min(d_{ ab}, 25)}";
                     row["Formula_V_Rd,ab"] = "V_{Rd,ab} = \\fract{d_{ ab}^{ 2} \\cdot{} \\pi{}}{4} \\cdot{} \\fract{f_{ yk,ab}}{\\gamma{}_{s,ab}} \\cdot{} 2 \\cdot{} cos(25) \\cdot{} \\fract{1}{x}";
                     break;
-                case DowelSystemType.SystemII:
+                case DowelSystemType.Egcodubel:
                     row["Formula_V_Ed"] = "V_{Ed} \\lte{} f'_{\\mu{},L} \\cdot{} f'_{\\mu{},Q} \\cdot{} V_{Rd,s}";
                     row["Formula_W_pl"] = "W_{pl} = \\fract{d_{ k}^{3}}{6}";
                     row["Formula_V_pl_Rd"] = "V_{pl,Rd} = \\fract{d_{ k}^{ 2}}{4} \\pi{} \\cdot{}  \\bracket{round}{()}{\\fract{f_{yk}}{ \\sqrt2{3} \\cdot{} \\gamma{}_{s}}}";
                     row["Formula_V_Rd1"] = "V_{Rd,1} = V_{pl,Rd} \\cdot{} \\bracket{round}{()}{\\bracket{round}{()}{1-V_{pl,Rd} \\cdot{} (z/2+f_{sp} \\cdot{} d_{o})}/(4\\cdot{}f_{yk}/\\gamma{}_{s}}\\cdot{} W_{pl)})}";
                     row["Formula_V_Rd2"] = "V_{Rd,2} = \\bracket{round}{()}{f_{yk} / \\gamma{}_{s} W_{pl}} / (z /2 + f_{sp} \\cdot{} d_{o})";
                     break;
-                case DowelSystemType.SystemI:
+                case DowelSystemType.FensanorDnd:
                     break;
             }
         }

@@ -34,12 +34,12 @@ namespace DowelProofReports
             }
 
             row["Action_Left"] = leftProof == null ? "-" : (double.IsNaN(leftProof.Action) ? "-" : ConvertForceValue(MeasureConverter, leftProof.Action, true));
-            row["ProofState_Left"] = leftProof != null && leftProof.State == TelvoZo.Fensanor.Entities.ProofState.Ok ? (LocalizeText(Localizer, "Report.ProofProvided")) : (LocalizeText(Localizer, "Report.ProofNotProvided"));
-            row["Utilization_Left"] = leftProof != null ? (string.Format("{0:P0}", leftProof.UtilizationPercent / 100.0)) : "-";
+            row["ProofState_Left"] = leftProof != null && leftProof.ProofState == TelvoZo.Fensanor.Entities.ProofState.Ok ? (LocalizeText(Localizer, "Report.ProofProvided")) : (LocalizeText(Localizer, "Report.ProofNotProvided"));
+            row["Utilization_Left"] = leftProof != null ? (string.Format("{0:P0}", leftProof.Utilization / 100.0)) : "-";
             row["Resistance_Left"] = leftProof == null ? "-" : (double.IsNaN(leftProof.Resistance) ? "-" : ConvertForceValue(MeasureConverter, leftProof.Resistance, true));
 
             row["A_r_Left"] = leftProof == null ? "-" : (double.IsNaN(leftProof.A_r) ? "-" : ConvertShortLength2(MeasureConverter, leftProof.A_r));
-            row["A_rl_req_Left"] = leftProof == null ? "-" : (double.IsNaN(leftProof.A_rl_req) ? "-" : ConvertShortLength2(MeasureConverter, leftProof.A_rl_req));
+            row["A_rl_req_Left"] = leftProof == null ? "-" : (double.IsNaN(leftProof.A_rl) ? "-" : ConvertShortLength2(MeasureConverter, leftProof.A_rl));
             row["Alpha_cc_Left"] = leftProof == null ? "-" : (double.IsNaN(leftProof.Alpha_cc) ? "-" : ConvertNumberValue(MeasureConverter, leftProof.Alpha_cc));
             row["Alpha_cw_Left"] = leftProof == null ? "-" : (double.IsNaN(leftProof.Alpha_cw) ? "-" : ConvertNumberValue(MeasureConverter, leftProof.Alpha_cw));
             row["B_w_Left"] = leftProof == null ? "-" : (double.IsNaN(leftProof.B_w) ? "-" : ConvertShortLength2(MeasureConverter, leftProof.B_w));
@@ -63,15 +63,15 @@ namespace DowelProofReports
             row["V_Ed_Left"] = leftProof == null ? "-" : (double.IsNaN(leftProof.V_Ed) ? "-" : ConvertForceValue(MeasureConverter, leftProof.V_Ed, true));
             row["V_Ed_tot_Left"] = leftProof == null ? "-" : (double.IsNaN(leftProof.V_Ed_tot) ? "-" : ConvertForceValue(MeasureConverter, leftProof.V_Ed_tot, true));
             row["V_Rd_max_Left"] = leftProof == null ? "-" : (double.IsNaN(leftProof.V_Rd_max) ? "-" : ConvertForceValue(MeasureConverter, leftProof.V_Rd_max, true));
-            row["z_Left"] = leftProof == null ? "-" : (double.IsNaN(leftProof.z) ? "-" : ConvertShortLength2(MeasureConverter, leftProof.z));
+            row["z_Left"] = leftProof == null ? "-" : (double.IsNaN(leftProof.Z) ? "-" : ConvertShortLength2(MeasureConverter, leftProof.Z));
 
             row["Action_Right"] = rightProof == null ? "-" : (double.IsNaN(rightProof.Action) ? "-" : ConvertForceValue(MeasureConverter, rightProof.Action, true));
-            row["ProofState_Right"] = rightProof != null && rightProof.State == TelvoZo.Fensanor.Entities.ProofState.Ok ? (LocalizeText(Localizer, "Report.ProofProvided")) : (LocalizeText(Localizer, "Report.ProofNotProvided"));
-            row["Utilization_Right"] = rightProof != null ? (string.Format("{0:P0}", rightProof.UtilizationPercent / 100.0)) : "-";
+            row["ProofState_Right"] = rightProof != null && rightProof.ProofState == TelvoZo.Fensanor.Entities.ProofState.Ok ? (LocalizeText(Localizer, "Report.ProofProvided")) : (LocalizeText(Localizer, "Report.ProofNotProvided"));
+            row["Utilization_Right"] = rightProof != null ? (string.Format("{0:P0}", rightProof.Utilization / 100.0)) : "-";
             row["Resistance_Right"] = rightProof == null ? "-" : (double.IsNaN(rightProof.Resistance) ? "-" : ConvertForceValue(MeasureConverter, rightProof.Resistance, true));
 
             row["A_r_Right"] = rightProof == null ? "-" : (double.IsNaN(rightProof.A_r) ? "-" : ConvertShortLength2(MeasureConverter, rightProof.A_r));
-            row["A_rl_req_Right"] = rightProof == null ? "-" : (double.IsNaN(rightProof.A_rl_req) ? "-" : ConvertShortLength2(MeasureConverter, rightProof.A_rl_req));
+            row["A_rl_req_Right"] = rightProof == null ? "-" : (double.IsNaN(rightProof.A_rl) ? "-" : ConvertShortLength2(MeasureConverter, rightProof.A_rl));
             row["Alpha_cc_Right"] = rightProof == null ? "-" : (double.IsNaN(rightProof.Alpha_cc) ? "-" : ConvertNumberValue(MeasureConverter, rightProof.Alpha_cc));
             row["Alpha_cw_Right"] = rightProof == null ? "-" : (double.IsNaN(rightProof.Alpha_cw) ? "-" : ConvertNumberValue(MeasureConverter, rightProof.Alpha_cw));
             row["B_w_Right"] = rightProof == null ? "-" : (double.IsNaN(rightProof.B_w) ? "-" : ConvertShortLength2(MeasureConverter, rightProof.B_w));
@@ -95,7 +95,7 @@ namespace DowelProofReports
             row["V_Ed_Right"] = rightProof == null ? "-" : (double.IsNaN(rightProof.V_Ed) ? "-" : ConvertForceValue(MeasureConverter, rightProof.V_Ed, true));
             row["V_Ed_tot_Right"] = rightProof == null ? "-" : (double.IsNaN(rightProof.V_Ed_tot) ? "-" : ConvertForceValue(MeasureConverter, rightProof.V_Ed_tot, true));
             row["V_Rd_max_Right"] = rightProof == null ? "-" : (double.IsNaN(rightProof.V_Rd_max) ? "-" : ConvertForceValue(MeasureConverter, rightProof.V_Rd_max, true));
-            row["z_Right"] = rightProof == null ? "-" : (double.IsNaN(rightProof.z) ? "-" : ConvertShortLength2(MeasureConverter, rightProof.z));
+            row["z_Right"] = rightProof == null ? "-" : (double.IsNaN(rightProof.Z) ? "-" : ConvertShortLength2(MeasureConverter, rightProof.Z));
         }
     }
 }

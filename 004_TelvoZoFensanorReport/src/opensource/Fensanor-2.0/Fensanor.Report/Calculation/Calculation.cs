@@ -25,14 +25,14 @@ namespace DowelProofReports {
             }
             row["FaceOfWallType_Left"] = ((leftProof == null) 
                         ? "-"
-                        : leftProof.Type.ToString());
+                        : leftProof.ProofType.ToString());
             row["Action_Left"] = ((leftProof == null) 
                         ? "-"
                         : (IsNotANumber(leftProof.Action) 
                             ? "-"
                             : ConvertForceValue(MeasureConverter, leftProof.Action, true)));
             row["ProofState_Left"] = ((leftProof != null) 
-                        && (leftProof.State == ProofState.Ok)
+                        && (leftProof.ProofState == ProofState.Ok)
                         ? LocalizeText(Localizer, "Report.ProofProvided")
                         : LocalizeText(Localizer, "Report.ProofNotProvided"));
             row["Utilization_Left"] = ((leftProof != null) 
@@ -44,14 +44,14 @@ namespace DowelProofReports {
                             : ConvertForceValue(MeasureConverter, leftProof.Resistance, true))
                         : "-");
             row["A_s_H_req_Left"] = ((leftProof != null) 
-                        ? (IsNotANumber(leftProof.A_s_H_req) 
+                        ? (IsNotANumber(leftProof.A_s_req) 
                             ? "-"
-                            : ConvertAreaValue(MeasureConverter, leftProof.A_s_H_req, true))
+                            : ConvertAreaValue(MeasureConverter, leftProof.A_s_req, true))
                         : "-");
             row["A_s_H_Left"] = ((leftProof != null) 
-                        ? (IsNotANumber(leftProof.A_s_H) 
+                        ? (IsNotANumber(leftProof.A_s) 
                             ? "-"
-                            : ConvertAreaValue(MeasureConverter, leftProof.A_s_H, true))
+                            : ConvertAreaValue(MeasureConverter, leftProof.A_s, true))
                         : "-");
             row["Alpha_cc_Left"] = ((leftProof != null) 
                         ? (IsNotANumber(leftProof.Alpha_cc) 
@@ -144,9 +144,9 @@ namespace DowelProofReports {
                             : ConvertShortLength2(MeasureConverter, leftProof.T))
                         : "-");
             row["T_sh_Left"] = ((leftProof != null) 
-                        ? (IsNotANumber(leftProof.T_sh) 
+                        ? (IsNotANumber(leftProof.T_s) 
                             ? "-"
-                            : ConvertShortLength2(MeasureConverter, leftProof.T_sh))
+                            : ConvertShortLength2(MeasureConverter, leftProof.T_s))
                         : "-");
             row["V_Ed_Left"] = ((leftProof != null) 
                         ? (IsNotANumber(leftProof.V_Ed) 
@@ -215,14 +215,14 @@ namespace DowelProofReports {
                         : "-");
             row["FaceOfWallType_Right"] = ((rightProof == null) 
                         ? "-"
-                        : rightProof.Type.ToString());
+                        : rightProof.ProofType.ToString());
             row["Action_Right"] = ((rightProof == null) 
                         ? "-"
                         : (IsNotANumber(rightProof.Action) 
                             ? "-"
                             : ConvertForceValue(MeasureConverter, rightProof.Action, true)));
             row["ProofState_Right"] = ((rightProof != null) 
-                        && (rightProof.State == ProofState.Ok)
+                        && (rightProof.ProofState == ProofState.Ok)
                         ? LocalizeText(Localizer, "Report.ProofProvided")
                         : LocalizeText(Localizer, "Report.ProofNotProvided"));
             row["Utilization_Right"] = ((rightProof != null) 
@@ -234,14 +234,14 @@ namespace DowelProofReports {
                             : ConvertForceValue(MeasureConverter, rightProof.Resistance, true))
                         : "-");
             row["A_s_H_req_Right"] = ((rightProof != null) 
-                        ? (IsNotANumber(rightProof.A_s_H_req) 
+                        ? (IsNotANumber(rightProof.A_s_req) 
                             ? "-"
-                            : ConvertAreaValue(MeasureConverter, rightProof.A_s_H_req, true))
+                            : ConvertAreaValue(MeasureConverter, rightProof.A_s_req, true))
                         : "-");
             row["A_s_H_Right"] = ((rightProof != null) 
-                        ? (IsNotANumber(rightProof.A_s_H) 
+                        ? (IsNotANumber(rightProof.A_s) 
                             ? "-"
-                            : ConvertAreaValue(MeasureConverter, rightProof.A_s_H, true))
+                            : ConvertAreaValue(MeasureConverter, rightProof.A_s, true))
                         : "-");
             row["Alpha_cc_Right"] = ((rightProof != null) 
                         ? (IsNotANumber(rightProof.Alpha_cc) 
@@ -334,9 +334,9 @@ namespace DowelProofReports {
                             : ConvertShortLength2(MeasureConverter, rightProof.T))
                         : "-");
             row["T_sh_Right"] = ((rightProof != null) 
-                        ? (IsNotANumber(rightProof.T_sh) 
+                        ? (IsNotANumber(rightProof.T_s) 
                             ? "-"
-                            : ConvertShortLength2(MeasureConverter, rightProof.T_sh))
+                            : ConvertShortLength2(MeasureConverter, rightProof.T_s))
                         : "-");
             row["V_Ed_Right"] = ((rightProof != null) 
                         ? (IsNotANumber(rightProof.V_Ed) 
