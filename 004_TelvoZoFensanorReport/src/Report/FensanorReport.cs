@@ -5,6 +5,11 @@ namespace TelvoZo.Fensanor.Report
 {
     public partial class FensanorReport : FensanorReportBase
     {
+        public FensanorReport()
+        {
+            InitializeComponent();
+        }
+
                 #region Private Methods
 
         private void PositionSubReport_BeforePrint(object sender, PrintEventArgs e)
