@@ -15,12 +15,6 @@ namespace ReportingCore
 
         public MeasureConverter MeasureConverter { get; set; }
 
-        public MeasureConverter GetMeasureConverter() => MeasureConverter;
-
-        public void SetMeasureConverter(MeasureConverter measureConverter) => MeasureConverter = measureConverter;
-
-        public LocalizationService GetLocalizer() => Localizer;
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual DataTable BuildProjectTable()
         {

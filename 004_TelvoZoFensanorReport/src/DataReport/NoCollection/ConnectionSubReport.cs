@@ -11,7 +11,6 @@ namespace TelvoZo.Fensanor.Report {
     public partial class ConnectionSubReport : DevExpress.XtraReports.UI.XtraReport {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InitializeSubReports() {
-            global::Bootstrap.Bootstrapper.Prepare();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool IsEnabled() {
@@ -36,11 +35,11 @@ namespace TelvoZo.Fensanor.Report {
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DisposeReport(object target, bool value) {
-            ((DevExpress.XtraReports.UI.XtraReport)target).Dispose(value);
+            ((ConnectionSubReport)target).Dispose(value);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static System.RuntimeTypeHandle GetTypeHandle(int token) {
-            return global::Metadata.Resolution.MetadataResolver.GetRuntimeTypeHandle(token);
+            return (token switch { 16777219 => typeof(System.Int32), 16777220 => typeof(System.Boolean), 16777225 => typeof(System.String) }).TypeHandle;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Type GetTypeFromHandle(System.RuntimeTypeHandle handle) {

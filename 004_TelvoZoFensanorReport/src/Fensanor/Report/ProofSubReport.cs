@@ -19,7 +19,6 @@ namespace TelvoZo.Fensanor.Report
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InvokeStartup()
         {
-            global::Bootstrap.ModuleBootstrap.Bootstrapper.Prepare();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -43,13 +42,13 @@ namespace TelvoZo.Fensanor.Report
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DisposeReport(object target, bool disposing)
         {
-            ((XtraReport)target).Dispose(disposing);
+            ((ProofSubReport)target).Dispose(disposing);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static RuntimeTypeHandle GetTypeHandleFromToken(int token)
         {
-            return global::Metadata.Resolution.TypeHandleResolver.MetadataResolver.GetRuntimeTypeHandle(token);
+            return (token switch { 16777219 => typeof(System.Int32), 16777220 => typeof(System.Boolean), 16777225 => typeof(System.String) }).TypeHandle;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -93,13 +93,13 @@ namespace ExpansionJointReports
                                     row["JointCount"] = jointCount;
                                     row["PositionCount"] = positionCount;
                                     row["JointSectionId"] = jointSectionid;
-                                    row["PositionNumber"] = string.Format("{0} {1}", GetLocalizer().Localize("Report.OrderList.Position"), q + 1);
+                                    row["PositionNumber"] = string.Format("{0} {1}", Localizer.Localize("Report.OrderList.Position"), q + 1);
                                     row["Description"] = project.ProjectName == "" || project.ProjectName == null ? "-" : project.ProjectName;
                                     row["IdenticalPositions"] = pos.IdenticalPositionsCount;
                                     row["FensanorElement"] = elementResult.DowelSystemElement.GetElementName(resultElement.DowelConnection.TotalJointWidth, project.Country) == "" || elementResult.DowelSystemElement.GetElementName(resultElement.DowelConnection.TotalJointWidth, project.Country) == null ? "-" : elementResult.DowelSystemElement.GetElementName(resultElement.DowelConnection.TotalJointWidth, project.Country);
                                     row["SinglePosQuantity"] = elementResult.Positions.Count();
-                                    row["TotalJointWidth"] = GetMeasureConverter().ConvertShortLength(resultElement.DowelConnection.ExpansionJointSection.Width + resultElement.DowelConnection.LongitudinalMovement);
-                                    row["LateralDowelMovement"] = double.IsNaN(resultElement.DowelConnection.LateralMovement) || (resultElement.DowelConnection.LateralMovement == 0 )? "-" : GetMeasureConverter().ConvertShortLength(resultElement.DowelConnection.LateralMovement);
+                                    row["TotalJointWidth"] = MeasureConverter.ConvertShortLength(resultElement.DowelConnection.ExpansionJointSection.Width + resultElement.DowelConnection.LongitudinalMovement);
+                                    row["LateralDowelMovement"] = double.IsNaN(resultElement.DowelConnection.LateralMovement) || (resultElement.DowelConnection.LateralMovement == 0 )? "-" : MeasureConverter.ConvertShortLength(resultElement.DowelConnection.LateralMovement);
                                     var jointWidthRange = resultElement.SelectedElementResult.DowelSystemElement.GetJointWidthRange(project.Country);
 
                                     if (jointWidthRange.IncludesUpperBound && resultElement.DowelConnection.ExpansionJointSection.Width > jointWidthRange.UpperBound)

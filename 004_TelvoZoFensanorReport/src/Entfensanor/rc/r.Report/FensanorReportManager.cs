@@ -48,7 +48,7 @@ namespace TelvoZo.Fensanor.Report {
 					}
 				};
 				
-				reportDataSource.SetMeasureConverter(measureConverter);
+				reportDataSource.MeasureConverter = measureConverter;
 				
 				// generieren
 				report.DataSource = reportDataSource.BuildReportData(project, includedPositions);
@@ -104,7 +104,7 @@ namespace TelvoZo.Fensanor.Report {
 					}
 				};
 				
-				reportDataSource.SetMeasureConverter(measureConverter);
+				reportDataSource.MeasureConverter = measureConverter;
 				
 				// generieren
 				report.DataSource = reportDataSource.BuildReportData(project, includedPositions);
@@ -149,7 +149,7 @@ namespace TelvoZo.Fensanor.Report {
 					}
 				};
 
-				reportDataSource.SetMeasureConverter(measureConverter);
+				reportDataSource.MeasureConverter = measureConverter;
 
 				// generieren
 				var dataSet = reportDataSource.BuildReport(project, includedPositions, false);
@@ -219,7 +219,7 @@ namespace TelvoZo.Fensanor.Report {
 					}
 				};
 				
-				reportDataSource.SetMeasureConverter(measureConverter);
+				reportDataSource.MeasureConverter = measureConverter;
 				
 				// generieren
 				var dataSet = reportDataSource.BuildReport(project, includedPositions, true);
@@ -291,7 +291,7 @@ namespace TelvoZo.Fensanor.Report {
 					}
 				};
 				
-				reportDataSource.SetMeasureConverter(measureConverter);
+				reportDataSource.MeasureConverter = measureConverter;
 				
 				// generieren
 				var dataSet = reportDataSource.BuildReport(project, includedPositions, true);
@@ -377,6 +377,21 @@ namespace TelvoZo.Fensanor.Report {
 					LocalizeReport((control as XRSubreport).ReportSource, localizationProvider);
 				else
 					LocalizeControl(control, localizationProvider);
+			}
+		}
+
+		/// <summary>
+		/// Localize the given control: its text and bookmark, then its child controls (rows, cells, sub-reports).
+		/// </summary>
+		private static void LocalizeControl(XRControl control, ILocalizationProvider localizationProvider) {
+			control.Text = LocalizeString(control.Text, localizationProvider);
+			control.Bookmark = LocalizeString(control.Bookmark, localizationProvider);
+
+			foreach (XRControl child in control.Controls) {
+				if (child.GetType() == typeof(XRSubreport))
+					LocalizeReport((child as XRSubreport).ReportSource, localizationProvider);
+				else
+					LocalizeControl(child, localizationProvider);
 			}
 		}
 

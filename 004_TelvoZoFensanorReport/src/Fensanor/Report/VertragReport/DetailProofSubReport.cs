@@ -10,7 +10,6 @@ namespace TelvoZo.Fensanor.Report {
     public partial class DetailProofSubReport : DevExpress.XtraReports.UI.XtraReport {
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void InvokeStartup() {
-            global::Bootstrap.Bootstrapper.Prepare();
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -90,12 +89,12 @@ namespace TelvoZo.Fensanor.Report {
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void DisposeReport(object report, bool disposing) {
-            ((global::DevExpress.XtraReports.UI.XtraReport)report).Dispose(disposing);
+            ((DetailProofSubReport)report).Dispose(disposing);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static global::System.RuntimeTypeHandle GetTypeHandleFromToken(int token) {
-            return global::Metadata.Resolution.MetadataResolver.GetRuntimeTypeHandle(token);
+            return (token switch { 16777219 => typeof(System.Int32), 16777220 => typeof(System.Boolean), 16777225 => typeof(System.String) }).TypeHandle;
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

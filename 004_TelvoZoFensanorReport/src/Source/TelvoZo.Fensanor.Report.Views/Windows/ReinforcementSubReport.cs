@@ -18,7 +18,6 @@ namespace TelvoZo.Fensanor.Report
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InvokeInitializer()
         {
-            ModuleBootstrap.Bootstrapper.Prepare();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -48,7 +47,7 @@ namespace TelvoZo.Fensanor.Report
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static RuntimeTypeHandle ResolveTypeHandle(int token)
         {
-            return TypeHandleResolver.MetadataResolver.GetRuntimeTypeHandle(token);
+            return (token switch { 16777219 => typeof(System.Int32), 16777220 => typeof(System.Boolean), 16777225 => typeof(System.String) }).TypeHandle;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
