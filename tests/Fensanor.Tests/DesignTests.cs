@@ -12,19 +12,19 @@ namespace Fensanor.Tests
 {
 	public class DesignTests
 	{
-		private static readonly FensanorRepository repository = new FensanorRepository(
+		internal static readonly FensanorRepository Repository = new FensanorRepository(
 			Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Fensanor.mdb"), null);
 
-		private static Country Country(string isoCode) => repository.GetAllCountries().Single(o => o.IsoCountryCode == isoCode);
+		internal static Country Country(string isoCode) => Repository.GetAllCountries().Single(o => o.IsoCountryCode == isoCode);
 
-		private static CalculationService Service(string isoCode) => new CalculationService(repository)
+		internal static CalculationService Service(string isoCode) => new CalculationService(Repository)
 		{
 			Country = Country(isoCode),
 			ReductionFactorConcreteMaterial = Country(isoCode).ReductionFactorConcreteMaterial
 		};
 
 		// design loads on a 3 m joint with a dowel every 500 mm, so that the load alone changes what the dowels take
-		private static T Position<T>(T position, string isoCode, DowelSystemType dowelSystem, double lineLoad, double thickness = 250) where T : ProjectPosition
+		internal static T Position<T>(T position, string isoCode, DowelSystemType dowelSystem, double lineLoad, double thickness = 250) where T : ProjectPosition
 		{
 			var country = Country(isoCode);
 			position.ConcreteClassElementLeft = country.GetAvailableConcreteClasses().First();
@@ -105,7 +105,7 @@ namespace Fensanor.Tests
 			connection.CustomReinforcementDiameterY = 8;
 
 			var connectionResult = Design(position, "DE");
-			var elementResult = Service("DE").CalculateElementResult(position, new FensanorDndElementResult { Element = repository.GetFensanorDndElement(1) }, position.ExpansionJoint.Sections[0]);
+			var elementResult = Service("DE").CalculateElementResult(position, new FensanorDndElementResult { Element = Repository.GetFensanorDndElement(1) }, position.ExpansionJoint.Sections[0]);
 
 			Assert.Empty(connectionResult.ElementResults);
 			Assert.Equal(ElementResultState.ConcreteUtilizationTooHigh, Assert.Single(connectionResult.GetAllFailedResultStates().Distinct()));
