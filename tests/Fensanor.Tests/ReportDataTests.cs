@@ -112,6 +112,18 @@ namespace Fensanor.Tests
 		}
 
 		[Fact]
+		public void GirderRowShowsTheSuspendedBarsAsDiameterCountAndSpacing()
+		{
+			var position = Position("SlabToGirder", "AS", DowelSystemType.Fensanor);
+			var row = Assert.Single(Build(position, "AS").Tables["LongReinfGirderProof"].Rows.Cast<DataRow>());
+
+			var proof = ((AusLoadCombinationResult)position.DesignResult.DowelConnectionResults.Single().SelectedElementResult.GovLoadCombinationResult).ProofsRight.LongReinfGirder;
+			Assert.Equal(converter.ConvertShortLength(proof.D_susp), row["D_susp_Right"]);
+			Assert.Equal(converter.ConvertNumber(proof.N_susp, 0), row["N_susp_Right"]);
+			Assert.Equal(converter.ConvertArea(proof.A_sw_tot, true), row["A_sw_tot_Right"]);
+		}
+
+		[Fact]
 		public void SummaryListsEveryProofOfTheGoverningCombinationOnce()
 		{
 			// the DND proof sets hold every proof twice, for the load and for its dynamic amplitude, under two names

@@ -50,9 +50,9 @@ namespace DowelProofReports
             r2["X_Left"] = (fb != null ? (IsNotANumber(fb.X) ? "-" : ConvertShortLength2(MeasureConverter, fb.X)) : "-");
             r2["Y_Left"] = (fb != null ? (IsNotANumber(fb.Y) ? "-" : ConvertShortLength2(MeasureConverter, fb.Y)) : "-");
             r2["A_sw_req_Left"] = (fb != null ? (IsNotANumber(fb.A_sw_req) ? "-" : ConvertAreaValue(MeasureConverter, fb.A_sw_req, true)) : "-");
-            r2["D_susp_Left"] = (fb != null ? (IsNotANumber(fb.D_susp) ? "-" : ConvertAreaValue(MeasureConverter, fb.D_susp, true)) : "-");
-            r2["N_susp_Left"] = (fb != null ? (IsNotANumber(fb.N_susp) ? "-" : ConvertAreaValue(MeasureConverter, fb.N_susp, true)) : "-");
-            r2["S_susp_Left"] = (fb != null ? (IsNotANumber(fb.S_susp) ? "-" : ConvertAreaValue(MeasureConverter, fb.S_susp, true)) : "-");
+            r2["D_susp_Left"] = (fb != null ? (IsNotANumber(fb.D_susp) ? "-" : ConvertShortLength2(MeasureConverter, fb.D_susp)) : "-");
+            r2["N_susp_Left"] = (fb != null ? (IsNotANumber(fb.N_susp) ? "-" : ConvertNumberScaled(MeasureConverter, fb.N_susp, 0)) : "-");
+            r2["S_susp_Left"] = (fb != null ? (IsNotANumber(fb.S_susp) ? "-" : ConvertShortLength2(MeasureConverter, fb.S_susp)) : "-");
 
             r2["Action_Right"] = (fa != null ? (IsNotANumber(ReadProofAction(fa)) ? "-" : ConvertForceValue(MeasureConverter, ReadProofAction(fa), true)) : "-"); // Action_Right
 
@@ -80,9 +80,9 @@ namespace DowelProofReports
             r2["X_Right"] = (fa != null ? (IsNotANumber(fa.X) ? "-" : ConvertShortLength2(MeasureConverter, fa.X)) : "-");
             r2["Y_Right"] = (fa != null ? (IsNotANumber(fa.Y) ? "-" : ConvertShortLength2(MeasureConverter, fa.Y)) : "-");
             r2["A_sw_req_Right"] = (fa != null ? (IsNotANumber(fa.A_sw_req) ? "-" : ConvertAreaValue(MeasureConverter, fa.A_sw_req, true)) : "-");
-            r2["D_susp_Right"] = (fa != null ? (IsNotANumber(fa.D_susp) ? "-" : ConvertAreaValue(MeasureConverter, fa.D_susp, true)) : "-");
-            r2["N_susp_Right"] = (fa != null ? (IsNotANumber(fa.N_susp) ? "-" : ConvertAreaValue(MeasureConverter, fa.N_susp, true)) : "-");
-            r2["S_susp_Right"] = (fa != null ? (IsNotANumber(fa.S_susp) ? "-" : ConvertAreaValue(MeasureConverter, fa.S_susp, true)) : "-");
+            r2["D_susp_Right"] = (fa != null ? (IsNotANumber(fa.D_susp) ? "-" : ConvertShortLength2(MeasureConverter, fa.D_susp)) : "-");
+            r2["N_susp_Right"] = (fa != null ? (IsNotANumber(fa.N_susp) ? "-" : ConvertNumberScaled(MeasureConverter, fa.N_susp, 0)) : "-");
+            r2["S_susp_Right"] = (fa != null ? (IsNotANumber(fa.S_susp) ? "-" : ConvertShortLength2(MeasureConverter, fa.S_susp)) : "-");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
