@@ -94,7 +94,7 @@ namespace ExpansionJointReports
                                     row["PositionCount"] = positionCount;
                                     row["JointSectionId"] = jointSectionid;
                                     row["PositionNumber"] = string.Format("{0} {1}", Localizer.Localize("Report.OrderList.Position"), q + 1);
-                                    row["Description"] = project.ProjectName == "" || project.ProjectName == null ? "-" : project.ProjectName;
+                                    row["Description"] = pos.Description == "" || pos.Description == null ? "-" : pos.Description;
                                     row["IdenticalPositions"] = pos.IdenticalPositionsCount;
                                     row["FensanorElement"] = elementResult.DowelSystemElement.GetElementName(resultElement.DowelConnection.TotalJointWidth, project.Country) == "" || elementResult.DowelSystemElement.GetElementName(resultElement.DowelConnection.TotalJointWidth, project.Country) == null ? "-" : elementResult.DowelSystemElement.GetElementName(resultElement.DowelConnection.TotalJointWidth, project.Country);
                                     row["SinglePosQuantity"] = elementResult.Positions.Count();
