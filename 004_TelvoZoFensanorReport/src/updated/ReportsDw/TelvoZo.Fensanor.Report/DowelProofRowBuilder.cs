@@ -99,15 +99,15 @@ namespace DowelProofReports
                     dataRow["LoadTypeCharacteristic"] =
                         (projectPosition.LoadType == LoadType.Characteristic) ? true : false;
                     dataRow["IsSteelOnly"] = (projectPosition.DesignWithConcreteProofs == false) ? true : false;
-                    dataRow["SafetyFactorPermLoad"] = GetMeasureConverter().ConvertNumber(projectPosition.SafetyFactorPermLoad, 2);
-                    dataRow["SafetyFactorVarLoad"] = GetMeasureConverter().ConvertNumber(projectPosition.SafetyFactorVarLoad, 2);
+                    dataRow["SafetyFactorPermLoad"] = MeasureConverter.ConvertNumber(projectPosition.SafetyFactorPermLoad, 2);
+                    dataRow["SafetyFactorVarLoad"] = MeasureConverter.ConvertNumber(projectPosition.SafetyFactorVarLoad, 2);
                     dataRow["ReductionFactorPermLoad"] =
-                        GetMeasureConverter().ConvertNumber(projectPosition.ReductionFactorPermLoad, 2);
+                        MeasureConverter.ConvertNumber(projectPosition.ReductionFactorPermLoad, 2);
                     dataRow["ReductionFactorVarLoad"] =
-                        GetMeasureConverter().ConvertNumber(projectPosition.ReductionFactorVarLoad, 2);
-                    dataRow["MaterialConcrete"] = GetMeasureConverter().ConvertNumber(projectPosition.MaterialSafetyFactorConcrete, 2);
+                        MeasureConverter.ConvertNumber(projectPosition.ReductionFactorVarLoad, 2);
+                    dataRow["MaterialConcrete"] = MeasureConverter.ConvertNumber(projectPosition.MaterialSafetyFactorConcrete, 2);
                     dataRow["MaterialReinforcement"] =
-                        GetMeasureConverter().ConvertNumber(projectPosition.MaterialSafetyFactorReinforcement, 2);
+                        MeasureConverter.ConvertNumber(projectPosition.MaterialSafetyFactorReinforcement, 2);
 
                     dataRow["InstallationType"] = projectPosition.InstallationType;
                     dataRow["DowelSystemType"] = projectPosition.DowelSystemType;
@@ -142,10 +142,10 @@ namespace DowelProofReports
                         case DowelSystemType.Fensanor:
                             dataRow["Fensanor"] = true;
                             break;
-                        case DowelSystemType.FensanorDND:
+                        case DowelSystemType.FensanorDnd:
                             dataRow["FensanorDND"] = true;
                             break;
-                        case DowelSystemType.Egcodübel:
+                        case DowelSystemType.Egcodubel:
                             dataRow["Egcodübel"] = true;
                             break;
                         case DowelSystemType.Sollabex:
@@ -248,7 +248,7 @@ namespace DowelProofReports
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected string GetLocalizedText(string key)
         {
-            return GetLocalizer().Localize(key) as string;
+            return Localizer.Localize(key) as string;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -373,7 +373,7 @@ namespace DowelProofReports
 
                         int lcId = elementResult.GetGovLoadCombinationResult(
                             dowelConnectionResult.SelectedReinforcementResultType).LoadCombinationId;
-                        LoadCombinationType lct = (LoadCombinationType)lcId;
+                        LoadCombinationType lct = (LoadCombinationType)(lcId - 1);
 
                         DataRow dataRow = dtLoadCombination.Rows.Add();
                         dataRow["PositionId"] = i + 1;
@@ -381,14 +381,14 @@ namespace DowelProofReports
                         dataRow["LoadCombinationType"] = "LC_" + lct.ToString();
                         dataRow["LoadCombinationId"] = lcId;
                         dataRow["PermLoadUnfavourable"] =
-                            GetLocalizer()
+                            Localizer
                                 .Localize(
                                     "Report.LoadCombinationSection.PermLoadUnfavourable");
                         dataRow["VarLoadUnfavourable"] =
-                            GetLocalizer().Localize(
+                            Localizer.Localize(
                                 "Report.LoadCombinationSection.VarLoadUnfavourable");
                         dataRow["PermLoadFavourable"] =
-                            GetLocalizer()
+                            Localizer
                                 .Localize(
                                     "Report.LoadCombinationSection.PermLoadFavourable");
 
