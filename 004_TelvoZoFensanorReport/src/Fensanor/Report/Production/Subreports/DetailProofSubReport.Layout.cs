@@ -36,8 +36,6 @@ namespace TelvoZo.Fensanor.Report {
             reportHeader.Controls.Add(title);
 
             var overviewRow = ReportLayout.Row("[ProofName]", "[UtilizationLeft]", "[ProofStateLeft]", "[UtilizationRight]", "[ProofStateRight]");
-            foreach (var cell in overviewRow.Cells)
-                cell.BeforePrint += TableCellBeforePrint;
             var separator = new XRLine { Name = "xrLineSides", Dpi = 254F, LineDirection = LineDirection.Vertical };
             separator.BeforePrint += LineBeforePrint;
             var bands = new List<Band> {
