@@ -57,37 +57,37 @@ namespace DowelProofReports
                                     row["JointSectionId"] = j + 1;
                                     row["HorizontalLoadNumber"] = k + 1;
 
-                                    if (position.InstallationType == InstallationType.RoofSlab || position.InstallationType == InstallationType.Respire || position.InstallationType == InstallationType.Wall)
-                                        row["Title"] = LanguageBinding.Instance.Localize("Report.LoadSection.VerticalLoad");
+                                    if (position.InstallationType == InstallationType.WallToEndOfWall || position.InstallationType == InstallationType.WallToFaceOfWall)
+                                        row["Title"] = Localizer.Localize("Report.LoadSection.VerticalLoad");
                                     else
-                                        row["Title"] = LanguageBinding.Instance.Localize("Report.LoadSection.HorizontalLoad");
+                                        row["Title"] = Localizer.Localize("Report.LoadSection.HorizontalLoad");
 
-                                    row["IsDND"] = position.DowelSystemType == DowelSystemType.R2 ? true : false;
+                                    row["IsDND"] = position.DowelSystemType == DowelSystemType.FensanorDnd ? true : false;
                                     row["IsDesignLoad"] = position.LoadType == LoadType.Design ? true : false;
 
                                     switch (position.LoadType)
                                     {
-                                        case LoadType.Virtual:
+                                        case LoadType.Characteristic:
 
                                             row["DesignLoadType"] = false;
 
-                                            row["HorizontalLoadCharPermLoad"] = double.IsNaN(loadHor.CharPermanentLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(loadHor.CharPermanentLoad, true);
-                                            row["HorizontalLoadCharVarLoad"] = double.IsNaN(loadHor.CharVariableLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(loadHor.CharVariableLoad, true);
+                                            row["HorizontalLoadCharPermLoad"] = double.IsNaN(loadHor.CharPermanentLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(loadHor.CharPermanentLoad, true);
+                                            row["HorizontalLoadCharVarLoad"] = double.IsNaN(loadHor.CharVariableLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(loadHor.CharVariableLoad, true);
                                             break;
 
                                         case LoadType.Design:
-                                            if (position.DowelSystemType == DowelSystemType.R2)
+                                            if (position.DowelSystemType == DowelSystemType.FensanorDnd)
                                             {
                                                 row["DesignLoadType"] = true;
 
-                                                row["DynamicLoad"] = double.IsNaN(loadHor.DynamicLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(loadHor.DynamicLoad, true);
-                                                row["AmplitudenLoad"] = double.IsNaN(loadHor.DynamicLoadAmplitude) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(loadHor.DynamicLoadAmplitude, true);
+                                                row["DynamicLoad"] = double.IsNaN(loadHor.DynamicLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(loadHor.DynamicLoad, true);
+                                                row["AmplitudenLoad"] = double.IsNaN(loadHor.DynamicLoadAmplitude) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(loadHor.DynamicLoadAmplitude, true);
                                             }
                                             else
                                             {
                                                 row["DesignLoadType"] = true;
 
-                                                row["DesignLoad"] = double.IsNaN(loadHor.DesignLoad) ? "-" : ((MeasureConverterBase)GetMeasureConverter()).ConvertForce(loadHor.DesignLoad, true);
+                                                row["DesignLoad"] = double.IsNaN(loadHor.DesignLoad) ? "-" : ((MeasureConverterBase)MeasureConverter).ConvertForce(loadHor.DesignLoad, true);
                                             }
                                             break;
 

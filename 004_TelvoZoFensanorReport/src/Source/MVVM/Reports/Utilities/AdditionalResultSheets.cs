@@ -25,7 +25,7 @@ namespace DowelProofReports
             }
 
             row["Action_Left"] = FormatForce(ll, ReadProofAction);
-            row["ProofState_Left"] = (ll != null && ReadProofState(ll) == ProofState.CertificateProvided) ? LocalizeText(GetLocalizer(), "Report.ProofProvided") : LocalizeText(GetLocalizer(), "Report.ProofNotProvided");
+            row["ProofState_Left"] = (ll != null && ReadProofState(ll) == ProofState.Ok) ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided");
             row["Utilization_Left"] = (ll != null) ? string.Format("{0:P0}", ReadProofUtilization(ll) / 100d) : "-";
             row["Resistance_Left"] = FormatForce(ll, ReadProofResistance);
             row["D_k_Left"] = FormatShortLength(ll, GetSteelDK);
@@ -49,16 +49,16 @@ namespace DowelProofReports
             row["L_cor_Left"] = FormatShortLength(ll, GetSteelCorrectionFactor);
             row["V_Rd_el_Left"] = FormatForce(ll, GetSteelVRdEl);
 
-            int precision = GetShortLengthPrecision(GetMeasureConverter());
-            SetShortLengthPrecision(GetMeasureConverter(), 3);
+            int precision = GetShortLengthPrecision(MeasureConverter);
+            SetShortLengthPrecision(MeasureConverter, 3);
             row["X_Left"] = FormatShortLength(ll, GetSteelX);
-            SetShortLengthPrecision(GetMeasureConverter(), precision);
+            SetShortLengthPrecision(MeasureConverter, precision);
 
             row["F_sp_Left"] = FormatNumber(ll, GetSteelFSp);
             row["Formula_V_Rds_Left"] = (ll != null) ? (GetSteelVRd2(ll) <= GetSteelVplRd(ll) / 2) ? "V_{Rd2} \\lte{} V_{Rd,pl} / 2 ==>  V_{Rd,s} = V_{Rd,2}" : "V_{Rd2} \\gt{} V_{Rd,pl} / 2 ==>  V_{Rd,s} = V_{Rd,1}" : "-";
 
             row["Action_Right"] = FormatForce(rl, ReadProofAction);
-            row["ProofState_Right"] = (rl != null) ? (ReadProofState(rl) == ProofState.CertificateProvided) ? LocalizeText(GetLocalizer(), "Report.ProofProvided") : LocalizeText(GetLocalizer(), "Report.ProofNotProvided") : "-";
+            row["ProofState_Right"] = (rl != null) ? (ReadProofState(rl) == ProofState.Ok) ? LocalizeText(Localizer, "Report.ProofProvided") : LocalizeText(Localizer, "Report.ProofNotProvided") : "-";
             row["Utilization_Right"] = (rl != null) ? string.Format("{0:P0}", ReadProofUtilization(rl) / 100d) : "-";
             row["Resistance_Right"] = FormatForce(rl, ReadProofResistance);
             row["D_k_Right"] = FormatShortLength(rl, GetSteelDK);
@@ -82,17 +82,17 @@ namespace DowelProofReports
             row["L_cor_Right"] = FormatShortLength(rl, GetSteelCorrectionFactor);
             row["V_Rd_el_Right"] = FormatForce(rl, GetSteelVRdEl);
 
-            precision = GetShortLengthPrecision(GetMeasureConverter());
-            SetShortLengthPrecision(GetMeasureConverter(), 3);
+            precision = GetShortLengthPrecision(MeasureConverter);
+            SetShortLengthPrecision(MeasureConverter, 3);
             row["X_Right"] = FormatShortLength(rl, GetSteelX);
-            SetShortLengthPrecision(GetMeasureConverter(), precision);
+            SetShortLengthPrecision(MeasureConverter, precision);
 
             row["F_sp_Right"] = FormatNumber(rl, GetSteelFSp);
             row["Formula_V_Rds_Right"] = (rl != null) ? (GetSteelVRd2(rl) <= GetSteelVplRd(rl) / 2) ? "V_{Rd2} \\lte{} V_{Rd,pl} / 2 ==>  V_{Rd,s} = V_{Rd,2}" : "V_{Rd2} \\gt{} V_{Rd,pl} / 2 ==>  V_{Rd,s} = V_{Rd,1}" : "-";
 
             switch (systemType)
             {
-                case DowelSystemType.SystemIII:
+                case DowelSystemType.Fensanor:
                     row["Formula_V_Ed"] = "V_{Ed} \\lte{} min (f'_{\\mu{},L} \\cdot{} f'_{\\mu{},Q} \\cdot{} V_{Rd,s} , V_{Rd,ab})";
                     row["Formula_W_pl"] = "W_{pl} = \\fract{d_{ k}^{3}}{6}";
                     row["Formula_V_pl_Rd"] = "V_{pl,Rd} = \\fract{d_{ k}^{ 2}}{4} \\pi{} \\cdot{}  \\bracket{round}{()}{\\fract{f_{yk}}{ \\sqrt2{3} \\cdot{} \\gamma{}_{s}}}";
@@ -101,14 +101,14 @@ namespace DowelProofReports
                     row["Formula_x"] = "x = \\fract{0.5 \\cdot{} z + 5 \\cdot{} d_{ k} - 10}{5 \\cdot{} d_{ k} - 10 - 0.5 \\cdot{} min(d_{ ab}, 25)}";
                     row["Formula_V_Rd,ab"] = "V_{Rd,ab} = \\fract{d_{ ab}^{ 2} \\cdot{} \\pi{}}{4} \\cdot{} \\fract{f_{ yk,ab}}{\\gamma{}_{s,ab}} \\cdot{} 2 \\cdot{} cos(25) \\cdot{} \\fract{1}{x}";
                     break;
-                case DowelSystemType.SystemIV:
+                case DowelSystemType.SollabexLight:
                     row["Formula_V_Ed"] = "V_{Ed} \\lte{} min(f'_{\\mu{},L} \\cdot{} f'_{\\mu{},Q} \\cdot{} V_{Rd,s}, V_{Rd,El})";
                     row["Formula_W_pl"] = "W_{pl} = \\fract{d_{ k}^{3}}{6}";
                     row["Formula_V_pl_Rd"] = "V_{pl,Rd} = \\fract{d_{ k}^{ 2}}{4} \\pi{} \\cdot{}  \\bracket{round}{()}{\\fract{f_{yk}}{ \\sqrt2{3} \\cdot{} \\gamma{}_{s}}}";
                     row["Formula_V_Rd1"] = "V_{Rd,1} = V_{pl,Rd} \\cdot{} \\bracket{round}{()}{\\bracket{round}{()}{1-V_{pl,Rd} \\cdot{} (z+l_{ab} + f_{sp} \\cdot{} d_{o})}(4\\cdot{}f_{yk}/\\gamma{}_{s}\\cdot{}W_{pl})}";
                     row["Formula_V_Rd2"] = "V_{Rd,2} = \\bracket{round}{()}{f_{yk} / \\gamma{}_{s} W_{pl}} / (z + l_{ab} + f_{sp} \\cdot{} d_{o})";
                     break;
-                case DowelSystemType.SystemV:
+                case DowelSystemType.Sollabex:
                     row["Formula_V_Ed"] = "V_{Ed} \\lte{} min(f'_{\\mu{},L} \\cdot{} f'_{\\mu{},Q} \\cdot{} V_{Rd,s} , V_{Rd,El} , V_{Rd,ab})";
                     row["Formula_W_pl"] = "W_{pl} = \\fract{d_{ k}^{3}}{6}";
                     row["Formula_V_pl_Rd"] = "V_{pl,Rd} = \\fract{d_{ k}^{ 2}}{4} \\pi{} \\cdot{}  \\bracket{round}{()}{\\fract{f_{yk}}{ \\sqrt2{3} \\cdot{} \\gamma{}_{s}}}";
@@ -117,14 +117,14 @@ namespace DowelProofReports
                     row["Formula_x"] = "x = \\fract{0.5 \\cdot{} z + 5 \\cdot{} d_{ k} - 10}{5 \\cdot{} d_{ k} - 10 - 0.5 \\cdot{} min(d_{ ab}, 25)}";
                     row["Formula_V_Rd,ab"] = "V_{Rd,ab} = \\fract{d_{ ab}^{ 2} \\cdot{} \\pi{}}{4} \\cdot{} \\fract{f_{ yk,ab}}{\\gamma{}_{s,ab}} \\cdot{} 2 \\cdot{} cos(25) \\cdot{} \\fract{1}{x}";
                     break;
-                case DowelSystemType.SystemII:
+                case DowelSystemType.Egcodubel:
                     row["Formula_V_Ed"] = "V_{Ed} \\lte{} f'_{\\mu{},L} \\cdot{} f'_{\\mu{},Q} \\cdot{} V_{Rd,s}";
                     row["Formula_W_pl"] = "W_{pl} = \\fract{d_{ k}^{3}}{6}";
                     row["Formula_V_pl_Rd"] = "V_{pl,Rd} = \\fract{d_{ k}^{ 2}}{4} \\pi{} \\cdot{}  \\bracket{round}{()}{\\fract{f_{yk}}{ \\sqrt2{3} \\cdot{} \\gamma{}_{s}}}";
                     row["Formula_V_Rd1"] = "V_{Rd,1} = V_{pl,Rd} \\cdot{} \\bracket{round}{()}{\\bracket{round}{()}{1-V_{pl,Rd} \\cdot{} (z/2+f_{sp} \\cdot{} d_{o})}/(4\\cdot{}f_{yk}/\\gamma{}_{s}}\\cdot{} W_{pl)})}";
                     row["Formula_V_Rd2"] = "V_{Rd,2} = \\bracket{round}{()}{f_{yk} / \\gamma{}_{s} W_{pl}} / (z /2 + f_{sp} \\cdot{} d_{o})";
                     break;
-                case DowelSystemType.SystemI:
+                case DowelSystemType.FensanorDnd:
                     break;
             }
         }
@@ -142,27 +142,27 @@ namespace DowelProofReports
 
         private object FormatForce(SteelProof proof, Func<object, double> getValue)
         {
-            return FormatProofValue(proof, getValue, value => ConvertForceValue(GetMeasureConverter(), value, true));
+            return FormatProofValue(proof, getValue, value => ConvertForceValue(MeasureConverter, value, true));
         }
 
         private object FormatStress(SteelProof proof, Func<object, double> getValue)
         {
-            return FormatProofValue(proof, getValue, value => ConvertStressValue(GetMeasureConverter(), value, true));
+            return FormatProofValue(proof, getValue, value => ConvertStressValue(MeasureConverter, value, true));
         }
 
         private object FormatVolume(SteelProof proof, Func<object, double> getValue)
         {
-            return FormatProofValue(proof, getValue, value => InvokeConvertVolume(GetMeasureConverter(), value, true));
+            return FormatProofValue(proof, getValue, value => InvokeConvertVolume(MeasureConverter, value, true));
         }
 
         private object FormatNumber(SteelProof proof, Func<object, double> getValue)
         {
-            return FormatProofValue(proof, getValue, value => ConvertNumberValue(GetMeasureConverter(), value));
+            return FormatProofValue(proof, getValue, value => ConvertNumberValue(MeasureConverter, value));
         }
 
         private object FormatShortLength(SteelProof proof, Func<object, double> getValue)
         {
-            return FormatProofValue(proof, getValue, value => ConvertShortLength2(GetMeasureConverter(), value));
+            return FormatProofValue(proof, getValue, value => ConvertShortLength2(MeasureConverter, value));
         }
     }
 }
