@@ -25,6 +25,16 @@ namespace TelvoZo.Fensanor.ViewModels
         private readonly IDowelSystemElementRepository dowelSystemRepo;
         private readonly ViewModelBase jointGeometryViewModel;
 
+        public ConnectionPageViewModel(ProjectPosition projectPosition, FensanorProject project, IDowelSystemElementRepository dowelSystemRepository, MeasureConverter measureConverter)
+        {
+            this.projectPosition = projectPosition;
+            this.project = project;
+            this.dowelSystemRepo = dowelSystemRepository;
+            this.measureConverter = measureConverter;
+            this.jointGeometryViewModel = InitializeJointGeometryViewModel(projectPosition, project, dowelSystemRepository, measureConverter);
+            RegisterMessageHandler<SelectionChangedMessage>("SelectionChanged", SelectionChangedMessageReceived);
+        }
+
         public IEnumerable<NamedEntityViewModel<MaterialType>> AvailableCoatingMaterialTypes
         {
             get
@@ -48,15 +58,15 @@ namespace TelvoZo.Fensanor.ViewModels
                 {
                     availableDowelSystemTypes = new List<NamedEntityViewModel<DowelSystemType>>();
                     availableDowelSystemTypes.Add(new NamedEntityViewModel<DowelSystemType>(Entities.DowelSystemType.Fensanor, "Fensanor"));
-                    if (this.projectPosition.InstallationType != InstallationType.Wall && 
-                        this.projectPosition.InstallationType != InstallationType.Corbel &&
-                        this.projectPosition.InstallationType != InstallationType.Girder)
+                    if (this.projectPosition.InstallationType != InstallationType.WallToEndOfWall && 
+                        this.projectPosition.InstallationType != InstallationType.WallToFaceOfWall &&
+                        this.projectPosition.InstallationType != InstallationType.PlateToGirder)
                     {
                         availableDowelSystemTypes.Add(new NamedEntityViewModel<DowelSystemType>(Entities.DowelSystemType.FensanorDnd, "Fensanor DND"));
                     }
-                    if (this.projectPosition.InstallationType != InstallationType.Girder)
+                    if (this.projectPosition.InstallationType != InstallationType.PlateToGirder)
                     {
-                        availableDowelSystemTypes.Add(new NamedEntityViewModel<DowelSystemType>(Entities.DowelSystemType.Egcoduebel, "Egcoduebel"));
+                        availableDowelSystemTypes.Add(new NamedEntityViewModel<DowelSystemType>(Entities.DowelSystemType.Egcodubel, "Egcoduebel"));
                         availableDowelSystemTypes.Add(new NamedEntityViewModel<DowelSystemType>(Entities.DowelSystemType.Sollabex, "Sollabex"));
                         availableDowelSystemTypes.Add(new NamedEntityViewModel<DowelSystemType>(Entities.DowelSystemType.SollabexLight, "Sollabex Light"));
                     }
@@ -73,7 +83,7 @@ namespace TelvoZo.Fensanor.ViewModels
                     (availableFensanorDndPunchingProofNorms = new List<NamedEntityViewModel<FensanorDndPunchingProofNorm>>
                         {
                             new NamedEntityViewModel<FensanorDndPunchingProofNorm>(Entities.FensanorDndPunchingProofNorm.EC2, "EC2"),
-                            new NamedEntityViewModel<FensanorDndPunchingProofNorm>(Entities.FensanorDndPunchingProofNorm.DIN1045, "DIN 1045-1")
+                            new NamedEntityViewModel<FensanorDndPunchingProofNorm>(Entities.FensanorDndPunchingProofNorm.Din1045_1, "DIN 1045-1")
                         }
                         );
                 return fensanorDndPunchingProofNormTypeValues;
@@ -111,7 +121,7 @@ namespace TelvoZo.Fensanor.ViewModels
                     }
                 
                     if (this.projectPosition.DowelSystemType == Entities.DowelSystemType.Fensanor || 
-                        this.projectPosition.DowelSystemType == Entities.DowelSystemType.Egcoduebel || 
+                        this.projectPosition.DowelSystemType == Entities.DowelSystemType.Egcodubel || 
                         this.projectPosition.DowelSystemType == Entities.DowelSystemType.Sollabex || 
                         this.projectPosition.DowelSystemType == Entities.DowelSystemType.SollabexLight)
                     {
@@ -145,7 +155,7 @@ namespace TelvoZo.Fensanor.ViewModels
         {
             get
             {
-                return this.DowelSystemType.Entity == Entities.DowelSystemType.Egcoduebel;
+                return this.DowelSystemType.Entity == Entities.DowelSystemType.Egcodubel;
             }
         }
 
@@ -178,7 +188,7 @@ namespace TelvoZo.Fensanor.ViewModels
         {
             get
             {
-                return this.projectPosition.InstallationType == InstallationType.Slab;
+                return this.projectPosition.InstallationType == InstallationType.PlateToWall;
             }
         }
 

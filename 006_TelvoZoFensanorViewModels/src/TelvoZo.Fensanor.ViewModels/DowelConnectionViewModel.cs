@@ -46,8 +46,9 @@ namespace TelvoZo.Fensanor.ViewModels
 		/// </summary>
 		/// <param name="dowelConnection">The dowelConnection.</param>
 		/// <param name="projectPosition">The project position.</param>
+		/// <param name="country">The country of the project.</param>
 		/// <param name="measureConverter">The measure converter.</param>
-		public DowelConnectionViewModel(DowelConnection dowelConnection, ProjectPosition projectPosition, MeasureConverter measureConverter)
+		public DowelConnectionViewModel(DowelConnection dowelConnection, ProjectPosition projectPosition, Country country, MeasureConverter measureConverter)
 		{
 			#region Check for missing dependencies
 			if (dowelConnection == null)
@@ -62,30 +63,39 @@ namespace TelvoZo.Fensanor.ViewModels
 
 			entity = dowelConnection;
 			this.projectPosition = projectPosition;
+			this.country = country;
 			this.measureConverter = measureConverter;
 
 			cachedAvailableConstantDowelElementSpacingTypes = new List<NamedEntityViewModel<ConstantDowelElementSpacingType>>
 			{
 				new NamedEntityViewModel<ConstantDowelElementSpacingType>(
-					TelvoZo.Fensanor.Entities.ConstantDowelElementSpacingType.Custom,
+					TelvoZo.Fensanor.Entities.ConstantDowelElementSpacingType.SlabThicknessDependent,
 					LocalizationService.Instance.Localize(
-						"ConstantDowelElementSpacingType.CustomElementSpacing", "Individual").ToString()),
+						"ConstantDowelElementSpacingType.SlabThicknessDependent", "Slab thickness dependent").ToString()),
 				new NamedEntityViewModel<ConstantDowelElementSpacingType>(
-					TelvoZo.Fensanor.Entities.ConstantDowelElementSpacingType.GridAlignedElementSpacing,
+					TelvoZo.Fensanor.Entities.ConstantDowelElementSpacingType.Unlimited,
 					LocalizationService.Instance.Localize(
-						"ConstantDowelElementSpacingType.AxialElementSpacing", "Axis grid ('epphart rule')").ToString())
+						"ConstantDowelElementSpacingType.Unlimited", "Unlimited").ToString()),
+				new NamedEntityViewModel<ConstantDowelElementSpacingType>(
+					TelvoZo.Fensanor.Entities.ConstantDowelElementSpacingType.CustomMaximumValue,
+					LocalizationService.Instance.Localize(
+						"ConstantDowelElementSpacingType.CustomMaximumValue", "User defined maximum").ToString()),
+				new NamedEntityViewModel<ConstantDowelElementSpacingType>(
+					TelvoZo.Fensanor.Entities.ConstantDowelElementSpacingType.CustomFixedValue,
+					LocalizationService.Instance.Localize(
+						"ConstantDowelElementSpacingType.CustomFixedValue", "Fixed value").ToString())
 			};
 
-			this.addSectionCommand = new DelegateCommand(AddSectionCommandExecute, AddSectionCommandCanExecute);
-			this.autodistributeSectionsCommand = new DelegateCommand(AutodistributeSectionsCommandExecute, AutodistributeSectionsCommandCanExecute);
-			this.removeAllSectionsCommand = new DelegateCommand(parameter => { }, parameter => false);
-			this.removeSectionCommand = new DelegateCommand(RemoveSectionCommandExecute, RemoveSectionCommandCanExecute);
+			this.addSectionCommand = new RelayCommand(AddSectionCommandExecute, AddSectionCommandCanExecute);
+			this.autodistributeSectionsCommand = new RelayCommand(AutodistributeSectionsCommandExecute, AutodistributeSectionsCommandCanExecute);
+			this.removeAllSectionsCommand = new RelayCommand(parameter => { }, parameter => false);
+			this.removeSectionCommand = new RelayCommand(RemoveSectionCommandExecute, RemoveSectionCommandCanExecute);
 
 			RecreateSectionViewModels();
 
 			entity.PropertyChanged += EntityOnPropertyChanged;
 
-			this.ReceiveMessage<ModelChangedMessage>("ModelChanged", this, this.OnModelChanged);
+			this.RegisterMessageHandler<ModelChangedMessage>("ModelChanged", this.OnModelChanged);
 		}
 		#endregion
 
@@ -150,7 +160,7 @@ namespace TelvoZo.Fensanor.ViewModels
 			{
 				foreach (NamedEntityViewModel<ConstantDowelElementSpacingType> spacingType in cachedAvailableConstantDowelElementSpacingTypes)
 				{
-					if (IsDowelElementSpacingVariable && spacingType.Entity == TelvoZo.Fensanor.Entities.ConstantDowelElementSpacingType.CustomDynamic)
+					if (IsDowelElementSpacingVariable && spacingType.Entity == TelvoZo.Fensanor.Entities.ConstantDowelElementSpacingType.CustomFixedValue)
 						continue;
 
 					yield return spacingType;
@@ -208,7 +218,7 @@ namespace TelvoZo.Fensanor.ViewModels
 		/// </value>
 		public bool CanEditUserDefinedSections
 		{
-			get { return this.projectPosition.InstallationType == InstallationType.BeamSupport || this.projectPosition.InstallationType == InstallationType.RidgeAndHipJoints || this.projectPosition.InstallationType == InstallationType.ConnectionJointLongitudinal; }
+			get { return this.projectPosition.InstallationType == InstallationType.PlateToPlate || this.projectPosition.InstallationType == InstallationType.WallToEndOfWall; }
 		}
 
 		/// <summary>
@@ -230,7 +240,7 @@ namespace TelvoZo.Fensanor.ViewModels
 		/// </value>
 		public bool CanEditCustomDowelElementSpacing
 		{
-			get { return entity.ConstantDowelElementSpacingType == TelvoZo.Fensanor.Entities.ConstantDowelElementSpacingType.Custom || entity.ConstantDowelElementSpacingType == TelvoZo.Fensanor.Entities.ConstantDowelElementSpacingType.CustomDynamic; }
+			get { return entity.ConstantDowelElementSpacingType == TelvoZo.Fensanor.Entities.ConstantDowelElementSpacingType.CustomMaximumValue || entity.ConstantDowelElementSpacingType == TelvoZo.Fensanor.Entities.ConstantDowelElementSpacingType.CustomFixedValue; }
 		}
 
 		/// <summary>
@@ -252,7 +262,7 @@ namespace TelvoZo.Fensanor.ViewModels
 		/// </value>
 		public bool CanEditDowelElementRows
 		{
-			get { return this.projectPosition.InstallationType == InstallationType.ConnectionJointLateral || this.projectPosition.InstallationType == InstallationType.ConnectionJointCurved; }
+			get { return this.projectPosition.InstallationType == InstallationType.WallToEndOfWall || this.projectPosition.InstallationType == InstallationType.WallToFaceOfWall; }
 		}
 
 		/// <summary>
@@ -263,7 +273,7 @@ namespace TelvoZo.Fensanor.ViewModels
 		/// </value>
 		public bool CanEditDowelElementSpacing
 		{
-			get { return this.projectPosition.InstallationType == InstallationType.ConnectionJointLongitudinal || this.projectPosition.InstallationType == InstallationType.BeamSupport || this.projectPosition.InstallationType == InstallationType.RidgeAndHipJoints; }
+			get { return this.projectPosition.InstallationType == InstallationType.PlateToPlate || this.projectPosition.InstallationType == InstallationType.WallToEndOfWall; }
 		}
 
 		/// <summary>
@@ -274,7 +284,7 @@ namespace TelvoZo.Fensanor.ViewModels
 		/// </value>
 		public bool CanSetOptionalLoopReinforcement
 		{
-			get { return this.projectPosition.DowelSystemType == DowelSystemType.FibreTruss; }
+			get { return this.projectPosition.DowelSystemType == DowelSystemType.SollabexLight; }
 		}
 
 		/// <summary>
@@ -520,9 +530,9 @@ namespace TelvoZo.Fensanor.ViewModels
 					c => entity.IsDowelElementSpacingVariable = c,
 					entity.IsDowelElementSpacingVariable, value))
 				{
-					if (entity.IsDowelElementSpacingVariable && entity.ConstantDowelElementSpacingType == TelvoZo.Fensanor.Entities.ConstantDowelElementSpacingType.CustomDynamic)
+					if (entity.IsDowelElementSpacingVariable && entity.ConstantDowelElementSpacingType == TelvoZo.Fensanor.Entities.ConstantDowelElementSpacingType.CustomFixedValue)
 					{
-						entity.ConstantDowelElementSpacingType = TelvoZo.Fensanor.Entities.ConstantDowelElementSpacingType.GridAlignedElementSpacing;
+						entity.ConstantDowelElementSpacingType = TelvoZo.Fensanor.Entities.ConstantDowelElementSpacingType.SlabThicknessDependent;
 					}
 
 					OnPropertyChanged("ConstantDowelElementSpacingType");

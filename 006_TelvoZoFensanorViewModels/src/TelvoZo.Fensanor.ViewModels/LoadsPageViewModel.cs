@@ -8,7 +8,6 @@ using TelvoZo.Fensanor.Services;
 using TelvoZo.Fensanor.ViewModels;
 using TelvoZo.Fensanor.ViewModels.Messages;
 using torronia.Toolkit.Infrastructure;
-using torronia.Toolkit.Infrastructure.Messages;
 
 namespace TelvoZo.Fensanor.ViewModels
 {
@@ -22,6 +21,16 @@ namespace TelvoZo.Fensanor.ViewModels
     private IEntityViewModel selectedLoad;
     private MeasureConverter converter;
     private ProjectPosition position;
+
+    public LoadsPageViewModel(ProjectPosition position, MeasureConverter converter)
+    {
+      this.position = position;
+      this.converter = converter;
+      loads = new ObservableCollection<IEntityViewModel>();
+      RegisterMessageHandler<ModelChangedMessage>("ModelChanged", OnModelPropertyChanged);
+      RegisterMessageHandler<SelectionChangedMessage>("SelectionChanged", OnSelectionMessage);
+      UpdateLoads();
+    }
 
     #region Public properties
 
@@ -113,6 +122,13 @@ namespace TelvoZo.Fensanor.ViewModels
       if (m.Sender == this) return;
 
       if (m.ModelEntity is DowelConnection && m.PropertyName == "Loads")
+      {
+        UpdateLoads();
+      }
+    }
+
+    private void UpdateLoads()
+    {
       {
         loads.Clear();
         foreach (var item in position.ExpansionJoint.Sections)

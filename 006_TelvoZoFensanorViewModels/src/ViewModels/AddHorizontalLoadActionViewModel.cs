@@ -17,6 +17,13 @@ namespace TelvoZo.Fensanor.ViewModels
 
         #endregion
 
+        public AddHorizontalLoadActionViewModel(ProjectPosition position, MeasureConverter measureConverter)
+            : base(position)
+        {
+            _position = position;
+            _measureConverter = measureConverter;
+        }
+
         #region public properties
 
         public override bool CanAddIntermediateActionPoint

@@ -29,6 +29,14 @@ namespace TelvoZo.Fensanor.ViewModels
 
         #endregion
 
+        public ExpansionJointPathNodeViewModel(ExpansionJointPathNode node, ProjectPosition projectPosition, MeasureConverter measures)
+        {
+            _Node = node;
+            _ProjectPosition = projectPosition;
+            _Measures = measures;
+            RegisterMessageHandler<ModelChangedMessage>("ModelChanged", CalculationResult_ModelChanged);
+        }
+
         /// <summary>
         /// Entity object wrapped by the view model
         /// </summary>

@@ -18,6 +18,17 @@ namespace TelvoZo.Fensanor.ViewModels
 
         #endregion
 
+        public SlabToWallGeometryViewModel(SlabToWallPosition position, FensanorProject project, Data.IDowelSystemElementRepository dowelSystemRepository, MeasureConverter measureConverter)
+            : base(position, project, dowelSystemRepository, measureConverter)
+        {
+            this.position = position;
+            this.measureConverter = measureConverter;
+            Supports = new System.Collections.ObjectModel.ObservableCollection<SupportViewModel>();
+            UpdateSupports();
+            AddSupportCommand = new RelayCommand(AddSupportCommandExecute, CanAddSupportCommandExecute);
+            RemoveSupportCommand = new RelayCommand(RemoveSupportCommandExecute, CanRemoveSupportCommandExecute);
+        }
+
         #region commands
 
         public ICommand AddSupportCommand { get; private set; }

@@ -14,7 +14,6 @@ namespace TelvoZo.Fensanor.ViewModels
     using torronia.Toolkit.Collections;
 	using torronia.Toolkit.Geometry;
 	using torronia.Toolkit.Localization;
-	using torronia.Toolkit.Localization.NlcProvider;
 	using torronia.Toolkit.Measurement;
 
 	public class UniformLineLoadViewModel : ViewModelBase, IEntityViewModel
@@ -25,13 +24,22 @@ namespace TelvoZo.Fensanor.ViewModels
 		private UniformLineLoad m_UniformLineLoad;
 		private  ProjectPosition m_Projectposition;
 
+		public UniformLineLoadViewModel(UniformLineLoad uniformLineLoad, DowelConnection dowelConnection, ProjectPosition projectPosition, MeasureConverter measureConverter)
+		{
+			this.m_UniformLineLoad = uniformLineLoad;
+			this.m_DowelConnection = dowelConnection;
+			this.m_Projectposition = projectPosition;
+			this.m_mc = measureConverter;
+			this.RegisterMessageHandler<ModelChangedMessage>("ModelChanged", this.OnModelChanged);
+		}
+
 
 
 		public bool CanEditCharacteristicLoad
 		{
 			get
 			{
-				return ((ProjectPosition)this.m_Projectposition).LoadType == LoadType.CharacteristicLoad;
+				return ((ProjectPosition)this.m_Projectposition).LoadType == LoadType.Characteristic;
 			}
 		}
 
@@ -39,7 +47,7 @@ namespace TelvoZo.Fensanor.ViewModels
 		{
 			get
 			{
-				return ((ProjectPosition)this.m_Projectposition).LoadType == LoadType.DesignLoad && ((ProjectPosition)this.m_Projectposition).DowelSystemType != DowelSystemType.FS1;
+				return ((ProjectPosition)this.m_Projectposition).LoadType == LoadType.Design && ((ProjectPosition)this.m_Projectposition).DowelSystemType != DowelSystemType.FensanorDnd;
 			}
 		}
 
@@ -47,7 +55,7 @@ namespace TelvoZo.Fensanor.ViewModels
 		{
 			get
 			{
-				return ((ProjectPosition)this.m_Projectposition).LoadType == LoadType.DesignLoad && ((ProjectPosition)this.m_Projectposition).DowelSystemType == DowelSystemType.FS1;
+				return ((ProjectPosition)this.m_Projectposition).LoadType == LoadType.Design && ((ProjectPosition)this.m_Projectposition).DowelSystemType == DowelSystemType.FensanorDnd;
 			}
 		}
 

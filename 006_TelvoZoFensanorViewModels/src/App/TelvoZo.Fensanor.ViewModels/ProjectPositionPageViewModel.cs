@@ -4,6 +4,7 @@ using TelvoZo.Fensanor.Entities;
 using TelvoZo.Fensanor.Services;
 using TelvoZo.Fensanor.ViewModels.Messages;
 using torronia.Toolkit.Infrastructure;
+using JetBrains.Annotations;
 using torronia.Toolkit.Localization;
 
 namespace TelvoZo.Fensanor.ViewModels
@@ -39,6 +40,19 @@ namespace TelvoZo.Fensanor.ViewModels
         /// </summary>
         [NotNull]
         private ProjectPosition _projectPosition;
+
+        #endregion
+
+        #region Constructor
+
+        public ProjectPositionPageViewModel([NotNull] ProjectPosition projectPosition, [NotNull] FensanorProject project, [NotNull] MeasureConverter measureConverter)
+        {
+            _projectPosition = projectPosition;
+            _project = project;
+            _measureConverter = measureConverter;
+            _concreteClasses = project.Country.GetAvailableConcreteClasses().Select(o => new NamedEntityViewModel<ConcreteClass>(o, o.Name)).ToList();
+            RegisterMessageHandler<ModelChangedMessage>("ModelChanged", OnModelChanged);
+        }
 
         #endregion
 

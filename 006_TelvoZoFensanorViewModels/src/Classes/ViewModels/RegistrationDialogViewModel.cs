@@ -9,6 +9,13 @@ namespace TelvoZo.Fensanor.ViewModels
 {
     public class RegistrationDialogViewModel : ViewModelBase
     {
+        public RegistrationDialogViewModel()
+        {
+            this.FinishRegistrationCommand = new RelayCommand(this.FinishRegistrationCommandExecute, this.FinishRegistrationCommandCanExecute);
+            this.OpenRegistrationUrlCommand = new RelayCommand(this.OpenRegistrationUrlCommandExecute);
+            this.OpenSupportMailCommand = new RelayCommand(this.OpenSupportMailCommandExecute);
+        }
+
         #region Variables and Properties
 
         string _activationCode;

@@ -7,6 +7,11 @@ namespace TelvoZo.Fensanor.ViewModels
 {
     public class RegistrationInfoDialogViewModel : ViewModelBase
     {
+        public RegistrationInfoDialogViewModel()
+        {
+            this.UseAsTrialVersionCommand = new RelayCommand(this.UseAsTrialVersionCommandExecute, this.UseAsTrialVersionCommandCanExecute);
+        }
+
         #region Variables and Properties
 
         public bool IsActivated

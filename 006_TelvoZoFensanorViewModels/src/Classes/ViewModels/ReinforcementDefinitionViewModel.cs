@@ -8,6 +8,14 @@ namespace TelvoZo.Fensanor.ViewModels
 {
     public class ReinforcementDefinitionViewModel : ViewModelBase, IEntityViewModel
     {
+        public ReinforcementDefinitionViewModel(ReinforcementDefinition reinforcementDefinition, String id, ExpansionJointSide expansionJointSide, MeasureConverter measureConverter)
+        {
+            this._reinforcementDefinition = reinforcementDefinition;
+            this._id = id;
+            this._expansionJointSide = expansionJointSide;
+            this._measureConverter = measureConverter;
+        }
+
         #region Variables and Properties
 
         String _id = Guid.NewGuid().ToString();
@@ -32,8 +40,8 @@ namespace TelvoZo.Fensanor.ViewModels
             {
                 switch (this._expansionJointSide)
                 {
-                    case ExpansionJointSide.LeftSide: { return "1"; }
-                    case ExpansionJointSide.RightSide: { return "2"; }
+                    case ExpansionJointSide.Left: { return "1"; }
+                    case ExpansionJointSide.Right: { return "2"; }
                     default: { return null; }
                 }
             }

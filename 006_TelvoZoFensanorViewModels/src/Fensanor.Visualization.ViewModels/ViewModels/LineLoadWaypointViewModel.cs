@@ -37,6 +37,13 @@ namespace TelvoZo.Fensanor.ViewModels {
 
       
 
+      public LineLoadWaypointViewModel(LineLoadWaypoint lineLoadWaypoint, DowelConnection parent, ProjectPosition projectPosition, MeasureConverter converter) {
+        _LineLoadWaypoint = lineLoadWaypoint;
+        _Parent = parent;
+        _ProjectPosition = projectPosition;
+        _Converter = converter;
+      }
+
       //-- Public Properties --------------------------------------
 
       public string CharPermanentLoad {

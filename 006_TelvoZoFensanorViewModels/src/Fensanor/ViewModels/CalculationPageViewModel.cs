@@ -17,6 +17,21 @@ namespace TelvoZo.Fensanor.ViewModels
         readonly FensanorProject _FensanorProject;
         readonly ProjectPosition _ProjectPosition;
 
+        public CalculationPageViewModel(ProjectPosition projectPosition, FensanorProject project, Data.IDowelSystemElementRepository dowelSystemElementRepository, MeasureConverter measureConverter)
+        {
+            _ProjectPosition = projectPosition;
+            _FensanorProject = project;
+            _MeasureConverter = measureConverter;
+            _CalculationService = new CalculationService(dowelSystemElementRepository)
+            {
+                Country = project.Country,
+                MaxAllowedUtilization = project.GetMaxAllowedUtilizationValue(),
+                ReductionFactorConcreteMaterial = project.ReductionFactorConcreteMaterial
+            };
+            _ProjectPosition.PropertyChanged += OnProjectPositionDesignResultChanged;
+            RegisterMessageHandler<SelectionChangedMessage>("SelectionChanged", OnSelectionChanged);
+        }
+
         List<DowelConnectionResultViewModel> _DowelConnectionResults;
         DowelConnectionResultViewModel        _SelectedDowelConnectionResult;
 

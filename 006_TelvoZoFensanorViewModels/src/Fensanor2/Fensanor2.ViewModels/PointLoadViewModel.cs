@@ -20,11 +20,20 @@ namespace TelvoZo.Fensanor.ViewModels
 
         #endregion
 
+        public PointLoadViewModel(PointLoad entity, DowelConnection dowelConnection, ProjectPosition projectPosition, MeasureConverter converter)
+        {
+            this.entity = entity;
+            this.dowelConnection = dowelConnection;
+            this.projectPosition = projectPosition;
+            this.converter = converter;
+            RegisterMessageHandler<ModelChangedMessage>("ModelChanged", DowelSystemTypeChanged);
+        }
+
         #region Properties Setting and Getting Values
 
         public bool CanEditCharacteristicLoad => projectPosition.LoadType == LoadType.Characteristic;
-        public bool CanEditDesignLoad => projectPosition.LoadType == LoadType.Design && !(projectPosition.DowelSystemType == DowelSystemType.Stepped);
-        public bool CanEditDynamicLoad => projectPosition.LoadType == LoadType.Design && projectPosition.DowelSystemType == DowelSystemType.Stepped;
+        public bool CanEditDesignLoad => projectPosition.LoadType == LoadType.Design && !(projectPosition.DowelSystemType == DowelSystemType.FensanorDnd);
+        public bool CanEditDynamicLoad => projectPosition.LoadType == LoadType.Design && projectPosition.DowelSystemType == DowelSystemType.FensanorDnd;
 
         #endregion
 

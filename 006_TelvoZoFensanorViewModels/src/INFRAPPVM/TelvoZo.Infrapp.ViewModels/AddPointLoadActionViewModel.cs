@@ -28,6 +28,13 @@ namespace TelvoZo.Fensanor.ViewModels
         /// </summary>
         private PointLoad loadPrototype;
 
+        public AddPointLoadActionViewModel(ProjectPosition projectPosition, MeasureConverter measureConverter)
+            : base(projectPosition)
+        {
+            this.projectPosition = projectPosition;
+            this.wsmConverter = measureConverter;
+        }
+
         /// <summary>
         /// Gets a value indicating whether the action requires more than two action points  for a perfect finish. 
         /// </summary>
@@ -243,12 +250,12 @@ namespace TelvoZo.Fensanor.ViewModels
 
             var loadType = this.projectPosition.LoadType;
 
-            if (loadType == LoadType.NaturalLoad)
+            if (loadType == LoadType.Characteristic)
             {
                 result.CharPermanentLoad = 1000;
                 result.CharVariableLoad = 1000;
             }
-            else if (loadType == LoadType.IndirectLoad)
+            else if (loadType == LoadType.Design)
             {
                 result.DesignLoad = 1000;
             }

@@ -48,6 +48,26 @@ namespace TelvoZo.Fensanor.ViewModels
 
         #endregion
 
+        public DowelConnectionResultViewModel(DowelConnectionResult dowelConnectionResult, string displayName, Entities.ProjectPosition projectPosition, Country country, Calculation.CalculationService calculationService, MeasureConverter measureConverter)
+        {
+            this.dowelConnectionResult = dowelConnectionResult;
+            this.displayName = displayName;
+            this.projectPosition = projectPosition;
+            this.country = country;
+            this.calculationService = calculationService;
+            this.pMC = measureConverter;
+            this.pElements = dowelConnectionResult.GetSortedElementResults().Cast<ElementResult>()
+                .Select(o => new NamedEntityViewModel<ElementResult>(o, o.DowelSystemElement.GetElementName(dowelConnectionResult.DowelConnection.TotalJointWidth, country))).ToList();
+            this.reinforcementResultTypes = new List<NamedEntityViewModel<ReinforcementResultType>>
+            {
+                new NamedEntityViewModel<ReinforcementResultType>(ReinforcementResultType.Normal, LocalizationService.Instance.Localize("ReinforcementResultType.Normal", "Normal reinforcement").ToString()),
+                new NamedEntityViewModel<ReinforcementResultType>(ReinforcementResultType.Shear, LocalizationService.Instance.Localize("ReinforcementResultType.Shear", "Shear reinforcement").ToString())
+            };
+            SetElementPositions();
+            RegisterMessageHandler<ModelChangedMessage>("ModelChanged", ReceiveModelChangedMessage);
+            RegisterMessageHandler<SelectionChangedMessage>("SelectionChanged", ReceiveSelectionChangedMessage);
+        }
+
         #region Public Properties
 
         /// <summary>
@@ -388,16 +408,16 @@ namespace TelvoZo.Fensanor.ViewModels
                 if (this.SelectedElement == null)
                     return null;
 
-                if (this.SelectedElement.Entity.State != ElementResultState.OK)
+                if (this.SelectedElement.Entity.State != ElementResultState.Ok)
                     return this.GetElementResultStateString(this.SelectedElement.Entity.State);
 
                 var loadCombinationResult = this.SelectedElement.Entity
                 .GetGovLoadCombinationResult(this.dowelConnectionResult.SelectedReinforcementResultType);
 
-                if (loadCombinationResult.GetSteelProofs().Where(o => o.ProofState != ProofState.NotOnProtocol).Concat(loadCombinationResult.GetConcreteProofs(this.dowelConnectionResult.SelectedReinforcementResultType).Where(o => o.ProofState != ProofState.NotOnProtocol)).All(o => o.ProofState == ProofState.OK))
-                    return this.GetElementResultStateString(ElementResultState.OK);
+                if (loadCombinationResult.GetSteelProofs().Where(o => o.ProofState != ProofState.NotRelevant).Concat(loadCombinationResult.GetConcreteProofs(this.dowelConnectionResult.SelectedReinforcementResultType).Where(o => o.ProofState != ProofState.NotRelevant)).All(o => o.ProofState == ProofState.Ok))
+                    return this.GetElementResultStateString(ElementResultState.Ok);
                 else
-                    return this.GetElementResultStateString(ElementResultState.Fail);
+                    return this.GetElementResultStateString(ElementResultState.NotOk);
             }
         }
 
@@ -487,9 +507,9 @@ namespace TelvoZo.Fensanor.ViewModels
         {
             switch (o)
             {
-                case ElementResultState.Fail:
+                case ElementResultState.NotOk:
                     return LocalizationService.Instance.Localize("General.StatusNotOK", "Not OK").ToString();
-                case ElementResultState.OK:
+                case ElementResultState.Ok:
                     return LocalizationService.Instance.Localize("General.StatusOK", "OK").ToString();
                 case ElementResultState.ConcreteUtilizationTooHigh:
                     return LocalizationService.Instance.Localize("PostCalcMessage.ConcreteUtilizationTooHigh", "The concrete verifications cannot be satisfied.").ToString();

@@ -2,6 +2,7 @@ using TelvoZo.Fensanor.Calculation;
 using TelvoZo.Fensanor.Entities;
 using TelvoZo.Fensanor.Services;
 using TelvoZo.Fensanor.ViewModels.Messages;
+using TelvoZo.Fensanor.Visualization;
 using torronia.Toolkit.Geometry;
 using torronia.Toolkit.Infrastructure;
 using System;
@@ -25,6 +26,21 @@ namespace TelvoZo.Fensanor.ViewModels
         private object _selectedEntity;
         private ExpansionJointSection _selectedJointSection;
         private bool _showDowelElementLoads;
+
+        public Viewport3DViewModel(ProjectPosition projectPosition, FensanorProject project, Data.IDowelSystemElementRepository dowelSystemElementRepository, MeasureConverter measureConverter)
+        {
+            _projectPosition = projectPosition;
+            _project = project;
+            _measureConverter = measureConverter;
+            _calculationService = new CalculationService(dowelSystemElementRepository);
+            _cursorPosition = Point3d.Undefined;
+            RemoveConnectionCommand = new RelayCommand(RemoveConnection, CanRemoveConnection);
+            RemoveLoadCommand = new RelayCommand(RemoveLoad, CanRemoveLoad);
+            RemoveNodeCommand = new RelayCommand(RemoveNode, CanRemoveNode);
+            ResetElementPositionsCommand = new RelayCommand(ResetElementPositions, CanResetElementPositions);
+            RegisterMessageHandler<ModelChangedMessage>("ModelChanged", ProcessModelChangedMessage);
+            RegisterMessageHandler<SelectionChangedMessage>("SelectionChanged", ProcessSelectionChangedMessage);
+        }
 
         public ICommand RemoveConnectionCommand { get; private set; }
         public ICommand RemoveLoadCommand { get; private set; }
@@ -103,11 +119,11 @@ namespace TelvoZo.Fensanor.ViewModels
             }
         }
 
-        public bool CanAddNode { get { return _projectPosition.InstallationType == InstallationType.Middle && _projectPosition.ExpansionJoint.Sections.Count < 20; } }
+        public bool CanAddNode { get { return _projectPosition.InstallationType == InstallationType.PlateToPlate && _projectPosition.ExpansionJoint.Sections.Count < 20; } }
         public bool CanAddConnection { get { return _projectPosition.ExpansionJoint.Sections.Any(s => s.DowelConnection == null); } }
-        public bool CanAddJointParallelLoad { get { return _projectPosition.InstallationType == InstallationType.Middle || _projectPosition.InstallationType == InstallationType.Right || _projectPosition.InstallationType == InstallationType.RightEdge; } }
-        public bool CanAddJointPerpendicularLoad { get { return _projectPosition.InstallationType == InstallationType.Middle || _projectPosition.InstallationType == InstallationType.Left || _projectPosition.InstallationType == InstallationType.LeftEdge; } }
-        public bool CanInsertNode { get { return _projectPosition.InstallationType == InstallationType.Middle && _projectPosition.ExpansionJoint.Sections.Count < 20; } }
+        public bool CanAddJointParallelLoad { get { return _projectPosition.InstallationType == InstallationType.PlateToPlate || _projectPosition.InstallationType == InstallationType.WallToEndOfWall || _projectPosition.InstallationType == InstallationType.WallToFaceOfWall; } }
+        public bool CanAddJointPerpendicularLoad { get { return _projectPosition.InstallationType == InstallationType.PlateToPlate || _projectPosition.InstallationType == InstallationType.PlateToWall || _projectPosition.InstallationType == InstallationType.PlateToGirder; } }
+        public bool CanInsertNode { get { return _projectPosition.InstallationType == InstallationType.PlateToPlate && _projectPosition.ExpansionJoint.Sections.Count < 20; } }
         public bool CanMoveElement { get { return ProjectPosition.DesignResult != null && CurrentResultView == Viewport3DResultViewType.Overview; } }
         public bool CanShowHorizontalLoadReinforcement
         {
@@ -156,7 +172,7 @@ namespace TelvoZo.Fensanor.ViewModels
             }
         }
 
-        public bool IsVerticalJointPosition { get { return _projectPosition.InstallationType == InstallationType.Right || _projectPosition.InstallationType == InstallationType.RightEdge; } }
+        public bool IsVerticalJointPosition { get { return _projectPosition.InstallationType == InstallationType.WallToEndOfWall || _projectPosition.InstallationType == InstallationType.WallToFaceOfWall; } }
 
         public ProjectPosition ProjectPosition
         {
@@ -202,6 +218,46 @@ namespace TelvoZo.Fensanor.ViewModels
             }
         }
         public bool ShowDowelElementLoads { get { return _showDowelElementLoads; } set { Set(ref _showDowelElementLoads, value, "ShowDowelElementLoads"); } }
+
+        public void RequestAction(Viewport3DActionType action)
+        {
+            if (CurrentActionViewModel != null)
+            {
+                CurrentActionViewModel.CancelAction();
+            }
+            CurrentAction = action;
+        }
+
+        public void ChangeViewType(Viewport3DViewType viewType)
+        {
+            CurrentView = viewType;
+        }
+
+        /// <summary>
+        /// Builds the scene of the current view (and result view) with the scene directors of the visualization.
+        /// </summary>
+        public Scene BuildScene()
+        {
+            var overview = new OverviewSceneDirector(_projectPosition) { ConvertDimensionToString = ConvertDimensionToString, ConvertForceToString = ConvertForceToString, Country = Country, ShowDowelElementLoads = ShowDowelElementLoads };
+            switch (CurrentView)
+            {
+                case Viewport3DViewType.JointGeometry: return overview.ConstructJointGeometryScene();
+                case Viewport3DViewType.Connection: return overview.ConstructConnectionScene();
+                case Viewport3DViewType.Load: return overview.ConstructLoadScene();
+                case Viewport3DViewType.Result: break;
+                default: return overview.ConstructProjectPositionScene();
+            }
+            var jointSection = new JointSectionSceneDirector(_projectPosition) { ConvertDimensionToString = ConvertDimensionToString, ConvertForceToString = ConvertForceToString, Country = Country, ShowDowelElementLoads = ShowDowelElementLoads };
+            switch (SelectedJointSection == null ? Viewport3DResultViewType.Overview : CurrentResultView)
+            {
+                case Viewport3DResultViewType.DowelPositionsLeft: return jointSection.ConstructDowelPositionsLeftScene(SelectedJointSection);
+                case Viewport3DResultViewType.DowelPositionsRight: return jointSection.ConstructDowelPositionsRightScene(SelectedJointSection);
+                case Viewport3DResultViewType.VerticalLoadNormalReinforcement: return jointSection.ConstructVerticalLoadDowelsScene(SelectedJointSection);
+                case Viewport3DResultViewType.VerticalLoadShearReinforcement: return jointSection.ConstructVerticalLoadDowelsWithShearReinforcementScene(SelectedJointSection);
+                case Viewport3DResultViewType.HorizontalLoadNormalReinforcement: return jointSection.ConstructHorizontalLoadDowelsScene(SelectedJointSection);
+                default: return overview.ConstructResultScene();
+            }
+        }
 
         public bool CanSelect(object modelEntity)
         {
@@ -375,6 +431,7 @@ namespace TelvoZo.Fensanor.ViewModels
             SelectedElementResult.RestoreOriginalPositions();
             _calculationService.Country = _project.Country;
             _calculationService.MaxAllowedUtilization = _project.GetMaxAllowedUtilizationValue();
+            _calculationService.ReductionFactorConcreteMaterial = _project.ReductionFactorConcreteMaterial;
             _calculationService.CalculateElementResult(_projectPosition, (ElementResult)SelectedElementResult, SelectedJointSection);
 
             OnPropertyChanged("ProjectPosition");

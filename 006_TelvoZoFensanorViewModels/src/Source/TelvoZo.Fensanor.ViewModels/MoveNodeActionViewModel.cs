@@ -15,6 +15,12 @@ namespace TelvoZo.Fensanor.ViewModels
 
         #endregion Fields
 
+        public MoveNodeActionViewModel(ProjectPosition projectPosition, Services.MeasureConverter measureConverter)
+        {
+            this.projectPosition = projectPosition;
+            this.measureConverter = measureConverter;
+        }
+
         #region Properties
 
         public IEnumerable<Point2d> AffectedJointPathSegment
@@ -86,8 +92,8 @@ namespace TelvoZo.Fensanor.ViewModels
             {
                 switch (this.projectPosition.InstallationType)
                 {
-                    case InstallationType.HorizontalLeft:
-                    case InstallationType.HorizontalRight:
+                    case InstallationType.WallToEndOfWall:
+                    case InstallationType.WallToFaceOfWall:
                         return new Point2d(CursorPosition.Z, CursorPosition.Y);
                     default:
                         return new Point2d(CursorPosition.X, CursorPosition.Y);
@@ -126,7 +132,7 @@ namespace TelvoZo.Fensanor.ViewModels
                     return null;
                 }
 
-                if (this.projectPosition.InstallationType != InstallationType.None)
+                if (this.projectPosition.InstallationType != InstallationType.PlateToPlate)
                 {
                     ExpansionJointPathNode pathNode = ((ExpansionJoint)projectPosition.ExpansionJoint).Path.Single(o => o != jointPathNodePrototype);
                     return string.Format("L: {0}", measureConverter.ConvertLength(Point2d.Distance(projectedActionPoint, pathNode.Position), true));
@@ -235,12 +241,12 @@ namespace TelvoZo.Fensanor.ViewModels
         {
             switch (this.projectPosition.InstallationType)
             {
-                case InstallationType.None:
+                case InstallationType.PlateToPlate:
                     return actionPoint;
-                case InstallationType.VerticalBottom:
-                case InstallationType.HorizontalLeft:
-                case InstallationType.HorizontalRight:
-                case InstallationType.VerticalTop:
+                case InstallationType.PlateToWall:
+                case InstallationType.WallToEndOfWall:
+                case InstallationType.WallToFaceOfWall:
+                case InstallationType.PlateToGirder:
                     ExpansionJointSection jointSection = this.projectPosition.ExpansionJoint.Sections.FirstOrDefault();
                     if (jointSection != null)
                     {

@@ -15,6 +15,12 @@ namespace TelvoZo.Fensanor.ViewModels
 		//--------------------------------------------------------------------------
 		//--------------------------------------------------------------------------
 
+		public AddNodeActionViewModel(ProjectPosition projectPosition, MeasureConverter measureConverter)
+		{
+			m_projectPosition = projectPosition;
+			m_measureConverter = measureConverter;
+		}
+
 		#region Public Properties
 
 		public ProjectPosition ProjectPosition

@@ -1,17 +1,20 @@
 using System;
 using System.Linq;
-using TelvoZo.Fensanor.Calculation.Localization;
 using TelvoZo.Fensanor.Entities;
 using TelvoZo.Fensanor.Services;
 using TelvoZo.Fensanor.ViewModels.Messages;
 using torronia.Toolkit.Geometry;
-using torronia.Toolkit.Infrastructure.Commands;
 
 namespace TelvoZo.Fensanor.ViewModels {
 	public class AddLineLoadActionViewModel : AddLoadActionViewModel {
 		private MeasureConverter _measureConverter;
 		private ProjectPosition _projectPosition;
 		private LineLoad _loadPrototype;
+
+		public AddLineLoadActionViewModel(ProjectPosition projectPosition, MeasureConverter measureConverter) : base(projectPosition) {
+			_projectPosition = projectPosition;
+			_measureConverter = measureConverter;
+		}
 
 		public override bool CanAddIntermediateActionPoint {
 			get {
@@ -138,12 +141,12 @@ namespace TelvoZo.Fensanor.ViewModels {
 			LineLoad lineLoad = new LineLoad();
 			foreach (Point2d intermediateActionPoint in IntermediateActionPoints) {
 				Point2d actionPoint = GetProjectedActionPoint(SelectedJointSection, intermediateActionPoint);
-				if (_projectPosition.LoadType == LoadType.Constant)
+				if (_projectPosition.LoadType == LoadType.Design)
 					lineLoad.AddWaypoint(new LineLoadWaypoint {
 						Position = Point2d.Distance(jointSection.StartNode.Position, actionPoint),
 						DesignLoad = 10.0
 					});
-				else if (_projectPosition.LoadType == LoadType.Trapezoidal)
+				else if (_projectPosition.LoadType == LoadType.Characteristic)
 					lineLoad.AddWaypoint(new LineLoadWaypoint {
 						Position = Point2d.Distance(jointSection.StartNode.Position, actionPoint),
 						CharPermanentLoad = 10.0,
@@ -151,12 +154,12 @@ namespace TelvoZo.Fensanor.ViewModels {
 					});
 			}
 			if (CanAddIntermediateActionPoint) {
-				if (_projectPosition.LoadType == LoadType.Constant)
+				if (_projectPosition.LoadType == LoadType.Design)
 					lineLoad.AddWaypoint(new LineLoadWaypoint {
 						Position = Point2d.Distance(jointSection.StartNode.Position, currentPoint),
 						DesignLoad = 10.0
 					});
-				else if (_projectPosition.LoadType == LoadType.Trapezoidal)
+				else if (_projectPosition.LoadType == LoadType.Characteristic)
 					lineLoad.AddWaypoint(new LineLoadWaypoint {
 						Position = Point2d.Distance(jointSection.StartNode.Position, currentPoint),
 						CharPermanentLoad = 10.0,

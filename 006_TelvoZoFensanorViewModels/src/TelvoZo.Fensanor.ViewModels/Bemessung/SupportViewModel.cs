@@ -12,6 +12,12 @@ namespace TelvoZo.Fensanor.ViewModels
     {
         private MeasureConverter _distanceConverter;
 
+        public SupportViewModel(Support support, MeasureConverter distanceConverter)
+        {
+            _support = support;
+            _distanceConverter = distanceConverter;
+        }
+
         public string Position
         {
             get

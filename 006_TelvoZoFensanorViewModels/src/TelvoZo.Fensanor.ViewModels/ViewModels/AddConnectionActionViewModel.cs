@@ -2,7 +2,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using torronia.Toolkit.Geometry;
 using torronia.Toolkit.Localization;
-using torronia.Toolkit.Localization.NlcProvider;
 using TelvoZo.Fensanor.Entities;
 using TelvoZo.Fensanor.Services;
 using TelvoZo.Fensanor.ViewModels.Messages;
@@ -17,6 +16,12 @@ namespace TelvoZo.Fensanor.ViewModels
 
         public AddConnectionActionViewModel()
         {
+        }
+
+        public AddConnectionActionViewModel(ProjectPosition projectPosition, MeasureConverter measureConverter)
+        {
+            this.projectPosition = projectPosition;
+            this.measureConverter = measureConverter;
         }
 
         #endregion Constructors and Destructors

@@ -14,18 +14,25 @@ namespace TelvoZo.Fensanor.ViewModels
         private MeasureConverter _Measureconvert;
         private SlabToGirderPosition _position;
 
+        public SlabToGirderGeometryViewModel(SlabToGirderPosition position, FensanorProject project, Data.IDowelSystemElementRepository dowelSystemRepository, MeasureConverter measureConverter)
+            : base(position, project, dowelSystemRepository, measureConverter)
+        {
+            _position = position;
+            _Measureconvert = measureConverter;
+        }
+
         /// <summary>
         /// Width of girder.
         /// </summary>
         public string GirderWidth
         {
-            get => _Measureconvert.ConvertLength(((SlabToGirderPosition)Item1).GirderWidth, true);
+            get => _Measureconvert.ConvertLength(((SlabToGirderPosition)_position).GirderWidth, true);
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                if (Set((System.Action<double>)((o) => ((SlabToGirderPosition)Item1).GirderWidth = o), ((SlabToGirderPosition)Item1).GirderWidth, LimitValue(_Measureconvert.BackConvertLength(value, ((SlabToGirderPosition)Item1).GirderWidth), 100, 2000), "GirderWidth"))
+                if (Set((System.Action<double>)((o) => ((SlabToGirderPosition)_position).GirderWidth = o), ((SlabToGirderPosition)_position).GirderWidth, LimitValue(_Measureconvert.BackConvertLength(value, ((SlabToGirderPosition)_position).GirderWidth), 100, 2000), "GirderWidth"))
                 {
-                    SendMessage("ModelChanged", new ModelChangedMessage(this, (SlabToGirderPosition)Item1, "GirderWidth", true));
+                    SendMessage("ModelChanged", new ModelChangedMessage(this, (SlabToGirderPosition)_position, "GirderWidth", true));
                 }
             }
         }
@@ -35,13 +42,13 @@ namespace TelvoZo.Fensanor.ViewModels
         /// </summary>
         public string HeightOffset
         {
-            get => _Measureconvert.ConvertShortLength(((SlabToGirderPosition)Item1).HeightOffset);
+            get => _Measureconvert.ConvertShortLength(((SlabToGirderPosition)_position).HeightOffset);
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                if (Set((System.Action<double>)((o) => ((SlabToGirderPosition)Item1).HeightOffset = o), ((SlabToGirderPosition)Item1).HeightOffset, LimitValue(_Measureconvert.BackConvertShortLength(value, ((SlabToGirderPosition)Item1).HeightOffset), -2000, 2000), "HeightOffset"))
+                if (Set((System.Action<double>)((o) => ((SlabToGirderPosition)_position).HeightOffset = o), ((SlabToGirderPosition)_position).HeightOffset, LimitValue(_Measureconvert.BackConvertShortLength(value, ((SlabToGirderPosition)_position).HeightOffset), -2000, 2000), "HeightOffset"))
                 {
-                    SendMessage("ModelChanged", new ModelChangedMessage(this, (SlabToGirderPosition)Item1, "HeightOffset", true));
+                    SendMessage("ModelChanged", new ModelChangedMessage(this, (SlabToGirderPosition)_position, "HeightOffset", true));
                 }
             }
         }
@@ -55,17 +62,17 @@ namespace TelvoZo.Fensanor.ViewModels
         {
             get
             {
-                var node = ((ExpansionJoint)((ProjectPosition)Item1).ExpansionJoint).Path.First();
+                var node = ((ExpansionJoint)((ProjectPosition)_position).ExpansionJoint).Path.First();
                 return _Measureconvert.ConvertShortLength(node.ThicknessConcreteElementLeft);
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                var node = ((ExpansionJoint)((ProjectPosition)Item1).ExpansionJoint).Path.First();
+                var node = ((ExpansionJoint)((ProjectPosition)_position).ExpansionJoint).Path.First();
                 double s = LimitValue(_Measureconvert.BackConvertShortLength(value, node.ThicknessConcreteElementLeft), 140, 10000);
                 if (Set((System.Action<double>)((o) => node.ThicknessConcreteElementLeft = o), node.ThicknessConcreteElementLeft, s, "ThicknessConcreteElementLeft"))
                 {
-                    foreach (var n in ((ExpansionJoint)((ProjectPosition)Item1).ExpansionJoint).Path.Skip(1))
+                    foreach (var n in ((ExpansionJoint)((ProjectPosition)_position).ExpansionJoint).Path.Skip(1))
                         n.ThicknessConcreteElementLeft = s;
                     SendMessage("ModelChanged", new ModelChangedMessage(this, node, "ThicknessConcreteElementLeft", true));
                 }
@@ -81,17 +88,17 @@ namespace TelvoZo.Fensanor.ViewModels
         {
             get
             {
-                var node = ((ExpansionJoint)((ProjectPosition)Item1).ExpansionJoint).Path.First();
+                var node = ((ExpansionJoint)((ProjectPosition)_position).ExpansionJoint).Path.First();
                 return _Measureconvert.ConvertShortLength(node.ThicknessConcreteElementRight);
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                var node = ((ExpansionJoint)((ProjectPosition)Item1).ExpansionJoint).Path.First();
+                var node = ((ExpansionJoint)((ProjectPosition)_position).ExpansionJoint).Path.First();
                 double s = LimitValue(_Measureconvert.BackConvertShortLength(value, node.ThicknessConcreteElementRight), 100, 2000);
                 if (Set((System.Action<double>)((o) => node.ThicknessConcreteElementRight = o), node.ThicknessConcreteElementRight, s, "ThicknessConcreteElementRight"))
                 {
-                    foreach (var n in ((ExpansionJoint)((ProjectPosition)Item1).ExpansionJoint).Path.Skip(1))
+                    foreach (var n in ((ExpansionJoint)((ProjectPosition)_position).ExpansionJoint).Path.Skip(1))
                         n.ThicknessConcreteElementRight = s;
                     SendMessage("ModelChanged", new ModelChangedMessage(this, node, "ThicknessConcreteElementRight", true));
                 }

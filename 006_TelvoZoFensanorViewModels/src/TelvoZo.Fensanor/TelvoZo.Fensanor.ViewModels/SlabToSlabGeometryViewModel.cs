@@ -19,6 +19,16 @@ namespace TelvoZo.Fensanor.ViewModels
 
         #endregion // Members
 
+        public SlabToSlabGeometryViewModel(SlabToSlabPosition position, FensanorProject project, Data.IDowelSystemElementRepository dowelSystemRepository, MeasureConverter converter)
+            : base(position, project, dowelSystemRepository, converter)
+        {
+            this.position = position;
+            this.converter = converter;
+            this.nodes = new ObservableCollection<ExpansionJointPathNodeViewModel>(position.ExpansionJoint.Path.Select(node => new ExpansionJointPathNodeViewModel(node, position, converter)));
+            OnNodesChanged();
+            RegisterMessageHandler<SelectionChangedMessage>("SelectionChanged", OnSelectionChanged);
+        }
+
 
         #region Properties
 

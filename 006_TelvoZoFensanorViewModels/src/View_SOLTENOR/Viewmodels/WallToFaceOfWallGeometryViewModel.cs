@@ -15,6 +15,17 @@ public class WallToFaceOfWallGeometryViewModel : GeometryViewModelBase
     private SupportViewModel _selectedSupport;
     private ObservableCollection<SupportViewModel> _supports;
 
+    public WallToFaceOfWallGeometryViewModel(WallToFaceOfWallPosition position, FensanorProject project, Data.IDowelSystemElementRepository dowelSystemRepository, Services.MeasureConverter measureConverter)
+        : base(position, project, dowelSystemRepository, measureConverter)
+    {
+        _wallToFaceOfWallPosition = position;
+        _measureConverter = measureConverter;
+        _supports = new ObservableCollection<SupportViewModel>();
+        SetSupportViewModels();
+        AddSupportCommand = new RelayCommand(OnAddSupportCommandExecute, OnAddSupportCommandCanExecute);
+        RemoveSupportCommand = new RelayCommand(RemoveSupportCommandExecute, OnRemoveSupportCommandCanExecute);
+    }
+
     public System.Windows.Input.ICommand AddSupportCommand { get; private set; }
     public System.Windows.Input.ICommand RemoveSupportCommand { get; private set; }
 
@@ -31,7 +42,7 @@ public class WallToFaceOfWallGeometryViewModel : GeometryViewModelBase
                         _wallToFaceOfWallPosition.WallLength),
                     nameof(JointPosition)))
             {
-                SendMessage("ModelChanged", new ModelChangedMessage(this, _wallToFaceOfWallPosition, nameof(JointPosition), supressTransaction: true));
+                SendMessage("ModelChanged", new ModelChangedMessage(this, _wallToFaceOfWallPosition, nameof(JointPosition), true));
             }
         }
     }
@@ -67,7 +78,7 @@ public class WallToFaceOfWallGeometryViewModel : GeometryViewModelBase
                     node.ThicknessConcreteElementLeft = tempValue;
                     node.ThicknessConcreteElementRight = tempValue;
                 }
-                SendMessage("ModelChanged", new ModelChangedMessage(this, firstNode, nameof(ThicknessConcreteElementLeft), supressTransaction: true));
+                SendMessage("ModelChanged", new ModelChangedMessage(this, firstNode, nameof(ThicknessConcreteElementLeft), true));
             }
         }
     }
@@ -83,7 +94,7 @@ public class WallToFaceOfWallGeometryViewModel : GeometryViewModelBase
                         120,
                         1000),
                     nameof(ThicknessConcreteElementRight)))
-                SendMessage("ModelChanged", new ModelChangedMessage(this, _wallToFaceOfWallPosition, nameof(WallToFaceOfWallPosition.WallThickness), supressTransaction: true));
+                SendMessage("ModelChanged", new ModelChangedMessage(this, _wallToFaceOfWallPosition, nameof(WallToFaceOfWallPosition.WallThickness), true));
         }
     }
 
@@ -100,7 +111,7 @@ public class WallToFaceOfWallGeometryViewModel : GeometryViewModelBase
                     _wallToFaceOfWallPosition.JointPosition = _wallToFaceOfWallPosition.WallLength;
                     OnPropertyChanged(nameof(JointPosition));
                 }
-                SendMessage("ModelChanged", new ModelChangedMessage(this, _wallToFaceOfWallPosition, nameof(WallLength), supressTransaction: true));
+                SendMessage("ModelChanged", new ModelChangedMessage(this, _wallToFaceOfWallPosition, nameof(WallLength), true));
             }
         }
     }
@@ -119,7 +130,7 @@ public class WallToFaceOfWallGeometryViewModel : GeometryViewModelBase
             if (Set(x => tempExpansionJointSection.EndNode.Position = x, tempExpansionJointSection.EndNode.Position, new Point2d(tempWallHeight, tempExpansionJointSection.EndNode.Position.Y),
                     nameof(WallHeight)))
             {
-                SendMessage("ModelChanged", new ModelChangedMessage(this, tempExpansionJointSection.EndNode, "Position", supressTransaction: true));
+                SendMessage("ModelChanged", new ModelChangedMessage(this, tempExpansionJointSection.EndNode, "Position", true));
             }
         }
     }
@@ -134,7 +145,7 @@ public class WallToFaceOfWallGeometryViewModel : GeometryViewModelBase
     {
         _wallToFaceOfWallPosition.AddSupport(new Support());
         SetSupportViewModels();
-        SendMessage("ModelChanged", new ModelChangedMessage(this, _wallToFaceOfWallPosition, nameof(Supports), supressTransaction: true));
+        SendMessage("ModelChanged", new ModelChangedMessage(this, _wallToFaceOfWallPosition, nameof(Supports), true));
     }
 
     private void SetSupportViewModels()
@@ -154,6 +165,6 @@ public class WallToFaceOfWallGeometryViewModel : GeometryViewModelBase
         _wallToFaceOfWallPosition.RemoveSupport(SelectedSupport.Support);
         _supports.Remove(SelectedSupport);
         _selectedSupport = null;
-        SendMessage("ModelChanged", new ModelChangedMessage(this, _wallToFaceOfWallPosition, nameof(Supports), supressTransaction: true));
+        SendMessage("ModelChanged", new ModelChangedMessage(this, _wallToFaceOfWallPosition, nameof(Supports), true));
     }
 }

@@ -7,6 +7,12 @@ namespace TelvoZo.Fensanor.ViewModels
     {
         private bool _isUpdateAvailable;
 
+        public UpdateInfoDialogViewModel()
+        {
+            _isUpdateAvailable = AutoUpdateService.IsUpdateAvailable();
+            StartAutoUpdateCommand = new RelayCommand(StartAutoUpdateCommandCommand, CanStartAutoUpdateCommand);
+        }
+
         public bool IsUpdateAvailable
         {
             get

@@ -16,6 +16,15 @@ namespace TelvoZo.Fensanor.ViewModels
         private DowelConnectionResult _dowelconResult;
         private MeasureConverter _mconverter;
 
+        public ElementPositionViewModel(ElementPosition elementPosition, ElementResult elementResult, DowelConnectionResult dowelConnectionResult, MeasureConverter measureConverter)
+        {
+            _elementPosition = elementPosition;
+            _elementResult = elementResult;
+            _dowelconResult = dowelConnectionResult;
+            _mconverter = measureConverter;
+            RegisterMessageHandler<ModelChangedMessage>("ModelChanged", OnModelChanged);
+        }
+
         public object Entity
         {
             get { return _elementPosition; }

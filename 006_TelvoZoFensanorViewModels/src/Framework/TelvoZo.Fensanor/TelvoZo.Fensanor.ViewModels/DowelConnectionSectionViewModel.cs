@@ -15,6 +15,12 @@ namespace TelvoZo.Fensanor.ViewModels
 
         #endregion
 
+        public DowelConnectionSectionViewModel(DowelConnectionSection dowelConnectionSection, MeasureConverter measureConverter)
+        {
+            this.dowelConnectionSection = dowelConnectionSection;
+            this.measureConverter = measureConverter;
+        }
+
         public DowelConnectionSection DowelConnectionSection
         {
             get

@@ -13,6 +13,15 @@ namespace TelvoZo.Fensanor.ViewModels
         HorizontalLoad _entity;
         ProjectPosition _position;
 
+        public HorizontalLoadViewModel(HorizontalLoad entity, DowelConnection dowelConnection, ProjectPosition position, MeasureConverter mc)
+        {
+            _entity = entity;
+            _dowelConnection = dowelConnection;
+            _position = position;
+            _mc = mc;
+            RegisterMessageHandler<ModelChangedMessage>("ModelChanged", OnModelChanged);
+        }
+
         #region Property binding methods
         private void OnModelChanged(ModelChangedMessage o)
         {
@@ -32,11 +41,11 @@ namespace TelvoZo.Fensanor.ViewModels
 
         // PUBLIC interface
         #region Public properties
-        public bool CanEditCharacteristicLoad { get { return _position.LoadType == LoadType.PermanentLoad; } }
+        public bool CanEditCharacteristicLoad { get { return _position.LoadType == LoadType.Characteristic; } }
 
-        public bool CanEditDesignLoad { get { return _position.LoadType == LoadType.UltimateLoad && _position.DowelSystemType != DowelSystemType.Dynamic; } }
+        public bool CanEditDesignLoad { get { return _position.LoadType == LoadType.Design && _position.DowelSystemType != DowelSystemType.FensanorDnd; } }
 
-        public bool CanEditDynamicLoad { get { return _position.LoadType == LoadType.UltimateLoad && _position.DowelSystemType == DowelSystemType.Dynamic; } }
+        public bool CanEditDynamicLoad { get { return _position.LoadType == LoadType.Design && _position.DowelSystemType == DowelSystemType.FensanorDnd; } }
 
         public string CharPermanentLoad
         {
@@ -133,8 +142,8 @@ namespace TelvoZo.Fensanor.ViewModels
         {
             get
             {
-                if (_position.InstallationType == InstallationType.Vertical
-                    || _position.InstallationType == InstallationType.VerticalEccentric)
+                if (_position.InstallationType == InstallationType.WallToEndOfWall
+                    || _position.InstallationType == InstallationType.WallToFaceOfWall)
 
                     return LocalizationService.Instance.Localize("LoadType.VerticalLoad", "Vertical load").ToString();
                 else

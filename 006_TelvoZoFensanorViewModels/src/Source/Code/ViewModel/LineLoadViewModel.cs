@@ -20,12 +20,25 @@ namespace TelvoZo.Fensanor.ViewModels
         private LineLoadWaypointViewModel selectedWaypoint;
         private ObservableCollection<LineLoadWaypointViewModel> waypoints;
 
+        public LineLoadViewModel(LineLoad lineLoad, DowelConnection dowelConnection, ProjectPosition projectPosition, MeasureConverter measureConverter)
+        {
+            this.lineLoad = lineLoad;
+            this.dowelConnection = dowelConnection;
+            this.projectPosition = projectPosition;
+            this.measureConverter = measureConverter;
+            waypoints = new ObservableCollection<LineLoadWaypointViewModel>(lineLoad.Waypoints.Select(o => new LineLoadWaypointViewModel(o, dowelConnection, projectPosition, measureConverter)));
+            UpdateWaypointIndices();
+            AddWaypointCommand = new RelayCommand(HandleAddWaypoint, CanAddWaypoint);
+            RemoveWaypointCommand = new RelayCommand(HandleRemoveWaypoint, CanRemoveWaypoint);
+            RegisterMessageHandler<ModelChangedMessage>("ModelChanged", HandleModelChange);
+        }
+
         public ICommand AddWaypointCommand { get; private set; }
         public ICommand RemoveWaypointCommand { get; private set; }
 
-        public bool CanEditCharacteristicLoad => projectPosition.LoadType == LoadType.CharacteristicLoad;
-        public bool CanEditDesignLoad => (projectPosition.LoadType == LoadType.DesignLoad && projectPosition.DowelSystemType != DowelSystemType.teco);
-        public bool CanEditDynamicLoad => (projectPosition.LoadType == LoadType.DesignLoad && projectPosition.DowelSystemType == DowelSystemType.teco);
+        public bool CanEditCharacteristicLoad => projectPosition.LoadType == LoadType.Characteristic;
+        public bool CanEditDesignLoad => (projectPosition.LoadType == LoadType.Design && projectPosition.DowelSystemType != DowelSystemType.FensanorDnd);
+        public bool CanEditDynamicLoad => (projectPosition.LoadType == LoadType.Design && projectPosition.DowelSystemType == DowelSystemType.FensanorDnd);
         public object Entity => lineLoad;
 
         public int Index

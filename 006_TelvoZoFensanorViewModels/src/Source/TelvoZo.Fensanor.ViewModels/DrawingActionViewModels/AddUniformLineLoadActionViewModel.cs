@@ -17,6 +17,13 @@ namespace TelvoZo.Fensanor.ViewModels
 
         private UniformLineLoad loadPrototype;
 
+        public AddUniformLineLoadActionViewModel(ProjectPosition projectPosition, MeasureConverter measureConverter)
+            : base(projectPosition)
+        {
+            this.projectPosition = projectPosition;
+            this.measureConverter = measureConverter;
+        }
+
         public override bool CanAddIntermediateActionPoint
         {
             get

@@ -42,6 +42,19 @@ namespace TelvoZo.Fensanor.ViewModels
 
         #endregion
 
+        #region Ctor
+
+        protected GeometryViewModelBase(ProjectPosition projectPosition, FensanorProject project, IDowelSystemElementRepository dowelSystemRepository, MeasureConverter measureConverter)
+        {
+            this.projectPosition = projectPosition;
+            this.project = project;
+            this.dowelSystemRepository = dowelSystemRepository;
+            this.measureConverter = measureConverter;
+            RegisterMessageHandler<ModelChangedMessage>("ModelChanged", HandleModelChangedMessage);
+        }
+
+        #endregion
+
         #region Props
 
         /// <summary>
@@ -102,10 +115,10 @@ namespace TelvoZo.Fensanor.ViewModels
             IEnumerable<DowelSystemElement> DowelList=null;
             switch (projectPosition.DowelSystemType)
             {
-              case   DowelSystemType.FensaNorSteel:
+              case   DowelSystemType.Fensanor:
                     DowelList = dowelSystemRepository.GetAllFensanorElements();
                     break;
-                case DowelSystemType.FensaNorSteelDnd:
+                case DowelSystemType.FensanorDnd:
                     DowelList = dowelSystemRepository.GetAllFensanorDndElements();
                     break;
                 case DowelSystemType.Egcodubel:

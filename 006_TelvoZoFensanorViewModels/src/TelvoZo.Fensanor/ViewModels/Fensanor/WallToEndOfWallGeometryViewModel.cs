@@ -11,6 +11,13 @@ namespace TelvoZo.Fensanor.ViewModels
         private MeasureConverter _measureConverter;
         private WallToEndOfWallPosition _position;
 
+        public WallToEndOfWallGeometryViewModel(WallToEndOfWallPosition position, FensanorProject project, Data.IDowelSystemElementRepository dowelSystemRepository, MeasureConverter measureConverter)
+            : base(position, project, dowelSystemRepository, measureConverter)
+        {
+            _position = position;
+            _measureConverter = measureConverter;
+        }
+
         public string HorizontalOffset
         {
             get { return _measureConverter.ConvertShortLength(_position.HorizontalOffset); }

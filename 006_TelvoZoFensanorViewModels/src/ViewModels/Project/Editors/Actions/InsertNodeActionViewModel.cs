@@ -19,6 +19,12 @@ namespace TelvoZo.Fensanor.ViewModels
 
         #endregion
 
+        public InsertNodeActionViewModel(ProjectPosition projectPosition, MeasureConverter measureConverter)
+        {
+            mPrvProjectPosition = projectPosition;
+            mPrvMeasureConverter = measureConverter;
+        }
+
         #region Public members
 
         #region Public members (properties)
@@ -66,7 +72,7 @@ namespace TelvoZo.Fensanor.ViewModels
                 if (currentActionPoint.IsUndefined())
                     return false;
 
-                if (ProjectPosition.InstallationType != InstallationType.Horizontal)
+                if (ProjectPosition.InstallationType != InstallationType.PlateToPlate)
                     return false;
 
                 var jointSection = GetNearestExpansionJointSection(CurrentActionPoint);
@@ -81,7 +87,7 @@ namespace TelvoZo.Fensanor.ViewModels
         {
             get
             {
-                if ((ProjectPosition.InstallationType == InstallationType.VerticalLeft) || (ProjectPosition.InstallationType == InstallationType.VerticalRight))
+                if ((ProjectPosition.InstallationType == InstallationType.WallToEndOfWall) || (ProjectPosition.InstallationType == InstallationType.WallToFaceOfWall))
                     return new Point2d(CursorPosition.Z, CursorPosition.Y);
 
                 return new Point2d(CursorPosition.X, CursorPosition.Y);
@@ -94,7 +100,7 @@ namespace TelvoZo.Fensanor.ViewModels
             {
                 var projectedActionPoint = GetProjectedActionPoint(CurrentActionPoint);
 
-                if (projectedActionPoint.IsUndefined() || (ProjectPosition.InstallationType != InstallationType.Horizontal))
+                if (projectedActionPoint.IsUndefined() || (ProjectPosition.InstallationType != InstallationType.PlateToPlate))
                     return null;
 
                 return string.Format("X: {0}  Y: {1}", mPrvMeasureConverter.ConvertLength(projectedActionPoint.X, true), mPrvMeasureConverter.ConvertLength(projectedActionPoint.Y, true));

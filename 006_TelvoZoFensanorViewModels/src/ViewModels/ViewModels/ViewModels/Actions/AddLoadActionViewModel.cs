@@ -13,6 +13,11 @@ namespace TelvoZo.Fensanor.ViewModels
 		/// </summary>
 		private ProjectPosition _projectPosition;
 
+		protected AddLoadActionViewModel(ProjectPosition projectPosition)
+		{
+			_projectPosition = projectPosition;
+		}
+
 		public abstract ExpansionJointSection SelectedJointSection { get; }
 		/// <summary>
 		/// Gets the project position.

@@ -144,8 +144,8 @@ namespace TelvoZo.Fensanor.ViewModels
         {
             get
             {
-                if (projectPosition.InstallationType != InstallationType.Dowel &&
-                    projectPosition.InstallationType != InstallationType.VerticalcalDowel)
+                if (projectPosition.InstallationType == InstallationType.WallToEndOfWall ||
+                    projectPosition.InstallationType == InstallationType.WallToFaceOfWall)
                 {
                     Point3d point = CursorPosition;
 
@@ -315,6 +315,12 @@ namespace TelvoZo.Fensanor.ViewModels
         #endregion
 
         #region Constructor
+
+        public MoveElementActionViewModel(ProjectPosition projectPosition, MeasureConverter measureConverter)
+        {
+            this.projectPosition = projectPosition;
+            this.measureConverter = measureConverter;
+        }
 
         #endregion
 

@@ -258,6 +258,14 @@ namespace TelvoZo.Fensanor.ViewModels
         #endregion
 
         #region Ctors
+        public ProjectPositionTemplateEditorViewModel(Country country, IDowelSystemElementRepository dowelSystemElementRepository, IMaterialRepository materialRepository, MeasureConverter measureConverter)
+        {
+            _country = country;
+            _dowelSystemElementRepository = dowelSystemElementRepository;
+            _materialRepository = materialRepository;
+            _measureConverter = measureConverter;
+            this.RecalculateValues();
+        }
         #endregion
 
         #region Public Methods
