@@ -14,6 +14,11 @@ namespace TelvoZo.Fensanor.ViewModels
 
         #endregion vars
 
+        public CompanyDataViewModel(CompanyData entityData)
+        {
+            this.entityData = entityData;
+        }
+
         #region props
 
         public string Address

@@ -15,7 +15,6 @@ using TelvoZo.Fensanor.Report;
 using TelvoZo.Fensanor.Services;
 using TelvoZo.Fensanor.ViewModels.Events;
 using TelvoZo.Fensanor.ViewModels.Messages;
-using TelvoZo.Fensanor.ViewModels.Utilities;
 
 using ErrorEventArgs = TelvoZo.Fensanor.ViewModels.Events.ErrorEventArgs;
 
@@ -23,16 +22,16 @@ namespace TelvoZo.Fensanor.ViewModels {
 	public partial class MainViewModel : ViewModelBase {
 		private void CalculatePositionCommandExecute(object o) {
 			DesignResult result = null;
-			BusyMessage = "BusyMessage.Calculation".Localize("Calculating. Please wait...");
+			BusyMessage = LocalizationService.Instance.Localize("BusyMessage.Calculation", "Calculating. Please wait...").ToString();
 			IsBusy = true;
 			try {
-				if(this.RecalculateDowelSystem(true)) {
-					JQNXoDoi3Y.TrackCalculation();
+				if(this.OnScopeCheck(true)) {
+					JQNXoDoi3Y.LogCalculation();
 
 					CalculationService service = new CalculationService(RScXmEC7dp);
-					service.SetBasemetalServiceList(b8eXe3mwH2.BasemetalServiceList);
-					service.SetDowelingServiceList(b8eXe3mwH2.DowelingServiceList);
-					service.SetDowelSystemArticles(b8eXe3mwH2.Articles);
+					service.Country = b8eXe3mwH2.Country;
+					service.MaxAllowedUtilization = b8eXe3mwH2.GetMaxAllowedUtilizationValue();
+					service.ReductionFactorConcreteMaterial = b8eXe3mwH2.ReductionFactorConcreteMaterial;
 					result = (DesignResult)service.Calculate(koCXUR46TY.Entity);
 
 					koCXUR46TY.Entity.DesignResult = result;
@@ -43,7 +42,7 @@ namespace TelvoZo.Fensanor.ViewModels {
 			finally {
 				IsBusy = false;
 			}
-			RefreshCommands();
+			UpdateWarningMessages();
 		}
 
 		protected bool ClonePositionCommandCanExecute(object parameter) {
@@ -55,26 +54,26 @@ namespace TelvoZo.Fensanor.ViewModels {
 
 			b8eXe3mwH2.AddPosition(position);
 			FqTXYiSbLE.Add(new NamedEntityViewModel<ProjectPosition>(position, ""));
-			UpdatePositionNames();
+			UpdateProjectPositionNames();
 			SendMessage("ModelChanged", new ModelChangedMessage(this, b8eXe3mwH2, "Positions", false));
 			OnPropertyChanged("ProjectPositions");
 			SelectedProjectPosition = FqTXYiSbLE.Last();
-			this.RecalculateDowelSystem(true);
+			this.OnScopeCheck(true);
 		}
 
 		private bool ComplexSummaryReportCommand_ComplexSummaryOfQuantity_CanExecute(object o) {
 			if(b8eXe3mwH2 != null && koCXUR46TY != null) {
 				return
 					koCXUR46TY.Entity.DesignResult != null &&
-					((DesignResult)koCXUR46TY.Entity.DesignResult).DowelConnectionResults.All(d => d.ConstraintsFulfilled);
+					((DesignResult)koCXUR46TY.Entity.DesignResult).DowelConnectionResults.All(d => d.SelectedElementResult?.State == ElementResultState.Ok);
 			}
 			return false;
 		}
 
 		private void ComplexSummaryReportCommand_ComplexSummaryOfQuantity_Execute(object o) {
-			BusyMessage = "BusyMessage.Report".Localize("Creating report. Please wait...");
+			BusyMessage = LocalizationService.Instance.Localize("BusyMessage.Report", "Creating report. Please wait...").ToString();
 			IsBusy = true;
-			this.CreateProjectPositionReports(new ProjectPosition[] { koCXUR46TY.Entity }, false);
+			this.CreateReport(new ProjectPosition[] { koCXUR46TY.Entity }, true);
 			IsBusy = false;
 		}
 
@@ -83,13 +82,12 @@ namespace TelvoZo.Fensanor.ViewModels {
 				var selectedExport = (CadExportType)o;
 				if(b8eXe3mwH2 != null && koCXUR46TY != null && koCXUR46TY.Entity.DesignResult != null) {
 					var design = (DesignResult)koCXUR46TY.Entity.DesignResult;
-					if(!design.DowelConnectionResults.All(x => x.ConstraintsFulfilled))
+					if(!design.DowelConnectionResults.All(x => x.SelectedElementResult?.State == ElementResultState.Ok))
 						return false;
 					switch(selectedExport) {
 						case CadExportType.HorizontalLoadReinforcement:
 						case CadExportType.HorizontalLoadReinforcementSingle:
-							return design.DowelConnectionResults.Any(x => x.Type == DowelConnectionType.HorizontalLoadReinforcement ||
-								x.Type == DowelConnectionType.HorizontalLoadReinforcementSingle);
+							return design.DowelConnectionResults.Any(x => x.SelectedElementResult.Positions.Any(p => p.IsHorizontalLoadDowel));
 
 						default:
 							return true;
@@ -100,9 +98,9 @@ namespace TelvoZo.Fensanor.ViewModels {
 		}
 
 		private void DxfExportCommand_Execute(object o) {
-			BusyMessage = "BusyMessage.DxfExport".Localize("Exporting to DXF. Please wait...");
+			BusyMessage = LocalizationService.Instance.Localize("BusyMessage.DxfExport", "Exporting to DXF. Please wait...").ToString();
 			IsBusy = true;
-			this.RaiseDxfExportRequest(koCXUR46TY.Entity, (CadExportType)o);
+			this.InternalCreateDxfCommandExecute(koCXUR46TY.Entity, (CadExportType)o);
 			IsBusy = false;
 		}
 
@@ -111,61 +109,61 @@ namespace TelvoZo.Fensanor.ViewModels {
 				return
 					koCXUR46TY.Entity.DesignResult != null &&
 					((DesignResult)koCXUR46TY.Entity.DesignResult).DowelConnectionResults.All(
-						r => r.ActualOverallLength > 0);
+						r => r.SelectedElementResult?.State == ElementResultState.Ok);
 			}
 			return false;
 		}
 
 		private void FullReportCommand_Execute(object o) {
-			BusyMessage = "BusyMessage.Report".Localize("Creating report. Please wait...");
+			BusyMessage = LocalizationService.Instance.Localize("BusyMessage.Report", "Creating report. Please wait...").ToString();
 			IsBusy = true;
-			this.CreateProjectPositionReports(new ProjectPosition[] { koCXUR46TY.Entity }, true);
+			this.CreateReport(new ProjectPosition[] { koCXUR46TY.Entity }, false);
 			IsBusy = false;
 		}
 
 		private void SummaryReportCommand_CommonInformation_Execute(object o) {
-			BusyMessage = "BusyMessage.Report".Localize("Creating report. Please wait...");
+			BusyMessage = LocalizationService.Instance.Localize("BusyMessage.Report", "Creating report. Please wait...").ToString();
 			IsBusy = true;
-			this.CreateProjectPositionReports(new ProjectPosition[] { koCXUR46TY.Entity }, true);
+			this.CreateReport(new ProjectPosition[] { koCXUR46TY.Entity }, false);
 			IsBusy = false;
 		}
 
 		private bool SummaryReportCommand_CompleteProjectPositions_CanExecute(object o) {
 			if(b8eXe3mwH2 != null) {
 				return
-					b8eXe3mwH2.Positions.Any(p => p.IsValid) &&
+					b8eXe3mwH2.Positions.Any(p => IsPositionCalculable(p)) &&
 					b8eXe3mwH2.Positions.All(p => p.DesignResult != null);
 			}
 			return false;
 		}
 
 		private void SummaryReportCommand_CompleteProjectPositions_Execute(object o) {
-			BusyMessage = "BusyMessage.Report".Localize("Creating report. Please wait...");
+			BusyMessage = LocalizationService.Instance.Localize("BusyMessage.Report", "Creating report. Please wait...").ToString();
 			IsBusy = true;
-			this.CreateProjectPositionReports(b8eXe3mwH2.Positions.Where(p => p.IsValid).ToArray(), false);
+			this.CreateReport(b8eXe3mwH2.Positions.Where(p => IsPositionCalculable(p)).ToArray(), true);
 			IsBusy = false;
 		}
 
 		private bool SummaryReportCommand_VerificationProjectPositions_CanExecute(object o) {
 			if(b8eXe3mwH2 != null) {
 				return
-					b8eXe3mwH2.Positions.Any(p => p.IsValid && p.DesignResult != null) &&
+					b8eXe3mwH2.Positions.Any(p => IsPositionCalculable(p) && p.DesignResult != null) &&
 					b8eXe3mwH2.Positions.All(p => p.DesignResult != null);
 			}
 			return false;
 		}
 
 		private void SummaryReportCommand_VerificationProjectPositions_Execute(object o) {
-			BusyMessage = "BusyMessage.Report".Localize("Creating report. Please wait...");
+			BusyMessage = LocalizationService.Instance.Localize("BusyMessage.Report", "Creating report. Please wait...").ToString();
 			IsBusy = true;
-			this.CreateProjectPositionReports(b8eXe3mwH2.Positions.Where(p => p.IsValid && p.DesignResult != null).ToArray(), true);
+			this.CreateReport(b8eXe3mwH2.Positions.Where(p => IsPositionCalculable(p) && p.DesignResult != null).ToArray(), false);
 			IsBusy = false;
 		}
 
 		private void SummaryReportCommand_WholeProject_Execute(object o) {
-			BusyMessage = "BusyMessage.Report".Localize("Creating report. Please wait...");
+			BusyMessage = LocalizationService.Instance.Localize("BusyMessage.Report", "Creating report. Please wait...").ToString();
 			IsBusy = true;
-			this.CreateProjectPositionReports(b8eXe3mwH2.Positions.ToArray(), true);
+			this.CreateReport(b8eXe3mwH2.Positions.ToArray(), false);
 			IsBusy = false;
 		}
 
@@ -177,30 +175,36 @@ namespace TelvoZo.Fensanor.ViewModels {
 		}
 
 		private void OrderListReportCommand_Execute(object o) {
-			BusyMessage = "BusyMessage.Report".Localize("Creating report. Please wait...");
+			BusyMessage = LocalizationService.Instance.Localize("BusyMessage.Report", "Creating report. Please wait...").ToString();
 			IsBusy = true;
 			this.CreateOrderListReport(b8eXe3mwH2.Positions.Where(p => p.DesignResult != null).ToArray());
 			IsBusy = false;
 		}
 
 		private void CreateOrderListReport(IList<ProjectPosition> positions) {
-			if(U9gXhfq4hT != null && positions.Count > 0) {
+			if(CreatingReport != null && positions.Count > 0) {
 				CreateReportEventArgs args = new CreateReportEventArgs();
 				args.AddAvailableFileFormat("Portable Document Format (*.pdf)", "pdf");
+				args.AddAvailableFileFormat("Excel Workbook (*.xlsx)", "xlsx");
 				args.DefaultFileExtension = "pdf";
 				if(string.IsNullOrWhiteSpace(ProjectFileName))
 					args.FileName = Path.ChangeExtension(string.Format("{0} {1}",
-					"General.FileNameOrderList".Localize("Order List"),
-					"General.FileNameNewProject".Localize("New Project")), args.DefaultFileExtension);
+					LocalizationService.Instance.Localize("General.FileNameOrderList", "Order List").ToString(),
+					LocalizationService.Instance.Localize("General.FileNameNewProject", "New Project").ToString()), args.DefaultFileExtension);
 				else {
 					args.FileName = Path.GetFileName(Path.ChangeExtension(string.Format("{0} {1}",
-												"General.FileNameOrderList".Localize("Order List"),
+												LocalizationService.Instance.Localize("General.FileNameOrderList", "Order List").ToString(),
 												Path.GetFileNameWithoutExtension(ProjectFileName)), args.DefaultFileExtension));
 				}
-				U9gXhfq4hT(this, args);
+				CreatingReport(this, args);
 
 				if(args.DoCreate && !string.IsNullOrEmpty(args.FileName)) {
 					try {
+						if(string.Equals(Path.GetExtension(args.FileName), ".xlsx", StringComparison.OrdinalIgnoreCase))
+							FensanorReportManager.CreateXlsOrderListReport(
+								args.FileName, b8eXe3mwH2, positions,
+								gNsXMo34Ef, nmNXTV8PIy, Assembly.GetEntryAssembly().GetName().Version);
+						else
 						FensanorReportManager.CreatePdfOrderListReport(
 							args.FileName, b8eXe3mwH2, positions,
 							gNsXMo34Ef, nmNXTV8PIy, Assembly.GetEntryAssembly().GetName().Version);
@@ -209,10 +213,10 @@ namespace TelvoZo.Fensanor.ViewModels {
 							Process.Start(args.FileName);
 					}
 					catch(Exception ex) {
-						if(SfeXi2rWrx != null)
-							SfeXi2rWrx(this, new ErrorEventArgs() {
+						if(ErrorOccured != null)
+							ErrorOccured(this, new ErrorEventArgs() {
 								ThrownException = ex,
-								ErrorMessage = "ErrorMessage.ReportExportError".Localize("The report could not be exported.").ToString()
+								ErrorMessage = LocalizationService.Instance.Localize("ErrorMessage.ReportExportError", "The report could not be exported.").ToString()
 							});
 					}
 				}

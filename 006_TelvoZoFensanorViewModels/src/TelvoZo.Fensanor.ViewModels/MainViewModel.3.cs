@@ -5,9 +5,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using torronia.Toolkit.Infrastructure.Messaging;
 using TelvoZo.Fensanor.Entities;
-using TelvoZo.Fensanor.Localization;
+using torronia.Toolkit.Localization;
 using TelvoZo.Fensanor.Services;
 using TelvoZo.Fensanor.Services.ScopeChecks;
 using TelvoZo.Fensanor.ViewModels.Events;
@@ -36,32 +35,32 @@ namespace TelvoZo.Fensanor.ViewModels
         {
 
             // Does the change require a recalculation?
-            if (message.RequiresRecalculation)
+            if (message.AffectsCalculation)
             {
 
                 // Recalculate the current project position.
-                this.koCXUR46TY.Entity.Calculate(null);
+                this.koCXUR46TY.Entity.DesignResult = null;
 
                 // Perform the scope checks of the current project position.
                 this.OnScopeCheck(true);
             }
 
             // If the project position description was changed...
-            if (message.Entity is ProjectPosition &&
-                string.Equals(message.Property, "Description"))
+            if (message.ModelEntity is ProjectPosition &&
+                string.Equals(message.PropertyName, "Description"))
             {
                 this.UpdateProjectPositionNames();
             }
-            else if (message.Entity is FensanorProject &&
-                string.Equals(message.Property, "Country"))
+            else if (message.ModelEntity is FensanorProject &&
+                string.Equals(message.PropertyName, "Country"))
             {
                 this.OnPropertyChanged("CountryName");
             }
-            else if (message.Entity is ElementPosition ||
-                (message.Entity is ElementResult &&
-                string.Equals(message.Property, "Positions")))
+            else if (message.ModelEntity is ElementPosition ||
+                (message.ModelEntity is ElementResult &&
+                string.Equals(message.PropertyName, "Positions")))
             {
-                this.IGxHUX5SOe();
+                this.UpdateWarningMessages();
             }
 
             // Set the model changed flag.
@@ -82,7 +81,7 @@ namespace TelvoZo.Fensanor.ViewModels
             if (message.SelectionCategory == SelectionCategory.ElementResult)
             {
                 this.gpkXVgnMrC = true;
-                this.IGxHUX5SOe();
+                this.UpdateWarningMessages();
             }
         }
 
@@ -98,7 +97,7 @@ namespace TelvoZo.Fensanor.ViewModels
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnRefreshRequested(object sender, EventArgs e)
         {
-            this.IGxHUX5SOe();
+            this.UpdateWarningMessages();
         }
 
         #endregion
@@ -118,8 +117,8 @@ namespace TelvoZo.Fensanor.ViewModels
 
             // Does the email address exist?
             if (this.Project == null ||
-                string.IsNullOrEmpty(this.Project.Country.Email) ||
-                Uri.IsWellFormedUriString("mailto:" + this.Project.Country.Email, 
+                string.IsNullOrEmpty(this.Project.Country.MfoEmail) ||
+                Uri.IsWellFormedUriString("mailto:" + this.Project.Country.MfoEmail, 
                     UriKind.Absolute) == false)
             {
                 return false;
@@ -143,7 +142,7 @@ namespace TelvoZo.Fensanor.ViewModels
             
 #if !UNIT_TEST
             System.Diagnostics.Process.Start("mailto:" + 
-                this.Project.Country.Email);
+                this.Project.Country.MfoEmail);
 #endif
         }
 
@@ -169,11 +168,11 @@ namespace TelvoZo.Fensanor.ViewModels
 
                 // Is the project's country code CH?
                 if (newProject.Country != null &&
-                    string.Equals(newProject.Country.Code, "CH"))
+                    string.Equals(newProject.Country.IsoCountryCode, "CH"))
                 {
                     foreach (ProjectPosition position in newProject.Positions)
                     {
-                        position.IncludeInTotal = false;
+                        position.DesignWithConcreteProofs = false;
                     }
                 }
 
@@ -184,45 +183,45 @@ namespace TelvoZo.Fensanor.ViewModels
                 this.ProjectFileName = fileName;
 
                 // Save the properties to the config file.
-                this.txKXf0Voba.SaveLastProjectFile(fileName);
+                this.txKXf0Voba.AddRecentlyUsedFile(fileName);
             }
             catch (Exception ex)
             {
 
                 // Notify the view that an error occurred.
-                if (this.SfeXi2rWrx != null)
+                if (this.ErrorOccured != null)
                 {
 
                     // Create the event arguments.
                     ErrorEventArgs ea = new ErrorEventArgs();
 
                     // Assign the error and set default message.
-                    ea.Error = ex;
+                    ea.ThrownException = ex;
 
                     // Is this an invalid project file version exception?
                     if (ex is DataVersionException)
                     {
-                        ea.ErrorMessage = this.GetType().Assembly.GetLocString(
+                        ea.ErrorMessage = LocalizationService.Instance.Localize(
                             "ErrorMessage.InvalidProjectFileVersion", 
                             "The project file could not be opened. " +
                             "It was saved with a newer version of Fensanor.").ToString();
                     }
                     else if (ex is InvalidDataException)
                     {
-                        ea.ErrorMessage = this.GetType().Assembly.GetLocString(
+                        ea.ErrorMessage = LocalizationService.Instance.Localize(
                             "ErrorMessage.InvalidProjectFile", 
                             "The file is not a valid Fensanor project " +
                             "file.").ToString();
                     }
                     else
                     {
-                        ea.ErrorMessage = this.GetType().Assembly.GetLocString(
+                        ea.ErrorMessage = LocalizationService.Instance.Localize(
                             "ErrorMessage.ProjectFileOpenError", 
                             "The project file could not be opened.").ToString();
                     }
 
                     // Fire the event
-                    this.SfeXi2rWrx(this, ea);
+                    this.ErrorOccured(this, ea);
                 }
             }
         }
@@ -259,7 +258,7 @@ namespace TelvoZo.Fensanor.ViewModels
             }
 
             // Notify the view that an open dialog must be shown.
-            if (this.fr59lt3DxD != null)
+            if (this.OpeningProject != null)
             {
 
                 // Create the event arguments.
@@ -267,14 +266,14 @@ namespace TelvoZo.Fensanor.ViewModels
                     new FileOperationEventArgs();
 
                 // Fire the event
-                this.fr59lt3DxD(this, eventArgs);
+                this.OpeningProject(this, eventArgs);
 
                 // Was a file chosen?
-                if (eventArgs.IsConfirmed)
+                if (eventArgs.PerformOperation)
                 {
 
                     // Open the document model under the specified path.
-                    this.OnOpenProjectFile((string)eventArgs.Path);
+                    this.OnOpenProjectFile((string)eventArgs.FileName);
                 }
             }
         }
@@ -296,8 +295,8 @@ namespace TelvoZo.Fensanor.ViewModels
 
             // Does the website string exist?
             if (this.Project == null ||
-                string.IsNullOrEmpty(this.Project.Country.Website) ||
-                Uri.IsWellFormedUriString(this.Project.Country.Website, 
+                string.IsNullOrEmpty(this.Project.Country.TechDocsUrl) ||
+                Uri.IsWellFormedUriString(this.Project.Country.TechDocsUrl, 
                     UriKind.Absolute) == false)
             {
                 return false;
@@ -321,7 +320,7 @@ namespace TelvoZo.Fensanor.ViewModels
             
 #if !UNIT_TEST
             System.Diagnostics.Process.Start(
-                this.Project.Country.Website);
+                this.Project.Country.TechDocsUrl);
 #endif
         }
 
@@ -342,8 +341,8 @@ namespace TelvoZo.Fensanor.ViewModels
 
             // Does the website string exist?
             if (this.Project == null ||
-                string.IsNullOrEmpty(this.Project.Country.SupportWebsite) ||
-                Uri.IsWellFormedUriString(this.Project.Country.SupportWebsite, 
+                string.IsNullOrEmpty(this.Project.Country.TenderTextsUrl) ||
+                Uri.IsWellFormedUriString(this.Project.Country.TenderTextsUrl, 
                     UriKind.Absolute) == false)
             {
                 return false;
@@ -367,7 +366,7 @@ namespace TelvoZo.Fensanor.ViewModels
             
 #if !UNIT_TEST
             System.Diagnostics.Process.Start(
-                this.Project.Country.SupportWebsite);
+                this.Project.Country.TenderTextsUrl);
 #endif
         }
 
@@ -393,12 +392,12 @@ namespace TelvoZo.Fensanor.ViewModels
                 // Does the position have a description?
                 if (!string.IsNullOrEmpty(position.Entity.Description))
                 {
-                    position.Name = position.Entity.Description;
+                    position.DisplayName = position.Entity.Description;
                 }
                 else
                 {
-                    position.Name = string.Format("{0} {1}",
-                        this.GetType().Assembly.GetLocString(
+                    position.DisplayName = string.Format("{0} {1}",
+                        LocalizationService.Instance.Localize(
                             "General.LblProjectPosition",
                             "Position").ToString(),
                         i);
@@ -511,7 +510,7 @@ namespace TelvoZo.Fensanor.ViewModels
             }
 
             // Is a listener registered?
-            if (this.cEDXnRxtAG != null)
+            if (this.ConfirmationRequested != null)
             {
 
                 // Create the event arguments.
@@ -519,15 +518,15 @@ namespace TelvoZo.Fensanor.ViewModels
                     new ConfirmationRequestEventArgs();
 
                 // Allow cancelling and set the messages.
-                ea.IsCancelable = true;
-                ea.Title = this.GetType().Assembly.GetLocString(
+                ea.CanCancel = true;
+                ea.Title = LocalizationService.Instance.Localize(
                     "MsgDialogSaveChanges.Title", "Save changes").ToString();
-                ea.Message = this.GetType().Assembly.GetLocString(
+                ea.Message = LocalizationService.Instance.Localize(
                     "MsgDialogSaveChanges.Msg", "Do you wish to save the changes " +
                     "made to the current project?").ToString();
 
                 // Fire the event
-                this.cEDXnRxtAG(this, ea);
+                this.ConfirmationRequested(this, ea);
 
                 // Did the user cancel?
                 if (ea.IsCancelled)
@@ -598,7 +597,7 @@ namespace TelvoZo.Fensanor.ViewModels
                 }
             }
 
-            this.IGxHUX5SOe();
+            this.UpdateWarningMessages();
 
             // Did everything pass?
             return passed;
@@ -619,33 +618,33 @@ namespace TelvoZo.Fensanor.ViewModels
             {
 
                 // Create the settings folder if it doesn't exist.
-                if (!Directory.Exists(Path.GetDirectoryName(yAtXuDilgM)))
+                if (!Directory.Exists(Path.GetDirectoryName(SettingsFile)))
                 {
                     Directory.CreateDirectory(
-                        Path.GetDirectoryName(yAtXuDilgM));
+                        Path.GetDirectoryName(SettingsFile));
                 }
 
-                this.txKXf0Voba.Save(yAtXuDilgM);
+                this.txKXf0Voba.SaveToFile(SettingsFile);
 
             }
             catch (Exception ex)
             {
 
                 // Notify the view that an error occurred.
-                if (this.SfeXi2rWrx != null)
+                if (this.ErrorOccured != null)
                 {
 
                     // Create the event arguments.
                     ErrorEventArgs ea = new ErrorEventArgs();
 
                     // Assign the error and set default message.
-                    ea.Error = ex;
-                    ea.ErrorMessage = this.GetType().Assembly.GetLocString(
+                    ea.ThrownException = ex;
+                    ea.ErrorMessage = LocalizationService.Instance.Localize(
                         "ErrorMessage.AppSettingsSaveError",
                         "The application settings could not be saved.").ToString();
 
                     // Fire the event
-                    this.SfeXi2rWrx(this, ea);
+                    this.ErrorOccured(this, ea);
                 }
             }
         }
@@ -676,26 +675,26 @@ namespace TelvoZo.Fensanor.ViewModels
                 this.ProjectFileName = fileName;
 
                 // Save the properties to the config file.
-                this.txKXf0Voba.SaveLastProjectFile(fileName);
+                this.txKXf0Voba.AddRecentlyUsedFile(fileName);
             }
             catch (Exception ex)
             {
 
                 // Notify the view that an error occurred.
-                if (this.SfeXi2rWrx != null)
+                if (this.ErrorOccured != null)
                 {
 
                     // Create the event arguments.
                     ErrorEventArgs ea = new ErrorEventArgs();
 
                     // Assign the error and set default message.
-                    ea.Error = ex;
-                    ea.ErrorMessage = this.GetType().Assembly.GetLocString(
+                    ea.ThrownException = ex;
+                    ea.ErrorMessage = LocalizationService.Instance.Localize(
                         "ErrorMessage.ProjectFileSaveError", 
                         "The project could not be saved.").ToString();
 
                     // Fire the event
-                    this.SfeXi2rWrx(this, ea);
+                    this.ErrorOccured(this, ea);
                 }
             }
         }
@@ -728,7 +727,7 @@ namespace TelvoZo.Fensanor.ViewModels
         {
 
             // Notify the view that a save dialog must be shown.
-            if (this.Ync9qhGesr != null)
+            if (this.SavingProject != null)
             {
 
                 // Create the event arguments.
@@ -736,17 +735,17 @@ namespace TelvoZo.Fensanor.ViewModels
                     new FileOperationEventArgs();
 
                 // Suggest the current project file name.
-                ea.Path = this.kYlX3JYxoe;
+                ea.FileName = this.kYlX3JYxoe;
 
                 // Fire the event
-                this.Ync9qhGesr(this, ea);
+                this.SavingProject(this, ea);
 
                 // Handle the save logic returning from the view layer.
-                if (ea.IsConfirmed)
+                if (ea.PerformOperation)
                 {
 
                     // Save the document model under the specified path.
-                    this.OnSaveProjectFile((string)ea.Path);
+                    this.OnSaveProjectFile((string)ea.FileName);
                 }
             }
         }

@@ -35,10 +35,10 @@ namespace TelvoZo.Fensanor.ViewModels
                     if (koCXUR46TY != null)
                     {
                         Viewport3DViewModel = new Viewport3DViewModel(koCXUR46TY.Entity, b8eXe3mwH2, RScXmEC7dp, gNsXMo34Ef);
-                        Viewport3DViewModel.CurrentView = ViewDirection(UAHXZgRdU4);
+                        Viewport3DViewModel.CurrentView = GetActiveView(UAHXZgRdU4);
 
                         PH9X2VQ8dl["pageProjectPosition"] = new ProjectPositionPageViewModel(koCXUR46TY.Entity, b8eXe3mwH2, gNsXMo34Ef);
-                        PH9X2VQ8dl["pageJointGeometry"] = CreateGeometryPageViewModel(koCXUR46TY.Entity, b8eXe3mwH2, RScXmEC7dp, gNsXMo34Ef);
+                        PH9X2VQ8dl["pageJointGeometry"] = CreateViewModel(koCXUR46TY.Entity, b8eXe3mwH2, RScXmEC7dp, gNsXMo34Ef);
                         PH9X2VQ8dl["pageConnection"] = new ConnectionPageViewModel(koCXUR46TY.Entity, b8eXe3mwH2, RScXmEC7dp, gNsXMo34Ef);
                         PH9X2VQ8dl["pageLoads"] = new LoadsPageViewModel(koCXUR46TY.Entity, gNsXMo34Ef);
                         PH9X2VQ8dl["pageCalculation"] = new CalculationPageViewModel(koCXUR46TY.Entity, b8eXe3mwH2, RScXmEC7dp, gNsXMo34Ef);
@@ -49,7 +49,7 @@ namespace TelvoZo.Fensanor.ViewModels
                         );
                     }
                     OnPropertyChanged("CurrentPageViewModel");
-                    OnValidateDesignChanged();
+                    UpdateWarningMessages();
 
                     if ((koCXUR46TY != null) && koCXUR46TY.Entity.ExpansionJoint.Sections.Any())
                     {
@@ -79,7 +79,7 @@ namespace TelvoZo.Fensanor.ViewModels
                 {
                     return string.Format(
                         "{0} - Fensanor {1}",
-                        LocalizationService.Instance.Translate("General.FileNameNewProject", "New Project"),
+                        LocalizationService.Instance.Localize("General.FileNameNewProject", "New Project"),
                         Assembly.GetExecutingAssembly().GetName().Version.ToString(3)
                     );
                 }
@@ -113,16 +113,16 @@ namespace TelvoZo.Fensanor.ViewModels
         {
             if (!string.IsNullOrEmpty(initialProjectFileName))
             {
-                LoadProject(initialProjectFileName);
+                OnOpenProjectFile(initialProjectFileName);
 
                 if (Project == null)
                 {
-                    Project = wcXXpfsCxk.CreateProject(txKXf0Voba.Country, new CompanyData(txKXf0Voba.Company));
+                    Project = wcXXpfsCxk.CreateDefaultProject(txKXf0Voba.DefaultCountry, new CompanyData(txKXf0Voba.DefaultCompanyData));
                 }
             }
             else
             {
-                Project = wcXXpfsCxk.CreateProject(txKXf0Voba.Country, new CompanyData(txKXf0Voba.Company));
+                Project = wcXXpfsCxk.CreateDefaultProject(txKXf0Voba.DefaultCountry, new CompanyData(txKXf0Voba.DefaultCompanyData));
             }
         }
         #endregion
@@ -136,7 +136,7 @@ namespace TelvoZo.Fensanor.ViewModels
         }
         private void AddProjectPosition(object o)
         {
-            if (q6xX8MmMYE == null)
+            if (AddingPosition == null)
             {
                 return;
             }
@@ -144,24 +144,24 @@ namespace TelvoZo.Fensanor.ViewModels
             ShowEditorEventArgs eventArgs = new ShowEditorEventArgs();
 
             ProjectPositionTemplateEditorViewModel projectPositionTemplateEditorViewModel = new ProjectPositionTemplateEditorViewModel(b8eXe3mwH2.Country, RScXmEC7dp, RScXmEC7dp, gNsXMo34Ef);
-            eventArgs.Model = projectPositionTemplateEditorViewModel;
+            eventArgs.ViewModel = projectPositionTemplateEditorViewModel;
 
-            q6xX8MmMYE(this, eventArgs);
+            AddingPosition(this, eventArgs);
 
-            if (eventArgs.DialogResult)
+            if (eventArgs.ApplyChanges)
             {
-                ProjectPosition newProjectPosition = projectPositionTemplateEditorViewModel.CreateNewProjectPosition();
+                ProjectPosition newProjectPosition = projectPositionTemplateEditorViewModel.CreateProjectPosition();
                 b8eXe3mwH2.AddPosition(newProjectPosition);
 
                 FqTXYiSbLE.Add(new NamedEntityViewModel<ProjectPosition>(newProjectPosition, ""));
-                OnProjectPositionsChanged();
+                UpdateProjectPositionNames();
 
                 this.SendMessage<ModelChangedMessage>("ModelChanged", new ModelChangedMessage(this, b8eXe3mwH2, "Positions", false));
 
                 OnPropertyChanged("ProjectPositions");
 
                 SelectedProjectPosition = FqTXYiSbLE.Last();
-                ValidateProject(true);
+                OnScopeCheck(true);
             }
         }
 
@@ -175,42 +175,42 @@ namespace TelvoZo.Fensanor.ViewModels
         {
             ConfirmationRequestEventArgs eventArgs = new ConfirmationRequestEventArgs();
             eventArgs.CanCancel = true;
-            eventArgs.Title = LocalizationService.Instance.Translate("MsgDialogCalculateAllConfirmation.Title", "Calculate all positions").ToString();
-            eventArgs.Message = LocalizationService.Instance.Translate("MsgDialogCalculateAllConfirmation.Msg", "Do you really want to calculate all project positions? Manual element selections and custom dowel positions in project positions with calculated results will be lost.").ToString();
+            eventArgs.Title = LocalizationService.Instance.Localize("MsgDialogCalculateAllConfirmation.Title", "Calculate all positions").ToString();
+            eventArgs.Message = LocalizationService.Instance.Localize("MsgDialogCalculateAllConfirmation.Msg", "Do you really want to calculate all project positions? Manual element selections and custom dowel positions in project positions with calculated results will be lost.").ToString();
 
-            if ((cEDXnRxtAG != null) && b8eXe3mwH2.Positions.Any(p => p.DesignResult != null))
+            if ((ConfirmationRequested != null) && b8eXe3mwH2.Positions.Any(p => p.DesignResult != null))
             {
-                cEDXnRxtAG(this, eventArgs);
+                ConfirmationRequested(this, eventArgs);
 
-                if (eventArgs.Cancelled)
+                if (eventArgs.IsCancelled)
                 {
                     return;
                 }
             }
             else
             {
-                eventArgs.DialogResult = true;
+                eventArgs.IsConfirmed = true;
             }
 
-            if (eventArgs.DialogResult)
+            if (eventArgs.IsConfirmed)
             {
-                BusyMessage = LocalizationService.Instance.Translate("BusyMessage.Calculation", "Calculating. Please wait...").ToString();
+                BusyMessage = LocalizationService.Instance.Localize("BusyMessage.Calculation", "Calculating. Please wait...").ToString();
                 IsBusy = true;
 
                 try
                 {
-                    if (ValidateProject(false))
+                    if (OnScopeCheck(false))
                     {
-                        JQNXoDoi3Y.TrackCalculation();
+                        JQNXoDoi3Y.LogCalculation();
 
                         CalculationService calcService = new CalculationService(RScXmEC7dp);
-                        calcService.CalculatePositionDowelHoleParameters(b8eXe3mwH2.Country);
-                        calcService.SetDesignSettings(b8eXe3mwH2.DesignSettings);
-                        calcService.SetSafetyFactors(b8eXe3mwH2.SafetyFactors);
+                        calcService.Country = b8eXe3mwH2.Country;
+                        calcService.MaxAllowedUtilization = b8eXe3mwH2.GetMaxAllowedUtilizationValue();
+                        calcService.ReductionFactorConcreteMaterial = b8eXe3mwH2.ReductionFactorConcreteMaterial;
 
                         foreach (ProjectPosition pp in b8eXe3mwH2.Positions)
                         {
-                            DesignResult res = calcService.DesignProjectPosition(pp);
+                            DesignResult res = calcService.Calculate(pp);
                             pp.DesignResult = res;
                         }
 
@@ -227,26 +227,26 @@ namespace TelvoZo.Fensanor.ViewModels
                     IsBusy = false;
                 }
 
-                OnValidateDesignChanged();
+                UpdateWarningMessages();
             }
         }
 
         private bool CanRemoveSelectedProjectPosition(object o)
         {
-            return (koCXUR46TY != null) && (ALQXRgEBTx.ContainsKey(koCXUR46TY.Entity)) && ((ALQXRgEBTx[koCXUR46TY.Entity] == null) || (!ALQXRgEBTx[koCXUR46TY.Entity].Any(rs => rs.CheckResult == ResultCode.Fail)));
+            return (koCXUR46TY != null) && (ALQXRgEBTx.ContainsKey(koCXUR46TY.Entity)) && ((ALQXRgEBTx[koCXUR46TY.Entity] == null) || (!ALQXRgEBTx[koCXUR46TY.Entity].Any(rs => rs.Severity == ScopeCheckSeverity.Error)));
         }
         #endregion
 
         #region Event handler methods
         private void OnSettingsChanged(FensanorAppSettings o)
         {
-            if (LocalizationService.Instance.Cultures.Contains(o.LanguageCulture))
+            if (LocalizationService.Instance.Cultures.Contains(o.LanguageUi))
             {
-                LocalizationService.Instance.CurrentCulture = o.LanguageCulture;
+                LocalizationService.Instance.CurrentCulture = o.LanguageUi;
             }
             else
             {
-                CultureInfo languageCulture = LocalizationService.Instance.Cultures.FirstOrDefault((ci) => o.LanguageCulture != null && ci.TwoLetterISOLanguageName == o.LanguageCulture.TwoLetterISOLanguageName);
+                CultureInfo languageCulture = LocalizationService.Instance.Cultures.FirstOrDefault((ci) => o.LanguageUi != null && ci.TwoLetterISOLanguageName == o.LanguageUi.TwoLetterISOLanguageName);
 
                 if (languageCulture != null)
                 {
@@ -257,16 +257,16 @@ namespace TelvoZo.Fensanor.ViewModels
                     LocalizationService.Instance.CurrentCulture = new CultureInfo(2057);
                 }
 
-                o.LanguageCulture = LocalizationService.Instance.CurrentCulture;
+                o.LanguageUi = LocalizationService.Instance.CurrentCulture;
             }
 
-            if (nmNXTV8PIy.Cultures.Contains(o.FormatCulture))
+            if (nmNXTV8PIy.Cultures.Contains(o.LanguageReport))
             {
-                nmNXTV8PIy.CurrentCulture = o.FormatCulture;
+                nmNXTV8PIy.CurrentCulture = o.LanguageReport;
             }
             else
             {
-                CultureInfo formatCulture = nmNXTV8PIy.Cultures.FirstOrDefault((ci) => o.FormatCulture != null && ci.TwoLetterISOLanguageName == o.FormatCulture.TwoLetterISOLanguageName);
+                CultureInfo formatCulture = nmNXTV8PIy.Cultures.FirstOrDefault((ci) => o.LanguageReport != null && ci.TwoLetterISOLanguageName == o.LanguageReport.TwoLetterISOLanguageName);
 
                 if (formatCulture != null)
                 {
@@ -277,24 +277,24 @@ namespace TelvoZo.Fensanor.ViewModels
                     nmNXTV8PIy.CurrentCulture = new CultureInfo(2057);
                 }
 
-                o.FormatCulture = nmNXTV8PIy.CurrentCulture;
+                o.LanguageReport = nmNXTV8PIy.CurrentCulture;
             }
 
-            gNsXMo34Ef.LengthUnit = o.LengthUnit;
-            gNsXMo34Ef.AreaUnit = o.LengthUnit.ToAreaUnit();
-            gNsXMo34Ef.SectionUnit = o.SectionUnit;
-            gNsXMo34Ef.SectionModulusUnit = o.SectionUnit.ToSectionModulusUnit();
-            gNsXMo34Ef.ForceUnit = o.ForceUnit;
-            gNsXMo34Ef.ForcePerLengthUnit = o.ForceUnit.ToForcePerLengthUnit();
-            gNsXMo34Ef.MomentUnit = o.MomentUnit;
-            gNsXMo34Ef.MomentPerAngleUnit = o.MomentUnit.ToMomentPerAngleUnit();
-            gNsXMo34Ef.StressUnit = o.StressUnit;
-            gNsXMo34Ef.ModulusUnit = o.StressUnit.ToModulusUnit();
-            gNsXMo34Ef.TemperatureUnit = o.TemperatureUnit;
-            gNsXMo34Ef.ThermalExpansionUnit = o.TemperatureUnit.ToThermalExpansionUnit();
-            gNsXMo34Ef.AngleUnit = o.AngleUnit;
-            gNsXMo34Ef.RotationUnit = o.AngleUnit.ToRotationUnit();
-            gNsXMo34Ef.MomentPerLengthUnit = MomentPerLengthUnit.KilonewtonMeterPerMeter;
+            gNsXMo34Ef.LengthDisplayUnit = o.LengthDisplayUnit;
+            gNsXMo34Ef.LengthPrecision = FensanorAppSettings.GetDefaultPrecision(o.LengthDisplayUnit);
+            gNsXMo34Ef.ShortLengthDisplayUnit = o.ShortLengthDisplayUnit;
+            gNsXMo34Ef.DeflectionDisplayUnit = o.DeflectionDisplayUnit;
+            gNsXMo34Ef.AreaDisplayUnit = o.AreaDisplayUnit;
+            gNsXMo34Ef.AreaPrecision = FensanorAppSettings.GetDefaultPrecision(o.AreaDisplayUnit);
+            gNsXMo34Ef.ForceDisplayUnit = o.ForceDisplayUnit;
+            gNsXMo34Ef.ForcePrecision = FensanorAppSettings.GetDefaultPrecision(o.ForceDisplayUnit);
+            gNsXMo34Ef.ForcePerLengthDisplayUnit = o.ForcePerLengthDisplayUnit;
+            gNsXMo34Ef.ForcePerLengthPrecision = FensanorAppSettings.GetDefaultPrecision(o.ForcePerLengthDisplayUnit);
+            gNsXMo34Ef.MomentDisplayUnit = o.MomentDisplayUnit;
+            gNsXMo34Ef.MomentPrecision = FensanorAppSettings.GetDefaultPrecision(o.MomentDisplayUnit);
+            gNsXMo34Ef.StressDisplayUnit = o.StressDisplayUnit;
+            gNsXMo34Ef.StressPrecision = FensanorAppSettings.GetDefaultPrecision(o.StressDisplayUnit);
+            gNsXMo34Ef.MomentPerLengthDisplayUnit = MomentPerLengthUnit.KilonewtonMetrePerMetre;
 
             OnPropertyChanged("CountryName");
             OnPropertyChanged("CurrentPageViewModel");

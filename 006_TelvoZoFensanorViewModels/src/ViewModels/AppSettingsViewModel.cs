@@ -35,6 +35,21 @@ namespace TelvoZo.Fensanor.ViewModels
         private List<MomentUnit> _MomentUnits;
         private List<SpecificWeightUnit> _SpecificWeightUnits;
         private List<StressUnit> _StressUnits;
+
+        public AppSettingsViewModel(FensanorAppSettings appSettings, ICountryRepository countryRepository)
+        {
+            _AppSettings = appSettings;
+            _CountryRepository = countryRepository;
+            _AvailableCountries = countryRepository.GetAllCountries().OrderBy(o => o.Name).Select(o => new NamedEntityViewModel<Country>(o, o.Name)).ToList();
+            _AreaUnits = Enum.GetValues(typeof(AreaUnit)).Cast<AreaUnit>().ToList();
+            _ForcePerLengthUnits = Enum.GetValues(typeof(ForcePerLengthUnit)).Cast<ForcePerLengthUnit>().ToList();
+            _ForceUnits = Enum.GetValues(typeof(ForceUnit)).Cast<ForceUnit>().ToList();
+            _Languages = LocalizationService.Instance.Cultures.ToList();
+            _LengthUnits = Enum.GetValues(typeof(LengthUnit)).Cast<LengthUnit>().ToList();
+            _MomentUnits = Enum.GetValues(typeof(MomentUnit)).Cast<MomentUnit>().ToList();
+            _SpecificWeightUnits = Enum.GetValues(typeof(SpecificWeightUnit)).Cast<SpecificWeightUnit>().ToList();
+            _StressUnits = Enum.GetValues(typeof(StressUnit)).Cast<StressUnit>().ToList();
+        }
         public string Address
         {
             get { return _AppSettings.DefaultCompanyData.Address; }
@@ -49,7 +64,7 @@ namespace TelvoZo.Fensanor.ViewModels
 
         public IEnumerable<string> AvailableAreaUnits
         {
-            get { return _AreaUnits.Select(u => u.GetAbbreviation()).AsEnumerable(); }
+            get { return _AreaUnits.Select(u => Measure.GetAbbreviation(u)).AsEnumerable(); }
         }
 
         public ICollection<NamedEntityViewModel<Country>> AvailableCountries
@@ -59,12 +74,12 @@ namespace TelvoZo.Fensanor.ViewModels
 
         public IEnumerable<string> AvailableForcePerLengthUnits
         {
-            get { return _ForcePerLengthUnits.Select(u => u.GetAbbreviation()).AsEnumerable(); }
+            get { return _ForcePerLengthUnits.Select(u => Measure.GetAbbreviation(u)).AsEnumerable(); }
         }
 
         public IEnumerable<string> AvailableForceUnits
         {
-            get { return _ForceUnits.Select(u => u.GetAbbreviation()).AsEnumerable(); }
+            get { return _ForceUnits.Select(u => Measure.GetAbbreviation(u)).AsEnumerable(); }
         }
 
         public IEnumerable<string> AvailableLanguages
@@ -74,22 +89,22 @@ namespace TelvoZo.Fensanor.ViewModels
 
         public IEnumerable<string> AvailableLengthUnits
         {
-            get { return _LengthUnits.Select(u => u.GetAbbreviation()).AsEnumerable(); }
+            get { return _LengthUnits.Select(u => Measure.GetAbbreviation(u)).AsEnumerable(); }
         }
 
         public IEnumerable<string> AvailableMomentUnits
         {
-            get { return _MomentUnits.Select(u => u.GetAbbreviation()).AsEnumerable(); }
+            get { return _MomentUnits.Select(u => Measure.GetAbbreviation(u)).AsEnumerable(); }
         }
 
         public IEnumerable<string> AvailableSpecificWeightUnits
         {
-            get { return _SpecificWeightUnits.Select(u => u.GetAbbreviation()).AsEnumerable(); }
+            get { return _SpecificWeightUnits.Select(u => Measure.GetAbbreviation(u)).AsEnumerable(); }
         }
 
         public IEnumerable<string> AvailableStressUnits
         {
-            get { return _StressUnits.Select(u => u.GetAbbreviation()).AsEnumerable(); }
+            get { return _StressUnits.Select(u => Measure.GetAbbreviation(u)).AsEnumerable(); }
         }
         public int AreaUnitIndex
         {

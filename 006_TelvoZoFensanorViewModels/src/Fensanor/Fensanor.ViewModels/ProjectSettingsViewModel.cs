@@ -11,6 +11,11 @@ namespace TelvoZo.Fensanor.ViewModels
     {
         private readonly ProjectRole _entity;
 
+        public ProjectRoleViewModel(ProjectRole entity)
+        {
+            _entity = entity;
+        }
+
         public string Address
         {
             get { return _entity.Address; }
@@ -36,6 +41,13 @@ namespace TelvoZo.Fensanor.ViewModels
         private readonly FensanorProject _entity;
         private ProjectRoleViewModel _structuralEngineer;
         private ProjectRoleViewModel _testEngineer;
+
+        public ProjectSettingsViewModel(FensanorProject entity, ICountryRepository countryRepository, MeasureConverter converter)
+        {
+            _entity = entity;
+            _countryRepository = countryRepository;
+            _converter = converter;
+        }
 
         public bool AllowMaxUtilization103Percent
         {

@@ -6,6 +6,11 @@ namespace TelvoZo.Fensanor.ViewModels
     {
         private readonly string _filePath;
 
+        public RecentlyUsedFileViewModel(string filePath)
+        {
+            _filePath = filePath;
+        }
+
         public string Directory
         {
             get { return Path.GetDirectoryName(_filePath); }

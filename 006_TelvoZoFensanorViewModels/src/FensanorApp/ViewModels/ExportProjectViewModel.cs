@@ -1,5 +1,4 @@
 using TelvoZo.Fensanor.Report;
-using TelvoZo.Fensanor.ViewModels.Commands;
 using torronia.Toolkit.Infrastructure;
 using torronia.Toolkit.Localization;
 using System;

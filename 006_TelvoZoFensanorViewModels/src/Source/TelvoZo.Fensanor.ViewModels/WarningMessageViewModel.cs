@@ -10,6 +10,12 @@ namespace TelvoZo.Fensanor.ViewModels
         private bool isError;
         private string message;
 
+        public WarningMessageViewModel(string message, bool showTooltipWarningIcon)
+        {
+            this.message = message;
+            this.isError = showTooltipWarningIcon;
+        }
+
         /// <summary>
         /// Gets or sets whether the current message is an error.
         /// </summary>

@@ -12,8 +12,6 @@ namespace TelvoZo.Fensanor.ViewModels
   using TelvoZo.Fensanor.Entities;
   using TelvoZo.Fensanor.Report;
   using TelvoZo.Fensanor.Services;
-  using TelvoZo.Fensanor.ViewModels.Calculation;
-  using TelvoZo.Fensanor.ViewModels.Commands;
   using TelvoZo.Fensanor.ViewModels.Events;
   using TelvoZo.Fensanor.ViewModels.Messages;
   using TelvoZo.Fensanor.Visualization;
@@ -22,9 +20,9 @@ namespace TelvoZo.Fensanor.ViewModels
 
   public partial class MainViewModel : ViewModelBase
   {
-    private void CreateReport(IList<ProjectPosition> projectPositions, bool isShortReport)
+    private void CreateReport(IList<ProjectPosition> projectPositions, bool isShortReport, bool isDetailedReport = false)
     {
-      if (this.CreateReportRequested != null && projectPositions.Count > 0) {
+      if (this.CreatingReport != null && projectPositions.Count > 0) {
         var reportArgs = new CreateReportEventArgs();
         reportArgs.AddAvailableFileFormat("Portable Document Format (*.pdf)", "pdf");
         reportArgs.DefaultFileExtension = "pdf";
@@ -34,25 +32,28 @@ namespace TelvoZo.Fensanor.ViewModels
         else {
           reportArgs.FileName = Path.GetFileName(Path.ChangeExtension(this.ProjectFileName, reportArgs.DefaultFileExtension));
         }
-        this.CreateReportRequested(this, reportArgs);
+        this.CreatingReport(this, reportArgs);
         if (reportArgs.DoCreate && !string.IsNullOrEmpty(reportArgs.FileName)) {
           try {
-            if (isShortReport) {
-              FensanorReportManager.CreatePdfShortReport(reportArgs.FileName, this.project, projectPositions, this.converter, this.localizationProvider, Assembly.GetEntryAssembly().GetName().Version, IncludeTitlePageInReport);
+            if (isDetailedReport) {
+              FensanorReportManager.CreatePdfDetailReport(reportArgs.FileName, this.b8eXe3mwH2, projectPositions, this.gNsXMo34Ef, this.nmNXTV8PIy, Assembly.GetEntryAssembly().GetName().Version, IncludeTitlePageInReport);
+            }
+            else if (isShortReport) {
+              FensanorReportManager.CreatePdfShortReport(reportArgs.FileName, this.b8eXe3mwH2, projectPositions, this.gNsXMo34Ef, this.nmNXTV8PIy, Assembly.GetEntryAssembly().GetName().Version, IncludeTitlePageInReport);
             }
             else {
-              FensanorReportManager.CreatePdfLongReport(reportArgs.FileName, this.project, projectPositions, this.converter, this.localizationProvider, Assembly.GetEntryAssembly().GetName().Version, IncludeTitlePageInReport);
+              FensanorReportManager.CreatePdfLongReport(reportArgs.FileName, this.b8eXe3mwH2, projectPositions, this.gNsXMo34Ef, this.nmNXTV8PIy, Assembly.GetEntryAssembly().GetName().Version, IncludeTitlePageInReport);
             }
             if (reportArgs.ShowAfterCreate) {
               Process.Start(reportArgs.FileName);
             }
           }
           catch (Exception e) {
-            if (this.ShowErrorRequested != null) {
+            if (this.ErrorOccured != null) {
               var errorMessage = new ErrorEventArgs();
               errorMessage.ThrownException = e;
               errorMessage.ErrorMessage = (LocalizationService.Instance.Localize("ErrorMessage.ReportExportError", "The report could not be exported.")).ToString();
-              this.ShowErrorRequested(this, errorMessage);
+              this.ErrorOccured(this, errorMessage);
             }
           }
         }
@@ -61,40 +62,40 @@ namespace TelvoZo.Fensanor.ViewModels
 
     private bool CreateReportCommandCanExecute(object o)
     {
-      return this.project != null;
+      return this.b8eXe3mwH2 != null;
     }
 
     private void AddProjectPositionCommandExecute(object o)
     {
       ShowEditorEventArgs args = null;
       ProjectSettingsViewModel viewModel = null;
-      if (ShowProjectSettingsRequested != null) {
+      if (EditingProjectSettings != null) {
         args = new ShowEditorEventArgs();
-        viewModel = new ProjectSettingsViewModel(this.project, this.repository, this.converter);
-        args.DataContext = viewModel;
-        ShowProjectSettingsRequested(this, args);
+        viewModel = new ProjectSettingsViewModel(this.b8eXe3mwH2, this.RScXmEC7dp, this.gNsXMo34Ef);
+        args.ViewModel = viewModel;
+        EditingProjectSettings(this, args);
       }
     }
 
     private void CloseCommandExecute(object o)
     {
       bool cancelled;
-      QuerySaveChanges(out cancelled);
+      OnRequestConfirmation(out cancelled);
       if (cancelled) {
         return;
       }
 
-      ClearProject();
-      if (this.CloseRequested != null) {
-        this.CloseRequested(this, EventArgs.Empty);
+      SaveAppSettings();
+      if (this.Closing != null) {
+        this.Closing(this, EventArgs.Empty);
       }
-      this.trackingService.EndSession();
-      this.trackingService.Flush();
+      this.JQNXoDoi3Y.LogApplicationExit();
+      this.JQNXoDoi3Y.SendLogsAsync();
     }
 
     private void InternalCreateDxfCommandExecute(ProjectPosition projectPosition, CadExportType exportType)
     {
-      if (this.ShowCreateDxfRequested != null) {
+      if (this.ExportingDxf != null) {
         var args = new CreateReportEventArgs();
         args.AddAvailableFileFormat("AutoCad Interchange Format (*.dxf)", "dxf");
         args.DefaultFileExtension = "dxf";
@@ -104,45 +105,45 @@ namespace TelvoZo.Fensanor.ViewModels
         else {
           args.FileName = Path.GetFileName(Path.ChangeExtension(this.ProjectFileName, args.DefaultFileExtension));
         }
-        this.ShowCreateDxfRequested(this, args);
+        this.ExportingDxf(this, args);
         if (args.DoCreate && !string.IsNullOrEmpty(args.FileName)) {
           try {
-            var exporter = new DxfExporter();
-            if (exportType == CadExportType.Rectangle) {
-              exporter.AddRectangle(projectPosition, args.FileName);
+            var exporter = new DxfExporter { ConvertDimensionToString = v => this.gNsXMo34Ef.ConvertLength(v, true), ConvertForceToString = v => this.gNsXMo34Ef.ConvertForce(v, true), Country = this.b8eXe3mwH2.Country };
+            if (exportType == CadExportType.DowelPositions) {
+              exporter.ExportDowelElementPositionsScene(projectPosition, args.FileName);
             }
             else {
               foreach (var dowelConnectionResult in ((DesignResult)projectPosition.DesignResult).DowelConnectionResults) {
                 ExpansionJointSection connectionType;
-                connectionType = (ExpansionJointSection) dowelConnectionResult.Connection;
-                var jointIndex = ((ExpansionJoint) projectPosition.LowerPosition.Element).Sections.Select((item, index1) => new {item, index1}).First(x => x.item == connectionType).index1;
+                connectionType = dowelConnectionResult.DowelConnection.ExpansionJointSection;
+                var jointIndex = projectPosition.ExpansionJoint.Sections.Select((item, index1) => new {item, index1}).First(x => x.item == connectionType).index1;
                 char index = (char) (65 + jointIndex);
                 var positionFileName = string.Format("{0} - {1}.{2}", Path.GetFileNameWithoutExtension(args.FileName), index, args.DefaultFileExtension);
                 positionFileName = Path.Combine(Path.GetDirectoryName(args.FileName), positionFileName);
                 switch (exportType) {
                   case CadExportType.HorizontalLoadReinforcement:
-                    exporter.AddHorizontalLoadReinforcement(projectPosition, connectionType, positionFileName);
+                    exporter.ExportHorizontalLoadDowelsScene(projectPosition, connectionType, positionFileName);
                     break;
 
                   case CadExportType.HorizontalLoadReinforcementSingle:
-                    exporter.AddDowel(projectPosition, connectionType, ((IElementResult)dowelConnectionResult.DowelResult).Positions.First(p => p.PositionType == ElementPositionType.Upper), positionFileName);
+                    exporter.ExportDowelReinforcementScene(projectPosition, connectionType, dowelConnectionResult.SelectedElementResult.Positions.First(p => p.IsHorizontalLoadDowel), positionFileName);
                     break;
 
                   case CadExportType.VerticalLoadReinforcement:
-                    if (dowelConnectionResult.ReinforcementResultType == ReinforcementResultType.Vertical) {
-                      exporter.AddColumnVerticalLoadReinforcement(projectPosition, connectionType, positionFileName);
+                    if (dowelConnectionResult.SelectedReinforcementResultType == ReinforcementResultType.Shear) {
+                      exporter.ExportVerticalLoadDowelsWithShearReinforcementScene(projectPosition, connectionType, positionFileName);
                     }
                     else {
-                      exporter.AddDowelVerticalLoadReinforcement(projectPosition, connectionType, positionFileName);
+                      exporter.ExportVerticalLoadDowelsScene(projectPosition, connectionType, positionFileName);
                     }
                     break;
 
                   case CadExportType.VerticalLoadReinforcementSingle:
-                    if (dowelConnectionResult.ReinforcementResultType == ReinforcementResultType.Vertical) {
-                      exporter.AddColumn(projectPosition, connectionType, ((IElementResult)dowelConnectionResult.DowelResult).Positions.First(p => p.PositionType == ElementPositionType.Lower), positionFileName);
+                    if (dowelConnectionResult.SelectedReinforcementResultType == ReinforcementResultType.Shear) {
+                      exporter.ExportDowelShearReinforcementScene(projectPosition, connectionType, dowelConnectionResult.SelectedElementResult.Positions.First(p => !p.IsHorizontalLoadDowel), positionFileName);
                     }
                     else {
-                      exporter.AddDowel(projectPosition, connectionType, ((IElementResult)dowelConnectionResult.DowelResult).Positions.First(p => p.PositionType == ElementPositionType.Upper), positionFileName);
+                      exporter.ExportDowelReinforcementScene(projectPosition, connectionType, dowelConnectionResult.SelectedElementResult.Positions.First(p => !p.IsHorizontalLoadDowel), positionFileName);
                     }
                     break;
                 }
@@ -153,11 +154,11 @@ namespace TelvoZo.Fensanor.ViewModels
             }
           }
           catch (Exception e) {
-            if (this.ShowErrorRequested != null) {
+            if (this.ErrorOccured != null) {
               var errorMessage = new ErrorEventArgs();
               errorMessage.ThrownException = e;
               errorMessage.ErrorMessage = (LocalizationService.Instance.Localize("ErrorMessage.DxfExportError", "The DXF could not be exported.")).ToString();
-              this.ShowErrorRequested(this, errorMessage);
+              this.ErrorOccured(this, errorMessage);
             }
           }
         }
@@ -167,7 +168,7 @@ namespace TelvoZo.Fensanor.ViewModels
 
     private bool FirstPositionSelected(object o)
     {
-      return this.project != null && this.selectedProjectPosition != null && this.selectedProjectPosition.Entity != this.project.Positions.Last();
+      return this.b8eXe3mwH2 != null && this.koCXUR46TY != null && this.koCXUR46TY.Entity != this.b8eXe3mwH2.Positions.Last();
     }
 
     /// <summary>
@@ -176,16 +177,16 @@ namespace TelvoZo.Fensanor.ViewModels
     /// <param name="parameter">The parameter object of the command.</param>
     protected void MovePositionDownCommandExecute(object parameter)
     {
-      var nextPosition = this.project.Positions.SkipWhile(p => p != this.selectedProjectPosition.Entity).Skip(1).FirstOrDefault();
+      var nextPosition = this.b8eXe3mwH2.Positions.SkipWhile(p => p != this.koCXUR46TY.Entity).Skip(1).FirstOrDefault();
       if (nextPosition != null) {
-        this.project.SwapPositions(this.selectedProjectPosition.Entity, nextPosition);
-        var selectedPosition = this.selectedProjectPosition;
-        var newIndex = this.positions.IndexOf(selectedPosition);
-        this.positions.Remove(selectedPosition);
-        this.positions.Insert(newIndex + 1, selectedPosition);
-        this.SendMessage("ModelChanged", new ModelChangedMessage(this, this.project, "Positions", false));
-        NotifyPropertyChanged(nameof(ProjectPositions));
-        this.RemovePositions();
+        this.b8eXe3mwH2.SwitchOrderOfPositions(this.koCXUR46TY.Entity, nextPosition);
+        var selectedPosition = this.koCXUR46TY;
+        var newIndex = this.FqTXYiSbLE.IndexOf(selectedPosition);
+        this.FqTXYiSbLE.Remove(selectedPosition);
+        this.FqTXYiSbLE.Insert(newIndex + 1, selectedPosition);
+        this.SendMessage("ModelChanged", new ModelChangedMessage(this, this.b8eXe3mwH2, "Positions", false));
+        OnPropertyChanged(nameof(ProjectPositions));
+        this.UpdateProjectPositionNames();
         this.SelectedProjectPosition = selectedPosition;
       }
     }
@@ -197,7 +198,7 @@ namespace TelvoZo.Fensanor.ViewModels
     /// <returns><c>true</c> if this MovePositionUpCommand can execute; otherwise <c>false</c>.</returns>
     protected bool MovePositionUpCommandCanExecute(object parameter)
     {
-      return this.project != null && this.selectedProjectPosition != null && this.selectedProjectPosition.Entity != this.project.Positions.First();
+      return this.b8eXe3mwH2 != null && this.koCXUR46TY != null && this.koCXUR46TY.Entity != this.b8eXe3mwH2.Positions.First();
     }
 
     /// <summary>
@@ -206,16 +207,16 @@ namespace TelvoZo.Fensanor.ViewModels
     /// <param name="parameter">The parameter object of the command.</param>
     protected void MovePositionUpCommandExecute(object parameter)
     {
-      var nextPosition = this.project.Positions.Reverse().SkipWhile(p => p != this.selectedProjectPosition.Entity).Skip(1).FirstOrDefault();
+      var nextPosition = this.b8eXe3mwH2.Positions.Reverse().SkipWhile(p => p != this.koCXUR46TY.Entity).Skip(1).FirstOrDefault();
       if (nextPosition != null) {
-        this.project.SwapPositions(nextPosition, this.selectedProjectPosition.Entity);
-        var selectedPosition = this.selectedProjectPosition;
-        var newIndex = this.positions.IndexOf(selectedPosition);
-        this.positions.Remove(selectedPosition);
-        this.positions.Insert(newIndex - 1, selectedPosition);
-        this.SendMessage("ModelChanged", new ModelChangedMessage(this, this.project, "Positions", false));
-        NotifyPropertyChanged(nameof(ProjectPositions));
-        this.RemovePositions();
+        this.b8eXe3mwH2.SwitchOrderOfPositions(nextPosition, this.koCXUR46TY.Entity);
+        var selectedPosition = this.koCXUR46TY;
+        var newIndex = this.FqTXYiSbLE.IndexOf(selectedPosition);
+        this.FqTXYiSbLE.Remove(selectedPosition);
+        this.FqTXYiSbLE.Insert(newIndex - 1, selectedPosition);
+        this.SendMessage("ModelChanged", new ModelChangedMessage(this, this.b8eXe3mwH2, "Positions", false));
+        OnPropertyChanged(nameof(ProjectPositions));
+        this.UpdateProjectPositionNames();
         this.SelectedProjectPosition = selectedPosition;
       }
     }
@@ -223,16 +224,16 @@ namespace TelvoZo.Fensanor.ViewModels
     private void OpenCommandExecute(object o)
     {
       bool cancelled;
-      QuerySaveChanges(out cancelled);
+      OnRequestConfirmation(out cancelled);
       if (cancelled) {
         return;
       }
-      if (CreateNewProjectRequested != null) {
+      if (CreatingProject != null) {
         var args = new ShowEditorEventArgs();
-        var viewModel = new NewProjectViewModel(repository, repository, repository, appSettings, converter);
-        args.DataContext = viewModel;
-        CreateNewProjectRequested(this, args);
-        if (args.DoSave) {
+        var viewModel = new NewProjectViewModel(RScXmEC7dp, RScXmEC7dp, RScXmEC7dp, txKXf0Voba, gNsXMo34Ef);
+        args.ViewModel = viewModel;
+        CreatingProject(this, args);
+        if (args.ApplyChanges) {
           this.Project = viewModel.CreateProject();
           this.ProjectFileName = null;
         }
@@ -242,7 +243,8 @@ namespace TelvoZo.Fensanor.ViewModels
     private void AppSettings_PropertyChanged(object sender, PropertyChangedEventArgs e)
     {
       if (e.PropertyName != nameof(RecentlyUsedFiles)) {
-        SaveSettings(appSettings);
+        SaveAppSettings();
+        OnSettingsChanged(txKXf0Voba);
       }
     }
   }

@@ -1,16 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using TelvoZo.Fensanor.Data;
 using TelvoZo.Fensanor.Entities;
-using TelvoZo.Fensanor.Entities.Stirrup13;
-using TelvoZo.Fensanor.Entities.Stirrup8;
 using TelvoZo.Fensanor.Report;
 using TelvoZo.Fensanor.Services;
 using TelvoZo.Fensanor.Services.ScopeChecks;
 using TelvoZo.Fensanor.ViewModels.Events;
+using TelvoZo.Fensanor.ViewModels.Messages;
 using torronia.Toolkit.Infrastructure;
 using torronia.Toolkit.Localization;
 using torronia.Toolkit.Measurement;
@@ -29,10 +29,10 @@ namespace TelvoZo.Fensanor.ViewModels
             if (SelectedProjectPosition != null)
             {
                 // Check if results are available
-                if (_scopeCheckResults.ContainsKey(SelectedProjectPosition.Entity) && 
-                    _scopeCheckResults[SelectedProjectPosition.Entity] != null)
+                if (ALQXRgEBTx.ContainsKey(SelectedProjectPosition.Entity) && 
+                    ALQXRgEBTx[SelectedProjectPosition.Entity] != null)
                 {
-                    scopeCheckResults = _scopeCheckResults[SelectedProjectPosition.Entity];
+                    scopeCheckResults = ALQXRgEBTx[SelectedProjectPosition.Entity];
                 }
             }
 
@@ -41,16 +41,16 @@ namespace TelvoZo.Fensanor.ViewModels
                 // Warnings from scope checks:
                 foreach (var scopeCheckResult in scopeCheckResults)
                 {
-                    warningMessages.Add(new ScopeCheckResultViewModel(scopeCheckResult, _project, _measureConverter));
+                    warningMessages.Add(new ScopeCheckResultViewModel(scopeCheckResult, b8eXe3mwH2, gNsXMo34Ef));
                 }
             }
 
             if (SelectedProjectPosition != null && SelectedProjectPosition.Entity.DesignResult != null)
             {
                 var specialTypeNames = SelectedProjectPosition.Entity.DesignResult.DowelConnectionResults
-                    .Where(dcr => dcr.DowelSystemElement != null &&
-                        !dcr.DowelSystemElement.DowelSystem.IsStandardType(dcr.DowelConnection.DowelType, _project.Country))
-                    .Select(dcr => dcr.DowelSystemElement.DowelSystem.GetTypeName(dcr.DowelConnection.DowelType, _project.Country))
+                    .Where(dcr => dcr.SelectedElementResult != null &&
+                        !dcr.SelectedElementResult.DowelSystemElement.IsStandardJointWidth(dcr.DowelConnection.TotalJointWidth, b8eXe3mwH2.Country))
+                    .Select(dcr => dcr.SelectedElementResult.DowelSystemElement.GetElementName(dcr.DowelConnection.TotalJointWidth, b8eXe3mwH2.Country))
                     .Distinct();
 
                 foreach (var specialTypeName in specialTypeNames)
@@ -62,7 +62,7 @@ namespace TelvoZo.Fensanor.ViewModels
                         showTooltipWarningIcon: false));
                 }
 
-                if (SelectedProjectPosition.Entity.DesignResult.DowelConnectionResults.Any(dcr => dcr.DowelConnection.AutomaticPositioning == false))
+                if (SelectedProjectPosition.Entity.DesignResult.DowelConnectionResults.Any(dcr => dcr.SelectedElementResult != null && dcr.SelectedElementResult.HasSavedOriginalPositions()))
                 {
                     warningMessages.Add(new WarningMessageViewModel(LocalizationService.Instance.Localize(
                         "WarningMessage.UserDefinedDowelPositions",
@@ -79,7 +79,7 @@ namespace TelvoZo.Fensanor.ViewModels
                         showTooltipWarningIcon: false));
                 }
 
-                if (SelectedProjectPosition.Entity.InstallationType == InstallationType.ElementOnElement)
+                if (SelectedProjectPosition.Entity.InstallationType == InstallationType.PlateToGirder)
                 {
                     warningMessages.Add(new WarningMessageViewModel(LocalizationService.Instance.Localize(
                         "WarningMessage.SlabToGirderReinforcement",
@@ -103,7 +103,82 @@ namespace TelvoZo.Fensanor.ViewModels
         {
             _reportDatabaseFile = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Fensanor.mdb");
             _applicationDatabaseFile = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Fensanor.nlc");
-            SettingsFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TelvoZo\\Fensanor\\FensanorSettings.xml");
+            SettingsFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TelvoZo", "Fensanor", "FensanorSettings.xml");
+        }
+
+        private static readonly string _reportDatabaseFile;
+        private static readonly string _applicationDatabaseFile;
+
+        /// <summary>
+        /// Gets or sets the settings file (by default in the user's application data folder).
+        /// </summary>
+        public static string SettingsFile { get; set; }
+
+        /// <summary>
+        /// Creates the parts of the program: the catalogue, the settings, the localization, the measure converter,
+        /// the project services, the commands and the message handlers.
+        /// </summary>
+        public MainViewModel()
+        {
+            RScXmEC7dp = new FensanorRepository(_reportDatabaseFile, null);
+            txKXf0Voba = new FensanorAppSettings(RScXmEC7dp);
+            if (File.Exists(SettingsFile))
+            {
+                txKXf0Voba.LoadFromFile(SettingsFile);
+            }
+
+            LocalizationService.Instance.LocalizationProvider = new NlcLocalizationProvider(_applicationDatabaseFile);
+            nmNXTV8PIy = new NlcLocalizationProvider(_applicationDatabaseFile);
+            gNsXMo34Ef = new MeasureConverter();
+            OnSettingsChanged(txKXf0Voba);
+
+            wcXXpfsCxk = new FensanorProjectFactory(RScXmEC7dp);
+            pwDXwYNRcK = new FensanorProjectSerializer(RScXmEC7dp, RScXmEC7dp, RScXmEC7dp);
+            a83X1Dk7yv = ScopeCheckEngine.CreateStandardEngine(RScXmEC7dp, RScXmEC7dp);
+            JQNXoDoi3Y = new TrackingService(null);
+
+            PH9X2VQ8dl = new Dictionary<string, ViewModelBase>();
+            FqTXYiSbLE = new ObservableCollection<NamedEntityViewModel<ProjectPosition>>();
+            ALQXRgEBTx = new Dictionary<ProjectPosition, IEnumerable<ScopeCheckResult>>();
+
+            NewProjectCommand = new RelayCommand(OpenCommandExecute);
+            OpenProjectCommand = new RelayCommand(OnOpenProject);
+            SaveProjectCommand = new RelayCommand(OnSaveProject, OnSaveProjectCanExecute);
+            SaveProjectAsCommand = new RelayCommand(OnSaveProjectFileAs, OnSaveProjectFileCanExecute);
+            AddPositionCommand = new RelayCommand(AddProjectPosition, CanAddPosition);
+            ClonePositionCommand = new RelayCommand(ClonePositionCommandExecute, ClonePositionCommandCanExecute);
+            RemovePositionCommand = new RelayCommand(OnRemoveProjectPosition, OnRemoveProjectPositionCanExecute);
+            MovePositionUpCommand = new RelayCommand(MovePositionUpCommandExecute, MovePositionUpCommandCanExecute);
+            MovePositionDownCommand = new RelayCommand(MovePositionDownCommandExecute, FirstPositionSelected);
+            CalculateAllPositionsCommand = new RelayCommand(CalculateAll, CanCalculateAll);
+            CalculatePositionCommand = new RelayCommand(CalculatePositionCommandExecute);
+            EditProjectSettingsCommand = new RelayCommand(AddProjectPositionCommandExecute);
+            OpenEmailCommand = new RelayCommand(OnSendProjectEmail, OnSendProjectEmailCanExecute);
+            OpenTechDocsUrlCommand = new RelayCommand(OnOpenWebsite, OnOpenWebsiteCanExecute);
+            OpenTenderTextUrlCommand = new RelayCommand(OnOpenSupportWebsite, OnOpenSupportWebsiteCanExecute);
+            ExitCommand = new RelayCommand(CloseCommandExecute);
+            CreatePositionReportCommand = new RelayCommand(FullReportCommand_Execute, FullReportCommand_CanExecute);
+            CreatePositionShortReportCommand = new RelayCommand(ComplexSummaryReportCommand_ComplexSummaryOfQuantity_Execute, ComplexSummaryReportCommand_ComplexSummaryOfQuantity_CanExecute);
+            CreatePositionDetailedReportCommand = new RelayCommand(o => CreateReport(new[] { koCXUR46TY.Entity }, false, true), o => IsDetailedReportEnabled && FullReportCommand_CanExecute(o));
+            CreateProjectReportCommand = new RelayCommand(SummaryReportCommand_VerificationProjectPositions_Execute, SummaryReportCommand_VerificationProjectPositions_CanExecute);
+            CreateProjectShortReportCommand = new RelayCommand(SummaryReportCommand_CompleteProjectPositions_Execute, SummaryReportCommand_CompleteProjectPositions_CanExecute);
+            CreateProjectDetailedReportCommand = new RelayCommand(o => CreateReport(b8eXe3mwH2.Positions.Where(p => IsPositionCalculable(p) && p.DesignResult != null).ToArray(), false, true), o => IsDetailedReportEnabled && SummaryReportCommand_VerificationProjectPositions_CanExecute(o));
+            CreateOrderListReportCommand = new RelayCommand(OrderListReportCommand_Execute, CreateReportCommandCanExecute);
+            CreatePositionDxfCommand = new RelayCommand(DxfExportCommand_Execute, DxfExportCommand_CanExecute);
+
+            RegisterMessageHandler<ModelChangedMessage>(MessageTypes.ModelChanged, OnProjectModelChanged);
+            RegisterMessageHandler<SelectionChangedMessage>(MessageTypes.SelectionChanged, OnSelectionChanged);
+            txKXf0Voba.PropertyChanged += AppSettings_PropertyChanged;
+
+            JQNXoDoi3Y.LogApplicationStartup();
+        }
+
+        /// <summary>
+        /// A position is calculated when its scope checks found no error.
+        /// </summary>
+        private bool IsPositionCalculable(ProjectPosition position)
+        {
+            return !ALQXRgEBTx.ContainsKey(position) || ALQXRgEBTx[position] == null || !ALQXRgEBTx[position].Any(o => o.Severity == ScopeCheckSeverity.Error);
         }
     }
 }

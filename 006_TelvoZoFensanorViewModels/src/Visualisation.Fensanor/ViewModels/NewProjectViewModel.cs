@@ -2,6 +2,7 @@ using TelvoZo.Fensanor.Data;
 using TelvoZo.Fensanor.Entities;
 using TelvoZo.Fensanor.Services;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace TelvoZo.Fensanor.ViewModels
 {
@@ -17,6 +18,17 @@ namespace TelvoZo.Fensanor.ViewModels
         private string projectName;
         private string projectNumber;
         private NamedEntityViewModel<Country> selectedCountry;
+
+        public NewProjectViewModel( ICountryRepository countryRepository, IDowelSystemElementRepository elementRepository, IMaterialRepository materialRepository, FensanorAppSettings appSettings, MeasureConverter measureConverter )
+        {
+            this.countryRepository = countryRepository;
+            this.elementRepository = elementRepository;
+            this.materialRepository = materialRepository;
+            this.appSettings = appSettings;
+            this.measureConverter = measureConverter;
+            availableCountries = countryRepository.GetAllCountries().OrderBy( o => o.Name ).Select( o => new NamedEntityViewModel<Country>( o, o.Name ) ).ToList();
+            SelectedCountry = availableCountries.FirstOrDefault( o => o.Entity == appSettings.DefaultCountry ) ?? availableCountries.First();
+        }
 
         public ICollection<NamedEntityViewModel<Country>> AvailableCountries => availableCountries;
 

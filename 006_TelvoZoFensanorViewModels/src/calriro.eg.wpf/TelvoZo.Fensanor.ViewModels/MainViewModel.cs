@@ -13,6 +13,8 @@ namespace TelvoZo.Fensanor.ViewModels
 
   public partial class MainViewModel : ViewModelBase
   {
+    private ICommand gKn9HUOFes, Gov9X7fHQi, gBI99isDsV, G6D9kyVrgK, y599FYO7EU, krJ9S1j912, uvh97x5UVj, yfU9OE2VUA, Kfa9P8Kbrt, X3W9KcUEAp, Cat9WpCKIe, stO9yEWrOC, qdm9cWewqA, Y2y9gKuSqk, PME9aB3V6X, jl89xugWEa, QWP9BmgNPs, wAl90TsybW, JrV9QMKfMD, nrP9sE7GLn, Vxn9J3csRB, Xb09j2iC1F, pWZ9r3ehoa, AVg9bKJLdA, tMs9uCaERU;
+
     public ICommand NewProjectCommand { get { return gKn9HUOFes; } private set { gKn9HUOFes = value; } }
     public ICommand OpenProjectCommand { get { return Gov9X7fHQi; } private set { Gov9X7fHQi = value; } }
     public ICommand SaveProjectAsCommand { get { return gBI99isDsV; } private set { gBI99isDsV = value; } }
@@ -53,7 +55,7 @@ namespace TelvoZo.Fensanor.ViewModels
       private set { Set(ref M9vXtSydYW, value); }
     }
 
-    public bool IsDetailedReportEnabled { get { return txKXf0Voba != null && txKXf0Voba.IsDetailedReportEnabled; } }
+    public bool IsDetailedReportEnabled { get { return txKXf0Voba != null && txKXf0Voba.EnableDetailedReport; } }
 
     public bool IncludeTitlePageInReport
     {
@@ -74,14 +76,13 @@ namespace TelvoZo.Fensanor.ViewModels
           {
             FqTXYiSbLE.Add(new NamedEntityViewModel<ProjectPosition>(position, ""));
           }
-          ScopeCheck();
+          OnScopeCheck(false);
           SelectedProjectPosition = FqTXYiSbLE.FirstOrDefault();
           gpkXVgnMrC = false;
-          UpdateModifiedState(false);
           SelectedPageName = "pageProjectPosition";
-          RaisePropertyChanged(nameof(ProjectName));
-          RaisePropertyChanged(nameof(ProjectNumber));
-          RaisePropertyChanged(nameof(CountryName));
+          OnPropertyChanged(nameof(ProjectName));
+          OnPropertyChanged(nameof(ProjectNumber));
+          OnPropertyChanged(nameof(CountryName));
         }
       }
     }
@@ -89,7 +90,7 @@ namespace TelvoZo.Fensanor.ViewModels
     public string ProjectFileName
     {
       get { return kYlX3JYxoe; }
-      set { if (Set(ref kYlX3JYxoe, value)) RaisePropertyChanged(nameof(ViewTitle)); }
+      set { if (Set(ref kYlX3JYxoe, value)) OnPropertyChanged(nameof(ViewTitle)); }
     }
 
     public string ProjectName
@@ -137,9 +138,9 @@ namespace TelvoZo.Fensanor.ViewModels
       {
         if (Set(ref UAHXZgRdU4, value))
         {
-          RaisePropertyChanged(nameof(CurrentPageViewModel));
-          Viewport3DViewModel.RequestAction(Viewport3DActionType.Select);
-          Viewport3DViewModel.ChangeViewType(GetActiveView(UAHXZgRdU4));
+          OnPropertyChanged(nameof(CurrentPageViewModel));
+          Viewport3DViewModel.CurrentAction = Viewport3DActionType.Select;
+          Viewport3DViewModel.CurrentView = GetActiveView(UAHXZgRdU4);
         }
       }
     }

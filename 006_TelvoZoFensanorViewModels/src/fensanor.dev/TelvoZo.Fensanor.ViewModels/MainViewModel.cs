@@ -6,12 +6,8 @@ using System.Windows.Input;
 using TelvoZo.Fensanor.Data;
 using TelvoZo.Fensanor.Entities;
 using TelvoZo.Fensanor.Services;
-using TelvoZo.Fensanor.ViewModels.Commands;
 using TelvoZo.Fensanor.ViewModels.Events;
 using TelvoZo.Fensanor.Services.ScopeChecks;
-using TelvoZo.Fensanor.Visualization.Loading;
-using TelvoZo.Fensanor.Visualization.Scene;
-using TelvoZo.Fensanor.Visualization.Scene.Objects;
 using torronia.Toolkit.Localization;
 
 namespace TelvoZo.Fensanor.ViewModels
@@ -22,28 +18,30 @@ namespace TelvoZo.Fensanor.ViewModels
     public partial class MainViewModel : ViewModelBase
     {
         private AppSettingsViewModel appSettingsViewModel;
-        FensanorAppSettings appSettings;
+        FensanorAppSettings txKXf0Voba;
         private string busyMessage;
-        private bool isBusy;
+        private bool M9vXtSydYW;
         bool isDisposed;
-        private ILocalizationProvider localizationProvider;
-        private MeasureConverter measureConverter;
-        private Dictionary<string, ViewModelBase> pages;
-        private FensanorProject project;
-        private FensanorProjectFactory projectFactory;
-        private FensanorProjectSerializer projectSerializer;
-        private string relativeFilename;
+        private ILocalizationProvider nmNXTV8PIy;
+        private MeasureConverter gNsXMo34Ef;
+        private Dictionary<string, ViewModelBase> PH9X2VQ8dl;
+        private FensanorProject b8eXe3mwH2;
+        private FensanorProjectFactory wcXXpfsCxk;
+        private FensanorProjectSerializer pwDXwYNRcK;
+        private string kYlX3JYxoe;
         private bool reloadFlag;
-        private ObservableCollection<NamedEntityViewModel<ProjectPosition>> projectPositions;
-        private FensanorRepository repository;
+        private ObservableCollection<NamedEntityViewModel<ProjectPosition>> FqTXYiSbLE;
+        private FensanorRepository RScXmEC7dp;
         private ILocalizationProvider resourceProvider;
-        private ScopeCheckEngine scopeCheckEngine;
-        private Dictionary<ProjectPosition, IEnumerable<ScopeCheckResult>> scopeChecks;
-        private string selectedPage;
-        private NamedEntityViewModel<ProjectPosition> selected;
-        private IEnumerable<IWarningMessageViewModel> warnings;
-        Viewport3DViewModel viewport3DViewModel;
-        TrackingService _trackingService = new TrackingService();
+        private ScopeCheckEngine a83X1Dk7yv;
+        private Dictionary<ProjectPosition, IEnumerable<ScopeCheckResult>> ALQXRgEBTx;
+        private string UAHXZgRdU4;
+        private NamedEntityViewModel<ProjectPosition> koCXUR46TY;
+        private IEnumerable<IWarningMessageViewModel> oeBXGfVbVA;
+        Viewport3DViewModel LqRXL9OXaU;
+        TrackingService JQNXoDoi3Y;
+        private bool gpkXVgnMrC;
+        private bool RiqX6qih5o;
 
         public event EventHandler<ShowEditorEventArgs> AddingPosition;
 
@@ -74,7 +72,7 @@ namespace TelvoZo.Fensanor.ViewModels
             {
                 if (appSettingsViewModel == null)
                 {
-                    appSettingsViewModel = new AppSettingsViewModel(appSettings, repository);
+                    appSettingsViewModel = new AppSettingsViewModel(txKXf0Voba, RScXmEC7dp);
                 }
                 return appSettingsViewModel;
             }
@@ -94,7 +92,7 @@ namespace TelvoZo.Fensanor.ViewModels
         /// </summary>
         public string CountryName
         {
-            get => CountryCatalog.GetLocalizedCountryName(project.Settings.General.Country, resourceProvider, appSettings.SelectedCulture).ToString();
+            get => b8eXe3mwH2.Country.Name;
         }
 
         /// <summary>
@@ -104,9 +102,9 @@ namespace TelvoZo.Fensanor.ViewModels
         {
             get
             {
-                if (pages.ContainsKey(selectedPage))
+                if (PH9X2VQ8dl.ContainsKey(UAHXZgRdU4))
                 {
-                    return pages[selectedPage];
+                    return PH9X2VQ8dl[UAHXZgRdU4];
                 }
                 return null;
             }

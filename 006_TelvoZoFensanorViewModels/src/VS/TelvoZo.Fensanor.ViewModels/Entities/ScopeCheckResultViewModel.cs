@@ -14,6 +14,12 @@ namespace TelvoZo.Fensanor.ViewModels {
         private FensanorProject scopeCheckedProject;
         private ScopeCheckResult scopeCheckResult;
 
+        public ScopeCheckResultViewModel(ScopeCheckResult scopeCheckResult, FensanorProject scopeCheckedProject, MeasureConverter measureConverter) {
+            this.scopeCheckResult = scopeCheckResult;
+            this.scopeCheckedProject = scopeCheckedProject;
+            this.measureConverter = measureConverter;
+        }
+
         public bool IsError { get => scopeCheckResult.Severity == ScopeCheckSeverity.Error; }
         public string Message { get => BuildMessage(); }
 
