@@ -139,8 +139,8 @@ namespace TelvoZo.Fensanor.ViewModels
         if (Set(ref UAHXZgRdU4, value))
         {
           OnPropertyChanged(nameof(CurrentPageViewModel));
-          Viewport3DViewModel.CurrentAction = Viewport3DActionType.Select;
-          Viewport3DViewModel.CurrentView = GetActiveView(UAHXZgRdU4);
+          Viewport3DViewModel.RequestAction(Viewport3DActionType.Select);
+          Viewport3DViewModel.ChangeViewType(GetActiveView(UAHXZgRdU4));
         }
       }
     }
