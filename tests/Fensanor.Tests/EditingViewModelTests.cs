@@ -1,52 +1,75 @@
 using System;
 using System.IO;
 using System.Linq;
-using TelvoZo.Fensanor.Calculation;
-using TelvoZo.Fensanor.Data;
 using TelvoZo.Fensanor.Entities;
 using TelvoZo.Fensanor.Services;
 using TelvoZo.Fensanor.ViewModels;
-using TelvoZo.Fensanor.ViewModels.Messages;
 using torronia.Toolkit.Geometry;
 using Xunit;
 
 namespace Fensanor.Tests
 {
-	public class EditingViewModelTests
+	// the program writes its session log where the services' log test reads it: one at a time
+	[Collection("Session log")]
+	public class EditingViewModelTests : IDisposable
 	{
-		private static readonly FensanorRepository Repository = new FensanorRepository(
-			Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Fensanor.mdb"), null);
+		private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+		private readonly string programFolder = RegistrationService.StorageFolder;
+		private readonly string programSettingsFile = MainViewModel.SettingsFile;
 
-		private static readonly MeasureConverter Converter = new MeasureConverter();
+		// registration and settings in a folder of their own, as the program keeps them in %APPDATA%
+		public EditingViewModelTests()
+		{
+			Directory.CreateDirectory(folder);
+			RegistrationService.StorageFolder = folder;
+			MainViewModel.SettingsFile = Path.Combine(folder, "FensanorSettings.xml");
+		}
 
-		private static Country Germany => Repository.GetAllCountries().Single(o => o.IsoCountryCode == "DE");
+		public void Dispose()
+		{
+			RegistrationService.StorageFolder = programFolder;
+			MainViewModel.SettingsFile = programSettingsFile;
+			Directory.Delete(folder, true);
+		}
 
-		/// <summary>The pages and the viewport of one position, as the main view-model builds them when the position is selected.</summary>
+		/// <summary>The program started on a new project, with a position of the given template added through the template editor.</summary>
 		private sealed class Editor
 		{
-			public readonly FensanorProject Project;
+			public readonly MainViewModel Main = new MainViewModel();
 			public readonly ProjectPosition Position;
-			public readonly Viewport3DViewModel Viewport;
-			public readonly ProjectPositionPageViewModel PositionPage;
-			public readonly ConnectionPageViewModel ConnectionPage;
-			public readonly LoadsPageViewModel LoadsPage;
-			public readonly CalculationPageViewModel CalculationPage;
+			// values typed in the units the settings display
+			public readonly MeasureConverter Units;
 
 			public Editor(ProjectPositionTemplateType type)
 			{
-				Project = new FensanorProjectFactory(Repository).CreateDefaultProject(Germany, new CompanyData());
-				var editor = new ProjectPositionTemplateEditorViewModel(Project.Country, Repository, Repository, Converter) { TemplateType = type };
-				Position = editor.CreateProjectPosition();
-				Project.AddPosition(Position);
-				Viewport = new Viewport3DViewModel(Position, Project, Repository, Converter);
-				PositionPage = new ProjectPositionPageViewModel(Position, Project, Converter);
-				ConnectionPage = new ConnectionPageViewModel(Position, Project, Repository, Converter);
-				LoadsPage = new LoadsPageViewModel(Position, Converter);
-				CalculationPage = new CalculationPageViewModel(Position, Project, Repository, Converter);
-				Viewport.SelectedJointSection = Position.ExpansionJoint.Sections.First();
+				Main.Initialize(null);
+				var settings = Main.AppSettingsViewModel.AppSettings;
+				Units = new MeasureConverter
+				{
+					LengthDisplayUnit = settings.LengthDisplayUnit,
+					LengthPrecision = FensanorAppSettings.GetDefaultPrecision(settings.LengthDisplayUnit),
+					ShortLengthDisplayUnit = settings.ShortLengthDisplayUnit,
+					ForceDisplayUnit = settings.ForceDisplayUnit,
+					ForcePrecision = FensanorAppSettings.GetDefaultPrecision(settings.ForceDisplayUnit),
+					ForcePerLengthDisplayUnit = settings.ForcePerLengthDisplayUnit,
+					ForcePerLengthPrecision = FensanorAppSettings.GetDefaultPrecision(settings.ForcePerLengthDisplayUnit)
+				};
+				Main.AddingPosition += (sender, e) =>
+				{
+					((ProjectPositionTemplateEditorViewModel)e.ViewModel).TemplateType = type;
+					e.ApplyChanges = true;
+				};
+				Main.AddPositionCommand.Execute(null);
+				Position = Main.SelectedProjectPosition.Entity;
 			}
 
-			public T Geometry<T>() where T : GeometryViewModelBase => (T)ConnectionPage.JointGeometry;
+			public Viewport3DViewModel Viewport => Main.Viewport3DViewModel;
+
+			public T Page<T>(string name) where T : ViewModelBase
+			{
+				Main.SelectedPageName = name;
+				return (T)Main.CurrentPageViewModel;
+			}
 
 			public T Act<T>(Viewport3DActionType action, params Point3d[] points) where T : Viewport3DActionViewModel
 			{
@@ -59,12 +82,6 @@ namespace Fensanor.Tests
 				}
 				actionViewModel.CursorPosition = points.Last();
 				return actionViewModel;
-			}
-
-			public void Calculate()
-			{
-				var service = new CalculationService(Repository) { Country = Project.Country, MaxAllowedUtilization = Project.GetMaxAllowedUtilizationValue(), ReductionFactorConcreteMaterial = Project.ReductionFactorConcreteMaterial };
-				Position.DesignResult = service.Calculate(Position);
 			}
 		}
 
@@ -80,15 +97,47 @@ namespace Fensanor.Tests
 				(ProjectPositionTemplateType.SlabToGirderPosition, typeof(SlabToGirderPosition), typeof(SlabToGirderGeometryViewModel)),
 				(ProjectPositionTemplateType.WallToEndOfWallPosition, typeof(WallToEndOfWallPosition), typeof(WallToEndOfWallGeometryViewModel)),
 				(ProjectPositionTemplateType.WallToFaceOfWallPosition, typeof(WallToFaceOfWallPosition), typeof(WallToFaceOfWallGeometryViewModel)),
+				// girder to girder has no view-model of its own: the template makes a wall position of the girder's size
 				(ProjectPositionTemplateType.GirderToGirderPosition, typeof(WallToEndOfWallPosition), typeof(WallToEndOfWallGeometryViewModel)),
 			};
 			foreach (var (template, positionType, geometryType) in expected)
 			{
 				var editor = new Editor(template);
 				Assert.IsType(positionType, editor.Position);
-				Assert.IsType(geometryType, editor.ConnectionPage.JointGeometry);
-				Assert.Equal(2, editor.Project.Positions.Count());
+				Assert.IsType(geometryType, editor.Page<ViewModelBase>("pageJointGeometry"));
+				Assert.Equal(2, editor.Main.ProjectPositions.Count);
 			}
+		}
+
+		[Fact]
+		public void PositionsAreEditedClonedMovedAndRemoved()
+		{
+			var editor = new Editor(ProjectPositionTemplateType.SlabToWallPosition);
+			var main = editor.Main;
+			var page = editor.Page<ProjectPositionPageViewModel>("pageProjectPosition");
+			page.Description = "Balcony";
+			page.IdenticalPositionsCount = 5000;
+			page.SafetyFactorPermLoad = "1.50";
+			page.ConcreteClassSlab1 = page.AvailableConcreteClasses.Last();
+			Assert.Equal("Balcony", editor.Position.Description);
+			Assert.Equal(999u, editor.Position.IdenticalPositionsCount);
+			Assert.Equal(1.5, editor.Position.SafetyFactorPermLoad);
+			Assert.Same(page.AvailableConcreteClasses.Last().Entity, editor.Position.ConcreteClassElementLeft);
+
+			main.ClonePositionCommand.Execute(null);
+			var clone = main.SelectedProjectPosition.Entity;
+			Assert.IsType<SlabToWallPosition>(clone);
+			Assert.NotSame(editor.Position, clone);
+			Assert.Equal("Balcony", clone.Description);
+			Assert.Equal(new[] { editor.Position, clone }, main.Project.Positions.Skip(1));
+
+			main.MovePositionUpCommand.Execute(null);
+			Assert.Equal(new[] { clone, editor.Position }, main.Project.Positions.Skip(1));
+			Assert.Same(clone, main.SelectedProjectPosition.Entity);
+
+			main.RemovePositionCommand.Execute(null);
+			Assert.DoesNotContain(clone, main.Project.Positions);
+			Assert.Equal(2, main.ProjectPositions.Count);
 		}
 
 		[Fact]
@@ -96,8 +145,7 @@ namespace Fensanor.Tests
 		{
 			var editor = new Editor(ProjectPositionTemplateType.SlabToSlabPosition);
 			var joint = editor.Position.ExpansionJoint;
-			var geometry = editor.Geometry<SlabToSlabGeometryViewModel>();
-			editor.Viewport.ChangeViewType(Viewport3DViewType.JointGeometry);
+			var geometry = editor.Page<SlabToSlabGeometryViewModel>("pageJointGeometry");
 
 			var add = editor.Act<AddNodeActionViewModel>(Viewport3DActionType.AddNode, At(3000, 1000));
 			Assert.True(add.CanFinishAction);
@@ -111,9 +159,9 @@ namespace Fensanor.Tests
 
 			// a node closer than 220 mm to its neighbour is refused, as the joint's own check says
 			var node = geometry.Nodes[1];
-			node.X = Converter.ConvertLength(1900, true);
+			node.X = editor.Units.ConvertLength(1900, true);
 			Assert.Equal(1000, joint.Path[1].Position.X);
-			node.X = Converter.ConvertLength(1200, true);
+			node.X = editor.Units.ConvertLength(1200, true);
 			Assert.Equal(1200, joint.Path[1].Position.X);
 
 			var move = editor.Act<MoveNodeActionViewModel>(Viewport3DActionType.MoveNode, At(1200, 0), At(1000, 300));
@@ -132,14 +180,14 @@ namespace Fensanor.Tests
 		public void SupportsAreAddedAndRemoved()
 		{
 			var editor = new Editor(ProjectPositionTemplateType.SlabToWallPosition);
-			var geometry = editor.Geometry<SlabToWallGeometryViewModel>();
+			var geometry = editor.Page<SlabToWallGeometryViewModel>("pageJointGeometry");
 			var position = (SlabToWallPosition)editor.Position;
 			var count = position.Supports.Count;
 
 			geometry.AddSupportCommand.Execute(null);
 			Assert.Equal(count + 1, position.Supports.Count);
 			Assert.Equal(count + 1, geometry.Supports.Count);
-			geometry.Supports.Last().Position = Converter.ConvertLength(1200, true);
+			geometry.Supports.Last().Position = editor.Units.ConvertLength(1200, true);
 			Assert.Equal(1200, position.Supports.Last().Position);
 
 			geometry.SelectedSupport = geometry.Supports.First();
@@ -151,23 +199,23 @@ namespace Fensanor.Tests
 		public void ConnectionIsEditedRemovedAndAddedAgainFromItsNeighbour()
 		{
 			var editor = new Editor(ProjectPositionTemplateType.SlabToSlabPosition);
-			editor.Viewport.ChangeViewType(Viewport3DViewType.JointGeometry);
+			editor.Page<SlabToSlabGeometryViewModel>("pageJointGeometry");
 			editor.Act<AddNodeActionViewModel>(Viewport3DActionType.AddNode, At(3000, 1000)).FinishAction();
 			var sections = editor.Position.ExpansionJoint.Sections;
 
-			editor.Viewport.ChangeViewType(Viewport3DViewType.Connection);
-			var connection = editor.ConnectionPage.SelectedDowelConnection;
-			connection.ConcreteCoverTop = Converter.ConvertShortLength(40);
+			var page = editor.Page<ConnectionPageViewModel>("pageConnection");
+			var connection = page.SelectedDowelConnection;
+			connection.ConcreteCoverTop = editor.Units.ConvertShortLength(40);
 			connection.ConstantDowelElementSpacingType = connection.AvailableConstantDowelElementSpacingTypes.Single(o => o.Entity == ConstantDowelElementSpacingType.CustomFixedValue);
 			connection.UseCustomReinforcementDiameter = true;
 			connection.CustomReinforcementDiameterX = connection.AvailableReinforcementDiameters.Last();
-			editor.ConnectionPage.DowelSystemType = editor.ConnectionPage.AvailableDowelSystemTypes.Single(o => o.Entity == DowelSystemType.FensanorDnd);
-			editor.ConnectionPage.FensanorDndPunchingProofNorm = editor.ConnectionPage.AvailableFensanorDndPunchingProofNorms.Single(o => o.Entity == FensanorDndPunchingProofNorm.Din1045_1);
+			page.DowelSystemType = page.AvailableDowelSystemTypes.Single(o => o.Entity == DowelSystemType.FensanorDnd);
+			page.FensanorDndPunchingProofNorm = page.AvailableFensanorDndPunchingProofNorms.Single(o => o.Entity == FensanorDndPunchingProofNorm.Din1045_1);
 			var entity = sections[0].DowelConnection;
 			Assert.Equal(40, entity.ConcreteCoverTop);
 			Assert.Equal(ConstantDowelElementSpacingType.CustomFixedValue, entity.ConstantDowelElementSpacingType);
 			Assert.True(connection.CanEditCustomDowelElementSpacing);
-			Assert.Equal(Germany.GetAvailableReinforcementDiameters().Last(), entity.CustomReinforcementDiameterX);
+			Assert.Equal(editor.Main.Project.Country.GetAvailableReinforcementDiameters().Last(), entity.CustomReinforcementDiameterX);
 			Assert.Equal(DowelSystemType.FensanorDnd, editor.Position.DowelSystemType);
 			Assert.Equal(FensanorDndPunchingProofNorm.Din1045_1, editor.Position.FensanorDndPunchingProofNorm);
 
@@ -193,32 +241,39 @@ namespace Fensanor.Tests
 		{
 			var editor = new Editor(ProjectPositionTemplateType.SlabToSlabPosition);
 			var connection = editor.Position.ExpansionJoint.Sections[0].DowelConnection;
-			editor.Viewport.ChangeViewType(Viewport3DViewType.Load);
-			connection.ClearLoads();
+			var page = editor.Page<LoadsPageViewModel>("pageLoads");
 
 			editor.Act<AddPointLoadActionViewModel>(Viewport3DActionType.AddPointLoad, At(1000, 50)).FinishAction();
 			editor.Act<AddLineLoadActionViewModel>(Viewport3DActionType.AddLineLoad, At(400, 0), At(1200, 0), At(1800, 0)).FinishAction();
 			editor.Act<AddUniformLineLoadActionViewModel>(Viewport3DActionType.AddUniformLineLoad, At(300, 0), At(1700, 0)).FinishAction();
 			editor.Act<AddHorizontalLoadActionViewModel>(Viewport3DActionType.AddHorizontalLoad, At(500, 0)).FinishAction();
 
-			var loads = editor.LoadsPage.Loads;
+			var loads = page.Loads;
 			Assert.Equal(new[] { typeof(PointLoadViewModel), typeof(LineLoadViewModel), typeof(UniformLineLoadViewModel), typeof(HorizontalLoadViewModel) }, loads.Select(o => o.GetType()));
 			Assert.Equal(1000, ((PointLoad)loads[0].Entity).Position);
 			var line = (LineLoadViewModel)loads[1];
 			Assert.Equal(new[] { 400d, 1200, 1800 }, line.LineLoad.Waypoints.Select(o => o.Position));
 			line.AddWaypointCommand.Execute(null);
 			Assert.Equal(1900, line.LineLoad.Waypoints.Last().Position);
-			line.Waypoints.Last().CharPermanentLoad = Converter.ConvertForcePerLength(12, true);
-			Assert.Equal(12, line.LineLoad.Waypoints.Last().CharPermanentLoad, 6);
+			line.Waypoints.Last().Position = editor.Units.ConvertLength(1950, true);
+			Assert.Equal(1950, line.LineLoad.Waypoints.Last().Position, 6);
 			var uniform = (UniformLineLoadViewModel)loads[2];
 			Assert.Equal(1700, uniform.UniformLineLoad.EndPosition);
-			((PointLoadViewModel)loads[0]).CharVariableLoad = Converter.ConvertForce(25000, true);
+			((PointLoadViewModel)loads[0]).CharVariableLoad = editor.Units.ConvertForce(25000, true);
 			Assert.Equal(25000, ((PointLoad)loads[0].Entity).CharVariableLoad, 6);
 
-			editor.LoadsPage.SelectedLoad = loads[3];
+			// design loads for a Fensanor position, dynamic ones for Fensanor DND
+			Assert.True(((PointLoadViewModel)loads[0]).CanEditCharacteristicLoad);
+			page.IsLoadTypeDesign = true;
+			Assert.Equal(LoadType.Design, editor.Position.LoadType);
+			Assert.True(((PointLoadViewModel)loads[0]).CanEditDesignLoad);
+			editor.Position.DowelSystemType = DowelSystemType.FensanorDnd;
+			Assert.True(((HorizontalLoadViewModel)loads[3]).CanEditDynamicLoad);
+
+			page.SelectedLoad = loads[3];
 			editor.Viewport.RemoveLoadCommand.Execute(null);
 			Assert.Equal(3, connection.Loads.Count);
-			Assert.Equal(3, editor.LoadsPage.Loads.Count);
+			Assert.Equal(3, page.Loads.Count);
 		}
 
 		[Fact]
@@ -226,10 +281,10 @@ namespace Fensanor.Tests
 		{
 			var editor = new Editor(ProjectPositionTemplateType.SlabToSlabPosition);
 			editor.Position.ExpansionJoint.Sections[0].DowelConnection.AddLoad(new UniformLineLoad { StartPosition = 0, EndPosition = 2000, CharPermanentLoad = 5, CharVariableLoad = 3 });
-			editor.Calculate();
-			editor.Viewport.ChangeViewType(Viewport3DViewType.Result);
+			var page = editor.Page<CalculationPageViewModel>("pageCalculation");
+			editor.Main.CalculatePositionCommand.Execute(null);
 
-			var result = editor.CalculationPage.SelectedDowelConnectionResult;
+			var result = page.SelectedDowelConnectionResult;
 			Assert.NotNull(result);
 			Assert.Equal("OK", result.StatusMessage);
 			var other = result.Elements.Skip(1).First();
@@ -241,7 +296,7 @@ namespace Fensanor.Tests
 			var first = element.Positions.OrderBy(o => o.X).First();
 			var original = first.X;
 			var positionViewModel = result.ElementPositions.Single(o => o.Entity == first);
-			positionViewModel.X = Converter.ConvertLength(original + 50, true);
+			positionViewModel.X = editor.Units.ConvertLength(original + 50, true);
 			Assert.Equal(original + 50, first.X, 6);
 			Assert.True(element.HasSavedOriginalPositions());
 
@@ -257,15 +312,17 @@ namespace Fensanor.Tests
 		public void ViewportSwitchesViewsAndActionsOnTheSelectedPosition()
 		{
 			var editor = new Editor(ProjectPositionTemplateType.SlabToSlabPosition);
-			foreach (Viewport3DViewType view in Enum.GetValues(typeof(Viewport3DViewType)))
+			var views = new[] { ("pageProjectPosition", Viewport3DViewType.ProjectPosition), ("pageJointGeometry", Viewport3DViewType.JointGeometry), ("pageConnection", Viewport3DViewType.Connection), ("pageLoads", Viewport3DViewType.Load), ("pageCalculation", Viewport3DViewType.Result) };
+			foreach (var (page, view) in views)
 			{
-				editor.Viewport.ChangeViewType(view);
+				editor.Main.SelectedPageName = page;
 				Assert.Equal(view, editor.Viewport.CurrentView);
 				Assert.NotEmpty(editor.Viewport.BuildScene().GetEntities());
 			}
+			editor.Main.SelectedPageName = "pageJointGeometry";
 			editor.Viewport.RequestAction(Viewport3DActionType.AddNode);
 			Assert.IsType<AddNodeActionViewModel>(editor.Viewport.CurrentActionViewModel);
-			editor.Viewport.ChangeViewType(Viewport3DViewType.Load);
+			editor.Main.SelectedPageName = "pageLoads";
 			Assert.Equal(Viewport3DActionType.Select, editor.Viewport.CurrentAction);
 			Assert.Null(editor.Viewport.CurrentActionViewModel);
 
@@ -279,29 +336,19 @@ namespace Fensanor.Tests
 		[Fact]
 		public void RegistrationShowsTheCodeRefusesActivationCodesAndOffersTheTrial()
 		{
-			var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-			var programFolder = RegistrationService.StorageFolder;
-			RegistrationService.StorageFolder = folder;
-			try
-			{
-				var registration = new RegistrationDialogViewModel();
-				Assert.False(string.IsNullOrEmpty(registration.RegistrationCode));
-				registration.ActivationCode = "ABCD-EFGH-1234-5678";
-				Assert.False(registration.IsValidActivationCode);
-				Assert.False(registration.FinishRegistrationCommand.CanExecute(null));
+			var registration = new RegistrationDialogViewModel();
+			Assert.False(string.IsNullOrEmpty(registration.RegistrationCode));
+			registration.ActivationCode = "ABCD-EFGH-1234-5678";
+			Assert.False(registration.IsValidActivationCode);
+			Assert.False(registration.FinishRegistrationCommand.CanExecute(null));
 
-				var info = new RegistrationInfoDialogViewModel();
-				Assert.False(info.IsActivated);
-				Assert.True(info.IsInTrialPeriod);
-				Assert.True(info.UseAsTrialVersionCommand.CanExecute(null));
-				info.UseAsTrialVersionCommand.Execute(null);
-				Assert.False(new RegistrationInfoDialogViewModel().IsActivated);
-			}
-			finally
-			{
-				RegistrationService.StorageFolder = programFolder;
-				if (Directory.Exists(folder)) Directory.Delete(folder, true);
-			}
+			var info = new RegistrationInfoDialogViewModel();
+			Assert.False(info.IsActivated);
+			Assert.True(info.IsInTrialPeriod);
+			Assert.True(info.UseAsTrialVersionCommand.CanExecute(null));
+			info.UseAsTrialVersionCommand.Execute(null);
+			Assert.False(new RegistrationInfoDialogViewModel().IsActivated);
+			Assert.False(new UpdateInfoDialogViewModel().StartAutoUpdateCommand.CanExecute(null));
 		}
 	}
 }
