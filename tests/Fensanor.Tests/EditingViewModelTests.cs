@@ -40,7 +40,7 @@ namespace Fensanor.Tests
 			// values typed in the units the settings display
 			public readonly MeasureConverter Units;
 
-			public Editor(ProjectPositionTemplateType type)
+			public Editor(ProjectPositionTemplateType type, Action<ProjectPositionTemplateEditorViewModel> edit = null)
 			{
 				Main.Initialize(null);
 				var settings = Main.AppSettingsViewModel.AppSettings;
@@ -56,7 +56,9 @@ namespace Fensanor.Tests
 				};
 				Main.AddingPosition += (sender, e) =>
 				{
-					((ProjectPositionTemplateEditorViewModel)e.ViewModel).TemplateType = type;
+					var template = (ProjectPositionTemplateEditorViewModel)e.ViewModel;
+					template.TemplateType = type;
+					edit?.Invoke(template);
 					e.ApplyChanges = true;
 				};
 				Main.AddPositionCommand.Execute(null);
@@ -102,7 +104,12 @@ namespace Fensanor.Tests
 			};
 			foreach (var (template, positionType, geometryType) in expected)
 			{
-				var editor = new Editor(template);
+				// the joint widths offered are those the system's elements allow in the project's country
+				var editor = new Editor(template, o => Assert.All(o.AvailableDowelSystemTypes.ToList(), type =>
+				{
+					o.SelectedDowelSystemType = type;
+					Assert.NotEmpty(o.AvailableJointWidths);
+				}));
 				Assert.IsType(positionType, editor.Position);
 				Assert.IsType(geometryType, editor.Page<ViewModelBase>("pageJointGeometry"));
 				Assert.Equal(2, editor.Main.ProjectPositions.Count);
@@ -152,6 +159,7 @@ namespace Fensanor.Tests
 			add.FinishAction();
 			Assert.Equal(new[] { 0d, 2000, 3000 }, joint.Path.Select(o => o.Position.X));
 			Assert.Equal(3, geometry.Nodes.Count);
+			Assert.NotEmpty(geometry.AvailableJointWidths);
 
 			var insert = editor.Act<InsertNodeActionViewModel>(Viewport3DActionType.InsertNode, At(1000, 0));
 			insert.FinishAction();
@@ -211,7 +219,12 @@ namespace Fensanor.Tests
 			connection.CustomReinforcementDiameterX = connection.AvailableReinforcementDiameters.Last();
 			page.DowelSystemType = page.AvailableDowelSystemTypes.Single(o => o.Entity == DowelSystemType.FensanorDnd);
 			page.FensanorDndPunchingProofNorm = page.AvailableFensanorDndPunchingProofNorms.Single(o => o.Entity == FensanorDndPunchingProofNorm.Din1045_1);
+			connection.WithUserDefinedSections = true;
+			connection.Sections.Single().To = editor.Units.ConvertLength(800, true);
+			connection.AddSectionCommand.Execute(null);
 			var entity = sections[0].DowelConnection;
+			Assert.Equal(new[] { 0d, 800, 800, 1800 }, entity.Sections.SelectMany(o => new[] { o.From, o.To }));
+			Assert.Equal(2, connection.Sections.Count);
 			Assert.Equal(40, entity.ConcreteCoverTop);
 			Assert.Equal(ConstantDowelElementSpacingType.CustomFixedValue, entity.ConstantDowelElementSpacingType);
 			Assert.True(connection.CanEditCustomDowelElementSpacing);
@@ -296,8 +309,14 @@ namespace Fensanor.Tests
 			var first = element.Positions.OrderBy(o => o.X).First();
 			var original = first.X;
 			var positionViewModel = result.ElementPositions.Single(o => o.Entity == first);
-			positionViewModel.X = editor.Units.ConvertLength(original + 50, true);
+			var move = editor.Act<MoveElementActionViewModel>(Viewport3DActionType.MoveElement, At(original, 0), At(original + 50, 0));
+			Assert.True(move.CanFinishAction);
+			move.FinishAction();
 			Assert.Equal(original + 50, first.X, 6);
+			Assert.Equal(editor.Units.ConvertLength(original + 50, true), positionViewModel.X);
+			Assert.NotEqual(utilization, element.MaxUtilization);
+			positionViewModel.X = editor.Units.ConvertLength(original + 60, true);
+			Assert.Equal(original + 60, first.X, 6);
 			Assert.True(element.HasSavedOriginalPositions());
 
 			Assert.True(editor.Viewport.ResetElementPositionsCommand.CanExecute(null));
