@@ -294,6 +294,9 @@ namespace TelvoZo.Fensanor.ViewModels
             gNsXMo34Ef.MomentPrecision = FensanorAppSettings.GetDefaultPrecision(o.MomentDisplayUnit);
             gNsXMo34Ef.StressDisplayUnit = o.StressDisplayUnit;
             gNsXMo34Ef.StressPrecision = FensanorAppSettings.GetDefaultPrecision(o.StressDisplayUnit);
+            gNsXMo34Ef.SpecificWeightDisplayUnit = o.SpecificWeightDisplayUnit;
+            gNsXMo34Ef.SpecificWeightPrecision = FensanorAppSettings.GetDefaultPrecision(o.SpecificWeightDisplayUnit);
+            gNsXMo34Ef.MomentOfInertiaDisplayUnit = o.MomentOfInertiaDisplayUnit;
             gNsXMo34Ef.MomentPerLengthDisplayUnit = MomentPerLengthUnit.KilonewtonMetrePerMetre;
 
             OnPropertyChanged("CountryName");

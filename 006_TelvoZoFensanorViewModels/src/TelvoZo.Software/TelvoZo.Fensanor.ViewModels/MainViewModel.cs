@@ -129,7 +129,8 @@ namespace TelvoZo.Fensanor.ViewModels
 
             LocalizationService.Instance.LocalizationProvider = new NlcLocalizationProvider(_applicationDatabaseFile);
             nmNXTV8PIy = new NlcLocalizationProvider(_applicationDatabaseFile);
-            gNsXMo34Ef = new MeasureConverter();
+            // the model's units: lengths in mm, forces in N
+            gNsXMo34Ef = new MeasureConverter { LengthBaseUnit = LengthUnit.Millimetre, AreaBaseUnit = AreaUnit.SqMillimetre, ForcePerLengthBaseUnit = ForcePerLengthUnit.NewtonPerMillimetre, MomentBaseUnit = MomentUnit.NewtonMillimetre, StressBaseUnit = StressUnit.NewtonPerSqMillimetre };
             OnSettingsChanged(txKXf0Voba);
 
             wcXXpfsCxk = new FensanorProjectFactory(RScXmEC7dp);

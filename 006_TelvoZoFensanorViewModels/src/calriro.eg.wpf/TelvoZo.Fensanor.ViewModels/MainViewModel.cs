@@ -76,6 +76,7 @@ namespace TelvoZo.Fensanor.ViewModels
           {
             FqTXYiSbLE.Add(new NamedEntityViewModel<ProjectPosition>(position, ""));
           }
+          UpdateProjectPositionNames();
           OnScopeCheck(false);
           SelectedProjectPosition = FqTXYiSbLE.FirstOrDefault();
           gpkXVgnMrC = false;

@@ -1,0 +1,232 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Windows.Input;
+using TelvoZo.Fensanor.Entities;
+using TelvoZo.Fensanor.Services;
+using TelvoZo.Fensanor.ViewModels;
+using TelvoZo.Fensanor.ViewModels.Events;
+using torronia.Toolkit.Localization;
+using torronia.Toolkit.Measurement;
+using Xunit;
+using ErrorEventArgs = TelvoZo.Fensanor.ViewModels.Events.ErrorEventArgs;
+
+namespace Fensanor.Tests
+{
+	// the program writes its session log where the services' log test reads it: one at a time
+	[Collection("Session log")]
+	public class MainViewModelTests : IDisposable
+	{
+		private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+		private readonly string programFolder = RegistrationService.StorageFolder;
+		private readonly string programSettingsFile = MainViewModel.SettingsFile;
+		private readonly string settingsFile;
+
+		// registration and settings in a folder of their own, as the program keeps them in %APPDATA%
+		public MainViewModelTests()
+		{
+			Directory.CreateDirectory(folder);
+			RegistrationService.StorageFolder = folder;
+			MainViewModel.SettingsFile = settingsFile = Path.Combine(folder, "FensanorSettings.xml");
+		}
+
+		public void Dispose()
+		{
+			RegistrationService.StorageFolder = programFolder;
+			MainViewModel.SettingsFile = programSettingsFile;
+			Directory.Delete(folder, true);
+		}
+
+		// as the start does it: in the trial period, which the registration info dialog's trial command records
+		private static MainViewModel Start(string fileName = null)
+		{
+			var registration = new RegistrationInfoDialogViewModel();
+			Assert.False(registration.IsActivated);
+			Assert.True(registration.UseAsTrialVersionCommand.CanExecute(null));
+			registration.UseAsTrialVersionCommand.Execute(null);
+
+			var main = new MainViewModel();
+			main.Initialize(fileName);
+			return main;
+		}
+
+		// the default position's load made one that the catalogue's elements carry (as the user enters it on the loads page)
+		private static MainViewModel Designable(MainViewModel main)
+		{
+			foreach (var position in main.Project.Positions)
+			{
+				var load = (UniformLineLoad)position.ExpansionJoint.Sections[0].DowelConnection.Loads.Single();
+				load.CharPermanentLoad = 5;
+				load.CharVariableLoad = 3;
+			}
+			return main;
+		}
+
+		[Fact]
+		public void FirstStartMakesTheDefaultProjectAndANewProjectComesFromItsDialog()
+		{
+			var main = Start();
+
+			Assert.False(File.Exists(settingsFile));
+			Assert.Equal(LengthUnit.Metre, main.AppSettingsViewModel.AppSettings.LengthDisplayUnit);
+			Assert.Equal("Germany", main.CountryName);
+			var position = Assert.Single(main.ProjectPositions);
+			Assert.Same(position, main.SelectedProjectPosition);
+			Assert.Equal("Position 1", position.DisplayName);
+			Assert.IsType<ProjectPositionPageViewModel>(main.CurrentPageViewModel);
+			Assert.StartsWith("New Project - Fensanor ", main.ViewTitle);
+			Assert.Contains(main.WarningMessages, o => o.Message.StartsWith("The calculation will be based on the entered loads only."));
+			Assert.False(main.SaveProjectCommand.CanExecute(null));
+
+			main.CreatingProject += (sender, e) =>
+			{
+				var dialog = (NewProjectViewModel)e.ViewModel;
+				Assert.Equal("Germany", dialog.SelectedCountry.DisplayName);
+				dialog.ProjectName = "Bridge";
+				dialog.SelectedCountry = dialog.AvailableCountries.Single(o => o.Entity.IsoCountryCode == "AT");
+				dialog.PositionTemplateEditorViewModel.TemplateType = ProjectPositionTemplateType.SlabToWallPosition;
+				e.ApplyChanges = true;
+			};
+			main.NewProjectCommand.Execute(null);
+
+			Assert.Equal("Bridge", main.ProjectName);
+			Assert.Equal("Austria", main.CountryName);
+			Assert.IsType<SlabToWallPosition>(Assert.Single(main.ProjectPositions).Entity);
+		}
+
+		[Fact]
+		public void SaveSaveAsAndOpenAskToSaveTheChangesAndRememberTheFiles()
+		{
+			var first = Path.Combine(folder, "first.fensanor");
+			var second = Path.Combine(folder, "second.fensanor");
+			var main = Start();
+			var saveAs = first;
+			main.SavingProject += (sender, e) => { e.FileName = saveAs; e.PerformOperation = true; };
+
+			main.ProjectName = "Bridge";
+			Assert.True(main.SaveProjectCommand.CanExecute(null));
+			main.SaveProjectCommand.Execute(null);
+			Assert.True(File.Exists(first));
+			Assert.False(main.SaveProjectCommand.CanExecute(null));
+			Assert.StartsWith("first.fensanor - Fensanor ", main.ViewTitle);
+
+			saveAs = second;
+			main.SaveProjectAsCommand.Execute(null);
+			Assert.Equal(second, main.ProjectFileName);
+
+			// a change, then another file: the confirmation saves the change first
+			main.ProjectNumber = "42";
+			var asked = 0;
+			main.ConfirmationRequested += (sender, e) => { asked++; Assert.True(e.CanCancel); e.IsConfirmed = true; };
+			main.OpeningProject += (sender, e) => { e.FileName = first; e.PerformOperation = true; };
+			main.OpenProjectCommand.Execute(null);
+			Assert.Equal(1, asked);
+			Assert.Equal(first, main.ProjectFileName);
+			Assert.Equal(("Bridge", ""), (main.ProjectName, main.ProjectNumber));
+			Assert.Equal("42", Start(second).ProjectNumber);
+
+			// the recently used files are kept with the settings at exit and open from the list
+			main.ExitCommand.Execute(null);
+			var next = Start();
+			Assert.Equal(new[] { first, second }, next.RecentlyUsedFiles.Select(o => o.FullPath));
+			next.OpenProjectCommand.Execute(next.RecentlyUsedFiles.Last().FullPath);
+			Assert.Equal(("42", second), (next.ProjectNumber, next.ProjectFileName));
+		}
+
+		[Fact]
+		public void AnInvalidFileGivesTheErrorEventAndKeepsTheProject()
+		{
+			var file = Path.Combine(folder, "notes.fensanor");
+			File.WriteAllText(file, "no project");
+			var main = Start();
+			var project = main.Project;
+			var errors = new List<ErrorEventArgs>();
+			main.ErrorOccured += (sender, e) => errors.Add(e);
+
+			main.OpenProjectCommand.Execute(file);
+
+			Assert.Equal("The file is not a valid Fensanor project file.", Assert.Single(errors).ErrorMessage);
+			Assert.IsType<InvalidDataException>(errors[0].ThrownException);
+			Assert.Same(project, main.Project);
+			Assert.Null(main.ProjectFileName);
+		}
+
+		[Fact]
+		public void ProjectSettingsAndCompanyDataChangeTheProject()
+		{
+			var main = Start();
+			main.EditingProjectSettings += (sender, e) =>
+			{
+				var settings = (ProjectSettingsViewModel)e.ViewModel;
+				settings.Country = settings.AvailableCountries.Single(o => o.Entity.IsoCountryCode == "CH");
+				settings.MaxUtilization = "95";
+				settings.CompanyData.CompanyName = "Engineering Ltd";
+				settings.Client.Name = "City of Bern";
+				e.ApplyChanges = true;
+			};
+
+			main.EditProjectSettingsCommand.Execute(null);
+
+			Assert.Equal("Switzerland", main.CountryName);
+			Assert.False(main.SelectedProjectPosition.Entity.DesignWithConcreteProofs);
+			Assert.Equal(95, main.Project.MaxUtilization);
+			Assert.Equal("Engineering Ltd", main.Project.CompanyData.CompanyName);
+			Assert.Equal("City of Bern", main.Project.Client.Name);
+			Assert.True(main.SaveProjectCommand.CanExecute(null));
+		}
+
+		[Fact]
+		public void AppSettingsSetTheUnitsAndTheLanguageAndAreKept()
+		{
+			var main = Start();
+			var settings = main.AppSettingsViewModel;
+
+			settings.LengthUnitIndex = settings.AvailableLengthUnits.ToList().IndexOf("mm");
+			settings.LanguageUiIndex = settings.AvailableLanguages.ToList().IndexOf(new CultureInfo("de-DE").DisplayName);
+
+			Assert.Equal("de-DE", LocalizationService.Instance.CurrentCulture.Name);
+			Assert.StartsWith("Neues Projekt - Fensanor ", main.ViewTitle);
+			string jointLength = null;
+			main.AddingPosition += (sender, e) => jointLength = ((ProjectPositionTemplateEditorViewModel)e.ViewModel).JointLength;
+			main.AddPositionCommand.Execute(null);
+			Assert.Equal("2000.000mm", jointLength);
+
+			var next = Start();
+			Assert.Equal(LengthUnit.Millimetre, next.AppSettingsViewModel.AppSettings.LengthDisplayUnit);
+			Assert.Equal("de-DE", next.AppSettingsViewModel.AppSettings.LanguageUi.Name);
+			Assert.StartsWith("Neues Projekt - Fensanor ", next.ViewTitle);
+		}
+
+		[Fact]
+		public void CalculatesTheSelectedAndAllPositionsWhenTheirScopeChecksPass()
+		{
+			var main = Designable(Start());
+			main.CalculatePositionCommand.Execute(null);
+			var position = main.SelectedProjectPosition.Entity;
+			Assert.All(position.DesignResult.DowelConnectionResults, o => Assert.Equal(ElementResultState.Ok, o.SelectedElementResult.State));
+			Assert.True(main.SaveProjectCommand.CanExecute(null));
+
+			main.ClonePositionCommand.Execute(null);
+			Assert.Equal(new[] { "Position 1", "Position 2" }, main.ProjectPositions.Select(o => o.DisplayName));
+			var asked = 0;
+			main.ConfirmationRequested += (sender, e) => { asked++; e.IsConfirmed = true; };
+			main.CalculateAllPositionsCommand.Execute(null);
+			Assert.Equal(1, asked);
+			Assert.All(main.Project.Positions, o => Assert.NotNull(o.DesignResult));
+
+			// the load removed on the loads page: the scope check's error is shown and keeps the position from being calculated
+			main.SelectedPageName = "pageLoads";
+			Assert.IsType<LoadsPageViewModel>(main.CurrentPageViewModel);
+			var viewport = main.Viewport3DViewModel;
+			viewport.SetSelection(main.SelectedProjectPosition.Entity.ExpansionJoint.Sections[0].DowelConnection.Loads.Single());
+			viewport.RemoveLoadCommand.Execute(null);
+			var error = Assert.Single(main.WarningMessages, o => o.IsError);
+			Assert.Equal("No load is defined for the connection at the joint section A.", error.Message);
+			Assert.Null(main.SelectedProjectPosition.Entity.DesignResult);
+			Assert.False(main.CalculateAllPositionsCommand.CanExecute(null));
+		}
+	}
+}
