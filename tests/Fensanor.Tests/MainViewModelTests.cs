@@ -228,5 +228,116 @@ namespace Fensanor.Tests
 			Assert.Null(main.SelectedProjectPosition.Entity.DesignResult);
 			Assert.False(main.CalculateAllPositionsCommand.CanExecute(null));
 		}
+
+		[Fact]
+		public void ReportsAndOrderListsAreWrittenWhereTheReportEventSays()
+		{
+			var main = Designable(Start());
+			main.CalculatePositionCommand.Execute(null);
+			var requested = new List<CreateReportEventArgs>();
+			var errors = new List<ErrorEventArgs>();
+			string fileName = null;
+			main.CreatingReport += (sender, e) => { requested.Add(e); e.FileName = Path.Combine(folder, fileName ?? e.FileName); e.DoCreate = true; };
+			main.ErrorOccured += (sender, e) => errors.Add(e);
+
+			main.CreateOrderListReportCommand.Execute(null);
+			Assert.Equal("Order List New Project.pdf", Path.GetFileName(requested[0].FileName));
+			Assert.Equal(new[] { "pdf", "xlsx" }, requested[0].AvailableFileFormats.Select(o => o.FileExtension));
+			Assert.StartsWith("%PDF", File.ReadAllText(requested[0].FileName));
+			fileName = "Order List.xlsx";
+			main.CreateOrderListReportCommand.Execute(null);
+			Assert.StartsWith("PK", File.ReadAllText(Path.Combine(folder, fileName)));
+			Assert.Empty(errors);
+
+			// the short, long and detailed reports build their data, then render their drawings on the WPF viewport: on Mono they stop there
+			Assert.False(main.CreatePositionDetailedReportCommand.CanExecute(null));
+			main.AppSettingsViewModel.AppSettings.EnableDetailedReport = true;
+			var reports = new[] { main.CreatePositionReportCommand, main.CreatePositionShortReportCommand, main.CreatePositionDetailedReportCommand,
+				main.CreateProjectReportCommand, main.CreateProjectShortReportCommand, main.CreateProjectDetailedReportCommand };
+			foreach (var report in reports)
+			{
+				Assert.True(report.CanExecute(null));
+				report.Execute(null);
+			}
+			Assert.Equal(2 + reports.Length, requested.Count);
+			Assert.Equal(reports.Length, errors.Count);
+			Assert.All(errors, o => Assert.Matches("(?s)PresentationCore.*BitmapExporter", o.ThrownException.ToString()));
+		}
+
+		[Fact]
+		public void DxfExportWritesTheSelectedPositionsDrawings()
+		{
+			var main = Designable(Start());
+			Assert.False(main.CreatePositionDxfCommand.CanExecute(CadExportType.DowelPositions));
+			main.CalculatePositionCommand.Execute(null);
+			main.ExportingDxf += (sender, e) =>
+			{
+				Assert.Equal(("New Project.dxf", "dxf"), (e.FileName, e.DefaultFileExtension));
+				e.FileName = Path.Combine(folder, "Bridge.dxf");
+				e.DoCreate = true;
+			};
+
+			main.CreatePositionDxfCommand.Execute(CadExportType.DowelPositions);
+			main.CreatePositionDxfCommand.Execute(CadExportType.VerticalLoadReinforcement);
+
+			Assert.Contains("ENTITIES", File.ReadAllText(Path.Combine(folder, "Bridge.dxf")));
+			Assert.Contains("ENTITIES", File.ReadAllText(Path.Combine(folder, "Bridge - A.dxf")));
+			// no horizontal load, no drawings of horizontal load dowels
+			Assert.False(main.CreatePositionDxfCommand.CanExecute(CadExportType.HorizontalLoadReinforcement));
+		}
+
+		// Process.Start(address) on Mono first runs a program of that name found on the PATH: one that writes its name
+		// down stands in for the mail program and the browser
+		private string Opened(ICommand link, string address)
+		{
+			var programs = Path.Combine(folder, "programs");
+			var program = Path.Combine(programs, address);
+			var log = Path.Combine(folder, "opened.txt");
+			Directory.CreateDirectory(Path.GetDirectoryName(program));
+			File.WriteAllText(program, "#!/bin/sh\necho \"$0\" > \"" + log + "\"\n");
+			Process.Start("chmod", "+x \"" + program + "\"").WaitForExit();
+			File.Delete(log);
+			var path = Environment.GetEnvironmentVariable("PATH");
+			Environment.SetEnvironmentVariable("PATH", programs + Path.PathSeparator + path);
+			try
+			{
+				Assert.True(link.CanExecute(null));
+				link.Execute(null);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("PATH", path);
+			}
+			for (int i = 0; i < 100 && !File.Exists(log); i++)
+				System.Threading.Thread.Sleep(50);
+			return File.ReadAllText(log).Trim().Substring(programs.Length + 1);
+		}
+
+		[Fact]
+		public void LinksOpenTheCountrysAddressesAndExitSavesTheSettingsAndLogsTheSession()
+		{
+			var main = Start();
+			var country = main.Project.Country;
+			Assert.Equal("mailto:" + country.MfoEmail, Opened(main.OpenEmailCommand, "mailto:" + country.MfoEmail));
+			Assert.Equal(country.TechDocsUrl, Opened(main.OpenTechDocsUrlCommand, country.TechDocsUrl));
+			Assert.Equal(country.TenderTextsUrl, Opened(main.OpenTenderTextUrlCommand, country.TenderTextsUrl));
+
+			// exit asks to save the changes: cancelled it stays, otherwise it closes, keeps the settings and logs the end of the session
+			main.ProjectName = "Bridge";
+			var closed = false;
+			var answer = new Action<ConfirmationRequestEventArgs>(e => e.IsCancelled = true);
+			main.ConfirmationRequested += (sender, e) => answer(e);
+			main.Closing += (sender, e) => closed = true;
+			main.ExitCommand.Execute(null);
+			Assert.False(closed);
+			answer = e => e.IsConfirmed = false;
+			main.ExitCommand.Execute(null);
+			Assert.True(closed);
+			Assert.True(File.Exists(settingsFile));
+			var log = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TelvoZo", "Fensanor", "logs", "SessionLog.dat");
+			for (int i = 0; i < 100 && !(File.Exists(log) && File.ReadAllText(log).Contains("\"exit\"")); i++)
+				System.Threading.Thread.Sleep(50);
+			Assert.Equal(new[] { "start", "exit" }, Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(log)).Select(o => (string)o["action"]));
+		}
 	}
 }

@@ -203,11 +203,11 @@ namespace TelvoZo.Fensanor.ViewModels {
 						if(string.Equals(Path.GetExtension(args.FileName), ".xlsx", StringComparison.OrdinalIgnoreCase))
 							FensanorReportManager.CreateXlsOrderListReport(
 								args.FileName, b8eXe3mwH2, positions,
-								gNsXMo34Ef, nmNXTV8PIy, Assembly.GetEntryAssembly().GetName().Version);
+								gNsXMo34Ef, nmNXTV8PIy, Assembly.GetExecutingAssembly().GetName().Version);
 						else
 						FensanorReportManager.CreatePdfOrderListReport(
 							args.FileName, b8eXe3mwH2, positions,
-							gNsXMo34Ef, nmNXTV8PIy, Assembly.GetEntryAssembly().GetName().Version);
+							gNsXMo34Ef, nmNXTV8PIy, Assembly.GetExecutingAssembly().GetName().Version);
 
 						if(args.ShowAfterCreate)
 							Process.Start(args.FileName);

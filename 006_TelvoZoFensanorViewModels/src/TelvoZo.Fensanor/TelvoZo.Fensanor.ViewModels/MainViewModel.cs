@@ -36,13 +36,13 @@ namespace TelvoZo.Fensanor.ViewModels
         if (reportArgs.DoCreate && !string.IsNullOrEmpty(reportArgs.FileName)) {
           try {
             if (isDetailedReport) {
-              FensanorReportManager.CreatePdfDetailReport(reportArgs.FileName, this.b8eXe3mwH2, projectPositions, this.gNsXMo34Ef, this.nmNXTV8PIy, Assembly.GetEntryAssembly().GetName().Version, IncludeTitlePageInReport);
+              FensanorReportManager.CreatePdfDetailReport(reportArgs.FileName, this.b8eXe3mwH2, projectPositions, this.gNsXMo34Ef, this.nmNXTV8PIy, Assembly.GetExecutingAssembly().GetName().Version, IncludeTitlePageInReport);
             }
             else if (isShortReport) {
-              FensanorReportManager.CreatePdfShortReport(reportArgs.FileName, this.b8eXe3mwH2, projectPositions, this.gNsXMo34Ef, this.nmNXTV8PIy, Assembly.GetEntryAssembly().GetName().Version, IncludeTitlePageInReport);
+              FensanorReportManager.CreatePdfShortReport(reportArgs.FileName, this.b8eXe3mwH2, projectPositions, this.gNsXMo34Ef, this.nmNXTV8PIy, Assembly.GetExecutingAssembly().GetName().Version, IncludeTitlePageInReport);
             }
             else {
-              FensanorReportManager.CreatePdfLongReport(reportArgs.FileName, this.b8eXe3mwH2, projectPositions, this.gNsXMo34Ef, this.nmNXTV8PIy, Assembly.GetEntryAssembly().GetName().Version, IncludeTitlePageInReport);
+              FensanorReportManager.CreatePdfLongReport(reportArgs.FileName, this.b8eXe3mwH2, projectPositions, this.gNsXMo34Ef, this.nmNXTV8PIy, Assembly.GetExecutingAssembly().GetName().Version, IncludeTitlePageInReport);
             }
             if (reportArgs.ShowAfterCreate) {
               Process.Start(reportArgs.FileName);
