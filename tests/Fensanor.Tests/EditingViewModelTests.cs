@@ -5,6 +5,7 @@ using TelvoZo.Fensanor.Entities;
 using TelvoZo.Fensanor.Services;
 using TelvoZo.Fensanor.ViewModels;
 using torronia.Toolkit.Geometry;
+using torronia.Toolkit.Measurement;
 using Xunit;
 
 namespace Fensanor.Tests
@@ -37,7 +38,7 @@ namespace Fensanor.Tests
 		{
 			public readonly MainViewModel Main = new MainViewModel();
 			public readonly ProjectPosition Position;
-			// values typed in the units the settings display
+			// values typed in the units the settings display, of the model's (mm, N)
 			public readonly MeasureConverter Units;
 
 			public Editor(ProjectPositionTemplateType type, Action<ProjectPositionTemplateEditorViewModel> edit = null)
@@ -46,6 +47,8 @@ namespace Fensanor.Tests
 				var settings = Main.AppSettingsViewModel.AppSettings;
 				Units = new MeasureConverter
 				{
+					LengthBaseUnit = LengthUnit.Millimetre,
+					ForcePerLengthBaseUnit = ForcePerLengthUnit.NewtonPerMillimetre,
 					LengthDisplayUnit = settings.LengthDisplayUnit,
 					LengthPrecision = FensanorAppSettings.GetDefaultPrecision(settings.LengthDisplayUnit),
 					ShortLengthDisplayUnit = settings.ShortLengthDisplayUnit,
