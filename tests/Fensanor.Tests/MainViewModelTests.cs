@@ -16,8 +16,6 @@ using ErrorEventArgs = TelvoZo.Fensanor.ViewModels.Events.ErrorEventArgs;
 
 namespace Fensanor.Tests
 {
-	// the program writes its session log where the services' log test reads it: one at a time
-	[Collection("Session log")]
 	public class MainViewModelTests : IDisposable
 	{
 		private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
@@ -25,9 +23,12 @@ namespace Fensanor.Tests
 		private readonly string programSettingsFile = MainViewModel.SettingsFile;
 		private readonly string settingsFile;
 
-		// registration and settings in a folder of their own, as the program keeps them in %APPDATA%
+		private readonly CultureInfo culture = CultureInfo.CurrentCulture;
+
+		// registration and settings in a folder of their own, as the program keeps them in %APPDATA%; an English system
 		public MainViewModelTests()
 		{
+			CultureInfo.CurrentCulture = new CultureInfo("en-GB");
 			Directory.CreateDirectory(folder);
 			RegistrationService.StorageFolder = folder;
 			MainViewModel.SettingsFile = settingsFile = Path.Combine(folder, "FensanorSettings.xml");
@@ -35,6 +36,7 @@ namespace Fensanor.Tests
 
 		public void Dispose()
 		{
+			CultureInfo.CurrentCulture = culture;
 			RegistrationService.StorageFolder = programFolder;
 			MainViewModel.SettingsFile = programSettingsFile;
 			Directory.Delete(folder, true);

@@ -13,7 +13,6 @@ using Xunit;
 
 namespace Fensanor.Tests
 {
-	[Collection("Session log")]
 	public class ServicesTests
 	{
 		// the repository as the program creates it, on the catalogue the build puts beside the program
