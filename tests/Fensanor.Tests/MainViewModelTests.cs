@@ -25,6 +25,9 @@ namespace Fensanor.Tests
 
 		private readonly CultureInfo culture = CultureInfo.CurrentCulture;
 
+		// the program's session log (written in the background), which the services' tests read too: each test leaves none
+		private static readonly string SessionLog = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TelvoZo", "Fensanor", "logs", "SessionLog.dat");
+
 		// registration and settings in a folder of their own, as the program keeps them in %APPDATA%; an English system
 		public MainViewModelTests()
 		{
@@ -40,6 +43,7 @@ namespace Fensanor.Tests
 			RegistrationService.StorageFolder = programFolder;
 			MainViewModel.SettingsFile = programSettingsFile;
 			Directory.Delete(folder, true);
+			File.Delete(SessionLog);
 		}
 
 		// as the start does it: in the trial period, which the registration info dialog's trial command records
@@ -50,9 +54,17 @@ namespace Fensanor.Tests
 			Assert.True(registration.UseAsTrialVersionCommand.CanExecute(null));
 			registration.UseAsTrialVersionCommand.Execute(null);
 
+			File.Delete(SessionLog);
 			var main = new MainViewModel();
+			Logged("start");
 			main.Initialize(fileName);
 			return main;
+		}
+
+		private static void Logged(string action)
+		{
+			for (int i = 0; i < 100 && !(File.Exists(SessionLog) && File.ReadAllText(SessionLog).Contains($"\"{action}\"")); i++)
+				System.Threading.Thread.Sleep(50);
 		}
 
 		// the default position's load made one that the catalogue's elements carry (as the user enters it on the loads page)
@@ -132,6 +144,7 @@ namespace Fensanor.Tests
 
 			// the recently used files are kept with the settings at exit and open from the list
 			main.ExitCommand.Execute(null);
+			Logged("exit");
 			var next = Start();
 			Assert.Equal(new[] { first, second }, next.RecentlyUsedFiles.Select(o => o.FullPath));
 			next.OpenProjectCommand.Execute(next.RecentlyUsedFiles.Last().FullPath);
@@ -336,10 +349,8 @@ namespace Fensanor.Tests
 			main.ExitCommand.Execute(null);
 			Assert.True(closed);
 			Assert.True(File.Exists(settingsFile));
-			var log = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TelvoZo", "Fensanor", "logs", "SessionLog.dat");
-			for (int i = 0; i < 100 && !(File.Exists(log) && File.ReadAllText(log).Contains("\"exit\"")); i++)
-				System.Threading.Thread.Sleep(50);
-			Assert.Equal(new[] { "start", "exit" }, Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(log)).Select(o => (string)o["action"]));
+			Logged("exit");
+			Assert.Equal(new[] { "start", "exit" }, Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(SessionLog)).Select(o => (string)o["action"]));
 		}
 	}
 }
