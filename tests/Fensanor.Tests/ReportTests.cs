@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Data.SQLite;
 using System.Globalization;
 using System.IO;
@@ -8,6 +9,7 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
+using DowelProofReports;
 using TelvoZo.Fensanor.Calculation;
 using TelvoZo.Fensanor.Data;
 using TelvoZo.Fensanor.Entities;
@@ -55,6 +57,29 @@ namespace Fensanor.Tests
 		public void Dispose()
 		{
 			Directory.Delete(directory, true);
+		}
+
+		// a provider answering every key with its last part, for the data builder's texts (the program's localization database is not in the repository)
+		private sealed class KeyNames : ILocalizationProvider
+		{
+			public IEnumerable<CultureInfo> Cultures => new[] { CurrentCulture };
+			public CultureInfo CurrentCulture { get; set; } = new CultureInfo("en-GB");
+			public object Localize(string resourceKey) => resourceKey.Substring(resourceKey.LastIndexOf('.') + 1);
+			public object Localize(string resourceKey, CultureInfo culture) => Localize(resourceKey);
+		}
+
+		// the report data as the manager builds it, but for the scene bitmaps: on Mono their exports stop at the WPF viewport
+		private sealed class DataWithoutBitmaps : DowelProofRowBuilder
+		{
+			protected override void FillJointSectionDowelRows(DataTable e, FensanorProject o, ICollection<ProjectPosition> t) => WithoutBitmaps(() => base.FillJointSectionDowelRows(e, o, t));
+			protected override void FillGeometryRows(DataTable table, FensanorProject project, IEnumerable<ProjectPosition> selectedPositions) => WithoutBitmaps(() => base.FillGeometryRows(table, project, selectedPositions));
+			protected override void FillPictureRows(DataTable source, FensanorProject project, IEnumerable<ProjectPosition> visiblePositions, DataTable jointSections) => WithoutBitmaps(() => base.FillPictureRows(source, project, visiblePositions, jointSections));
+
+			private static void WithoutBitmaps(Action fill)
+			{
+				try { fill(); }
+				catch (TypeLoadException error) when (error.Message.Contains("PresentationCore")) { }
+			}
 		}
 
 		private static MeasureConverter Units() => new MeasureConverter
@@ -170,6 +195,39 @@ namespace Fensanor.Tests
 				Assert.Contains("BitmapExporter", error.StackTrace);
 				Assert.Contains("DowelProofRowBuilder.BuildReport", error.StackTrace);
 			}
+		}
+
+		// the layout of the short and the long report (FensanorReport and its sub-reports) on the report data of a calculated
+		// project: each position's chapter, its joint section's connection and result, and in the long report each proof in detail.
+		// The bitmap fills stop at the viewport on their first export, so the first position's joint section is the one with geometry.
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void ReportShowsEachPositionAndItsJointSectionDownToTheProofs(bool shortReport)
+		{
+			var project = CalculatedProject("DE", DowelSystemType.Fensanor);
+			var builder = new DataWithoutBitmaps { Localizer = new LocalizationService { LocalizationProvider = new KeyNames() }, MeasureConverter = Units() };
+			var data = builder.BuildReport(project, project.Positions.ToList(), !shortReport);
+			var report = new FensanorReport { DataSource = data };
+			report.ShortReport.Value = shortReport;
+			report.ExportOptions.Pdf.Compressed = true;
+			var file = Path.Combine(directory, "Report.pdf");
+			report.CreateDocument();
+			report.ExportToPdf(file);
+
+			var lines = Lines(file);
+			Assert.Contains("1 <<Report.PositionSubReport.Position>> 1: Ramp", lines);
+			Assert.Contains("2 <<Report.PositionSubReport.Position>> 2: Deck", lines);
+			Assert.Contains("1.1.1 <<Report.ConnectionSubReport.Title>>", lines);
+			var connection = project.Positions.First().DesignResult.DowelConnectionResults.Single();
+			var element = connection.SelectedElementResult.DowelSystemElement.GetElementName(connection.DowelConnection.TotalJointWidth, project.Country);
+			Assert.Contains("<<Report.ResultSubReport.DowelElement>> | " + element, lines);
+			var proofs = data.Tables.Cast<DataTable>().Where(o => o.TableName.EndsWith("Proof") && o.Columns.Contains("Utilization_Left"))
+				.SelectMany(o => o.Rows.Cast<DataRow>()).Where(o => Convert.ToInt32(o["PositionId"]) == 1).ToList();
+			Assert.Equal(shortReport, !lines.Contains("1.1.6 <<Report.DetailProofSubReport.Title>>"));
+			Assert.Equal(shortReport, proofs.Count == 0);
+			foreach (var proof in proofs)
+				Assert.Contains("Utilization | " + proof["Utilization_Left"], lines);
 		}
 	}
 }
