@@ -193,7 +193,7 @@ namespace Fensanor.Tests
 				Assert.IsType<TypeLoadException>(error);
 				Assert.Contains("PresentationCore", error.Message);
 				Assert.Contains("BitmapExporter", error.StackTrace);
-				Assert.Contains("DowelProofRowBuilder.BuildReport", error.StackTrace);
+				Assert.False(File.Exists(file));
 			}
 		}
 
