@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using DowelProofReports;
 using TelvoZo.Fensanor.Entities;
 using TelvoZo.Fensanor.Services;
+using TelvoZo.Fensanor.ViewModels;
 using torronia.Toolkit.Localization;
 using Xunit;
 
@@ -15,18 +17,16 @@ namespace Fensanor.Tests
 	// calculated positions (designed as DesignTests does), with a localizer and the program's measure converter.
 	public class ReportDataTests
 	{
-		// a provider that answers every key with the key itself, so that the rows show which text they ask for
-		private sealed class Keys : ILocalizationProvider
-		{
-			public IEnumerable<CultureInfo> Cultures => new[] { CurrentCulture };
-			public CultureInfo CurrentCulture { get; set; } = new CultureInfo("en-GB");
-			public object Localize(string resourceKey) => resourceKey;
-			public object Localize(string resourceKey, CultureInfo culture) => resourceKey;
-		}
+		// the program's localization database in the report language MainViewModel starts with (en-GB): a key the
+		// reports need and the database lacks ends the report data with a null reference or leaves its <<key>> in the report
+		internal static readonly NlcLocalizationProvider Localization = new NlcLocalizationProvider(
+			Path.Combine(Path.GetDirectoryName(typeof(MainViewModel).Assembly.Location), "Fensanor.nlc")) { CurrentCulture = new CultureInfo(2057) };
+
+		internal static string Text(string key) => (string)Localization.Localize(key);
 
 		// the builder as the report manager creates it; the bitmaps of three of its tables need WPF (PresentationCore),
 		// which does not run on Mono: there each export stops at the viewport (see VisualizationTests), the rest runs
-		private sealed class ReportData : DowelProofRowBuilder
+		internal sealed class ReportData : DowelProofRowBuilder
 		{
 			protected override void FillJointSectionDowelRows(DataTable e, FensanorProject o, ICollection<ProjectPosition> t) => UpToTheViewport(() => base.FillJointSectionDowelRows(e, o, t));
 			protected override void FillGeometryRows(DataTable table, FensanorProject project, IEnumerable<ProjectPosition> selectedPositions) => UpToTheViewport(() => base.FillGeometryRows(table, project, selectedPositions));
@@ -47,7 +47,7 @@ namespace Fensanor.Tests
 			var project = new FensanorProjectFactory(DesignTests.Repository).CreateProject(DesignTests.Country(isoCode), new CompanyData(), "Report", "1", position);
 			var builder = new ReportData
 			{
-				Localizer = new LocalizationService { LocalizationProvider = new Keys(), FallbackCulture = new CultureInfo("en-GB") },
+				Localizer = new LocalizationService { LocalizationProvider = Localization, FallbackCulture = new CultureInfo("en-GB") },
 				MeasureConverter = converter
 			};
 			return builder.BuildReport(project, project.Positions.ToList(), true);
@@ -71,7 +71,7 @@ namespace Fensanor.Tests
 			}
 		}
 
-		private static string State(Proof proof) => proof.ProofState == ProofState.Ok ? "Report.ProofProvided" : "Report.ProofNotProvided";
+		private static string State(Proof proof) => Text(proof.ProofState == ProofState.Ok ? "Report.ProofProvided" : "Report.ProofNotProvided");
 
 		[Theory]
 		[InlineData("SlabToSlab", "DE", DowelSystemType.Fensanor, "ConcreteLongReinfProof", "Report.ConcreteLongReinfProof", "ConcreteLongReinf")]
@@ -92,7 +92,7 @@ namespace Fensanor.Tests
 			var data = Build(position, isoCode);
 
 			var combination = position.DesignResult.DowelConnectionResults.Single().SelectedElementResult.GovLoadCombinationResult;
-			var row = Assert.Single(data.Tables[table].Rows.Cast<DataRow>(), o => (string)o["ProofName"] == proofName);
+			var row = Assert.Single(data.Tables[table].Rows.Cast<DataRow>(), o => (string)o["ProofName"] == Text(proofName));
 			Assert.Equal(1, Convert.ToInt32(row["PositionId"]));
 			Assert.Equal(1, Convert.ToInt32(row["JointSectionId"]));
 			foreach (var side in new[] { "Left", "Right" })

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SQLite;
 using System.Globalization;
 using System.IO;
 using System.IO.Compression;
@@ -9,7 +8,7 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
-using DowelProofReports;
+using DevExpress.XtraReports.UI;
 using TelvoZo.Fensanor.Calculation;
 using TelvoZo.Fensanor.Data;
 using TelvoZo.Fensanor.Entities;
@@ -29,29 +28,11 @@ namespace Fensanor.Tests
 			Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Fensanor.mdb"), null);
 
 		private readonly string directory = Path.Combine(Path.GetTempPath(), "Fensanor-" + Guid.NewGuid().ToString("N"));
-		private readonly NlcLocalizationProvider localization;
+		private readonly ILocalizationProvider localization = ReportDataTests.Localization;
 
 		public ReportTests()
 		{
 			Directory.CreateDirectory(directory);
-			var databaseFile = Path.Combine(directory, "Localization.nlc");
-			using (var connection = new SQLiteConnection("Data Source=" + databaseFile))
-			{
-				connection.Open();
-				using (var command = connection.CreateCommand())
-				{
-					command.CommandText =
-						"CREATE TABLE Locale (ID INTEGER PRIMARY KEY, LCID INTEGER);" +
-						"CREATE TABLE ResourceKey (ID INTEGER PRIMARY KEY, Key TEXT, ResourceType TEXT);" +
-						"CREATE TABLE StringResource (ResourceKeyID INTEGER, LocaleID INTEGER, Value TEXT);" +
-						"CREATE TABLE BlobResource (ResourceKeyID INTEGER, LocaleID INTEGER, Value BLOB);" +
-						"INSERT INTO Locale VALUES (1, 2057);" +
-						"INSERT INTO ResourceKey VALUES (1, 'Report.OrderList.Title', 'S'), (2, 'Report.OrderList.Position', 'S');" +
-						"INSERT INTO StringResource VALUES (1, 1, 'Order list'), (2, 1, 'Position');";
-					command.ExecuteNonQuery();
-				}
-			}
-			localization = new NlcLocalizationProvider(databaseFile) { CurrentCulture = new CultureInfo("en-GB") };
 		}
 
 		public void Dispose()
@@ -59,27 +40,10 @@ namespace Fensanor.Tests
 			Directory.Delete(directory, true);
 		}
 
-		// a provider answering every key with its last part, for the data builder's texts (the program's localization database is not in the repository)
-		private sealed class KeyNames : ILocalizationProvider
+		// the manager's localization of a report's <<key>> texts
+		private sealed class Manager : FensanorReportManager
 		{
-			public IEnumerable<CultureInfo> Cultures => new[] { CurrentCulture };
-			public CultureInfo CurrentCulture { get; set; } = new CultureInfo("en-GB");
-			public object Localize(string resourceKey) => resourceKey.Substring(resourceKey.LastIndexOf('.') + 1);
-			public object Localize(string resourceKey, CultureInfo culture) => Localize(resourceKey);
-		}
-
-		// the report data as the manager builds it, but for the scene bitmaps: on Mono their exports stop at the WPF viewport
-		private sealed class DataWithoutBitmaps : DowelProofRowBuilder
-		{
-			protected override void FillJointSectionDowelRows(DataTable e, FensanorProject o, ICollection<ProjectPosition> t) => WithoutBitmaps(() => base.FillJointSectionDowelRows(e, o, t));
-			protected override void FillGeometryRows(DataTable table, FensanorProject project, IEnumerable<ProjectPosition> selectedPositions) => WithoutBitmaps(() => base.FillGeometryRows(table, project, selectedPositions));
-			protected override void FillPictureRows(DataTable source, FensanorProject project, IEnumerable<ProjectPosition> visiblePositions, DataTable jointSections) => WithoutBitmaps(() => base.FillPictureRows(source, project, visiblePositions, jointSections));
-
-			private static void WithoutBitmaps(Action fill)
-			{
-				try { fill(); }
-				catch (TypeLoadException error) when (error.Message.Contains("PresentationCore")) { }
-			}
+			internal static void Localize(XtraReport report) => LocalizeReport(report, ReportDataTests.Localization);
 		}
 
 		private static MeasureConverter Units() => new MeasureConverter
@@ -154,7 +118,7 @@ namespace Fensanor.Tests
 
 			var lines = Lines(file);
 			Assert.Contains("Order list", lines);
-			Assert.DoesNotContain(lines, o => o.Contains("<<Report.OrderList.Title>>"));
+			Assert.DoesNotContain(lines, o => o.Contains("<<"));
 			var index = 0;
 			foreach (var position in project.Positions)
 			{
@@ -197,8 +161,9 @@ namespace Fensanor.Tests
 			}
 		}
 
-		// the layout of the short and the long report (FensanorReport and its sub-reports) on the report data of a calculated
-		// project: each position's chapter, its joint section's connection and result, and in the long report each proof in detail.
+		// the layout of the short and the long report (FensanorReport and its sub-reports), localized as the manager does, on the
+		// report data of a calculated project: each position's chapter, its joint section's connection and result, and in the
+		// long report each proof in detail.
 		// The bitmap fills stop at the viewport on their first export, so the first position's joint section is the one with geometry.
 		[Theory]
 		[InlineData(true)]
@@ -206,25 +171,27 @@ namespace Fensanor.Tests
 		public void ReportShowsEachPositionAndItsJointSectionDownToTheProofs(bool shortReport)
 		{
 			var project = CalculatedProject("DE", DowelSystemType.Fensanor);
-			var builder = new DataWithoutBitmaps { Localizer = new LocalizationService { LocalizationProvider = new KeyNames() }, MeasureConverter = Units() };
+			var builder = new ReportDataTests.ReportData { Localizer = new LocalizationService { LocalizationProvider = localization }, MeasureConverter = Units() };
 			var data = builder.BuildReport(project, project.Positions.ToList(), !shortReport);
 			var report = new FensanorReport { DataSource = data };
 			report.ShortReport.Value = shortReport;
 			report.ExportOptions.Pdf.Compressed = true;
 			var file = Path.Combine(directory, "Report.pdf");
+			Manager.Localize(report);
 			report.CreateDocument();
 			report.ExportToPdf(file);
 
 			var lines = Lines(file);
-			Assert.Contains("1 <<Report.PositionSubReport.Position>> 1: Ramp", lines);
-			Assert.Contains("2 <<Report.PositionSubReport.Position>> 2: Deck", lines);
-			Assert.Contains("1.1.1 <<Report.ConnectionSubReport.Title>>", lines);
+			Assert.DoesNotContain(lines, o => o.Contains("<<"));
+			Assert.Contains("1 Position 1: Ramp", lines);
+			Assert.Contains("2 Position 2: Deck", lines);
+			Assert.Contains("1.1.1 Dowel connection", lines);
 			var connection = project.Positions.First().DesignResult.DowelConnectionResults.Single();
 			var element = connection.SelectedElementResult.DowelSystemElement.GetElementName(connection.DowelConnection.TotalJointWidth, project.Country);
-			Assert.Contains("<<Report.ResultSubReport.DowelElement>> | " + element, lines);
+			Assert.Contains("Dowel element | " + element, lines);
 			var proofs = data.Tables.Cast<DataTable>().Where(o => o.TableName.EndsWith("Proof") && o.Columns.Contains("Utilization_Left"))
 				.SelectMany(o => o.Rows.Cast<DataRow>()).Where(o => Convert.ToInt32(o["PositionId"]) == 1).ToList();
-			Assert.Equal(shortReport, !lines.Contains("1.1.6 <<Report.DetailProofSubReport.Title>>"));
+			Assert.Equal(shortReport, !lines.Contains("1.1.6 Proofs in detail"));
 			Assert.Equal(shortReport, proofs.Count == 0);
 			foreach (var proof in proofs)
 				Assert.Contains("Utilization | " + proof["Utilization_Left"], lines);
