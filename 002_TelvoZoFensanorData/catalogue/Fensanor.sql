@@ -3,6 +3,8 @@
 -- Lengths in mm, strengths and moduli in N/mm², forces in N (as the calculation reads them), angles in degrees, prices in EUR.
 -- Country.IsoCountryCode 'AS' is Australia, as the program compares it. The Sollabex link tables hold '' for "no
 -- country-specific name": their reader takes CountrySpecificName as a plain string.
+-- The design reads FrictionFactorSt* as factors on the dowel's steel shear resistance (sliding in the sleeve), the acoustic
+-- box's SupportLength as an addition to the dowel's lever arm and its BearingCapacityElastomer as a cap on the element's load.
 
 CREATE TABLE Material (ID INTEGER PRIMARY KEY, Name TEXT, Type TEXT, ModElasticity DOUBLE, UltTensileStrength DOUBLE, YieldStrength DOUBLE);
 INSERT INTO Material VALUES
@@ -38,27 +40,27 @@ INSERT INTO Country VALUES
  (1, 'Germany', 'DE', 1.5, 1.15, 1.1, 1.0, 1.35, 1.0, 1.5, 1.0, 0.6, 1.0, 0.02, 0.85, 1.4, 1.15, 1.0, 1,
   'TelvoZo Deutschland GmbH', 'Technik', 'Industriestrasse 12', '70565', 'Stuttgart', 'Deutschland',
   '+49 711 000000', '+49 711 000001', 'technik@telvozo.example', 'https://www.telvozo.example/de', 'https://www.telvozo.example/de/ausschreibung', 'https://www.telvozo.example/de/technik',
-  0.15, 0.18, 0.6, 0.1, 0.6, 0.1, 1.0, 0.7, 40, 0.035),
+  0.15, 0.18, 0.6, 0.9, 0.6, 0.8, 1.0, 0.7, 40, 0.035),
  (2, 'Austria', 'AT', 1.5, 1.15, 1.1, 1.0, 1.35, 1.0, 1.5, 1.0, 0.6, 1.0, 0.02, 1.0, 1.4, 1.15, 1.0, 1,
   'TelvoZo Austria GmbH', 'Technik', 'Gewerbepark 3', '1230', 'Wien', 'Österreich',
   '+43 1 0000000', '+43 1 0000001', 'technik@telvozo.example', 'https://www.telvozo.example/at', 'https://www.telvozo.example/at/ausschreibung', 'https://www.telvozo.example/at/technik',
-  0.18, 0.18, 0.6, 0.1, 0.6, 0.1, 1.0, 0.7, 45, 0.035),
+  0.18, 0.18, 0.6, 0.9, 0.6, 0.8, 1.0, 0.7, 45, 0.035),
  (3, 'Switzerland', 'CH', 1.5, 1.15, 1.05, 1.0, 1.35, 1.0, 1.5, 1.0, 0.55, 1.0, 0.02, 1.0, 1.4, 1.15, 1.0, 1,
   'TelvoZo Schweiz AG', 'Technik', 'Bahnhofstrasse 5', '8001', 'Zürich', 'Schweiz',
   '+41 44 000 00 00', '+41 44 000 00 01', 'technik@telvozo.example', 'https://www.telvozo.example/ch', 'https://www.telvozo.example/ch/ausschreibung', 'https://www.telvozo.example/ch/technik',
-  0.18, 0.18, 0.6, 0.1, 0.6, 0.1, 1.0, 0.7, 45, 0.035),
+  0.18, 0.18, 0.6, 0.9, 0.6, 0.8, 1.0, 0.7, 45, 0.035),
  (4, 'Australia', 'AS', 1.5, 1.15, 1.1, 1.0, 1.2, 1.0, 1.5, 1.0, 0.6, 0.7, 0.02, 1.0, 1.4, 1.15, 1.0, 1,
   'TelvoZo Australia Pty Ltd', 'Engineering', '1 Harbour Street', '2000', 'Sydney', 'Australia',
   '+61 2 0000 0000', '+61 2 0000 0001', 'engineering@telvozo.example', 'https://www.telvozo.example/au', 'https://www.telvozo.example/au/specifications', 'https://www.telvozo.example/au/technical',
-  0.18, 0.18, 0.6, 0.1, 0.6, 0.1, 1.0, 0.7, 45, 0.035),
+  0.18, 0.18, 0.6, 0.9, 0.6, 0.8, 1.0, 0.7, 45, 0.035),
  (5, 'Hungary', 'HU', 1.5, 1.15, 1.1, 1.0, 1.35, 1.0, 1.5, 1.0, 0.6, 1.0, 0.02, 1.0, 1.4, 1.15, 1.0, 1,
   'TelvoZo Hungary Kft.', 'Műszaki', 'Fő utca 1', '1011', 'Budapest', 'Magyarország',
   '+36 1 000 0000', '+36 1 000 0001', 'technik@telvozo.example', 'https://www.telvozo.example/hu', 'https://www.telvozo.example/hu/kiiras', 'https://www.telvozo.example/hu/muszaki',
-  0.18, 0.18, 0.6, 0.1, 0.6, 0.1, 1.0, 0.7, 45, 0.035),
+  0.18, 0.18, 0.6, 0.9, 0.6, 0.8, 1.0, 0.7, 45, 0.035),
  (6, 'Czech Republic', 'CZ', 1.5, 1.15, 1.1, 1.0, 1.35, 1.0, 1.5, 1.0, 0.6, 1.0, 0.02, 1.0, 1.4, 1.15, 1.0, 1,
   'TelvoZo CZ s.r.o.', 'Technika', 'Národní 1', '11000', 'Praha', 'Česko',
   '+420 200 000 000', '+420 200 000 001', 'technik@telvozo.example', 'https://www.telvozo.example/cz', 'https://www.telvozo.example/cz/rozpocty', 'https://www.telvozo.example/cz/technika',
-  0.18, 0.18, 0.6, 0.1, 0.6, 0.1, 1.0, 0.7, 45, 0.035);
+  0.18, 0.18, 0.6, 0.9, 0.6, 0.8, 1.0, 0.7, 45, 0.035);
 
 CREATE TABLE AvailableReinforcementDiameter (CountryID INTEGER, Diameter DOUBLE);
 INSERT INTO AvailableReinforcementDiameter VALUES
@@ -93,14 +95,14 @@ INSERT INTO JointWidthRangeCountrySpecific VALUES
 
 CREATE TABLE AnchorBody (ID INTEGER PRIMARY KEY, MaterialID INTEGER, BarDiameter DOUBLE, EmbedmentLength DOUBLE, SupportWidth DOUBLE);
 INSERT INTO AnchorBody VALUES
- (1, 1, 10, 300, 80),
- (2, 1, 12, 400, 100);
+ (1, 1, 10, 200, 80),
+ (2, 1, 12, 250, 100);
 
 CREATE TABLE AcousticBox (ID INTEGER PRIMARY KEY, Name TEXT, MinSlabThicknessExc DOUBLE, AllowsUpliftForces BOOLEAN, BearingCapacityElastomer DOUBLE,
  MinDistance DOUBLE, MinEdgeDistance DOUBLE, MinSlabThickness DOUBLE, Length DOUBLE, SuspendedReinfDistance DOUBLE, SupportLength DOUBLE);
 INSERT INTO AcousticBox VALUES
- (1, 'AK', 200, 0, 1500, 250, 150, 180, 300, 60, 100),
- (2, 'AK-U', 220, 1, 1500, 250, 150, 200, 300, 60, 120);
+ (1, 'AK', 200, 0, 20000, 250, 150, 180, 300, 60, 30),
+ (2, 'AK-U', 220, 1, 25000, 250, 150, 200, 300, 60, 40);
 
 CREATE TABLE Fensanor (ID INTEGER PRIMARY KEY, Name TEXT, MaxSlabThickness DOUBLE, SleeveEmbedmentLength DOUBLE, AllowsLateralMovement BOOLEAN,
  AnchorBodyID INTEGER, SuspendedReinfMinDiameter DOUBLE, SuspendedReinfMinCount INTEGER, MinWallThickness DOUBLE, DowelDiameter DOUBLE,

@@ -77,13 +77,14 @@ namespace Fensanor.Tests
 			_ => Position(new WallToFaceOfWallPosition { WallLength = 5000, WallThickness = 350, JointPosition = 2500 }, "DE", 3000, 300),
 		};
 
-		// characteristic permanent and variable parts; the first load combination takes 1.35 and 1.5 (DE)
+		// characteristic permanent and variable parts; the first load combination takes 1.35 and 1.5 (DE). Each vertical load
+		// takes two F 20 at a wall or girder: a single dowel there leaves the plate's reinforcement no spacing to fit in.
 		private static Load Load(string kind) => kind switch
 		{
-			"Point" => new PointLoad { Position = 1000, CharPermanentLoad = 10000, CharVariableLoad = 6000 },
-			"Uniform" => new UniformLineLoad { StartPosition = 0, EndPosition = 3000, CharPermanentLoad = 5, CharVariableLoad = 3 },
-			"Line" => LineLoad((0, 2, 2), (3000, 6, 2)),
-			_ => new HorizontalLoad { CharPermanentLoad = 5000, CharVariableLoad = 3000 },
+			"Point" => new PointLoad { Position = 1000, CharPermanentLoad = 30000, CharVariableLoad = 18000 },
+			"Uniform" => new UniformLineLoad { StartPosition = 0, EndPosition = 3000, CharPermanentLoad = 15, CharVariableLoad = 9 },
+			"Line" => LineLoad((0, 6, 6), (3000, 18, 6)),
+			_ => new HorizontalLoad { CharPermanentLoad = 15000, CharVariableLoad = 9000 },
 		};
 
 		private static LineLoad LineLoad(params (double position, double permanent, double variable)[] waypoints)
@@ -178,8 +179,8 @@ namespace Fensanor.Tests
 				Connection(position).AddLoad(load);
 				total += load is PointLoad point ? 1.35 * point.CharPermanentLoad + 1.5 * point.CharVariableLoad
 					: load is HorizontalLoad horizontal ? 1.35 * horizontal.CharPermanentLoad + 1.5 * horizontal.CharVariableLoad
-					: load is UniformLineLoad ? (1.35 * 5 + 1.5 * 3) * 3000
-					: (1.35 * 4 + 1.5 * 2) * 3000;
+					: load is UniformLineLoad ? (1.35 * 15 + 1.5 * 9) * 3000
+					: (1.35 * 12 + 1.5 * 6) * 3000;
 			}
 
 			var connectionResult = Service("DE").Calculate(position).DowelConnectionResults.Single();
@@ -197,7 +198,7 @@ namespace Fensanor.Tests
 		{
 			var withoutLoad = Position("SlabToSlab");
 			var overloaded = Position("SlabToSlab");
-			Connection(overloaded).AddLoad(new UniformLineLoad { StartPosition = 0, EndPosition = 4000, CharPermanentLoad = 100, CharVariableLoad = 50 });
+			Connection(overloaded).AddLoad(new UniformLineLoad { StartPosition = 0, EndPosition = 4000, CharPermanentLoad = 200, CharVariableLoad = 100 });
 			var tooThin = Position(new SlabToSlabPosition(), "DE", 4000, 150);
 			Connection(tooThin).AddLoad(new UniformLineLoad { StartPosition = 0, EndPosition = 4000, CharPermanentLoad = 5, CharVariableLoad = 3 });
 

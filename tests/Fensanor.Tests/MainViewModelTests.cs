@@ -67,18 +67,6 @@ namespace Fensanor.Tests
 				System.Threading.Thread.Sleep(50);
 		}
 
-		// the default position's load made one that the catalogue's elements carry (as the user enters it on the loads page)
-		private static MainViewModel Designable(MainViewModel main)
-		{
-			foreach (var position in main.Project.Positions)
-			{
-				var load = (UniformLineLoad)position.ExpansionJoint.Sections[0].DowelConnection.Loads.Single();
-				load.CharPermanentLoad = 5;
-				load.CharVariableLoad = 3;
-			}
-			return main;
-		}
-
 		[Fact]
 		public void FirstStartMakesTheDefaultProjectAndANewProjectComesFromItsDialog()
 		{
@@ -218,7 +206,8 @@ namespace Fensanor.Tests
 		[Fact]
 		public void CalculatesTheSelectedAndAllPositionsWhenTheirScopeChecksPass()
 		{
-			var main = Designable(Start());
+			// the default project as the first start makes it, calculated unchanged
+			var main = Start();
 			main.CalculatePositionCommand.Execute(null);
 			var position = main.SelectedProjectPosition.Entity;
 			Assert.All(position.DesignResult.DowelConnectionResults, o => Assert.Equal(ElementResultState.Ok, o.SelectedElementResult.State));
@@ -247,7 +236,7 @@ namespace Fensanor.Tests
 		[Fact]
 		public void ReportsAndOrderListsAreWrittenWhereTheReportEventSays()
 		{
-			var main = Designable(Start());
+			var main = Start();
 			main.CalculatePositionCommand.Execute(null);
 			var requested = new List<CreateReportEventArgs>();
 			var errors = new List<ErrorEventArgs>();
@@ -282,7 +271,7 @@ namespace Fensanor.Tests
 		[Fact]
 		public void DxfExportWritesTheSelectedPositionsDrawings()
 		{
-			var main = Designable(Start());
+			var main = Start();
 			Assert.False(main.CreatePositionDxfCommand.CanExecute(CadExportType.DowelPositions));
 			main.CalculatePositionCommand.Execute(null);
 			main.ExportingDxf += (sender, e) =>

@@ -52,7 +52,7 @@ namespace Fensanor.Tests
 			var section = position.ExpansionJoint.Sections[0];
 			section.Width = 20;
 			section.DowelConnection = new DowelConnection { ExpansionJointSection = section, ConcreteCoverTop = 25, ConcreteCoverBottom = 25, ConcreteCoverSide = 30, ConstantDowelElementSpacingType = ConstantDowelElementSpacingType.SlabThicknessDependent, DowelElementRows = 1, MovementType = MovementType.Longitudinal };
-			section.DowelConnection.AddLoad(new UniformLineLoad { DesignLoad = 10, StartPosition = 0, EndPosition = 3000 });
+			section.DowelConnection.AddLoad(new UniformLineLoad { DesignLoad = 30, StartPosition = 0, EndPosition = 3000 });
 			section.DowelConnection.AddLoad(new HorizontalLoad { DesignLoad = 10000 });
 			if (position is SlabToWallPosition slabToWall)
 				foreach (var x in new[] { 0d, 3000d })
