@@ -64,9 +64,10 @@ namespace Fensanor.Tests
 		}
 
 		/// <summary>The position designed as the program designs it: CalculationService on the catalogue, its result set on the position.</summary>
-		private static ProjectPosition Designed(string type)
+		private static ProjectPosition Designed(string type, DowelSystemType dowelSystem = DowelSystemType.Fensanor)
 		{
 			var position = Position(type);
+			position.DowelSystemType = dowelSystem;
 			var service = new CalculationService(Repository) { Country = Germany, MaxAllowedUtilization = 100, ReductionFactorConcreteMaterial = Germany.ReductionFactorConcreteMaterial };
 			position.DesignResult = service.Calculate(position);
 			Assert.Equal(ElementResultState.Ok, ElementResult(position).State);
@@ -188,6 +189,23 @@ namespace Fensanor.Tests
 					Assert.InRange(scene.GetLabels().Count, definitions, definitions + 2);                               // a label per definition (and the parts')
 					Assert.Equal(results.Count > 0, scene.GetEntities().OfType<LinearDim>().Any());                      // its dimensions
 				}
+		}
+
+		[Theory]
+		[InlineData(DowelSystemType.Sollabex)]
+		[InlineData(DowelSystemType.SollabexLight)]
+		public void SollabexAtAWallFaceIsDrawnWithoutTheStirrupItsAcousticBoxSideDoesNotGet(DowelSystemType dowelSystem)
+		{
+			var position = Designed("WallToFaceOfWall", dowelSystem);
+			var section = position.ExpansionJoint.Sections[0];
+			var dowel = ElementResult(position).Positions.First();
+			Assert.DoesNotContain(Right(position, dowel, ReinforcementResultType.Normal).ReinforcementDefinitions, o => o.ReinforcementType == ReinforcementType.SuspendedLocal);
+
+			// the dowel's scene with its anchorage lengths, and the report's side view of it up to the viewport
+			var scene = new DowelPositionSceneDirector(position) { ConvertDimensionToString = Mm, ConvertForceToString = Kn }.ConstructDowelReinforcementScene(section, dowel);
+			Assert.True(References(scene, "STANDIN").Count >= 2);
+			var error = Record.Exception(() => new BitmapExporter { ConvertDimensionToString = Mm, ConvertForceToString = Kn }.ExportDowelReinforcementScene(position, section, ElementResult(position), dowel, true));
+			Assert.IsType<TypeLoadException>(error);
 		}
 
 		[Fact]

@@ -68,6 +68,11 @@ namespace TelvoZo.Fensanor.Visualization
                     .ReinforcementDefinitions.Where(a => a.ReinforcementType == ReinforcementType.SuspendedLocal)
                     .FirstOrDefault();
 
+                if (reinf == null)
+                {
+                    return;
+                }
+
                 var spacing = reinf.Spacing_0 / 2 + reinf.Diameter;
 
                 var y = -GetConcreteElementDepth(ExpansionJointSide.Right) - AnchorageArrowEdgeDistance - 130;
