@@ -209,6 +209,9 @@ namespace DevExpress.XtraReports.UI
                 return ImageNote(ImageFromBytes(bytes)) ?? String.Format(CultureInfo.InvariantCulture, "[{0} bytes]", bytes.Length);
             if (value is Image image)
                 return ImageNote(image);
+            // a list of texts (the proofs' values per dowel) shows its items separated by "; "
+            if (value is IEnumerable<string> texts)
+                return String.Join("; ", texts);
             return String.IsNullOrEmpty(formatString)
                 ? Convert.ToString(value, CultureInfo.CurrentCulture)
                 : String.Format(CultureInfo.CurrentCulture, formatString, value);

@@ -196,5 +196,29 @@ namespace Fensanor.Tests
 			foreach (var proof in proofs)
 				Assert.Contains("Utilization | " + proof["Utilization_Left"], lines);
 		}
+
+		// the edge proof of the DND elements holds some of its values once per dowel (a list of texts): the long report shows
+		// each of them on a line of its own
+		[Fact]
+		public void LongReportShowsTheEdgeProofsValuesPerDowel()
+		{
+			var project = CalculatedProject("DE", DowelSystemType.FensanorDnd);
+			var builder = new ReportDataTests.ReportData { Localizer = new LocalizationService { LocalizationProvider = localization }, MeasureConverter = Units() };
+			var data = builder.BuildReport(project, project.Positions.ToList(), true);
+			var report = new FensanorReport { DataSource = data };
+			report.ShortReport.Value = false;
+			report.ExportOptions.Pdf.Compressed = true;
+			var file = Path.Combine(directory, "Report.pdf");
+			Manager.Localize(report);
+			report.CreateDocument();
+			report.ExportToPdf(file);
+
+			var values = data.Tables.Cast<DataTable>().Where(o => o.Columns.Contains("L_1i_Left")).SelectMany(o => o.Rows.Cast<DataRow>())
+				.Select(o => o["L_1i_Left"]).OfType<List<string>>().First(o => o.Count > 1);
+			var lines = Lines(file);
+			var at = lines.IndexOf("L_1i | " + values[0]);
+			Assert.True(at >= 0);
+			Assert.Equal(values.Skip(1), lines.Skip(at + 1).Take(values.Count - 1));
+		}
 	}
 }
