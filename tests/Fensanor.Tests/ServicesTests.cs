@@ -404,6 +404,7 @@ namespace Fensanor.Tests
 		public void StartCalculationAndExitAreWrittenToTheSessionLog()
 		{
 			var logFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TelvoZo", "Fensanor", "logs", "SessionLog.dat");
+			if (File.Exists(logFile)) File.Delete(logFile);
 			var tracking = new TrackingService(null);
 
 			// each entry is written in the background; wait for it before the next
