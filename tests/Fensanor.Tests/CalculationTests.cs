@@ -14,17 +14,9 @@ namespace Fensanor.Tests
 	// program, positions built as 005's position factories build them. Lengths in mm, forces in N (line loads in N/mm).
 	public class CalculationTests
 	{
-		private static readonly FensanorRepository repository = new FensanorRepository(
-			Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Fensanor.mdb"), null);
+		private static Country Country(string isoCode) => DesignTests.Country(isoCode);
 
-		private static Country Country(string isoCode) => repository.GetAllCountries().Single(o => o.IsoCountryCode == isoCode);
-
-		private static CalculationService Service(string isoCode) => new CalculationService(repository)
-		{
-			Country = Country(isoCode),
-			MaxAllowedUtilization = 100,
-			ReductionFactorConcreteMaterial = Country(isoCode).ReductionFactorConcreteMaterial
-		};
+		private static CalculationService Service(string isoCode) => DesignTests.Service(isoCode);
 
 		private static T Position<T>(T position, string isoCode, double length, double thickness) where T : ProjectPosition
 		{
@@ -247,7 +239,7 @@ namespace Fensanor.Tests
 
 			var dowels = VerticalDowels(f20);
 			var spacings = dowels.Zip(dowels.Skip(1), (a, b) => b - a).ToList();
-			double minSideEdgeDistance = repository.GetFensanorElement(1).MinEdgeDistanceOrthogonal;
+			double minSideEdgeDistance = DesignTests.Repository.GetFensanorElement(1).MinEdgeDistanceOrthogonal;
 			Assert.True(dowels.First() >= minSideEdgeDistance && 4000 - dowels.Last() >= minSideEdgeDistance);
 			Assert.Equal(Math.Min(dowels.First(), 4000 - dowels.Last()), f20.DowelSpacingsLeft.SideEdgeDistance);
 			Assert.Equal(spacings.Min(), f20.DowelSpacingsLeft.Spacing, 6);
