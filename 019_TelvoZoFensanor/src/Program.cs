@@ -14,8 +14,15 @@ namespace TelvoZo.Fensanor
         [STAThread]
         private static int Main(string[] args)
         {
+            // the dialogs come before the main window: until it shows, closing a dialog does not end the application
+            var application = new Application { ShutdownMode = ShutdownMode.OnExplicitShutdown };
+            // the main view-model reads the settings and sets the localization, whose language the registration page follows
+            var viewModel = new MainViewModel();
+
             // activated, or in the trial period as the registration info dialog's trial command records it
             var registration = new RegistrationInfoDialogViewModel();
+            if (!registration.IsActivated)
+                Editor.ShowDialog(null, "Fensanor registration", false, registration, new RegistrationDialogViewModel());
             if (!registration.IsActivated)
             {
                 if (!registration.UseAsTrialVersionCommand.CanExecute(null))
@@ -28,8 +35,11 @@ namespace TelvoZo.Fensanor
                 registration.UseAsTrialVersionCommand.Execute(null);
             }
 
-            var viewModel = new MainViewModel();
-            var application = new Application();
+            var update = new UpdateInfoDialogViewModel();
+            if (update.IsUpdateAvailable)
+                Editor.ShowDialog(null, "Fensanor update", false, update);
+
+            application.ShutdownMode = ShutdownMode.OnLastWindowClose;
             var window = new MainWindow(viewModel);
             viewModel.Initialize(args.Length > 0 ? args[0] : null);
             return application.Run(window);

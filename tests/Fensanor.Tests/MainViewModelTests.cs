@@ -46,17 +46,18 @@ namespace Fensanor.Tests
 			File.Delete(SessionLog);
 		}
 
-		// as the start does it: in the trial period, which the registration info dialog's trial command records
+		// as the start does it: the main view-model, then the registration in the trial period, which the registration info
+		// dialog's trial command records, then the project
 		private static MainViewModel Start(string fileName = null)
 		{
+			File.Delete(SessionLog);
+			var main = new MainViewModel();
+			Logged("start");
+
 			var registration = new RegistrationInfoDialogViewModel();
 			Assert.False(registration.IsActivated);
 			Assert.True(registration.UseAsTrialVersionCommand.CanExecute(null));
 			registration.UseAsTrialVersionCommand.Execute(null);
-
-			File.Delete(SessionLog);
-			var main = new MainViewModel();
-			Logged("start");
 			main.Initialize(fileName);
 			return main;
 		}
