@@ -184,7 +184,7 @@ namespace TelvoZo.Fensanor.Calculation
                 {
                     foreach (var node1 in nodesAllTrue)
                     {
-                        if (node1.X == ((PointLoadCombination)loadCombination).KeyLoadPoint.Position)
+                        if (Math.Abs(node1.X - ((PointLoadCombination)loadCombination).KeyLoadPoint.Position) < 0.0001)
                         {
                             node1.ForceZ += -((PointLoadCombination)loadCombination).KeyLoadPoint.Value;
                         }
@@ -197,11 +197,11 @@ namespace TelvoZo.Fensanor.Calculation
 
                     foreach (Node node1 in nodesAllTrue)
                     {
-                        if (node1.X == ((UniformLoadCombination)loadCombination).FirstKeyLoadPoint.Position)
+                        if (Math.Abs(node1.X - ((UniformLoadCombination)loadCombination).FirstKeyLoadPoint.Position) < 0.0001)
                         { tempNodes.Add(node1); }
-                        if (node1.X > ((UniformLoadCombination)loadCombination).FirstKeyLoadPoint.Position && node1.X < ((UniformLoadCombination)loadCombination).SecondKeyLoadPoint.Position)
+                        else if (node1.X > ((UniformLoadCombination)loadCombination).FirstKeyLoadPoint.Position && node1.X < ((UniformLoadCombination)loadCombination).SecondKeyLoadPoint.Position && Math.Abs(node1.X - ((UniformLoadCombination)loadCombination).SecondKeyLoadPoint.Position) >= 0.0001)
                         { tempNodes.Add(node1); }
-                        if (node1.X == ((UniformLoadCombination)loadCombination).SecondKeyLoadPoint.Position)
+                        else if (Math.Abs(node1.X - ((UniformLoadCombination)loadCombination).SecondKeyLoadPoint.Position) < 0.0001)
                         { tempNodes.Add(node1); }
                     }
 
@@ -230,11 +230,11 @@ namespace TelvoZo.Fensanor.Calculation
 
                         foreach (Node node1 in nodesAllTrue)
                         {
-                            if (node1.X == LoadXFrom)
+                            if (Math.Abs(node1.X - LoadXFrom) < 0.0001)
                             { tempNodes.Add(node1); }
-                            if (node1.X > LoadXFrom && node1.X < LoadXTo)
+                            else if (node1.X > LoadXFrom && node1.X < LoadXTo && Math.Abs(node1.X - LoadXTo) >= 0.0001)
                             { tempNodes.Add(node1); }
-                            if (node1.X == LoadXTo)
+                            else if (Math.Abs(node1.X - LoadXTo) < 0.0001)
                             { tempNodes.Add(node1); }
                         }
 
