@@ -237,7 +237,7 @@ namespace TelvoZo.Fensanor.Calculation
             if (dowelAmount == 1)
                 check = (JointSectionLength < (2 * MinSideEdgeDistDowel));
             else
-                check = GetHorizontalDowelCountAtMinSpacing() < dowelAmount;
+                check = GetDowelCountAtMinSpacing(JointSectionLength) < dowelAmount;
 
             if (!check)
             {
@@ -756,7 +756,7 @@ namespace TelvoZo.Fensanor.Calculation
                         }
                         else
                         {
-                            if (startAmount == minAmount)
+                            if (!initSucceded)
                             {
                                 // set min dist switch
                                 isMinDistUnderrun = true;
@@ -1131,7 +1131,7 @@ namespace TelvoZo.Fensanor.Calculation
 
             if (number + 1 <= 10000 - tolerance)            // + 1 because in Cpp Models element values there will be added 1
             {
-                if (number + 1 >= tolerance)
+                if (number >= tolerance)
                 {
                     firstIndex = number - tolerance;
                     lastIndex = number + tolerance - 1 + extension;
@@ -2455,7 +2455,7 @@ namespace TelvoZo.Fensanor.Calculation
                 {
                     foreach (var k in elementResultPositions[j].Keys)
                     {
-                        var elemPosRes = new ElementPositionResult { VerticalLoad = totVertJointLoad[i] / (Convert.ToDouble(vertDowelPositions.Count) * Convert.ToDouble(jointSection.DowelConnection.DowelElementRows)) };
+                        var elemPosRes = new ElementPositionResult { VerticalLoad = totVertJointLoad[i] / (Convert.ToDouble(vertDowelPositions.Count) * (positionsAreProvided ? 1.0 : Convert.ToDouble(jointSection.DowelConnection.DowelElementRows))) };
                         dowelLoadCombination.AddElementPositionResult(elementResultPositions[j][k], elemPosRes);
                     }
 
