@@ -181,7 +181,7 @@ namespace TelvoZo.Fensanor.Calculation
                     H_min = minHeight,
                     EffRowWidth = ComputeDowelLoadByMode( jointSection , side ),
                     
-                    WallHeight =jointSection.Length,
+                    WallHeight =wallHeight,
                     WallLength = wallLength,
                     WallThickness = wallThickness,
                     FricFactorLat = Country.FrictionFactorSteelLateral,
@@ -317,7 +317,7 @@ namespace TelvoZo.Fensanor.Calculation
                         double spacing = double.NaN;
                         if (position is Entities.WallToFaceOfWallPosition) 
                         {
-                            double dowelSpacing = dowelPositions.Count > 1
+                            double dowelSpacing = dowelPositions.Count / (jointSection.DowelConnection.DowelElementRows) > 1
                                 ? dowelPositions[1] - dowelPositions[0] : double.NaN;  
                             spacing =  double.IsNaN( dowelSpacing ) ? edgeDistance / barCount : dowelSpacing / barCount;
                         }
