@@ -94,7 +94,7 @@ namespace TelvoZo.Fensanor.Calculation
                         {
                             if (GetAcousticBoxAllowsUplift(GetLightElementAcousticBox((SollabexLightElement)a)))
                             {
-                                o = GetSollabexLightMinSlabThickness((SollabexLightElement)a);
+                                o = GetAcousticBoxMinSlabThickness(GetLightElementAcousticBox((SollabexLightElement)a));
                             }
                             else
                             {
