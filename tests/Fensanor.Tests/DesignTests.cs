@@ -169,7 +169,7 @@ namespace Fensanor.Tests
 			Assert.Equal(0.7, thickHighStrength.EtaOne);
 			Assert.Equal(2.12 * Math.Log(1 + 6.8), thickHighStrength.FactorCtm, 9);
 			Assert.Equal(Math.Min(0.7 * thickHighStrength.FactorCtm, 3.048), thickHighStrength.FactorCtk, 9);
-			Assert.Equal((35, 130), (cviGermany, zGermany));
+			Assert.Equal((35, 135), (cviGermany, zGermany));
 			Assert.True(double.IsNaN(cviAustria));
 			Assert.Equal(180, zAustria, 9);
 		}

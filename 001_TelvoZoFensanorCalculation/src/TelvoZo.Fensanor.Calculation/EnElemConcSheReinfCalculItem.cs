@@ -25,7 +25,7 @@ namespace TelvoZo.Fensanor.Calculation
             if (isoCountryCode == "DE")
             {
                 c_vi = c_nom + d_q;
-                z = Math.Min(0.9 * d, Math.Min(d - c_vi - 30, d - 2 * c_vi));
+                z = Math.Min(0.9 * d, Math.Max(d - c_vi - 30, d - 2 * c_vi));
             }
             else
             {
@@ -201,7 +201,7 @@ namespace TelvoZo.Fensanor.Calculation
             if (proof.S_t > proof.S_t_max)
             {
                 proof.S_t = proof.S_t_max;
-                job.ShearSuspendedReinforcement.Spacing_2 = proof.S_t_max - job.ShearReinforcement.Diameter;
+                job.ShearSuspendedReinforcement.Spacing_2 = proof.S_t_max - 2u * job.ShearSuspendedReinforcement.Diameter - job.ShearReinforcement.Diameter;
             }
 
             proof.N_q = Convert.ToUInt32(Math.Floor(proof.E / (job.ShearSuspendedReinforcement.Spacing_2 + 3u * job.ShearSuspendedReinforcement.Diameter)));
