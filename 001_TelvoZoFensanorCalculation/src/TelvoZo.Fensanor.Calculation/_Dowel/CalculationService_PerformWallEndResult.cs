@@ -114,13 +114,13 @@ namespace TelvoZo.Fensanor.Calculation
                     barsPos3++;
                 }
 
-                requiredWidth = GetSuspReinfCenterSpacing(element, false, diameterY) + Convert.ToDouble(diameter);
+                requiredWidth = GetSuspReinfCenterSpacing(element, false, diameterY) + Convert.ToDouble(diameterY);
                 if (barsPos2 > 2)
                 {
-                    requiredWidth = requiredWidth + (barsPos2 - 2) * (ComputeDowelShearForce(element, diameter, effectiveRowWidth) + Convert.ToDouble(diameter));
+                    requiredWidth = requiredWidth + (barsPos2 - 2) * (ComputeDowelShearForce(element, diameterY, effectiveRowWidth) + Convert.ToDouble(diameterY));
                 }
 
-                requiredWidth = requiredWidth + barsPos3 * (ComputeDowelShearForce(element, diameter, effectiveRowWidth) + Convert.ToDouble(diameter));
+                requiredWidth = requiredWidth + barsPos3 * (ComputeDowelShearForce(element, diameterY, effectiveRowWidth) + Convert.ToDouble(diameterY));
                 fits = Math.Min(availableStart, availableEnd) >= requiredWidth / 2.0;
                 if (!fits)
                 {
@@ -170,6 +170,12 @@ namespace TelvoZo.Fensanor.Calculation
                     }
 
                     diameter = GetNextReinforcementDiameter(diameter);
+                }
+
+                if (!fits)
+                {
+                    elementResult.State = ElementResultState.MinReinfDoesntFit;
+                    return;
                 }
 
                 diameterX = diameter;
@@ -461,9 +467,6 @@ namespace TelvoZo.Fensanor.Calculation
                 else if (loadCombinationResult is AusLoadCombinationResult)
                 {
                     AusProofSet ausProofSet = null;
-                    utilizationPos2 = 0;
-                    utilizationPos3 = 0;
-                    utilizationPos4 = 0;
                     if (side == 1)
                     {
                         ausProofSet = ((AusLoadCombinationResult)loadCombinationResult).ProofsLeft == null
