@@ -230,8 +230,9 @@ namespace TelvoZo.Fensanor.Calculation
         }
         else if (attachmentsDictionary[side] == ElemSideInstallType.FaceOfWall)
         {
-          DesignDowelReinforcement(projectPosition, jointSection, verticalLoadResult, elementResult, side, dowel,
-            verticalElementPositions.ConvertAll(position => position.X), GetDowelElementRows(jointSection.DowelConnection), isSecondSide);
+          if (verticalElementPositions != null)
+            DesignDowelReinforcement(projectPosition, jointSection, verticalLoadResult, elementResult, side, dowel,
+              verticalElementPositions.ConvertAll(position => position.X), GetDowelElementRows(jointSection.DowelConnection), isSecondSide);
         }
         else if (attachmentsDictionary[side] == ElemSideInstallType.Girder)
         {
