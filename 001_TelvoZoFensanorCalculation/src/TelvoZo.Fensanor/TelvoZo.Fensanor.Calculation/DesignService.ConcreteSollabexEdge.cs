@@ -218,7 +218,7 @@ namespace TelvoZo.Fensanor.Calculation
             WriteWallProofFYk(proof, GetJobFyk(designJobWall));
             WriteWallProofGammaS(proof, GetReinforcementMaterialSafetyFactor(designJobWall));
             WriteWallProofFYd(proof, ReadWallProofFYk(proof) / ReadWallProofGammaS(proof));
-            WriteWallProofZLd(proof, ReadWallProofAsTot(proof) * ReadWallProofFYd(proof));
+            WriteWallProofZLd(proof, ReadWallProofAs(proof) * ReadWallProofFYd(proof));
             WriteWallProofZRd(proof, Math.Abs(ReadWallProofVEdC(proof)) - ReadWallProofZLd(proof));
 
             SetProofPosition(proof, elemPos);
