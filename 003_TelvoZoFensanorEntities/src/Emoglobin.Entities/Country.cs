@@ -16,6 +16,13 @@ namespace TelvoZo.Fensanor.Entities
             availableReinforcementDiameters = new HashSet<double>();
         }
 
+        [OnDeserializing]
+        private void OnDeserializing(StreamingContext context)
+        {
+            availableConcreteClasses = new HashSet<ConcreteClass>();
+            availableReinforcementDiameters = new HashSet<double>();
+        }
+
         public double BetaFactorPunchingInnerSupport { get; set; }
 
         public double BetaFactorPunchingOuterSupport { get; set; }
