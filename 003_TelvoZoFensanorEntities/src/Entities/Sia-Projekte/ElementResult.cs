@@ -99,7 +99,7 @@ namespace TelvoZo.Fensanor.Entities
         {
             get
             {
-                return loadCombinationResults.Max((o) => o.MaxUtilizationConcrete);
+                return loadCombinationResults.Select((o) => o.MaxUtilizationConcrete).DefaultIfEmpty(double.NaN).Max();
             }
         }
 
@@ -107,7 +107,7 @@ namespace TelvoZo.Fensanor.Entities
         {
             get
             {
-                return loadCombinationResults.Max((o) => o.MaxUtilizationSteel);
+                return loadCombinationResults.Select((o) => o.MaxUtilizationSteel).DefaultIfEmpty(double.NaN).Max();
             }
         }
 
@@ -240,7 +240,7 @@ namespace TelvoZo.Fensanor.Entities
         
         public double GetMaxUtilizationConcrete(ReinforcementResultType resultType)
         {
-            return loadCombinationResults.Max((o) => o.GetMaxUtilizationConcrete(resultType));
+            return loadCombinationResults.Select((o) => o.GetMaxUtilizationConcrete(resultType)).DefaultIfEmpty(double.NaN).Max();
         }
         
         public ReinforcementResult GetReinforcementResultLeft(ElementPosition position, ReinforcementResultType resultType)
