@@ -182,7 +182,7 @@ namespace Fensanor.Tests
 			position.AddSupport(new Support { Position = 1000 });
 
 			var between = position.GetBetaCoefficients(2500);
-			Assert.Equal((0.75, 0.25, false), (between.Beta1, between.Beta2, between.IsDirectlySupported));
+			Assert.Equal((0.25, 0.75, false), (between.Beta1, between.Beta2, between.IsDirectlySupported));
 			var atSupport = position.GetBetaCoefficients(0);
 			Assert.Equal((1d, 0d, true), (atSupport.Beta1, atSupport.Beta2, atSupport.IsDirectlySupported));
 			Assert.Equal((0d, 1d, false), (position.GetBetaCoefficients(3500).Beta1, position.GetBetaCoefficients(3500).Beta2, position.GetBetaCoefficients(3500).IsDirectlySupported));

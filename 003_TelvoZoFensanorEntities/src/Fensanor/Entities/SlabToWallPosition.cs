@@ -110,14 +110,14 @@ namespace TelvoZo.Fensanor.Entities
 				return new BetaCoefficients(0, 1, x == _supports.Max(o => o.Position));
 
 			// Finde die Unterstützung die in x-Richtung am nächsten links/unter x liegt.
-			var leftSupportPosition = _supports.Where(o => o.Position <= x).Max(o => o.Position);
+			var leftSupportPosition = _supports.Where(o => o.Position < x).Max(o => o.Position);
 
 			// Finde die Unterstützung die in x-Richtung am nächsten rechts/über x liegt.
 			var rightSupportPosition = _supports.Where(o => o.Position >= x).Min(o => o.Position);
 
 			var da = x - leftSupportPosition;
 			var db = rightSupportPosition - x;
-			return new BetaCoefficients(1.0 - db / (da + db), 1.0 - da / (da + db), false);
+			return new BetaCoefficients(db / (da + db), da / (da + db), db == 0);
 		}
 
 		public void RemoveSupport(Support support)
