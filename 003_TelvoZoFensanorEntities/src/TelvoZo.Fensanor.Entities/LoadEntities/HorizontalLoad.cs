@@ -161,6 +161,7 @@ namespace TelvoZo.Fensanor.Entities
                 if (this._dynamicLoadAmplitude != value)
                 {
                     this._dynamicLoadAmplitude = value;
+                    this.OnPropertyChanged("DynamicLoadAmplitude");
                 }
             }
         }
