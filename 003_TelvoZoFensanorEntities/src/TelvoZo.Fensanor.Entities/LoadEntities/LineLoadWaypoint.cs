@@ -168,6 +168,7 @@ namespace TelvoZo.Fensanor.Entities
                 if (this._dynamicLoadAmplitude != value)
                 {
                     this._dynamicLoadAmplitude = value;
+                    this.OnPropertyChanged("DynamicLoadAmplitude");
                 }
             }
         }
