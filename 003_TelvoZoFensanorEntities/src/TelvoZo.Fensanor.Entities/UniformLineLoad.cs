@@ -92,6 +92,7 @@ namespace TelvoZo.Fensanor.Entities
                 if (this._dynamicLoadAmplitude != value)
                 {
                     this._dynamicLoadAmplitude = value;
+                    this.OnPropertyChanged(nameof(DynamicLoadAmplitude));
                 }
             }
         }
