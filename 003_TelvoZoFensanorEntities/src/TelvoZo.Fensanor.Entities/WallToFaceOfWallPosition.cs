@@ -106,7 +106,9 @@ namespace TelvoZo.Fensanor.Entities
                 .Min();
             double dml = this.JointPosition - dm;
             double dlr = dr - this.JointPosition;
-            return (new BetaCoefficients(1 - dlr / (dml + dlr), 1 - dml / (dml + dlr), false));
+            if (dml + dlr == 0)
+                return (new BetaCoefficients(1, 0, true));
+            return (new BetaCoefficients(1 - dml / (dml + dlr), 1 - dlr / (dml + dlr), false));
         }
         public void RemoveSupport(Support support)
         {
