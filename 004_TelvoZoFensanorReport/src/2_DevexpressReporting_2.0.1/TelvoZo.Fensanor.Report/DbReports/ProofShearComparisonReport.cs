@@ -28,7 +28,7 @@ namespace DowelProofReports
 
             dataRow["IsHorizontal"] = leftProof != null
                 ? leftProof.Position.IsHorizontalLoadDowel
-                : rightProof.Position.IsHorizontalLoadDowel;
+                : rightProof != null ? rightProof.Position.IsHorizontalLoadDowel : (object)DBNull.Value;
 
             dataRow["ProofName"] = proofNameR;
 
