@@ -18,9 +18,9 @@ namespace DowelProofReports
             dr["ProofName"] = proofName;
 
             var value = (string)ConvertShortLength2(MeasureConverter, 0d);
-            ConvertForceValue(MeasureConverter, 0d, true);
+            var forceValue = (string)ConvertForceValue(MeasureConverter, 0d, true);
             dr["ShortLength_Unit"] = "[" + value.Substring(2) + "]";
-            dr["Force_Unit"] = "[N]";
+            dr["Force_Unit"] = "[" + forceValue.Substring(((string)ConvertForceValue(MeasureConverter, 0d, false)).Length).Trim() + "]";
 
             if (leftBlockProof != null || rightBlockProof != null)
             {
