@@ -88,6 +88,14 @@ namespace DowelProofReports
                             row["ProofStateRight"] = proofRight.ProofState == ProofState.Ok ? Localizer.Localize("Report.ProofProvided") : Localizer.Localize("Report.ProofNotProvided");
                             row["UtilizationRight"] = String.Format("{0:P0}", proofRight.Utilization / 100);
 
+                            if (proofName == Localizer.Localize("Report.ConcreteLoopReinfProof").ToString())
+                            {
+                                row["ActionLeft"] = double.IsNaN(proofsList[proofName].Action) || proofsList[proofName].Action == 0 ? "-" : MeasureConverter.ConvertStress(proofsList[proofName].Action, true);
+                                row["ResistanceLeft"] = double.IsNaN(proofsList[proofName].Resistance) || proofsList[proofName].Resistance == 0 ? "-" : MeasureConverter.ConvertStress(proofsList[proofName].Resistance, true);
+                                row["ActionRight"] = double.IsNaN(proofRight.Action) || proofRight.Action == 0 ? "-" : MeasureConverter.ConvertStress(proofRight.Action, true);
+                                row["ResistanceRight"] = double.IsNaN(proofRight.Resistance) || proofRight.Resistance == 0 ? "-" : MeasureConverter.ConvertStress(proofRight.Resistance, true);
+                            }
+
                             if (proofRight.ProofState == ProofState.NotRelevant && proofsList[proofName].ProofState == ProofState.NotRelevant)
                             {
                                 row["IsProofStateNOTRelevant"] = true;
