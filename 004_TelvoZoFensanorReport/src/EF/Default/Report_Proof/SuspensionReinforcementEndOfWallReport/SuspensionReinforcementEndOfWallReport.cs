@@ -20,7 +20,9 @@ namespace DowelProofReports {
 			DataRow row = srcTable.Rows.Add();
 			row["PositionId"] = positionId;
 			row["JointSectionId"] = jointSectionId;
-			row["IsHorizontal"] = (leftFoWproof != null) ? leftFoWproof.Position.IsHorizontalLoadDowel : rightFoWproof.Position.IsHorizontalLoadDowel;
+			if (leftFoWproof != null || rightFoWproof != null) {
+				row["IsHorizontal"] = (leftFoWproof != null) ? leftFoWproof.Position.IsHorizontalLoadDowel : rightFoWproof.Position.IsHorizontalLoadDowel;
+			}
 			row["ProofName"] = srcProofName;
 
 			if (null != leftFoWproof || null != rightFoWproof) {
