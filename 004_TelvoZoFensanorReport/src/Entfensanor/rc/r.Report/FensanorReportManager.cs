@@ -348,8 +348,9 @@ namespace TelvoZo.Fensanor.Report {
 		/// Lädt ein Bild aus den Ressourcen.
 		/// </summary>
 		private static Image LoadResourceImage(string resourceName) {
-			using (var stream = new MemoryStream((byte[])Properties.Resources.ResourceManager.GetObject(resourceName))) {
-				return Image.FromStream(stream);
+			using (var stream = new MemoryStream((byte[])Properties.Resources.ResourceManager.GetObject(resourceName)))
+			using (var image = Image.FromStream(stream)) {
+				return new Bitmap(image);
 			}
 		}
 		
