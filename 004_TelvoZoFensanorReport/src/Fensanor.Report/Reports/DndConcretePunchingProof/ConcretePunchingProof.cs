@@ -28,7 +28,10 @@ namespace DowelProofReports
 			row["PositionId"] = positionId;
 			row["JointSectionId"] = jointSectionId;
 
-			row["IsHorizontal"] = null != proofRight ? proofRight.Position.IsHorizontalLoadDowel : proofLeft.Position.IsHorizontalLoadDowel;
+			if (null != proofRight || null != proofLeft)
+			{
+				row["IsHorizontal"] = null != proofRight ? proofRight.Position.IsHorizontalLoadDowel : proofLeft.Position.IsHorizontalLoadDowel;
+			}
 			row["ProofName"] = proofName;
 
 			if (null != proofRight || null != proofLeft)
