@@ -14,7 +14,10 @@ namespace DowelProofReports
             DataRow row = (DataRow)AddDataRow(GetDataTableRows(table), Array.Empty<object>());
             SetDataRowValue(row, "PositionId", positionId);
             SetDataRowValue(row, "JointSectionId", jointSectionId);
-            SetDataRowValue(row, "IsHorizontal", leftProof != null ? ReadElementHorizontalLoadDowel(ReadProofPosition(leftProof)) : ReadElementHorizontalLoadDowel(ReadProofPosition(rightProof)));
+            if (leftProof != null || rightProof != null)
+            {
+                SetDataRowValue(row, "IsHorizontal", leftProof != null ? ReadElementHorizontalLoadDowel(ReadProofPosition(leftProof)) : ReadElementHorizontalLoadDowel(ReadProofPosition(rightProof)));
+            }
             SetDataRowValue(row, "ProofName", proofName);
             if (leftProof != null || rightProof != null)
             {
