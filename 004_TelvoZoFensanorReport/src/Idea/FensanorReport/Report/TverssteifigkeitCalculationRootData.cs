@@ -157,13 +157,13 @@ namespace DowelProofReports
                                     if ((leftProof as DndSteelProof).IsDynamicLoadAmplitude)
                                     {
                                         table = deliverData.Tables["DndSteelDynamicProof"];
-                                        FillProofRow(table, i + 1, jointSectionId, leftProof as DndSteelProof, leftProof as DndSteelProof, item.Key, position.DowelSystemType);
+                                        FillProofRow(table, i + 1, jointSectionId, trueProof as DndSteelProof, leftProof as DndSteelProof, item.Key, position.DowelSystemType);
                                     }
 
                                     if (!(leftProof as DndSteelProof).IsDynamicLoadAmplitude)
                                     {
                                         table = deliverData.Tables["DndSteelNotDynamicProof"];
-                                        FillDeltaProofRow(table, i + 1, jointSectionId, leftProof as DndSteelProof, leftProof as DndSteelProof, item.Key, position.DowelSystemType);
+                                        FillDeltaProofRow(table, i + 1, jointSectionId, trueProof as DndSteelProof, leftProof as DndSteelProof, item.Key, position.DowelSystemType);
                                     }
                                 }
                             }
