@@ -23,7 +23,7 @@ internal partial class DowelProofRowBuilder : ProjectReportBase
         }
         dataRow["PositionId"] = positionId;
         dataRow["JointSectionId"] = jointSectionId;
-        dataRow["IsHorizontal"] = leftProof != null ? leftProof.Position.IsHorizontalLoadDowel : rightProof.Position.IsHorizontalLoadDowel;
+        dataRow["IsHorizontal"] = (leftProof ?? rightProof)?.Position.IsHorizontalLoadDowel ?? (object)DBNull.Value;
         dataRow["ProofName"] = proofName;
 
         dataRow["Action_Left"] = FormatValue(leftProof?.Action, value => ConvertForceValue(MeasureConverter, value, true));
