@@ -78,14 +78,26 @@ namespace TelvoZo.Fensanor.Report
             var band = new DetailReportBand { Name = "DetailReport" + dataMember, Dpi = 254F, Level = level, DataMember = dataMember, FilterString = filter };
             band.ReportPrintOptions.PrintOnEmptyDataSource = false;
             var detailBand = new DetailBand { Name = "Detail" + dataMember, Dpi = 254F };
-            detailBand.Controls.AddRange(detail);
+            Stack(detailBand, detail);
             band.Bands.AddRange(new Band[] { detailBand });
             if (header != null && header.Length > 0) {
                 var headerBand = new ReportHeaderBand { Name = "Header" + dataMember, Dpi = 254F };
-                headerBand.Controls.AddRange(header);
+                Stack(headerBand, header);
                 band.Bands.AddRange(new Band[] { headerBand });
             }
             return band;
+        }
+
+        /// <summary>Adds the controls to the band one below the other, growing the band to hold them.</summary>
+        private static void Stack(Band band, XRControl[] controls)
+        {
+            float top = 0F;
+            foreach (var control in controls) {
+                control.LocationFloat = new DevExpress.Utils.PointFloat(0F, top);
+                top += control.HeightF;
+            }
+            band.Controls.AddRange(controls);
+            band.HeightF = Math.Max(band.HeightF, top);
         }
     }
 }
