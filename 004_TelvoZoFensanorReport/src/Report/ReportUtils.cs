@@ -64,7 +64,7 @@ namespace DowelProofReports
               DataRow z = e.Rows.Add();
               z["PositionId"] = u + 1;
               z["JointSectionId"] = w + 1;
-              z["JointSectionName"] = y[w];
+              z["JointSectionName"] = JointSectionLetters(y, w);
               z["IsDowelConnection"] = x.DowelConnection != null;
               z["JointWith"] = !double.IsNaN(x.Width) && x.Width != 0 ? this.MeasureConverter.ConvertShortLength(x.Width) : "-";
               z["TotalJointWidth"] = !double.IsNaN(x.Width) && x.Width != 0 ? this.MeasureConverter.ConvertShortLength(x.Width + x.DowelConnection.LongitudinalMovement) : "-";
@@ -170,6 +170,16 @@ namespace DowelProofReports
           }
         }
       }
+    }
+
+    private static string JointSectionLetters(string[] letters, int index)
+    {
+      string name = "";
+      for (int n = index + 1; n > 0; n = (n - 1) / letters.Length)
+      {
+        name = letters[(n - 1) % letters.Length] + name;
+      }
+      return name;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
