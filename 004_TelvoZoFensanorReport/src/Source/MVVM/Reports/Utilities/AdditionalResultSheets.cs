@@ -121,7 +121,7 @@ namespace DowelProofReports
                     row["Formula_V_Ed"] = "V_{Ed} \\lte{} f'_{\\mu{},L} \\cdot{} f'_{\\mu{},Q} \\cdot{} V_{Rd,s}";
                     row["Formula_W_pl"] = "W_{pl} = \\fract{d_{ k}^{3}}{6}";
                     row["Formula_V_pl_Rd"] = "V_{pl,Rd} = \\fract{d_{ k}^{ 2}}{4} \\pi{} \\cdot{}  \\bracket{round}{()}{\\fract{f_{yk}}{ \\sqrt2{3} \\cdot{} \\gamma{}_{s}}}";
-                    row["Formula_V_Rd1"] = "V_{Rd,1} = V_{pl,Rd} \\cdot{} \\bracket{round}{()}{\\bracket{round}{()}{1-V_{pl,Rd} \\cdot{} (z/2+f_{sp} \\cdot{} d_{o})}/(4\\cdot{}f_{yk}/\\gamma{}_{s}}\\cdot{} W_{pl)})}";
+                    row["Formula_V_Rd1"] = "V_{Rd,1} = V_{pl,Rd} \\cdot{} \\bracket{round}{()}{\\bracket{round}{()}{1-V_{pl,Rd} \\cdot{} (z/2+f_{sp} \\cdot{} d_{o})}/(4\\cdot{}f_{yk}/\\gamma{}_{s}\\cdot{} W_{pl})}";
                     row["Formula_V_Rd2"] = "V_{Rd,2} = \\bracket{round}{()}{f_{yk} / \\gamma{}_{s} W_{pl}} / (z /2 + f_{sp} \\cdot{} d_{o})";
                     break;
                 case DowelSystemType.FensanorDnd:
