@@ -53,7 +53,7 @@ namespace DowelProofReports
 
                         ElementResult eResult = elementResult as ElementResult;
 
-                        if (elementResult != null)
+                        if (eResult != null)
                         {
                             bool isVerticalLoadDowelSet   = false;
                             bool isHorizontalLoadDowelSet = false;
@@ -208,8 +208,8 @@ namespace DowelProofReports
             Dictionary<string, string> result = new Dictionary<string, string>();
             Dictionary<int, ReinforcementDefinition> reinforcementDefinitionsLeft = new Dictionary<int, ReinforcementDefinition>();
             Dictionary<int, ReinforcementDefinition> reinforcementDefinitionsRight = new Dictionary<int, ReinforcementDefinition>();
-            List<ReinforcementDefinition> _sortedListLeft = reinforcementResultLeft.ReinforcementDefinitions.OrderBy(rd => rd.ReinforcementType).ToList();
-            List<ReinforcementDefinition> _sortedListRight = reinforcementResultRight.ReinforcementDefinitions.OrderBy(rd => rd.ReinforcementType).ToList();
+            List<ReinforcementDefinition> _sortedListLeft = reinforcementResultLeft != null ? reinforcementResultLeft.ReinforcementDefinitions.OrderBy(rd => rd.ReinforcementType).ToList() : null;
+            List<ReinforcementDefinition> _sortedListRight = reinforcementResultRight != null ? reinforcementResultRight.ReinforcementDefinitions.OrderBy(rd => rd.ReinforcementType).ToList() : null;
 
             if (reinforcementResultLeft != null && reinforcementResultRight != null)
             {
