@@ -307,8 +307,8 @@ namespace DowelProofReports
                             {
                                 DataRow         row         = table.Rows.Add();
 
-                                row["isWallToFaceOfWall"]   = true;
-                                row["isSlabToFaceOfWall"]   = false;
+                                row["isWallToFaceOfWall"]   = false;
+                                row["isSlabToFaceOfWall"]   = true;
                                 row["isSlabToFaceOfGirder"] = false;
 
                                 row["PositionId"]           = positionIndex + 1;
