@@ -9,7 +9,7 @@ namespace DowelProofReports {
             newrow["JointSectionId"] = sectId;
             newrow["PositionId"] = posId;
             newrow["IsHorizontal"] = ((rightProof != null) 
-                        ? rightProof.Position.IsHorizontalLoadDowel : leftProof.Position.IsHorizontalLoadDowel);
+                        ? rightProof.Position.IsHorizontalLoadDowel : ((leftProof != null) ? (object)leftProof.Position.IsHorizontalLoadDowel : System.DBNull.Value));
             newrow["ProofName"] = name;
             if ((rightProof != null)) {
                 newrow["isVisible"] = true;
