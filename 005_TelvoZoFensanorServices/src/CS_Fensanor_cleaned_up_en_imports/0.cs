@@ -56,6 +56,10 @@ namespace SalesforceCLI.Auth
                 }
                 else
                 {
+                    if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized)
+                    {
+                        bearerToken = null;
+                    }
                     return false;
                 }
             }
