@@ -27,7 +27,7 @@ namespace TelvoZo.Fensanor.Services.ScopeChecks
             if (position == null) throw new ArgumentNullException("position");
 
             Double minConcreteThickness;
-            minConcreteThickness = ((ExpansionJoint)position.ExpansionJoint).Sections.Min(o => o.MinConcreteThicknessLeft);
+            minConcreteThickness = ((ExpansionJoint)position.ExpansionJoint).Sections.Min(o => Math.Min(o.MinConcreteThicknessLeft, o.MinConcreteThicknessRight));
 
             foreach (ExpansionJointSection jointSection in ((ExpansionJoint)position.ExpansionJoint).Sections)
             {
