@@ -194,9 +194,8 @@ namespace TelvoZo.Fensanor.Services
             }
 
             Match match = PatternInteger.Match(valueStr);
-            if (match.Success)
+            if (match.Success && int.TryParse(match.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out value))
             {
-                value = int.Parse(match.Value, CultureInfo.InvariantCulture);
                 return true;
             }
 
