@@ -775,10 +775,10 @@ namespace TelvoZo.Fensanor.Services
                 root.Element(ns + "ForcePerLengthDisplayUnit"), ForcePerLengthUnit.KilonewtonPerMillimetre);
             Int32 lcid = this.GetXmlIntValue(
                 root.Element(ns + "LanguageReport"), CultureInfo.CurrentCulture.LCID);
-            this.LanguageReport = lcid >= 0 ? new CultureInfo(lcid) : null;
+            this.LanguageReport = this.CreateCulture(lcid);
             lcid = this.GetXmlIntValue(
                 root.Element(ns + "LanguageUi"), CultureInfo.CurrentCulture.LCID);
-            this.LanguageUi = lcid >= 0 ? new CultureInfo(lcid) : null;
+            this.LanguageUi = this.CreateCulture(lcid);
             this.LengthDisplayUnit = this.GetXmlEnumValue(
                 root.Element(ns + "LengthDisplayUnit"), LengthUnit.Metre);
             this.MomentDisplayUnit = this.GetXmlEnumValue(
@@ -999,6 +999,29 @@ namespace TelvoZo.Fensanor.Services
             }
 
             return defaultValue;
+        }
+
+        /// <summary>
+        /// Erstellt die Kultur zum angegebenen Gebietsschemabezeichner. Ist dieser nicht
+        /// verwendbar, wird die aktuelle Kultur zurückgegeben.
+        /// </summary>
+        /// <param name="lcid">Der Gebietsschemabezeichner.</param>
+        /// <returns>Die Kultur oder <c>null</c>, wenn der Bezeichner negativ ist.</returns>
+        private CultureInfo CreateCulture(Int32 lcid)
+        {
+            if (lcid < 0)
+            {
+                return null;
+            }
+
+            try
+            {
+                return new CultureInfo(lcid);
+            }
+            catch (ArgumentException)
+            {
+                return CultureInfo.CurrentCulture;
+            }
         }
     }
 }
