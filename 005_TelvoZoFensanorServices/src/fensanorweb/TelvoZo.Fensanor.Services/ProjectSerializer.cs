@@ -74,7 +74,7 @@ namespace TelvoZo.Fensanor.Services
         public FensanorProject Deserialize(string fileName)
         {
             FensanorProject deserializedProject = null;
-            FileStream fileStream = new FileStream(fileName, FileMode.Open);
+            FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read);
 
             try
             {
