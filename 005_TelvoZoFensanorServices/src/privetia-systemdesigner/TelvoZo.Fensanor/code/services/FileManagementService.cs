@@ -57,7 +57,7 @@ namespace TelvoZo.Fensanor.Services
             var path1 = new ExpansionJointPathNode();
             path1.Position = new Point2d(0.0, 0.0);
             path1.ThicknessConcreteElementLeft = this.DefaultSlabThickness;
-            path1.ThicknessConcreteElementRight = this.DefaultSlabThickness;
+            path1.ThicknessConcreteElementRight = this.DefaultGirderThickness;
 
             expansionJoin.AddPathNode(path1);
 
