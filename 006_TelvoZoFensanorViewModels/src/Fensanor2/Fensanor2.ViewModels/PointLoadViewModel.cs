@@ -131,7 +131,7 @@ namespace TelvoZo.Fensanor.ViewModels
 
         private void DowelSystemTypeChanged(ModelChangedMessage o)
         {
-            if (o.ModelEntity == (object)projectPosition && o.PropertyName == nameof(LoadType))
+            if (o.ModelEntity == (object)projectPosition && (o.PropertyName == nameof(LoadType) || o.PropertyName == nameof(DowelSystemType)))
             {
                 OnPropertyChanged(nameof(CanEditCharacteristicLoad));
                 OnPropertyChanged(nameof(CanEditDesignLoad));
