@@ -281,6 +281,7 @@ namespace Fensanor.Tests
 			// design loads for a Fensanor position, dynamic ones for Fensanor DND
 			Assert.True(((PointLoadViewModel)loads[0]).CanEditCharacteristicLoad);
 			page.IsLoadTypeDesign = true;
+			page.IsLoadTypeCharacteristic = false; // the other option button unchecked
 			Assert.Equal(LoadType.Design, editor.Position.LoadType);
 			Assert.True(((PointLoadViewModel)loads[0]).CanEditDesignLoad);
 			editor.Position.DowelSystemType = DowelSystemType.FensanorDnd;

@@ -39,7 +39,7 @@ namespace TelvoZo.Fensanor.ViewModels
       get { return position.LoadType == LoadType.Characteristic; }
       set
       {
-        if (Set<LoadType>(l => position.LoadType = l, position.LoadType, LoadType.Characteristic, "IsLoadTypeCharacteristic"))
+        if (value && Set<LoadType>(l => position.LoadType = l, position.LoadType, LoadType.Characteristic, "IsLoadTypeCharacteristic"))
         {
           OnPropertyChanged("IsLoadTypeDesign");
           SendMessage("ModelChanged", new ModelChangedMessage(this, position, "LoadType", true));
@@ -54,7 +54,7 @@ namespace TelvoZo.Fensanor.ViewModels
       get { return position.LoadType == LoadType.Design; }
       set
       {
-        if (Set<LoadType>(l => position.LoadType = l, position.LoadType, LoadType.Design, "IsLoadTypeDesign"))
+        if (value && Set<LoadType>(l => position.LoadType = l, position.LoadType, LoadType.Design, "IsLoadTypeDesign"))
         {
           OnPropertyChanged("IsLoadTypeCharacteristic");
           SendMessage("ModelChanged", new ModelChangedMessage(this, position, "LoadType", true));
