@@ -539,6 +539,7 @@ namespace TelvoZo.Fensanor.ViewModels
                 if (ea.IsConfirmed)
                 {
                     this.OnSaveProject(null);
+                    cancelled = this.gpkXVgnMrC;
                 }
             }
         }
