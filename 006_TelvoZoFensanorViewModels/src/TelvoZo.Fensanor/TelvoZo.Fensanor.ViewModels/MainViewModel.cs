@@ -149,7 +149,7 @@ namespace TelvoZo.Fensanor.ViewModels
                 }
               }
             }
-            if (args.ShowAfterCreate) {
+            if (args.ShowAfterCreate && exportType == CadExportType.DowelPositions) {
               Process.Start(args.FileName);
             }
           }
