@@ -39,6 +39,10 @@ namespace TelvoZo.Fensanor.ViewModels
 
                 var expansionJoint = (ExpansionJoint)ProjectPosition.ExpansionJoint;
                 var jointSection = GetNearestExpansionJointSection(CurrentActionPoint);
+
+                if (jointSection == null)
+                    yield break;
+
                 var jointSectionIndex = expansionJoint.IndexOfJointSection(jointSection);
 
                 if (jointSectionIndex > 0)
@@ -76,6 +80,9 @@ namespace TelvoZo.Fensanor.ViewModels
                     return false;
 
                 var jointSection = GetNearestExpansionJointSection(CurrentActionPoint);
+                if (jointSection == null)
+                    return false;
+
                 var jointPathIndex = ((ExpansionJoint)ProjectPosition.ExpansionJoint).IndexOfPathNode(jointSection.EndNode);
                 var newPathNode = new ExpansionJointPathNode{Position = currentActionPoint};
 
