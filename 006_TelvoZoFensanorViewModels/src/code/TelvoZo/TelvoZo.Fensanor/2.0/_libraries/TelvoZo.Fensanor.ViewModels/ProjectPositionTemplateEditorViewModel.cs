@@ -276,11 +276,15 @@ namespace TelvoZo.Fensanor.ViewModels
             _jointWidth = 20;
             _jointLength = this.TemplateType == ProjectPositionTemplateType.GirderToGirderPosition ? 600 : 2000;
             _selectedDowelSystemType = DowelSystemType.Fensanor;
+            _availableJointWidths = null;
             _slabThickness = 300;
             _wallThicknessLeft = 300;
             _wallThicknessRight = 300;
 
             OnPropertyChanged(nameof(this.SelectedDowelSystemType));
+            OnPropertyChanged(nameof(this.AvailableJointWidths));
+            OnPropertyChanged(nameof(this.GirderHeight));
+            OnPropertyChanged(nameof(this.GirderWidth));
             OnPropertyChanged(nameof(this.JointLength));
             OnPropertyChanged(nameof(this.JointWidth));
             OnPropertyChanged(nameof(this.SlabThickness));
