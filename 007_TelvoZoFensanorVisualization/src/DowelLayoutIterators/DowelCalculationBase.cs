@@ -41,7 +41,7 @@ public DowelCalculationBase(
          IElementResult           elementResult, 
          DowelConnection          dowelConnection, ElementSide elementSide, InstallationType installationType, ReinforcementResultType            resultType = ReinforcementResultType.Normal, bool enabled = false)
       {
-         SetInstallation(GetInstallationType(position));
+         SetInstallation(installationType);
          SetSideInstallType(GetElemSideInstallType(elementSide, GetInstallation()));
 
          if (position is WallToFaceOfWallPosition)
