@@ -133,7 +133,7 @@ namespace TelvoZo.Fensanor.Visualization
             var slope = -1d * (depthLeftBot - depthLeftTop) / ExpansionJointSection.Length;
             M.Add(new Point3D(0, 0, -1d * depthLeftTop));
             M.Add(new Point3D(ExpansionJointSection.Length, 0, -1d * depthLeftBot));
-            M.AddRange(x.Select(a => new Point3D(a.X, a.Y, -1d * depthLeftTop + slope * (a.X + depthLeftTop))));
+            M.AddRange(x.Select(a => new Point3D(a.X, a.Y, -1d * depthLeftTop + slope * a.X)));
             M.Add(M[0]);
 
             var msh = CreatePolyhedron(N, M);
