@@ -73,7 +73,7 @@ namespace ReinforcementDrawing2
                 yield return new Translation(-xPosition, -yPosition, -zPosTopBottom);
 
                 xPosition = -xPosition - Info.Definition.Spacing_1 - Info.Definition.Diameter;
-                yield return new Translation(xPosition, -yPosition + Info.Definition.Spacing_1, -zPosTopBottom);
+                yield return new Translation(xPosition, -yPosition - Info.Definition.Spacing_1, -zPosTopBottom);
             }
         }
     }
