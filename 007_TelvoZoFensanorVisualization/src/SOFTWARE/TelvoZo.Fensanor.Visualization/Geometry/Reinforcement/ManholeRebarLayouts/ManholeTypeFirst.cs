@@ -111,11 +111,11 @@ namespace ReinforcementDrawing5
                         yield return new Translation(nearX, negativeY, -zOffset);
                         yield return new Translation(farX, negativeY, -zOffset);
 
-                        negativeY -= Info.Definition.Spacing_1 - Info.Definition.Diameter;
+                        negativeY -= Info.Definition.Spacing_1 + Info.Definition.Diameter;
                         remainingBars--;
                     }
 
-                    if (Math.Abs(positiveY) <= Info.DrawnConcreteElementLength / 2)
+                    if (remainingBars > 0 && Math.Abs(positiveY) <= Info.DrawnConcreteElementLength / 2)
                     {
                         yield return new Translation(nearX, positiveY, -zOffset);
                         yield return new Translation(farX, positiveY, -zOffset);
