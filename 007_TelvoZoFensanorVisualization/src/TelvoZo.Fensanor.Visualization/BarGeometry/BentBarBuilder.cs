@@ -17,7 +17,6 @@ double o, TelvoZo.Fensanor.Entities.ElementSide t, double x) {
 	curve.AddPattern(BuildPattern(a,b,o,x));
 	y = curve.GenerateObject();
 	if (t == ElementSide.Right) {
-		y.Rotate(Math.PI/2, Vector3D.AxisZ);
 		y.Translate(0, 0, o/2);
 	} else {
 		y.Rotate(Math.PI, Vector3D.AxisZ);
