@@ -44,7 +44,7 @@ public devDept.Eyeshot.Entities.BlockReference CreateWithTransform(
 	devDept.Geometry.Transformation a, System.Drawing.Color b) {
 	devDept.Eyeshot.Entities.BlockReference o = new devDept.Eyeshot.Entities.BlockReference(a, GetBlockName());
 	o.Color = b;
-	o.ColorMethod = colorMethodType.byLayer;
+	o.ColorMethod = colorMethodType.byEntity;
 	return o;
 }
 }
