@@ -110,15 +110,15 @@ namespace ReinforcementLabeling
         /// <summary>Gets the label offset of a reinforcement type for the specified side.</summary>
         /// <param name="type">The reinforcement type.</param>
         /// <param name="side">The element side.</param>
-        /// <returns>The offset set for the type and side.</returns>
+        /// <returns>The offset set for the type and side, or null if none is set.</returns>
         private Vector2D GetReinforcementOffset(ReinforcementType type, ElementSide side)
         {
             switch(side)
             {
                 case ElementSide.Top:
-                    return StRtOffset[type];
+                    return StRtOffset.ContainsKey(type) ? StRtOffset[type] : null;
                 case ElementSide.Bottom:
-                    return SbRsOffset[type];
+                    return SbRsOffset.ContainsKey(type) ? SbRsOffset[type] : null;
                 default:
                     throw new ArgumentOutOfRangeException("Invalid Side: " + side.ToString());
             }
@@ -143,6 +143,8 @@ namespace ReinforcementLabeling
         public IEnumerable<Label> GetLabels(ReinforcementDefinition definition, ElementSide side)
         {
             Vector2D offset = this.GetReinforcementOffset(definition.ReinforcementType, side);
+            if (offset == null)
+                return this.CreateLabels(definition, side);
             return this.CreateLabels(definition, side, offset.X, offset.Y);
         }
 
