@@ -204,7 +204,7 @@ namespace ExpansionJointReinforcement {
                             ? result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.SuspendedLocal).FirstOrDefault()
                             : result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.Suspended).FirstOrDefault();
 
-                        value = stirrup.Height + (2d * Math.Max(stirrup.Diameter, 20d));
+                        value = stirrup == null ? double.NaN : stirrup.Height + (2d * Math.Max(stirrup.Diameter, 20d));
                         break;
                     }
                 case ConcreteElementType.Girder:
@@ -231,7 +231,7 @@ namespace ExpansionJointReinforcement {
                     {
                         var stirrup = result.ReinforcementDefinitions.Where(d => d.ReinforcementType == ReinforcementType.Vertical).FirstOrDefault();
 
-                        value = stirrup.Height + (2d * Math.Max(stirrup.Diameter, 20d));
+                        value = stirrup == null ? double.NaN : stirrup.Height + (2d * Math.Max(stirrup.Diameter, 20d));
                         break;
                     }
                 default:
