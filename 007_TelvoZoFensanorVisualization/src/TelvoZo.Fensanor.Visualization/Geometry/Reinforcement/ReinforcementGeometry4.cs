@@ -49,6 +49,8 @@ namespace ReinforcementDrawing
             double left = 0d - this.Info.Definition.Spacing_0 / 2d - this.Info.Definition.Diameter / 2d;
             double right = 0d + this.Info.Definition.Spacing_0 / 2d + this.Info.Definition.Diameter / 2d;
             double x = this.Info.ConcreteCoverSide + (double)this.Info.InfluencingBarDiameter + this.Info.Definition.Diameter / 2d;
+            if (!(this.Info.Side is ElementSide.Right))
+                x = -x;
 
             double z;
             if (this.Info.DrawnConcreteElementHeight >= this.Info.ActualConcreteElementHeight)
