@@ -253,7 +253,7 @@ namespace TelvoZo.Fensanor.Visualization
 
                 double slope = -1 * (endThickness - startThickness) / _expansionJointSection.Length;
 
-                lowerPoints.AddRange(pathPoints.Select(item => new Point3D(item.X, item.Y, -1 * startThickness + slope * (item.X + startThickness))));
+                lowerPoints.AddRange(pathPoints.Select(item => new Point3D(item.X, item.Y, -1 * startThickness + slope * item.X)));
                 lowerPoints.Add(lowerPoints[0]);
 
                 block = CreatePolyhedron(upperPoints, lowerPoints);
