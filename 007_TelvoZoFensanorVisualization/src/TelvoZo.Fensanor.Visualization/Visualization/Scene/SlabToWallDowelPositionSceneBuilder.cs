@@ -81,8 +81,8 @@ namespace TelvoZo.Fensanor.Visualization
                 return;
             }
 
-            var dowelDefinition = m_ExpansionJointPlan.GetReinforcementResultRight(m_ElementPosition, ReinforcementResultType.Normal)
-                .ReinforcementDefinitions
+            var dowelDefinition = m_ExpansionJointPlan?.GetReinforcementResultRight(m_ElementPosition, ReinforcementResultType.Normal)
+                ?.ReinforcementDefinitions
                 .Where(a => a.ReinforcementType == ReinforcementType.SuspendedLocal)
                 .FirstOrDefault();
 
