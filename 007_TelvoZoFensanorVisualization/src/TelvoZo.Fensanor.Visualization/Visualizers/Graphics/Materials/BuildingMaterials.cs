@@ -36,7 +36,10 @@ namespace MaterialLibrary
             var resourceName = resourceAssemblyName + "." + resource;
             using (var manifestResourceStream = assembly.GetManifestResourceStream(resourceName))
             {
-                return (Bitmap)Image.FromStream(manifestResourceStream);
+                using (var image = Image.FromStream(manifestResourceStream))
+                {
+                    return new Bitmap(image);
+                }
             }
         }
     }
