@@ -61,7 +61,7 @@ namespace TelvoZo.Fensanor.Visualization
                     AddEntity(label);
                 }
             }
-            else if (plane == DrawingPlane.XY)
+            else if (plane == DrawingPlane.XY && elementResult != null)
             {
                 var reinf = elementResult
                     .GetReinforcementResultRight(elementPosition, ReinforcementResultType.Normal)
