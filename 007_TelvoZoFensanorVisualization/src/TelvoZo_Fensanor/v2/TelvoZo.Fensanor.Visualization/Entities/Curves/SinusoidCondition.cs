@@ -74,6 +74,12 @@ namespace SineWavePaths
         {
             List<Point2D> points = new List<Point2D>();
             double length = Point2D.Distance(GetEndPoint(), GetStartPoint()) / Repetitions;
+            if (length == 0)
+            {
+                points.Add(new Point2D(GetEndPoint()));
+                points.Add(new Point2D(GetStartPoint()));
+                return points;
+            }
 
             double step = length / Slices;
 
