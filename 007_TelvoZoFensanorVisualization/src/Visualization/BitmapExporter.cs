@@ -573,7 +573,7 @@ namespace TelvoZo.Fensanor.Visualization
 
                     viewportModel.Invalidate();
 
-                    using (var bitmap = viewportModel.RenderToBitmap(this.SuperSampling + 1))
+                    using (var bitmap = viewportModel.RenderToBitmap(this.SuperSampling))
                     using (var resizedBitmap = ResizeBitmap(bitmap, 1.0 / this.SuperSampling))
                     using (var stream = new System.IO.MemoryStream())
                     {
@@ -614,7 +614,7 @@ namespace TelvoZo.Fensanor.Visualization
 
                     viewportModel.Invalidate();
 
-                    using (var bitmap = viewportModel.RenderToBitmap(this.SuperSampling + 1))
+                    using (var bitmap = viewportModel.RenderToBitmap(this.SuperSampling))
                     using (var resizedBitmap = ResizeBitmap(bitmap, 1.0 / this.SuperSampling))
                     using (var stream = new System.IO.MemoryStream())
                     {
@@ -654,7 +654,7 @@ namespace TelvoZo.Fensanor.Visualization
 
                     viewportModel.Invalidate();
 
-                    using (var bitmap = viewportModel.RenderToBitmap(this.SuperSampling + 1))
+                    using (var bitmap = viewportModel.RenderToBitmap(this.SuperSampling))
                     using (var resizedBitmap = ResizeBitmap(bitmap, 1.0 / this.SuperSampling))
                     using (var stream = new System.IO.MemoryStream())
                     {
