@@ -58,7 +58,7 @@ namespace TelvoZo.Fensanor.Visualization.Geometry.Utils
 
 			// caculate the inner bending distance
 			var x = radius * Math.Sin(angle);
-			var z = radius - radius * Math.Cos(angle) * (angle < 0 ? -1 : 1);
+			var z = radius - radius * Math.Cos(angle);
 
 			// 4) translate the origin along the rotated x-axes to the new end of the element
 			_currentPlane.Translate(_currentPlane.AxisX * x + _currentPlane.AxisZ * z);
