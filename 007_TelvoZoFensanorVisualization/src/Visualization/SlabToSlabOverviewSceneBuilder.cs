@@ -32,6 +32,10 @@ namespace TelvoZo.Fensanor.Visualization
             List<Point3D> pointsTopFace = new List<Point3D>();
             ExpansionJoint slabToSlab = ((ProjectPosition) slabToSlabPosition).ExpansionJoint;
             Polygon2d toleranceBox = GetToleranceBoxForSideForSlabToSlabJoint(jointSide, true);
+            if (toleranceBox == null)
+            {
+                return;
+            }
             for (int i = 0; i < slabToSlab.Path.Count; i++)
             {
                 double thickness;
