@@ -58,7 +58,7 @@ namespace DowelLayoutIterators
                             value = ComputeReinforcementValue(ReinforcementType.HorizontalApprovalWallToWall);
                             break;
                         }
-                        offset = ComputeReinforcementQuantity(ReinforcementType.Horizontal);
+                        offset = ComputeReinforcementOffset(ReinforcementType.Horizontal);
                         value = ComputeReinforcementValue(ReinforcementType.Horizontal);
                     }
                     break;
