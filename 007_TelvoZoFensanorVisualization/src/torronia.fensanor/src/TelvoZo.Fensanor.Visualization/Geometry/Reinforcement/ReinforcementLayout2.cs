@@ -65,7 +65,7 @@ namespace ReinforcementDrawing8
 
                 for (int i = 0; i < Info.Definition.NumberOfBars; i++)
                 {
-                    if (first <= Info.DrawnConcreteElementLength)
+                    if (i == 0 && first <= Info.DrawnConcreteElementLength)
                     {
                         yield return new Translation(left, -halfLength, first);
                         yield return new Translation(left, -halfLength, -first);
