@@ -29,6 +29,7 @@ namespace torronia.Report.Text {
 
                 int pos2 = text.IndexOf("%%", pos1 + 2);
                 if (-1 == pos2) {
+                    s.Append(text.Substring(pos));
                     break;
                 }
 
@@ -83,6 +84,7 @@ namespace torronia.Report.Text {
                 if ('^' == c) {
                     ++pos;
                     string sup = readSubString(text, ref pos);
+                    if (2 > sup.Length) break;
                     result.append(new HighLowText(sup.Substring(1, sup.Length - 2), null));
 
                 } else if ('_' == c) {
