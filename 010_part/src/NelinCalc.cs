@@ -247,6 +247,10 @@ namespace torronia.Nelin
             {
                 ryx = -t[1];
                 ryy = t[0];
+                if (ryx == 0.0 && ryy == 0.0)
+                {
+                    ryy = 1.0;
+                }
             }
             double zx = t[1] * ryz - t[2] * ryy;
             double zy = t[2] * ryx - t[0] * ryz;
