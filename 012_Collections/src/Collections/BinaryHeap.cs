@@ -239,7 +239,7 @@ namespace torronia.Toolkit.Collections
 		{
 			for (int i = 0; i < _size; i++)
 			{
-				if (_comparer.Compare(item, _items[i]) == 0)
+				if (EqualityComparer<T>.Default.Equals(item, _items[i]))
 				{
 					return i;
 				}
