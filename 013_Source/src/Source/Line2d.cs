@@ -58,8 +58,9 @@ namespace torronia.Toolkit.Geometry
 		{
 			Vector2d evec = TUtil.NormalizedVector(Start, End);
 			Vector2d bvec = TUtil.NormalizedVector(line.Start, line.End);
+			Vector2d rvec = TUtil.NormalizedVector(line.End, line.Start);
 
-			return evec == bvec;
+			return evec == bvec || evec == rvec;
 		}
 
 		/// <summary>
@@ -79,14 +80,24 @@ namespace torronia.Toolkit.Geometry
 			num2 = (Start.X - End.X)*(Start.Y - line.Start.Y) -
 			       (Start.Y - End.Y)*(Start.X - line.Start.X);
 
-			den = (line.Start.Y - line.End.Y)*(Start.X - End.X) -
-			      (line.Start.X - line.End.X)*(Start.Y - End.Y);
+			den = (line.Start.X - line.End.X)*(Start.Y - End.Y) -
+			      (line.Start.Y - line.End.Y)*(Start.X - End.X);
 
 			if (Math.Abs(den) < EPSILON)
 			{
 				if (Math.Abs(num1) < EPSILON && Math.Abs(num2) < EPSILON)
 				{
-					return Start;
+					double dx = End.X - Start.X, dy = End.Y - Start.Y;
+					double len2 = dx*dx + dy*dy;
+					if (len2 == 0.0) return Start;
+					double t0 = ((line.Start.X - Start.X)*dx + (line.Start.Y - Start.Y)*dy)/len2;
+					double t1 = ((line.End.X - Start.X)*dx + (line.End.Y - Start.Y)*dy)/len2;
+					if (Math.Max(t0, t1) < 0.0 || Math.Min(t0, t1) > 1.0)
+					{
+						return new Point2d(double.NaN, double.NaN);
+					}
+					double t = Math.Max(0.0, Math.Min(t0, t1));
+					return new Point2d(Start.X + t*dx, Start.Y + t*dy);
 				}
 				else // Parallel
 				{
