@@ -524,11 +524,11 @@ namespace torronia.Toolkit.Geometry
 						if (intersecting)
 						{
 							num1 = (y1 - y3)*(x4 - x3) - (x1 - x3)*(y4 - y3);
-							intersecting = num1 >= 0 && num1 <= den;
+							intersecting = num1/den >= 0 && num1/den <= 1;
 							if (intersecting)
 							{
 								num2 = (y1 - y3)*(x2 - x1) - (x1 - x3)*(y2 - y1);
-								intersecting = num2 >= 0 && num2 <= den;
+								intersecting = num2/den >= 0 && num2/den <= 1;
 							}
 							if (intersecting)
 							{
@@ -858,7 +858,7 @@ namespace torronia.Toolkit.Geometry
 			{
 				return true;
 			}
-			return polygon.ContainsPoint(_vertices[0]);
+			return _vertices.Count > 0 && polygon.ContainsPoint(_vertices[0]);
 		}
 
 		public bool EdgesAlignedWith(Vector2d vector)
