@@ -110,7 +110,7 @@ namespace torronia.Toolkit.Geometry
 
 		public override bool Equals(object obj)
 		{
-			if (obj.GetType() != typeof (Vector2d)) return false;
+			if (obj == null || obj.GetType() != typeof (Vector2d)) return false;
 
 			Vector2d v = (Vector2d) obj;
 
