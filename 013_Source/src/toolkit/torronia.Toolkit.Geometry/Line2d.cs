@@ -21,7 +21,7 @@ namespace torronia.Toolkit.Geometry
 		{
 			var v1 = VectorFromPoints(End, Start);
 			var v2 = VectorFromPoints(line.End, line.Start);
-            return Dot(v1, v2) / SquareRoot(v1.LengthSquared * v2.LengthSquared);
+            return Math.Acos(Dot(v1, v2) / SquareRoot(v1.LengthSquared * v2.LengthSquared));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
