@@ -126,7 +126,7 @@ namespace torronia.Toolkit.Measurement
         /// </summary>
         public override int GetHashCode()
         {
-            return (((17 * 23) + Value.GetHashCode()) * 23) + Unit.GetHashCode();
+            return ValueAs(ThermalConductanceUnit.WattsPerKelvin).GetHashCode();
         }
 
         /// <summary>
