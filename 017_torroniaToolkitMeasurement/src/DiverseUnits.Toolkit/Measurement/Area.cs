@@ -111,8 +111,7 @@ namespace torronia.Toolkit.Measurement
                 // Overflow is fine, just wrap
                 const int prime = 23;
                 int hash = 17;
-                hash = hash * prime + Value.GetHashCode();
-                hash = hash * prime + Unit.GetHashCode();
+                hash = hash * prime + ValueAs(AreaUnit.SqMetre).GetHashCode();
                 return hash;
             }
         }
