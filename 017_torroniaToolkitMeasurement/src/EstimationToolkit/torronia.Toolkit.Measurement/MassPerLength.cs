@@ -128,7 +128,7 @@ namespace torronia.Toolkit.Measurement
         {
             unchecked
             {
-                return (17 * 23 + this.Value.GetHashCode ()) * 23 + this.Unit.GetHashCode ();
+                return 17 * 23 + this.ValueAs (MassPerLengthUnit.KilogramPerMetre).GetHashCode ();
             }
         }
 
