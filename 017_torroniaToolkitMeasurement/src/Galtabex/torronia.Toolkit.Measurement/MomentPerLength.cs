@@ -132,8 +132,7 @@ namespace torronia.Toolkit.Measurement
             unchecked
             {
                 int hash = 17;
-                hash = hash * 23 + Value.GetHashCode();
-                hash = hash * 23 + Unit.GetHashCode();
+                hash = hash * 23 + ValueAs(MomentPerLengthUnit.NewtonMillimetrePerMillimetre).GetHashCode();
                 return hash;
             }
         }
