@@ -46,7 +46,7 @@ namespace torronia.Toolkit.Measurement
 
         public override int GetHashCode()
         {
-            return ((17 * 23) + Value.GetHashCode()) * 23 + Unit.GetHashCode();
+            return (17 * 23) + ValueAs(MomentOfInertiaUnit.MillimetrePowerFour).GetHashCode();
         }
 
         public override string ToString()
