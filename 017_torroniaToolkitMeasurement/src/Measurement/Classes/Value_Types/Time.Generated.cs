@@ -119,7 +119,7 @@ namespace torronia.Toolkit.Measurement
 		}
 
 		/// <summary>
-		///  Returns a hash code built from the value and the unit.
+		///  Returns a hash code built from the value expressed in seconds.
 		/// </summary>
 		/// <returns> The hash code.</returns>
 		public override int GetHashCode()
@@ -129,8 +129,7 @@ namespace torronia.Toolkit.Measurement
 				const int PRIME = 23;
 				int hash = 17;
 				
-				hash = hash * PRIME + Value.GetHashCode();
-				hash = hash * PRIME + Unit.GetHashCode();
+				hash = hash * PRIME + ValueAs(TimeUnit.Second).GetHashCode();
 				
 				return hash;
 			}
