@@ -110,7 +110,7 @@ namespace torronia.Toolkit.Measurement
         /// <returns>Hash code.</returns>
         public override int GetHashCode()
         {
-            return (17 * 23 + Value.GetHashCode()) * 23 + Unit.GetHashCode();
+            return ValueAs(HeatLossCoefficientUnit.WattsPerSqMetreKelvin).GetHashCode();
         }
 
         /// <summary>
