@@ -111,7 +111,7 @@ namespace torronia.Toolkit.Measurement
         /// <returns>Hash code.</returns>
         public override int GetHashCode()
         {
-            return (17 * 23 + Value.GetHashCode()) * 23 + Unit.GetHashCode();
+            return ValueAs(LengthUnit.Metre).GetHashCode();
         }
 
         /// <summary>
