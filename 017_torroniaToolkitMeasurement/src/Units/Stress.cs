@@ -81,7 +81,7 @@ namespace torronia.Toolkit.Measurement
 		{
 			unchecked
 			{
-				return (((17 * 23) + Value.GetHashCode()) * 23) + Unit.GetHashCode();
+				return ValueAs(StressUnit.NewtonPerSqMetre).GetHashCode();
 			}
 		}
 
