@@ -84,8 +84,8 @@ namespace torronia.Toolkit.Measurement
     public override int GetHashCode() {
       unchecked {
         int hash = 17;
-        hash = hash * 23 + Value.GetHashCode();
-        hash = hash * 23 + Unit.GetHashCode();
+        hash = hash * 23 + ValueAs(WarpingConstantUnit.MillimetrePowerSix).GetHashCode();
+        hash = hash * 23 + WarpingConstantUnit.MillimetrePowerSix.GetHashCode();
         return hash;
       }
     }
