@@ -59,8 +59,7 @@ namespace torronia.Toolkit.Measurement
             unchecked
             {
                 int hash = 17;
-                hash = hash * 23 + Value.GetHashCode();
-                hash = hash * 23 + Unit.GetHashCode();
+                hash = hash * 23 + ValueAs(LengthPerForceUnit.MillimetrePerNewton).GetHashCode();
                 return hash;
             }
         }
