@@ -63,7 +63,7 @@ namespace torronia.Toolkit.Measurement
 
 		public override int GetHashCode()
 		{
-			return (17*23 + Value.GetHashCode())*23 + Unit.GetHashCode();
+			return 17*23 + ValueAs(ForcePerLengthUnit.NewtonPerMetre).GetHashCode();
 		}
 
 		/// <summary>
