@@ -445,7 +445,7 @@ namespace torronia.Toolkit.Measurement
                 }
                 else
                 {
-                    throw new KeyNotFoundException("Unknown tag " + tag);
+                    return GetDefaultConversionRule<TUnit>();
                 }
             }
 
