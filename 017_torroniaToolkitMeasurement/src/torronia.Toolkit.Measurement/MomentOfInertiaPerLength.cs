@@ -92,7 +92,7 @@ namespace torronia.Toolkit.Measurement
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override int GetHashCode()
 		{
-			return (17 * 23 + Value.GetHashCode()) * 23 + Unit.GetHashCode();
+			return 17 * 23 + ValueAs(MomentOfInertiaPerLengthUnit.MillimetrePowerFourPerMetre).GetHashCode();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
