@@ -125,8 +125,7 @@ namespace torronia.Toolkit.Measurement
             {
                 int hash = 17;
 
-                hash = (hash * 23) + Value.GetHashCode();
-                hash = (hash * 23) + Unit.GetHashCode();
+                hash = (hash * 23) + ValueAs(VolumeUnit.CubicMetre).GetHashCode();
 
                 return hash;
             }
