@@ -52,7 +52,7 @@ namespace torronia.Toolkit.Measurement
 
         public override int GetHashCode() {
             unchecked {
-                return (17 * 23 + Value.GetHashCode()) * 23 + Unit.GetHashCode();
+                return 17 * 23 + ValueAs(AngleUnit.Degree).GetHashCode();
             }
         }
 
