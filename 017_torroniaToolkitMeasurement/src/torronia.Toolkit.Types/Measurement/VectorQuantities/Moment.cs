@@ -56,7 +56,7 @@ namespace torronia.Toolkit.Measurement
 
         public override int GetHashCode()
         {
-            return unchecked ((17 * 23) + Value.GetHashCode()) * 23 + Unit.GetHashCode();
+            return ValueAs(MomentUnit.NewtonMetre).GetHashCode();
         }
 
         public override string ToString()
