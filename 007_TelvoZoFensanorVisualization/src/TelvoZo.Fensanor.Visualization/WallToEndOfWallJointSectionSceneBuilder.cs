@@ -202,7 +202,7 @@ namespace TelvoZo.Fensanor.Visualization
                 double slope = -(endDepth - startDepth) / expansionJointSection.Length;
 
                 bottom.AddRange(wavePath.Select(a =>
-                    new Point3D(a.X, a.Y, -startDepth + slope * (a.X + startDepth))));
+                    new Point3D(a.X, a.Y, -startDepth + slope * a.X)));
 
                 // Add start cap
                 bottom.Add(bottom[0]);
