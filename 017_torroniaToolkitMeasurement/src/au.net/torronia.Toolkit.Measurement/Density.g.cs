@@ -60,8 +60,8 @@ namespace torronia.Toolkit.Measurement
         {
             unchecked
 	        {
-	            var value = 17 * 23 + Value.GetHashCode();
-                return value * 23 + Unit.GetHashCode();
+	            var value = 17 * 23 + ValueAs(DensityUnit.KilogramsPerCubicMetre).GetHashCode();
+                return value;
 	        }
         }
 
