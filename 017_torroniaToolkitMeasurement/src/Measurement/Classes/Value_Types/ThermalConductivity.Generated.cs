@@ -129,8 +129,7 @@ namespace torronia.Toolkit.Measurement
 				const int PRIME = 23;
 				int hash = 17;
 				
-				hash = hash * PRIME + Value.GetHashCode();
-				hash = hash * PRIME + Unit.GetHashCode();
+				hash = hash * PRIME + ValueAs(ThermalConductivityUnit.WattsPerMetreKelvin).GetHashCode();
 				
 				return hash;
 			}
