@@ -59,7 +59,7 @@ namespace torronia.Toolkit.Measurement
 
 		public override int GetHashCode()
 		{
-			return ((17*23 + this.Value.GetHashCode())*23 + this.Unit.GetHashCode());
+			return 17*23 + this.ValueAs(SpeedUnit.MetresPerSecond).GetHashCode();
 		}
 
 		#endregion
