@@ -56,7 +56,7 @@ namespace torronia.Toolkit.Measurement
 		public bool Equals(AreaPerLength other) => Value.Equals(other.ValueAs(Unit));
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override int GetHashCode() => (17 * 23 + Value.GetHashCode()) * 23 + Unit.GetHashCode();
+		public override int GetHashCode() => 17 * 23 + ValueAs(AreaPerLengthUnit.SqMillimetrePerMetre).GetHashCode();
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string ToString() => unitStringFormatter.Format("G", Value, Unit);
