@@ -56,7 +56,7 @@ namespace torronia.Toolkit.Measurement
         public bool Equals(SpecificWeight other) => Value.Equals(other.ValueAs(Unit));
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.AggressiveInlining)]
-        public override int GetHashCode() => unchecked(((17 * 23) + Value.GetHashCode()) * 23 + Unit.GetHashCode());
+        public override int GetHashCode() => ValueAs(SpecificWeightUnit.NewtonPerCubicMillimetre).GetHashCode();
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.AggressiveInlining)]
         public override string ToString() => _unitStringFormatter.Format("G", _value, _unit);
