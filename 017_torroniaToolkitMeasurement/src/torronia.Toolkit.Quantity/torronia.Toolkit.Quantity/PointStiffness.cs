@@ -102,7 +102,7 @@ namespace torronia.Toolkit.Measurement
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override int GetHashCode()
         {
-            return (17 * 23 + Value.GetHashCode()) * 23 + Unit.GetHashCode();
+            return 17 * 23 + ValueAs(PointStiffnessUnit.KilonewtonPerM).GetHashCode();
         }
 
         #endregion
