@@ -74,7 +74,7 @@ namespace torronia.Toolkit.Measurement
         {
             unchecked
             {
-                return (17 * 23 + Value.GetHashCode()) * 23 + Unit.GetHashCode();
+                return 17 * 23 + ValueAs(MassPerUnitAreaUnit.KilogramPerSqMetre).GetHashCode();
             }
         }
 
