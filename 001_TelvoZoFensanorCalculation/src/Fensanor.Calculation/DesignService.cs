@@ -24,14 +24,14 @@ namespace TelvoZo.Fensanor.Calculation
 
         #region Methods - static designs
 
-        private double SinDegrees(double a)
+        private double TanDegrees(double a)
         {
             return Math.Tan(a * Math.PI / 180.0);
         }
 
-        private double CosecantDegrees(double a)
+        private double CotDegrees(double a)
         {
-            return 1.0 / SinDegrees(a);
+            return 1.0 / TanDegrees(a);
         }
 
         protected double Get_Lc(DowelSystemElement dowel, bool isAccBox)

@@ -33,7 +33,7 @@ namespace TelvoZo.Fensanor.Calculation
                 SetFaceVed(result, GetVerticalLoad(designJobWall.ElementPositionResults[elemPos]));
                 WriteWallProofBw(result, ReadWallProofT(result));
                 WriteWallProofVEdC(result, PickLarger(GetFaceBeta1(result), ReadWallProofBeta2(result)) * ReadWallProofVEd(result));
-                WriteWallProofVRdC(result, ReadWallProofBw(result) * (ReadWallProofAlphaCw(result) * ReadWallProofZ(result) * ReadWallProofNu1(result) * ReadWallProofFCd(result) / (SinDegrees(40d) + CosecantDegrees(40d))));
+                WriteWallProofVRdC(result, ReadWallProofBw(result) * (ReadWallProofAlphaCw(result) * ReadWallProofZ(result) * ReadWallProofNu1(result) * ReadWallProofFCd(result) / (TanDegrees(40d) + CotDegrees(40d))));
 
                 SetProofPosition(result, elemPos);
                 SetProofResistance(result, ReadWallProofVRdC(result));
@@ -69,7 +69,7 @@ namespace TelvoZo.Fensanor.Calculation
             WriteWallProofNV(result, GetBarCount(ReadJobWallVerticalReinforcement(designJobWall)));
             WriteWallProofLTot(result, ReadJobWallWallLength(designJobWall));
             WriteWallProofZ(result, ReadJobWallHMin(designJobWall));
-            WriteWallProofAs(result, ReadWallProofNV(result) * ReadWallProofAsTot(result) * ReadWallProofZ(result) * CosecantDegrees(40d) / ReadWallProofLTot(result));
+            WriteWallProofAs(result, ReadWallProofNV(result) * ReadWallProofAsTot(result) * ReadWallProofZ(result) * CotDegrees(40d) / ReadWallProofLTot(result));
 
             WriteWallProofAlphaCc(result, GetConcreteMaterialReductionFactor(designJobWall));
             WriteWallProofFCk(result, GetCylinderCompressiveStrength(GetConcreteClassElem(designJobWall)));
@@ -91,7 +91,7 @@ namespace TelvoZo.Fensanor.Calculation
             WriteWallProofE(result, GetJointWidth(designJobWall));
             WriteWallProofZLd(result, ReadWallProofAs(result) * ReadWallProofFYd(result));
             WriteWallProofZRd(result, AbsoluteValue(ReadWallProofVEdC(result)) - ReadWallProofAs(result) * ReadWallProofFYd(result));
-            WriteWallProofBw(result, ReadWallProofVEdC(result) / (ReadWallProofAlphaCw(result) * ReadWallProofZ(result) * ReadWallProofNu1(result) * ReadWallProofFCd(result) / (SinDegrees(40d) + CosecantDegrees(40d))));
+            WriteWallProofBw(result, ReadWallProofVEdC(result) / (ReadWallProofAlphaCw(result) * ReadWallProofZ(result) * ReadWallProofNu1(result) * ReadWallProofFCd(result) / (TanDegrees(40d) + CotDegrees(40d))));
 
             var betaCoeffs = designJobWall.BetaCoeffs[elemPos];
             if (betaCoeffs.IsDirectlySupported)

@@ -212,7 +212,7 @@ namespace TelvoZo.Fensanor.Calculation
             WriteWallProofAsTot(proof, Math.Pow(GetReinforcementDiameter(ReadJobWallVerticalReinforcement(designJobWall)), 2d) * Math.PI / 4d);
             WriteWallProofZ(proof, ReadJobWallHMin(designJobWall));
             WriteWallProofLTot(proof, ReadJobWallWallLength(designJobWall));
-            WriteWallProofAs(proof, ReadWallProofNV(proof) * ReadWallProofAsTot(proof) * ReadWallProofZ(proof) * CosecantDegrees(40d) / ReadWallProofLTot(proof));
+            WriteWallProofAs(proof, ReadWallProofNV(proof) * ReadWallProofAsTot(proof) * ReadWallProofZ(proof) * CotDegrees(40d) / ReadWallProofLTot(proof));
 
             // Reinforcement steel
             WriteWallProofFYk(proof, GetJobFyk(designJobWall));
@@ -274,7 +274,7 @@ namespace TelvoZo.Fensanor.Calculation
             SetFaceVed(proof, GetVerticalLoad(designJobWall.ElementPositionResults[elemPos]));
             WriteWallProofVEdC(proof, Math.Max(GetFaceBeta1(proof), ReadWallProofBeta2(proof)) * ReadWallProofVEd(proof));
             WriteWallProofVRdC(proof, double.NaN);
-            WriteWallProofBw(proof, ReadWallProofVEdC(proof) / (ReadWallProofAlphaCw(proof) * ReadWallProofZ(proof) * ReadWallProofNu1(proof) * ReadWallProofFCd(proof) / (SinDegrees(40d) + CosecantDegrees(40d))));
+            WriteWallProofBw(proof, ReadWallProofVEdC(proof) / (ReadWallProofAlphaCw(proof) * ReadWallProofZ(proof) * ReadWallProofNu1(proof) * ReadWallProofFCd(proof) / (TanDegrees(40d) + CotDegrees(40d))));
 
             // Wall geometry and reinforcement
             WriteWallProofDReH(proof, GetReinforcementDiameter(ReadJobWallHorizontalReinforcement(designJobWall)));
@@ -285,8 +285,8 @@ namespace TelvoZo.Fensanor.Calculation
             WriteWallProofTs(proof, ReadWallProofT(proof) - 2d * ReadWallProofCNom(proof) - 2d * ReadWallProofDReV(proof) - ReadWallProofDReH(proof));
 
             // Tie forces
-            WriteWallProofZ1d(proof, ReadWallProofVEdC(proof) * CosecantDegrees(40d) * ((ReadWallProofTs(proof) + ReadWallProofT(proof) - ReadWallProofBw(proof)) / (2d * ReadWallProofTs(proof))));
-            WriteWallProofZ2d(proof, Math.Max(0d, ReadWallProofVEdC(proof) * CosecantDegrees(40d) * ((ReadWallProofTs(proof) - ReadWallProofT(proof) + ReadWallProofBw(proof)) / (2d * ReadWallProofTs(proof)))));
+            WriteWallProofZ1d(proof, ReadWallProofVEdC(proof) * CotDegrees(40d) * ((ReadWallProofTs(proof) + ReadWallProofT(proof) - ReadWallProofBw(proof)) / (2d * ReadWallProofTs(proof))));
+            WriteWallProofZ2d(proof, Math.Max(0d, ReadWallProofVEdC(proof) * CotDegrees(40d) * ((ReadWallProofTs(proof) - ReadWallProofT(proof) + ReadWallProofBw(proof)) / (2d * ReadWallProofTs(proof)))));
 
             SetProofPosition(proof, elemPos);
             WriteWallProofNh(proof, GetBarCount(ReadJobWallHorizontalReinforcement(designJobWall)));

@@ -73,7 +73,7 @@ namespace TelvoZo.Fensanor.Calculation
             SetStrutAlphaCc(proof, GetConcreteMaterialReductionFactor(designJobWall));
             SetStrutGammaC(proof, GetConcreteMaterialSafetyFactor(designJobWall));
             SetStrutFcd(proof, GetStrutAlphaCc(proof) * GetStrutFck(proof) / GetStrutGammaC(proof));
-            SetStrutVRdMax(proof, GetStrutAlphaCw(proof) * GetStrutBw(proof) * GetStrutZ(proof) * GetStrutNu1(proof) * GetStrutFcd(proof) / (SinDegrees(45d) + CosecantDegrees(45d)));
+            SetStrutVRdMax(proof, GetStrutAlphaCw(proof) * GetStrutBw(proof) * GetStrutZ(proof) * GetStrutNu1(proof) * GetStrutFcd(proof) / (TanDegrees(45d) + CotDegrees(45d)));
             SetProofResistance(proof, GetStrutVRdMax(proof));
             SetStrutVEd(proof, GetWallVEd(designJobWall));
             SetProofAction(proof, GetStrutVEd(proof));
