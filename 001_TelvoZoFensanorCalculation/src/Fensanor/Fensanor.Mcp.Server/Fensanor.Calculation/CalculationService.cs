@@ -552,16 +552,16 @@ namespace TelvoZo.Fensanor.Calculation
                         }
                     }
 
-                    var maxUtilizationProof =
+                    var minUtilizationProof =
                         concreteProofSet[loadCombinationResult]
                             .OrderBy(p => p.Utilization).ToList().FirstOrDefault();
 
-                    if (governingProof == null || maxUtilizationProof.Utilization > governingProof.Utilization) {
-                        governingProof = maxUtilizationProof;
+                    if (governingProof == null || minUtilizationProof.Utilization > governingProof.Utilization) {
+                        governingProof = minUtilizationProof;
                     }
 
                     foreach (var currentProof in concreteProofSet[loadCombinationResult]) {
-                        if (currentProof != maxUtilizationProof) {
+                        if (currentProof != minUtilizationProof) {
                             currentProof.ProofState = ProofState.NotRelevant;
                         }
 
@@ -647,18 +647,18 @@ namespace TelvoZo.Fensanor.Calculation
                         }
                     }
 
-                    var maxUtilizationProofNormal = concreteProofs.OrderBy(p => p.Utilization).FirstOrDefault();
-                    var maxUtilizationProofFatig =
-                        concreteProofsFatigue.Where(p => p.GetType() == maxUtilizationProofNormal.GetType())
+                    var minUtilizationProofNormal = concreteProofs.OrderBy(p => p.Utilization).FirstOrDefault();
+                    var minUtilizationProofFatig =
+                        concreteProofsFatigue.Where(p => p.GetType() == minUtilizationProofNormal.GetType())
                             .FirstOrDefault();
 
                     if (governingProof == null ||
-                        maxUtilizationProofNormal.Utilization > governingProof.Utilization) {
-                        governingProof = maxUtilizationProofNormal;
+                        minUtilizationProofNormal.Utilization > governingProof.Utilization) {
+                        governingProof = minUtilizationProofNormal;
                     }
 
                     foreach (var currentProof in concreteProofs) {
-                        if (currentProof != maxUtilizationProofNormal) {
+                        if (currentProof != minUtilizationProofNormal) {
                             currentProof.ProofState = ProofState.NotRelevant;
                         }
 
@@ -674,7 +674,7 @@ namespace TelvoZo.Fensanor.Calculation
                     }
 
                     foreach (var currentProof in concreteProofsFatigue) {
-                        if (currentProof != maxUtilizationProofFatig) {
+                        if (currentProof != minUtilizationProofFatig) {
                             currentProof.ProofState = ProofState.NotRelevant;
                         }
 
@@ -742,16 +742,16 @@ namespace TelvoZo.Fensanor.Calculation
                         }
                     }
 
-                    var maxUtilizationProof = concreteProofSet[loadCombinationResult]
+                    var minUtilizationProof = concreteProofSet[loadCombinationResult]
                         .OrderBy(p => p.Utilization).ToList()
                         .FirstOrDefault();
 
-                    if (governingProof == null || maxUtilizationProof.Utilization > governingProof.Utilization) {
-                        governingProof = maxUtilizationProof;
+                    if (governingProof == null || minUtilizationProof.Utilization > governingProof.Utilization) {
+                        governingProof = minUtilizationProof;
                     }
 
                     foreach (var currentProof in concreteProofSet[loadCombinationResult]) {
-                        if (currentProof != maxUtilizationProof) {
+                        if (currentProof != minUtilizationProof) {
                             currentProof.ProofState = ProofState.NotRelevant;
                         }
 
