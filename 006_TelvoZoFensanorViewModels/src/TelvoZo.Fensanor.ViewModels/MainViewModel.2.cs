@@ -26,17 +26,17 @@ namespace TelvoZo.Fensanor.ViewModels {
 			IsBusy = true;
 			try {
 				if(this.OnScopeCheck(true)) {
-					JQNXoDoi3Y.LogCalculation();
+					trackingService.LogCalculation();
 
-					CalculationService service = new CalculationService(RScXmEC7dp);
-					service.Country = b8eXe3mwH2.Country;
-					service.MaxAllowedUtilization = b8eXe3mwH2.GetMaxAllowedUtilizationValue();
-					service.ReductionFactorConcreteMaterial = b8eXe3mwH2.ReductionFactorConcreteMaterial;
-					result = (DesignResult)service.Calculate(koCXUR46TY.Entity);
+					CalculationService service = new CalculationService(repository);
+					service.Country = currentProject.Country;
+					service.MaxAllowedUtilization = currentProject.GetMaxAllowedUtilizationValue();
+					service.ReductionFactorConcreteMaterial = currentProject.ReductionFactorConcreteMaterial;
+					result = (DesignResult)service.Calculate(selectedProjectPosition.Entity);
 
-					koCXUR46TY.Entity.DesignResult = result;
-					SendMessage("ModelChanged", new ModelChangedMessage(this, koCXUR46TY.Entity, "DesignResult", false));
-					gpkXVgnMrC = true;
+					selectedProjectPosition.Entity.DesignResult = result;
+					SendMessage("ModelChanged", new ModelChangedMessage(this, selectedProjectPosition.Entity, "DesignResult", false));
+					isProjectModified = true;
 				}
 			}
 			finally {
@@ -46,26 +46,26 @@ namespace TelvoZo.Fensanor.ViewModels {
 		}
 
 		protected bool ClonePositionCommandCanExecute(object parameter) {
-			return b8eXe3mwH2 != null && koCXUR46TY != null && b8eXe3mwH2.Positions.Count() < 100;
+			return currentProject != null && selectedProjectPosition != null && currentProject.Positions.Count() < 100;
 		}
 
 		protected void ClonePositionCommandExecute(object parameter) {
-			ProjectPosition position = (ProjectPosition)koCXUR46TY.Entity.Clone();
+			ProjectPosition position = (ProjectPosition)selectedProjectPosition.Entity.Clone();
 
-			b8eXe3mwH2.AddPosition(position);
-			FqTXYiSbLE.Add(new NamedEntityViewModel<ProjectPosition>(position, ""));
+			currentProject.AddPosition(position);
+			positionViewModels.Add(new NamedEntityViewModel<ProjectPosition>(position, ""));
 			UpdateProjectPositionNames();
-			SendMessage("ModelChanged", new ModelChangedMessage(this, b8eXe3mwH2, "Positions", false));
+			SendMessage("ModelChanged", new ModelChangedMessage(this, currentProject, "Positions", false));
 			OnPropertyChanged("ProjectPositions");
-			SelectedProjectPosition = FqTXYiSbLE.Last();
+			SelectedProjectPosition = positionViewModels.Last();
 			this.OnScopeCheck(true);
 		}
 
 		private bool ComplexSummaryReportCommand_ComplexSummaryOfQuantity_CanExecute(object o) {
-			if(b8eXe3mwH2 != null && koCXUR46TY != null) {
+			if(currentProject != null && selectedProjectPosition != null) {
 				return
-					koCXUR46TY.Entity.DesignResult != null &&
-					((DesignResult)koCXUR46TY.Entity.DesignResult).DowelConnectionResults.All(d => d.SelectedElementResult?.State == ElementResultState.Ok);
+					selectedProjectPosition.Entity.DesignResult != null &&
+					((DesignResult)selectedProjectPosition.Entity.DesignResult).DowelConnectionResults.All(d => d.SelectedElementResult?.State == ElementResultState.Ok);
 			}
 			return false;
 		}
@@ -73,15 +73,15 @@ namespace TelvoZo.Fensanor.ViewModels {
 		private void ComplexSummaryReportCommand_ComplexSummaryOfQuantity_Execute(object o) {
 			BusyMessage = LocalizationService.Instance.Localize("BusyMessage.Report", "Creating report. Please wait...").ToString();
 			IsBusy = true;
-			this.CreateReport(new ProjectPosition[] { koCXUR46TY.Entity }, true);
+			this.CreateReport(new ProjectPosition[] { selectedProjectPosition.Entity }, true);
 			IsBusy = false;
 		}
 
 		private bool DxfExportCommand_CanExecute(object o) {
 			if(o is CadExportType) {
 				var selectedExport = (CadExportType)o;
-				if(b8eXe3mwH2 != null && koCXUR46TY != null && koCXUR46TY.Entity.DesignResult != null) {
-					var design = (DesignResult)koCXUR46TY.Entity.DesignResult;
+				if(currentProject != null && selectedProjectPosition != null && selectedProjectPosition.Entity.DesignResult != null) {
+					var design = (DesignResult)selectedProjectPosition.Entity.DesignResult;
 					if(!design.DowelConnectionResults.All(x => x.SelectedElementResult?.State == ElementResultState.Ok))
 						return false;
 					switch(selectedExport) {
@@ -100,15 +100,15 @@ namespace TelvoZo.Fensanor.ViewModels {
 		private void DxfExportCommand_Execute(object o) {
 			BusyMessage = LocalizationService.Instance.Localize("BusyMessage.DxfExport", "Exporting to DXF. Please wait...").ToString();
 			IsBusy = true;
-			this.InternalCreateDxfCommandExecute(koCXUR46TY.Entity, (CadExportType)o);
+			this.InternalCreateDxfCommandExecute(selectedProjectPosition.Entity, (CadExportType)o);
 			IsBusy = false;
 		}
 
 		private bool FullReportCommand_CanExecute(object o) {
-			if(b8eXe3mwH2 != null && koCXUR46TY != null) {
+			if(currentProject != null && selectedProjectPosition != null) {
 				return
-					koCXUR46TY.Entity.DesignResult != null &&
-					((DesignResult)koCXUR46TY.Entity.DesignResult).DowelConnectionResults.All(
+					selectedProjectPosition.Entity.DesignResult != null &&
+					((DesignResult)selectedProjectPosition.Entity.DesignResult).DowelConnectionResults.All(
 						r => r.SelectedElementResult?.State == ElementResultState.Ok);
 			}
 			return false;
@@ -117,22 +117,22 @@ namespace TelvoZo.Fensanor.ViewModels {
 		private void FullReportCommand_Execute(object o) {
 			BusyMessage = LocalizationService.Instance.Localize("BusyMessage.Report", "Creating report. Please wait...").ToString();
 			IsBusy = true;
-			this.CreateReport(new ProjectPosition[] { koCXUR46TY.Entity }, false);
+			this.CreateReport(new ProjectPosition[] { selectedProjectPosition.Entity }, false);
 			IsBusy = false;
 		}
 
 		private void SummaryReportCommand_CommonInformation_Execute(object o) {
 			BusyMessage = LocalizationService.Instance.Localize("BusyMessage.Report", "Creating report. Please wait...").ToString();
 			IsBusy = true;
-			this.CreateReport(new ProjectPosition[] { koCXUR46TY.Entity }, false);
+			this.CreateReport(new ProjectPosition[] { selectedProjectPosition.Entity }, false);
 			IsBusy = false;
 		}
 
 		private bool SummaryReportCommand_CompleteProjectPositions_CanExecute(object o) {
-			if(b8eXe3mwH2 != null) {
+			if(currentProject != null) {
 				return
-					b8eXe3mwH2.Positions.Any(p => IsPositionCalculable(p)) &&
-					b8eXe3mwH2.Positions.All(p => p.DesignResult != null);
+					currentProject.Positions.Any(p => IsPositionCalculable(p)) &&
+					currentProject.Positions.All(p => p.DesignResult != null);
 			}
 			return false;
 		}
@@ -140,15 +140,15 @@ namespace TelvoZo.Fensanor.ViewModels {
 		private void SummaryReportCommand_CompleteProjectPositions_Execute(object o) {
 			BusyMessage = LocalizationService.Instance.Localize("BusyMessage.Report", "Creating report. Please wait...").ToString();
 			IsBusy = true;
-			this.CreateReport(b8eXe3mwH2.Positions.Where(p => IsPositionCalculable(p)).ToArray(), true);
+			this.CreateReport(currentProject.Positions.Where(p => IsPositionCalculable(p)).ToArray(), true);
 			IsBusy = false;
 		}
 
 		private bool SummaryReportCommand_VerificationProjectPositions_CanExecute(object o) {
-			if(b8eXe3mwH2 != null) {
+			if(currentProject != null) {
 				return
-					b8eXe3mwH2.Positions.Any(p => IsPositionCalculable(p) && p.DesignResult != null) &&
-					b8eXe3mwH2.Positions.All(p => p.DesignResult != null);
+					currentProject.Positions.Any(p => IsPositionCalculable(p) && p.DesignResult != null) &&
+					currentProject.Positions.All(p => p.DesignResult != null);
 			}
 			return false;
 		}
@@ -156,20 +156,20 @@ namespace TelvoZo.Fensanor.ViewModels {
 		private void SummaryReportCommand_VerificationProjectPositions_Execute(object o) {
 			BusyMessage = LocalizationService.Instance.Localize("BusyMessage.Report", "Creating report. Please wait...").ToString();
 			IsBusy = true;
-			this.CreateReport(b8eXe3mwH2.Positions.Where(p => IsPositionCalculable(p) && p.DesignResult != null).ToArray(), false);
+			this.CreateReport(currentProject.Positions.Where(p => IsPositionCalculable(p) && p.DesignResult != null).ToArray(), false);
 			IsBusy = false;
 		}
 
 		private void SummaryReportCommand_WholeProject_Execute(object o) {
 			BusyMessage = LocalizationService.Instance.Localize("BusyMessage.Report", "Creating report. Please wait...").ToString();
 			IsBusy = true;
-			this.CreateReport(b8eXe3mwH2.Positions.ToArray(), false);
+			this.CreateReport(currentProject.Positions.ToArray(), false);
 			IsBusy = false;
 		}
 
 		private bool SummaryReportCommand_WholeProject_CanExecute(object o) {
-			if(b8eXe3mwH2 != null) {
-				return b8eXe3mwH2.Positions.Any(p => p.DesignResult != null);
+			if(currentProject != null) {
+				return currentProject.Positions.Any(p => p.DesignResult != null);
 			}
 			return false;
 		}
@@ -177,7 +177,7 @@ namespace TelvoZo.Fensanor.ViewModels {
 		private void OrderListReportCommand_Execute(object o) {
 			BusyMessage = LocalizationService.Instance.Localize("BusyMessage.Report", "Creating report. Please wait...").ToString();
 			IsBusy = true;
-			this.CreateOrderListReport(b8eXe3mwH2.Positions.Where(p => p.DesignResult != null).ToArray());
+			this.CreateOrderListReport(currentProject.Positions.Where(p => p.DesignResult != null).ToArray());
 			IsBusy = false;
 		}
 
@@ -202,12 +202,12 @@ namespace TelvoZo.Fensanor.ViewModels {
 					try {
 						if(string.Equals(Path.GetExtension(args.FileName), ".xlsx", StringComparison.OrdinalIgnoreCase))
 							FensanorReportManager.CreateXlsOrderListReport(
-								args.FileName, b8eXe3mwH2, positions,
-								gNsXMo34Ef, nmNXTV8PIy, Assembly.GetExecutingAssembly().GetName().Version);
+								args.FileName, currentProject, positions,
+								measureConverter, localizationProvider, Assembly.GetExecutingAssembly().GetName().Version);
 						else
 						FensanorReportManager.CreatePdfOrderListReport(
-							args.FileName, b8eXe3mwH2, positions,
-							gNsXMo34Ef, nmNXTV8PIy, Assembly.GetExecutingAssembly().GetName().Version);
+							args.FileName, currentProject, positions,
+							measureConverter, localizationProvider, Assembly.GetExecutingAssembly().GetName().Version);
 
 						if(args.ShowAfterCreate)
 							Process.Start(args.FileName);

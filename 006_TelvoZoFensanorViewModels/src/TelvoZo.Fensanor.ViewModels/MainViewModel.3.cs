@@ -39,7 +39,7 @@ namespace TelvoZo.Fensanor.ViewModels
             {
 
                 // Recalculate the current project position.
-                this.koCXUR46TY.Entity.DesignResult = null;
+                this.selectedProjectPosition.Entity.DesignResult = null;
 
                 // Perform the scope checks of the current project position.
                 this.OnScopeCheck(true);
@@ -64,7 +64,7 @@ namespace TelvoZo.Fensanor.ViewModels
             }
 
             // Set the model changed flag.
-            this.gpkXVgnMrC = true;
+            this.isProjectModified = true;
         }
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace TelvoZo.Fensanor.ViewModels
             // Is an element result selected?
             if (message.SelectionCategory == SelectionCategory.ElementResult)
             {
-                this.gpkXVgnMrC = true;
+                this.isProjectModified = true;
                 this.UpdateWarningMessages();
             }
         }
@@ -163,7 +163,7 @@ namespace TelvoZo.Fensanor.ViewModels
             {
                 // Try to perform the project file deserialization.
                 FensanorProject newProject = 
-                    (FensanorProject)this.pwDXwYNRcK.
+                    (FensanorProject)this.projectSerializer.
                         Deserialize(fileName);
 
                 // Is the project's country code CH?
@@ -183,7 +183,7 @@ namespace TelvoZo.Fensanor.ViewModels
                 this.ProjectFileName = fileName;
 
                 // Save the properties to the config file.
-                this.txKXf0Voba.AddRecentlyUsedFile(fileName);
+                this.appSettings.AddRecentlyUsedFile(fileName);
             }
             catch (Exception ex)
             {
@@ -386,7 +386,7 @@ namespace TelvoZo.Fensanor.ViewModels
 
             // Enumerate the project position view models.
             foreach (NamedEntityViewModel<ProjectPosition> position in 
-                this.FqTXYiSbLE)
+                this.positionViewModels)
             {
 
                 // Does the position have a description?
@@ -424,9 +424,9 @@ namespace TelvoZo.Fensanor.ViewModels
         {
 
             // Has the project been loaded?
-            if (this.b8eXe3mwH2 == null ||
-                this.koCXUR46TY == null ||
-                this.b8eXe3mwH2.Positions.Count() <= 1)
+            if (this.currentProject == null ||
+                this.selectedProjectPosition == null ||
+                this.currentProject.Positions.Count() <= 1)
             {
                 return false;
             }
@@ -446,23 +446,23 @@ namespace TelvoZo.Fensanor.ViewModels
         {
 
             // Remember the index of the selected project position.
-            int i = this.FqTXYiSbLE.IndexOf(this.koCXUR46TY);
+            int i = this.positionViewModels.IndexOf(this.selectedProjectPosition);
 
             // Remove the currently selected project position from the project.
-            this.b8eXe3mwH2.RemovePosition(this.koCXUR46TY.Entity);
+            this.currentProject.RemovePosition(this.selectedProjectPosition.Entity);
 
             // Remove the scope check results of the project position.
-            this.ALQXRgEBTx.Remove(
-                this.koCXUR46TY.Entity);
+            this.positionScopeCheckResults.Remove(
+                this.selectedProjectPosition.Entity);
 
             // Update the project positions collection.
-            this.FqTXYiSbLE.Remove(
-                this.koCXUR46TY);
+            this.positionViewModels.Remove(
+                this.selectedProjectPosition);
 
             // Keep the index within the remaining positions.
-            if (i >= this.FqTXYiSbLE.Count)
+            if (i >= this.positionViewModels.Count)
             {
-                i = this.FqTXYiSbLE.Count - 1;
+                i = this.positionViewModels.Count - 1;
             }
 
             // Update the project position names.
@@ -473,7 +473,7 @@ namespace TelvoZo.Fensanor.ViewModels
                 "ModelChanged",
                 new ModelChangedMessage(
                     this,
-                    this.b8eXe3mwH2,
+                    this.currentProject,
                     "Positions",
                     false));
 
@@ -482,7 +482,7 @@ namespace TelvoZo.Fensanor.ViewModels
 
             // Select the next project position.
             this.SelectedProjectPosition =
-                this.FqTXYiSbLE[i];
+                this.positionViewModels[i];
         }
 
         #endregion
@@ -504,7 +504,7 @@ namespace TelvoZo.Fensanor.ViewModels
             cancelled = false;
 
             // Is there nothing to save?
-            if (!this.gpkXVgnMrC)
+            if (!this.isProjectModified)
             {
                 return;
             }
@@ -539,7 +539,7 @@ namespace TelvoZo.Fensanor.ViewModels
                 if (ea.IsConfirmed)
                 {
                     this.OnSaveProject(null);
-                    cancelled = this.gpkXVgnMrC;
+                    cancelled = this.isProjectModified;
                 }
             }
         }
@@ -567,33 +567,33 @@ namespace TelvoZo.Fensanor.ViewModels
             IEnumerable<ScopeCheckResult> currentPositionResults;
 
             // If only the current position shall be checked...
-            if (currentPositionOnly && this.koCXUR46TY != null)
+            if (currentPositionOnly && this.selectedProjectPosition != null)
             {
-                passed = this.a83X1Dk7yv.PerformScopeChecks(
-                    this.b8eXe3mwH2,
-                    this.koCXUR46TY.Entity,
+                passed = this.scopeCheckEngine.PerformScopeChecks(
+                    this.currentProject,
+                    this.selectedProjectPosition.Entity,
                     out currentPositionResults);
 
                 // Update the scope check results dictionary.
-                this.ALQXRgEBTx[
-                    this.koCXUR46TY.Entity] =
+                this.positionScopeCheckResults[
+                    this.selectedProjectPosition.Entity] =
                     currentPositionResults;
             }
             else
             {
 
                 // Enumerate all project positions.
-                foreach (ProjectPosition position in this.b8eXe3mwH2.Positions)
+                foreach (ProjectPosition position in this.currentProject.Positions)
                 {
 
                     // Perform scope checks.
-                    passed &= this.a83X1Dk7yv.PerformScopeChecks(
-                        this.b8eXe3mwH2,
+                    passed &= this.scopeCheckEngine.PerformScopeChecks(
+                        this.currentProject,
                         position,
                         out currentPositionResults);
 
                     // Update the scope check results dictionary.
-                    this.ALQXRgEBTx[position] =
+                    this.positionScopeCheckResults[position] =
                         currentPositionResults;
                 }
             }
@@ -625,7 +625,7 @@ namespace TelvoZo.Fensanor.ViewModels
                         Path.GetDirectoryName(SettingsFile));
                 }
 
-                this.txKXf0Voba.SaveToFile(SettingsFile);
+                this.appSettings.SaveToFile(SettingsFile);
 
             }
             catch (Exception ex)
@@ -667,16 +667,16 @@ namespace TelvoZo.Fensanor.ViewModels
             {
 
                 // Serialize the project file.
-                this.pwDXwYNRcK.Serialize(this.b8eXe3mwH2, fileName);
+                this.projectSerializer.Serialize(this.currentProject, fileName);
 
                 // The model was saved.
-                this.gpkXVgnMrC = false; 
+                this.isProjectModified = false; 
 
                 // Update the document name.
                 this.ProjectFileName = fileName;
 
                 // Save the properties to the config file.
-                this.txKXf0Voba.AddRecentlyUsedFile(fileName);
+                this.appSettings.AddRecentlyUsedFile(fileName);
             }
             catch (Exception ex)
             {
@@ -710,7 +710,7 @@ namespace TelvoZo.Fensanor.ViewModels
         [MethodImpl(MethodImplOptions.NoInlining)] 
         private bool OnSaveProjectFileCanExecute(object parameter)
         {
-            return this.b8eXe3mwH2 != null;
+            return this.currentProject != null;
         }
 
         #endregion
@@ -736,7 +736,7 @@ namespace TelvoZo.Fensanor.ViewModels
                     new FileOperationEventArgs();
 
                 // Suggest the current project file name.
-                ea.FileName = this.kYlX3JYxoe;
+                ea.FileName = this.projectFileName;
 
                 // Fire the event
                 this.SavingProject(this, ea);
@@ -767,7 +767,7 @@ namespace TelvoZo.Fensanor.ViewModels
         {
 
             // Check if the project is alive and was changed.
-            return this.b8eXe3mwH2 != null && this.gpkXVgnMrC;
+            return this.currentProject != null && this.isProjectModified;
         }
 
         /// <summary>
@@ -782,13 +782,13 @@ namespace TelvoZo.Fensanor.ViewModels
         {
 
             // Has the project no file name yet?
-            if (string.IsNullOrEmpty(this.kYlX3JYxoe))
+            if (string.IsNullOrEmpty(this.projectFileName))
             {
                 this.OnSaveProjectFileAs(null);
             }
             else
             {
-                this.OnSaveProjectFile(this.kYlX3JYxoe);
+                this.OnSaveProjectFile(this.projectFileName);
             }
         }
 

@@ -26,34 +26,34 @@ namespace TelvoZo.Fensanor.ViewModels
         {
             get
             {
-                return koCXUR46TY;
+                return selectedProjectPosition;
             }
             set
             {
-                if (Set(ref koCXUR46TY, value, "SelectedProjectPosition"))
+                if (Set(ref selectedProjectPosition, value, "SelectedProjectPosition"))
                 {
-                    if (koCXUR46TY != null)
+                    if (selectedProjectPosition != null)
                     {
-                        Viewport3DViewModel = new Viewport3DViewModel(koCXUR46TY.Entity, b8eXe3mwH2, RScXmEC7dp, gNsXMo34Ef);
-                        Viewport3DViewModel.CurrentView = GetActiveView(UAHXZgRdU4);
+                        Viewport3DViewModel = new Viewport3DViewModel(selectedProjectPosition.Entity, currentProject, repository, measureConverter);
+                        Viewport3DViewModel.CurrentView = GetActiveView(selectedPageName);
 
-                        PH9X2VQ8dl["pageProjectPosition"] = new ProjectPositionPageViewModel(koCXUR46TY.Entity, b8eXe3mwH2, gNsXMo34Ef);
-                        PH9X2VQ8dl["pageJointGeometry"] = CreateViewModel(koCXUR46TY.Entity, b8eXe3mwH2, RScXmEC7dp, gNsXMo34Ef);
-                        PH9X2VQ8dl["pageConnection"] = new ConnectionPageViewModel(koCXUR46TY.Entity, b8eXe3mwH2, RScXmEC7dp, gNsXMo34Ef);
-                        PH9X2VQ8dl["pageLoads"] = new LoadsPageViewModel(koCXUR46TY.Entity, gNsXMo34Ef);
-                        PH9X2VQ8dl["pageCalculation"] = new CalculationPageViewModel(koCXUR46TY.Entity, b8eXe3mwH2, RScXmEC7dp, gNsXMo34Ef);
+                        pageViewModels["pageProjectPosition"] = new ProjectPositionPageViewModel(selectedProjectPosition.Entity, currentProject, measureConverter);
+                        pageViewModels["pageJointGeometry"] = CreateViewModel(selectedProjectPosition.Entity, currentProject, repository, measureConverter);
+                        pageViewModels["pageConnection"] = new ConnectionPageViewModel(selectedProjectPosition.Entity, currentProject, repository, measureConverter);
+                        pageViewModels["pageLoads"] = new LoadsPageViewModel(selectedProjectPosition.Entity, measureConverter);
+                        pageViewModels["pageCalculation"] = new CalculationPageViewModel(selectedProjectPosition.Entity, currentProject, repository, measureConverter);
 
                         this.SendMessage<SelectionChangedMessage>(
                             "SelectionChanged",
-                            new SelectionChangedMessage(this, SelectionCategory.ProjectPosition, koCXUR46TY.Entity)
+                            new SelectionChangedMessage(this, SelectionCategory.ProjectPosition, selectedProjectPosition.Entity)
                         );
                     }
                     OnPropertyChanged("CurrentPageViewModel");
                     UpdateWarningMessages();
 
-                    if ((koCXUR46TY != null) && koCXUR46TY.Entity.ExpansionJoint.Sections.Any())
+                    if ((selectedProjectPosition != null) && selectedProjectPosition.Entity.ExpansionJoint.Sections.Any())
                     {
-                        Viewport3DViewModel.SelectedJointSection = koCXUR46TY.Entity.ExpansionJoint.Sections.First();
+                        Viewport3DViewModel.SelectedJointSection = selectedProjectPosition.Entity.ExpansionJoint.Sections.First();
                     }
                 }
             }
@@ -63,11 +63,11 @@ namespace TelvoZo.Fensanor.ViewModels
         {
             get
             {
-                return LqRXL9OXaU;
+                return viewport3DViewModel;
             }
             private set
             {
-                Set(ref LqRXL9OXaU, value, "Viewport3DViewModel");
+                Set(ref viewport3DViewModel, value, "Viewport3DViewModel");
             }
         }
 
@@ -75,7 +75,7 @@ namespace TelvoZo.Fensanor.ViewModels
         {
             get
             {
-                if (kYlX3JYxoe == null)
+                if (projectFileName == null)
                 {
                     return string.Format(
                         "{0} - Fensanor {1}",
@@ -87,7 +87,7 @@ namespace TelvoZo.Fensanor.ViewModels
                 {
                     return string.Format(
                         "{0} - Fensanor {1}",
-                        Path.GetFileName(kYlX3JYxoe),
+                        Path.GetFileName(projectFileName),
                         Assembly.GetExecutingAssembly().GetName().Version.ToString(3)
                     );
                 }
@@ -98,11 +98,11 @@ namespace TelvoZo.Fensanor.ViewModels
         {
             get
             {
-                return oeBXGfVbVA;
+                return warningMessages;
             }
             private set
             {
-                Set(ref oeBXGfVbVA, value, "WarningMessages");
+                Set(ref warningMessages, value, "WarningMessages");
             }
         }
         #endregion
@@ -117,12 +117,12 @@ namespace TelvoZo.Fensanor.ViewModels
 
                 if (Project == null)
                 {
-                    Project = wcXXpfsCxk.CreateDefaultProject(txKXf0Voba.DefaultCountry, new CompanyData(txKXf0Voba.DefaultCompanyData));
+                    Project = projectFactory.CreateDefaultProject(appSettings.DefaultCountry, new CompanyData(appSettings.DefaultCompanyData));
                 }
             }
             else
             {
-                Project = wcXXpfsCxk.CreateDefaultProject(txKXf0Voba.DefaultCountry, new CompanyData(txKXf0Voba.DefaultCompanyData));
+                Project = projectFactory.CreateDefaultProject(appSettings.DefaultCountry, new CompanyData(appSettings.DefaultCompanyData));
             }
         }
         #endregion
@@ -131,8 +131,8 @@ namespace TelvoZo.Fensanor.ViewModels
 
         private bool CanAddPosition(object o)
         {
-            return b8eXe3mwH2 != null &&
-                   b8eXe3mwH2.Positions.Count() < 100;
+            return currentProject != null &&
+                   currentProject.Positions.Count() < 100;
         }
         private void AddProjectPosition(object o)
         {
@@ -143,7 +143,7 @@ namespace TelvoZo.Fensanor.ViewModels
 
             ShowEditorEventArgs eventArgs = new ShowEditorEventArgs();
 
-            ProjectPositionTemplateEditorViewModel projectPositionTemplateEditorViewModel = new ProjectPositionTemplateEditorViewModel(b8eXe3mwH2.Country, RScXmEC7dp, RScXmEC7dp, gNsXMo34Ef);
+            ProjectPositionTemplateEditorViewModel projectPositionTemplateEditorViewModel = new ProjectPositionTemplateEditorViewModel(currentProject.Country, repository, repository, measureConverter);
             eventArgs.ViewModel = projectPositionTemplateEditorViewModel;
 
             AddingPosition(this, eventArgs);
@@ -151,24 +151,24 @@ namespace TelvoZo.Fensanor.ViewModels
             if (eventArgs.ApplyChanges)
             {
                 ProjectPosition newProjectPosition = projectPositionTemplateEditorViewModel.CreateProjectPosition();
-                b8eXe3mwH2.AddPosition(newProjectPosition);
+                currentProject.AddPosition(newProjectPosition);
 
-                FqTXYiSbLE.Add(new NamedEntityViewModel<ProjectPosition>(newProjectPosition, ""));
+                positionViewModels.Add(new NamedEntityViewModel<ProjectPosition>(newProjectPosition, ""));
                 UpdateProjectPositionNames();
 
-                this.SendMessage<ModelChangedMessage>("ModelChanged", new ModelChangedMessage(this, b8eXe3mwH2, "Positions", false));
+                this.SendMessage<ModelChangedMessage>("ModelChanged", new ModelChangedMessage(this, currentProject, "Positions", false));
 
                 OnPropertyChanged("ProjectPositions");
 
-                SelectedProjectPosition = FqTXYiSbLE.Last();
+                SelectedProjectPosition = positionViewModels.Last();
                 OnScopeCheck(true);
             }
         }
 
         private bool CanCalculateAll(object o)
         {
-            return b8eXe3mwH2 != null &&
-                   b8eXe3mwH2.Positions.All(IsPositionCalculable);
+            return currentProject != null &&
+                   currentProject.Positions.All(IsPositionCalculable);
         }
 
         private void CalculateAll(object o)
@@ -178,7 +178,7 @@ namespace TelvoZo.Fensanor.ViewModels
             eventArgs.Title = LocalizationService.Instance.Localize("MsgDialogCalculateAllConfirmation.Title", "Calculate all positions").ToString();
             eventArgs.Message = LocalizationService.Instance.Localize("MsgDialogCalculateAllConfirmation.Msg", "Do you really want to calculate all project positions? Manual element selections and custom dowel positions in project positions with calculated results will be lost.").ToString();
 
-            if ((ConfirmationRequested != null) && b8eXe3mwH2.Positions.Any(p => p.DesignResult != null))
+            if ((ConfirmationRequested != null) && currentProject.Positions.Any(p => p.DesignResult != null))
             {
                 ConfirmationRequested(this, eventArgs);
 
@@ -201,25 +201,25 @@ namespace TelvoZo.Fensanor.ViewModels
                 {
                     if (OnScopeCheck(false))
                     {
-                        JQNXoDoi3Y.LogCalculation();
+                        trackingService.LogCalculation();
 
-                        CalculationService calcService = new CalculationService(RScXmEC7dp);
-                        calcService.Country = b8eXe3mwH2.Country;
-                        calcService.MaxAllowedUtilization = b8eXe3mwH2.GetMaxAllowedUtilizationValue();
-                        calcService.ReductionFactorConcreteMaterial = b8eXe3mwH2.ReductionFactorConcreteMaterial;
+                        CalculationService calcService = new CalculationService(repository);
+                        calcService.Country = currentProject.Country;
+                        calcService.MaxAllowedUtilization = currentProject.GetMaxAllowedUtilizationValue();
+                        calcService.ReductionFactorConcreteMaterial = currentProject.ReductionFactorConcreteMaterial;
 
-                        foreach (ProjectPosition pp in b8eXe3mwH2.Positions)
+                        foreach (ProjectPosition pp in currentProject.Positions)
                         {
                             DesignResult res = calcService.Calculate(pp);
                             pp.DesignResult = res;
                         }
 
-                        foreach (ProjectPosition pp in b8eXe3mwH2.Positions)
+                        foreach (ProjectPosition pp in currentProject.Positions)
                         {
                             this.SendMessage<ModelChangedMessage>("ModelChanged", new ModelChangedMessage(this, pp, "DesignResult", false));
                         }
 
-                        gpkXVgnMrC = true;
+                        isProjectModified = true;
                     }
                 }
                 finally
@@ -233,7 +233,7 @@ namespace TelvoZo.Fensanor.ViewModels
 
         private bool CanRemoveSelectedProjectPosition(object o)
         {
-            return (koCXUR46TY != null) && (ALQXRgEBTx.ContainsKey(koCXUR46TY.Entity)) && ((ALQXRgEBTx[koCXUR46TY.Entity] == null) || (!ALQXRgEBTx[koCXUR46TY.Entity].Any(rs => rs.Severity == ScopeCheckSeverity.Error)));
+            return (selectedProjectPosition != null) && (positionScopeCheckResults.ContainsKey(selectedProjectPosition.Entity)) && ((positionScopeCheckResults[selectedProjectPosition.Entity] == null) || (!positionScopeCheckResults[selectedProjectPosition.Entity].Any(rs => rs.Severity == ScopeCheckSeverity.Error)));
         }
         #endregion
 
@@ -260,44 +260,44 @@ namespace TelvoZo.Fensanor.ViewModels
                 o.LanguageUi = LocalizationService.Instance.CurrentCulture;
             }
 
-            if (nmNXTV8PIy.Cultures.Contains(o.LanguageReport))
+            if (localizationProvider.Cultures.Contains(o.LanguageReport))
             {
-                nmNXTV8PIy.CurrentCulture = o.LanguageReport;
+                localizationProvider.CurrentCulture = o.LanguageReport;
             }
             else
             {
-                CultureInfo formatCulture = nmNXTV8PIy.Cultures.FirstOrDefault((ci) => o.LanguageReport != null && ci.TwoLetterISOLanguageName == o.LanguageReport.TwoLetterISOLanguageName);
+                CultureInfo formatCulture = localizationProvider.Cultures.FirstOrDefault((ci) => o.LanguageReport != null && ci.TwoLetterISOLanguageName == o.LanguageReport.TwoLetterISOLanguageName);
 
                 if (formatCulture != null)
                 {
-                    nmNXTV8PIy.CurrentCulture = formatCulture;
+                    localizationProvider.CurrentCulture = formatCulture;
                 }
                 else
                 {
-                    nmNXTV8PIy.CurrentCulture = new CultureInfo(2057);
+                    localizationProvider.CurrentCulture = new CultureInfo(2057);
                 }
 
-                o.LanguageReport = nmNXTV8PIy.CurrentCulture;
+                o.LanguageReport = localizationProvider.CurrentCulture;
             }
 
-            gNsXMo34Ef.LengthDisplayUnit = o.LengthDisplayUnit;
-            gNsXMo34Ef.LengthPrecision = FensanorAppSettings.GetDefaultPrecision(o.LengthDisplayUnit);
-            gNsXMo34Ef.ShortLengthDisplayUnit = o.ShortLengthDisplayUnit;
-            gNsXMo34Ef.DeflectionDisplayUnit = o.DeflectionDisplayUnit;
-            gNsXMo34Ef.AreaDisplayUnit = o.AreaDisplayUnit;
-            gNsXMo34Ef.AreaPrecision = FensanorAppSettings.GetDefaultPrecision(o.AreaDisplayUnit);
-            gNsXMo34Ef.ForceDisplayUnit = o.ForceDisplayUnit;
-            gNsXMo34Ef.ForcePrecision = FensanorAppSettings.GetDefaultPrecision(o.ForceDisplayUnit);
-            gNsXMo34Ef.ForcePerLengthDisplayUnit = o.ForcePerLengthDisplayUnit;
-            gNsXMo34Ef.ForcePerLengthPrecision = FensanorAppSettings.GetDefaultPrecision(o.ForcePerLengthDisplayUnit);
-            gNsXMo34Ef.MomentDisplayUnit = o.MomentDisplayUnit;
-            gNsXMo34Ef.MomentPrecision = FensanorAppSettings.GetDefaultPrecision(o.MomentDisplayUnit);
-            gNsXMo34Ef.StressDisplayUnit = o.StressDisplayUnit;
-            gNsXMo34Ef.StressPrecision = FensanorAppSettings.GetDefaultPrecision(o.StressDisplayUnit);
-            gNsXMo34Ef.SpecificWeightDisplayUnit = o.SpecificWeightDisplayUnit;
-            gNsXMo34Ef.SpecificWeightPrecision = FensanorAppSettings.GetDefaultPrecision(o.SpecificWeightDisplayUnit);
-            gNsXMo34Ef.MomentOfInertiaDisplayUnit = o.MomentOfInertiaDisplayUnit;
-            gNsXMo34Ef.MomentPerLengthDisplayUnit = MomentPerLengthUnit.KilonewtonMetrePerMetre;
+            measureConverter.LengthDisplayUnit = o.LengthDisplayUnit;
+            measureConverter.LengthPrecision = FensanorAppSettings.GetDefaultPrecision(o.LengthDisplayUnit);
+            measureConverter.ShortLengthDisplayUnit = o.ShortLengthDisplayUnit;
+            measureConverter.DeflectionDisplayUnit = o.DeflectionDisplayUnit;
+            measureConverter.AreaDisplayUnit = o.AreaDisplayUnit;
+            measureConverter.AreaPrecision = FensanorAppSettings.GetDefaultPrecision(o.AreaDisplayUnit);
+            measureConverter.ForceDisplayUnit = o.ForceDisplayUnit;
+            measureConverter.ForcePrecision = FensanorAppSettings.GetDefaultPrecision(o.ForceDisplayUnit);
+            measureConverter.ForcePerLengthDisplayUnit = o.ForcePerLengthDisplayUnit;
+            measureConverter.ForcePerLengthPrecision = FensanorAppSettings.GetDefaultPrecision(o.ForcePerLengthDisplayUnit);
+            measureConverter.MomentDisplayUnit = o.MomentDisplayUnit;
+            measureConverter.MomentPrecision = FensanorAppSettings.GetDefaultPrecision(o.MomentDisplayUnit);
+            measureConverter.StressDisplayUnit = o.StressDisplayUnit;
+            measureConverter.StressPrecision = FensanorAppSettings.GetDefaultPrecision(o.StressDisplayUnit);
+            measureConverter.SpecificWeightDisplayUnit = o.SpecificWeightDisplayUnit;
+            measureConverter.SpecificWeightPrecision = FensanorAppSettings.GetDefaultPrecision(o.SpecificWeightDisplayUnit);
+            measureConverter.MomentOfInertiaDisplayUnit = o.MomentOfInertiaDisplayUnit;
+            measureConverter.MomentPerLengthDisplayUnit = MomentPerLengthUnit.KilonewtonMetrePerMetre;
 
             OnPropertyChanged("CountryName");
             OnPropertyChanged("CurrentPageViewModel");

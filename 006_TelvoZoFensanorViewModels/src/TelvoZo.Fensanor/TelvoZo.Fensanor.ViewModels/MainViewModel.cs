@@ -36,13 +36,13 @@ namespace TelvoZo.Fensanor.ViewModels
         if (reportArgs.DoCreate && !string.IsNullOrEmpty(reportArgs.FileName)) {
           try {
             if (isDetailedReport) {
-              FensanorReportManager.CreatePdfDetailReport(reportArgs.FileName, this.b8eXe3mwH2, projectPositions, this.gNsXMo34Ef, this.nmNXTV8PIy, Assembly.GetExecutingAssembly().GetName().Version, IncludeTitlePageInReport);
+              FensanorReportManager.CreatePdfDetailReport(reportArgs.FileName, this.currentProject, projectPositions, this.measureConverter, this.localizationProvider, Assembly.GetExecutingAssembly().GetName().Version, IncludeTitlePageInReport);
             }
             else if (isShortReport) {
-              FensanorReportManager.CreatePdfShortReport(reportArgs.FileName, this.b8eXe3mwH2, projectPositions, this.gNsXMo34Ef, this.nmNXTV8PIy, Assembly.GetExecutingAssembly().GetName().Version, IncludeTitlePageInReport);
+              FensanorReportManager.CreatePdfShortReport(reportArgs.FileName, this.currentProject, projectPositions, this.measureConverter, this.localizationProvider, Assembly.GetExecutingAssembly().GetName().Version, IncludeTitlePageInReport);
             }
             else {
-              FensanorReportManager.CreatePdfLongReport(reportArgs.FileName, this.b8eXe3mwH2, projectPositions, this.gNsXMo34Ef, this.nmNXTV8PIy, Assembly.GetExecutingAssembly().GetName().Version, IncludeTitlePageInReport);
+              FensanorReportManager.CreatePdfLongReport(reportArgs.FileName, this.currentProject, projectPositions, this.measureConverter, this.localizationProvider, Assembly.GetExecutingAssembly().GetName().Version, IncludeTitlePageInReport);
             }
             if (reportArgs.ShowAfterCreate) {
               Process.Start(reportArgs.FileName);
@@ -62,7 +62,7 @@ namespace TelvoZo.Fensanor.ViewModels
 
     private bool CreateReportCommandCanExecute(object o)
     {
-      return this.b8eXe3mwH2 != null;
+      return this.currentProject != null;
     }
 
     private void AddProjectPositionCommandExecute(object o)
@@ -71,7 +71,7 @@ namespace TelvoZo.Fensanor.ViewModels
       ProjectSettingsViewModel viewModel = null;
       if (EditingProjectSettings != null) {
         args = new ShowEditorEventArgs();
-        viewModel = new ProjectSettingsViewModel(this.b8eXe3mwH2, this.RScXmEC7dp, this.gNsXMo34Ef);
+        viewModel = new ProjectSettingsViewModel(this.currentProject, this.repository, this.measureConverter);
         args.ViewModel = viewModel;
         EditingProjectSettings(this, args);
       }
@@ -89,8 +89,8 @@ namespace TelvoZo.Fensanor.ViewModels
       if (this.Closing != null) {
         this.Closing(this, EventArgs.Empty);
       }
-      this.JQNXoDoi3Y.LogApplicationExit();
-      this.JQNXoDoi3Y.SendLogsAsync();
+      this.trackingService.LogApplicationExit();
+      this.trackingService.SendLogsAsync();
     }
 
     private void InternalCreateDxfCommandExecute(ProjectPosition projectPosition, CadExportType exportType)
@@ -108,7 +108,7 @@ namespace TelvoZo.Fensanor.ViewModels
         this.ExportingDxf(this, args);
         if (args.DoCreate && !string.IsNullOrEmpty(args.FileName)) {
           try {
-            var exporter = new DxfExporter { ConvertDimensionToString = v => this.gNsXMo34Ef.ConvertLength(v, true), ConvertForceToString = v => this.gNsXMo34Ef.ConvertForce(v, true), Country = this.b8eXe3mwH2.Country };
+            var exporter = new DxfExporter { ConvertDimensionToString = v => this.measureConverter.ConvertLength(v, true), ConvertForceToString = v => this.measureConverter.ConvertForce(v, true), Country = this.currentProject.Country };
             if (exportType == CadExportType.DowelPositions) {
               exporter.ExportDowelElementPositionsScene(projectPosition, args.FileName);
             }
@@ -168,7 +168,7 @@ namespace TelvoZo.Fensanor.ViewModels
 
     private bool FirstPositionSelected(object o)
     {
-      return this.b8eXe3mwH2 != null && this.koCXUR46TY != null && this.koCXUR46TY.Entity != this.b8eXe3mwH2.Positions.Last();
+      return this.currentProject != null && this.selectedProjectPosition != null && this.selectedProjectPosition.Entity != this.currentProject.Positions.Last();
     }
 
     /// <summary>
@@ -177,14 +177,14 @@ namespace TelvoZo.Fensanor.ViewModels
     /// <param name="parameter">The parameter object of the command.</param>
     protected void MovePositionDownCommandExecute(object parameter)
     {
-      var nextPosition = this.b8eXe3mwH2.Positions.SkipWhile(p => p != this.koCXUR46TY.Entity).Skip(1).FirstOrDefault();
+      var nextPosition = this.currentProject.Positions.SkipWhile(p => p != this.selectedProjectPosition.Entity).Skip(1).FirstOrDefault();
       if (nextPosition != null) {
-        this.b8eXe3mwH2.SwitchOrderOfPositions(this.koCXUR46TY.Entity, nextPosition);
-        var selectedPosition = this.koCXUR46TY;
-        var newIndex = this.FqTXYiSbLE.IndexOf(selectedPosition);
-        this.FqTXYiSbLE.Remove(selectedPosition);
-        this.FqTXYiSbLE.Insert(newIndex + 1, selectedPosition);
-        this.SendMessage("ModelChanged", new ModelChangedMessage(this, this.b8eXe3mwH2, "Positions", false));
+        this.currentProject.SwitchOrderOfPositions(this.selectedProjectPosition.Entity, nextPosition);
+        var selectedPosition = this.selectedProjectPosition;
+        var newIndex = this.positionViewModels.IndexOf(selectedPosition);
+        this.positionViewModels.Remove(selectedPosition);
+        this.positionViewModels.Insert(newIndex + 1, selectedPosition);
+        this.SendMessage("ModelChanged", new ModelChangedMessage(this, this.currentProject, "Positions", false));
         OnPropertyChanged(nameof(ProjectPositions));
         this.UpdateProjectPositionNames();
         this.SelectedProjectPosition = selectedPosition;
@@ -198,7 +198,7 @@ namespace TelvoZo.Fensanor.ViewModels
     /// <returns><c>true</c> if this MovePositionUpCommand can execute; otherwise <c>false</c>.</returns>
     protected bool MovePositionUpCommandCanExecute(object parameter)
     {
-      return this.b8eXe3mwH2 != null && this.koCXUR46TY != null && this.koCXUR46TY.Entity != this.b8eXe3mwH2.Positions.First();
+      return this.currentProject != null && this.selectedProjectPosition != null && this.selectedProjectPosition.Entity != this.currentProject.Positions.First();
     }
 
     /// <summary>
@@ -207,14 +207,14 @@ namespace TelvoZo.Fensanor.ViewModels
     /// <param name="parameter">The parameter object of the command.</param>
     protected void MovePositionUpCommandExecute(object parameter)
     {
-      var nextPosition = this.b8eXe3mwH2.Positions.Reverse().SkipWhile(p => p != this.koCXUR46TY.Entity).Skip(1).FirstOrDefault();
+      var nextPosition = this.currentProject.Positions.Reverse().SkipWhile(p => p != this.selectedProjectPosition.Entity).Skip(1).FirstOrDefault();
       if (nextPosition != null) {
-        this.b8eXe3mwH2.SwitchOrderOfPositions(nextPosition, this.koCXUR46TY.Entity);
-        var selectedPosition = this.koCXUR46TY;
-        var newIndex = this.FqTXYiSbLE.IndexOf(selectedPosition);
-        this.FqTXYiSbLE.Remove(selectedPosition);
-        this.FqTXYiSbLE.Insert(newIndex - 1, selectedPosition);
-        this.SendMessage("ModelChanged", new ModelChangedMessage(this, this.b8eXe3mwH2, "Positions", false));
+        this.currentProject.SwitchOrderOfPositions(nextPosition, this.selectedProjectPosition.Entity);
+        var selectedPosition = this.selectedProjectPosition;
+        var newIndex = this.positionViewModels.IndexOf(selectedPosition);
+        this.positionViewModels.Remove(selectedPosition);
+        this.positionViewModels.Insert(newIndex - 1, selectedPosition);
+        this.SendMessage("ModelChanged", new ModelChangedMessage(this, this.currentProject, "Positions", false));
         OnPropertyChanged(nameof(ProjectPositions));
         this.UpdateProjectPositionNames();
         this.SelectedProjectPosition = selectedPosition;
@@ -230,7 +230,7 @@ namespace TelvoZo.Fensanor.ViewModels
       }
       if (CreatingProject != null) {
         var args = new ShowEditorEventArgs();
-        var viewModel = new NewProjectViewModel(RScXmEC7dp, RScXmEC7dp, RScXmEC7dp, txKXf0Voba, gNsXMo34Ef);
+        var viewModel = new NewProjectViewModel(repository, repository, repository, appSettings, measureConverter);
         args.ViewModel = viewModel;
         CreatingProject(this, args);
         if (args.ApplyChanges) {
@@ -244,7 +244,7 @@ namespace TelvoZo.Fensanor.ViewModels
     {
       if (e.PropertyName != nameof(RecentlyUsedFiles)) {
         SaveAppSettings();
-        OnSettingsChanged(txKXf0Voba);
+        OnSettingsChanged(appSettings);
       }
     }
   }

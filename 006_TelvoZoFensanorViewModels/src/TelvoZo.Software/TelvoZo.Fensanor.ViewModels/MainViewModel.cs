@@ -29,10 +29,10 @@ namespace TelvoZo.Fensanor.ViewModels
             if (SelectedProjectPosition != null)
             {
                 // Check if results are available
-                if (ALQXRgEBTx.ContainsKey(SelectedProjectPosition.Entity) && 
-                    ALQXRgEBTx[SelectedProjectPosition.Entity] != null)
+                if (positionScopeCheckResults.ContainsKey(SelectedProjectPosition.Entity) && 
+                    positionScopeCheckResults[SelectedProjectPosition.Entity] != null)
                 {
-                    scopeCheckResults = ALQXRgEBTx[SelectedProjectPosition.Entity];
+                    scopeCheckResults = positionScopeCheckResults[SelectedProjectPosition.Entity];
                 }
             }
 
@@ -41,7 +41,7 @@ namespace TelvoZo.Fensanor.ViewModels
                 // Warnings from scope checks:
                 foreach (var scopeCheckResult in scopeCheckResults)
                 {
-                    warningMessages.Add(new ScopeCheckResultViewModel(scopeCheckResult, b8eXe3mwH2, gNsXMo34Ef));
+                    warningMessages.Add(new ScopeCheckResultViewModel(scopeCheckResult, currentProject, measureConverter));
                 }
             }
 
@@ -49,8 +49,8 @@ namespace TelvoZo.Fensanor.ViewModels
             {
                 var specialTypeNames = SelectedProjectPosition.Entity.DesignResult.DowelConnectionResults
                     .Where(dcr => dcr.SelectedElementResult != null &&
-                        !dcr.SelectedElementResult.DowelSystemElement.IsStandardJointWidth(dcr.DowelConnection.TotalJointWidth, b8eXe3mwH2.Country))
-                    .Select(dcr => dcr.SelectedElementResult.DowelSystemElement.GetElementName(dcr.DowelConnection.TotalJointWidth, b8eXe3mwH2.Country))
+                        !dcr.SelectedElementResult.DowelSystemElement.IsStandardJointWidth(dcr.DowelConnection.TotalJointWidth, currentProject.Country))
+                    .Select(dcr => dcr.SelectedElementResult.DowelSystemElement.GetElementName(dcr.DowelConnection.TotalJointWidth, currentProject.Country))
                     .Distinct();
 
                 foreach (var specialTypeName in specialTypeNames)
@@ -120,27 +120,27 @@ namespace TelvoZo.Fensanor.ViewModels
         /// </summary>
         public MainViewModel()
         {
-            RScXmEC7dp = new FensanorRepository(_reportDatabaseFile, null);
-            txKXf0Voba = new FensanorAppSettings(RScXmEC7dp);
+            repository = new FensanorRepository(_reportDatabaseFile, null);
+            appSettings = new FensanorAppSettings(repository);
             if (File.Exists(SettingsFile))
             {
-                txKXf0Voba.LoadFromFile(SettingsFile);
+                appSettings.LoadFromFile(SettingsFile);
             }
 
             LocalizationService.Instance.LocalizationProvider = new NlcLocalizationProvider(_applicationDatabaseFile);
-            nmNXTV8PIy = new NlcLocalizationProvider(_applicationDatabaseFile);
+            localizationProvider = new NlcLocalizationProvider(_applicationDatabaseFile);
             // the model's units: lengths in mm, forces in N
-            gNsXMo34Ef = new MeasureConverter { LengthBaseUnit = LengthUnit.Millimetre, AreaBaseUnit = AreaUnit.SqMillimetre, ForcePerLengthBaseUnit = ForcePerLengthUnit.NewtonPerMillimetre, MomentBaseUnit = MomentUnit.NewtonMillimetre, StressBaseUnit = StressUnit.NewtonPerSqMillimetre };
-            OnSettingsChanged(txKXf0Voba);
+            measureConverter = new MeasureConverter { LengthBaseUnit = LengthUnit.Millimetre, AreaBaseUnit = AreaUnit.SqMillimetre, ForcePerLengthBaseUnit = ForcePerLengthUnit.NewtonPerMillimetre, MomentBaseUnit = MomentUnit.NewtonMillimetre, StressBaseUnit = StressUnit.NewtonPerSqMillimetre };
+            OnSettingsChanged(appSettings);
 
-            wcXXpfsCxk = new FensanorProjectFactory(RScXmEC7dp);
-            pwDXwYNRcK = new FensanorProjectSerializer(RScXmEC7dp, RScXmEC7dp, RScXmEC7dp);
-            a83X1Dk7yv = ScopeCheckEngine.CreateStandardEngine(RScXmEC7dp, RScXmEC7dp);
-            JQNXoDoi3Y = new TrackingService(null);
+            projectFactory = new FensanorProjectFactory(repository);
+            projectSerializer = new FensanorProjectSerializer(repository, repository, repository);
+            scopeCheckEngine = ScopeCheckEngine.CreateStandardEngine(repository, repository);
+            trackingService = new TrackingService(null);
 
-            PH9X2VQ8dl = new Dictionary<string, ViewModelBase>();
-            FqTXYiSbLE = new ObservableCollection<NamedEntityViewModel<ProjectPosition>>();
-            ALQXRgEBTx = new Dictionary<ProjectPosition, IEnumerable<ScopeCheckResult>>();
+            pageViewModels = new Dictionary<string, ViewModelBase>();
+            positionViewModels = new ObservableCollection<NamedEntityViewModel<ProjectPosition>>();
+            positionScopeCheckResults = new Dictionary<ProjectPosition, IEnumerable<ScopeCheckResult>>();
 
             NewProjectCommand = new RelayCommand(OpenCommandExecute);
             OpenProjectCommand = new RelayCommand(OnOpenProject);
@@ -160,18 +160,18 @@ namespace TelvoZo.Fensanor.ViewModels
             ExitCommand = new RelayCommand(CloseCommandExecute);
             CreatePositionReportCommand = new RelayCommand(FullReportCommand_Execute, FullReportCommand_CanExecute);
             CreatePositionShortReportCommand = new RelayCommand(ComplexSummaryReportCommand_ComplexSummaryOfQuantity_Execute, ComplexSummaryReportCommand_ComplexSummaryOfQuantity_CanExecute);
-            CreatePositionDetailedReportCommand = new RelayCommand(o => CreateReport(new[] { koCXUR46TY.Entity }, false, true), o => IsDetailedReportEnabled && FullReportCommand_CanExecute(o));
+            CreatePositionDetailedReportCommand = new RelayCommand(o => CreateReport(new[] { selectedProjectPosition.Entity }, false, true), o => IsDetailedReportEnabled && FullReportCommand_CanExecute(o));
             CreateProjectReportCommand = new RelayCommand(SummaryReportCommand_VerificationProjectPositions_Execute, SummaryReportCommand_VerificationProjectPositions_CanExecute);
             CreateProjectShortReportCommand = new RelayCommand(SummaryReportCommand_CompleteProjectPositions_Execute, SummaryReportCommand_CompleteProjectPositions_CanExecute);
-            CreateProjectDetailedReportCommand = new RelayCommand(o => CreateReport(b8eXe3mwH2.Positions.Where(p => IsPositionCalculable(p) && p.DesignResult != null).ToArray(), false, true), o => IsDetailedReportEnabled && SummaryReportCommand_VerificationProjectPositions_CanExecute(o));
+            CreateProjectDetailedReportCommand = new RelayCommand(o => CreateReport(currentProject.Positions.Where(p => IsPositionCalculable(p) && p.DesignResult != null).ToArray(), false, true), o => IsDetailedReportEnabled && SummaryReportCommand_VerificationProjectPositions_CanExecute(o));
             CreateOrderListReportCommand = new RelayCommand(OrderListReportCommand_Execute, CreateReportCommandCanExecute);
             CreatePositionDxfCommand = new RelayCommand(DxfExportCommand_Execute, DxfExportCommand_CanExecute);
 
             RegisterMessageHandler<ModelChangedMessage>(MessageTypes.ModelChanged, OnProjectModelChanged);
             RegisterMessageHandler<SelectionChangedMessage>(MessageTypes.SelectionChanged, OnSelectionChanged);
-            txKXf0Voba.PropertyChanged += AppSettings_PropertyChanged;
+            appSettings.PropertyChanged += AppSettings_PropertyChanged;
 
-            JQNXoDoi3Y.LogApplicationStartup();
+            trackingService.LogApplicationStartup();
         }
 
         /// <summary>
@@ -179,7 +179,7 @@ namespace TelvoZo.Fensanor.ViewModels
         /// </summary>
         private bool IsPositionCalculable(ProjectPosition position)
         {
-            return !ALQXRgEBTx.ContainsKey(position) || ALQXRgEBTx[position] == null || !ALQXRgEBTx[position].Any(o => o.Severity == ScopeCheckSeverity.Error);
+            return !positionScopeCheckResults.ContainsKey(position) || positionScopeCheckResults[position] == null || !positionScopeCheckResults[position].Any(o => o.Severity == ScopeCheckSeverity.Error);
         }
     }
 }

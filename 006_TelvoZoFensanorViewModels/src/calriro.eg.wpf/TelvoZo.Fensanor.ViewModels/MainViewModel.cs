@@ -13,73 +13,73 @@ namespace TelvoZo.Fensanor.ViewModels
 
   public partial class MainViewModel : ViewModelBase
   {
-    private ICommand gKn9HUOFes, Gov9X7fHQi, gBI99isDsV, G6D9kyVrgK, y599FYO7EU, krJ9S1j912, uvh97x5UVj, yfU9OE2VUA, Kfa9P8Kbrt, X3W9KcUEAp, Cat9WpCKIe, stO9yEWrOC, qdm9cWewqA, Y2y9gKuSqk, PME9aB3V6X, jl89xugWEa, QWP9BmgNPs, wAl90TsybW, JrV9QMKfMD, nrP9sE7GLn, Vxn9J3csRB, Xb09j2iC1F, pWZ9r3ehoa, AVg9bKJLdA, tMs9uCaERU;
+    private ICommand newProjectCommand, openProjectCommand, saveProjectAsCommand, saveProjectCommand, addPositionCommand, clonePositionCommand, removePositionCommand, calculateAllPositionsCommand, calculatePositionCommand, editProjectSettingsCommand, openApprovalUrlCommand, openEmailCommand, openTechDocsUrlCommand, openTenderTextUrlCommand, exitCommand, createPositionDetailedReportCommand, createPositionReportCommand, createPositionShortReportCommand, createPositionDxfCommand, createProjectDetailedReportCommand, createProjectReportCommand, createProjectShortReportCommand, createProjectDxfCommand, createOrderListReportCommand, createBimCommand;
 
-    public ICommand NewProjectCommand { get { return gKn9HUOFes; } private set { gKn9HUOFes = value; } }
-    public ICommand OpenProjectCommand { get { return Gov9X7fHQi; } private set { Gov9X7fHQi = value; } }
-    public ICommand SaveProjectAsCommand { get { return gBI99isDsV; } private set { gBI99isDsV = value; } }
-    public ICommand SaveProjectCommand { get { return G6D9kyVrgK; } private set { G6D9kyVrgK = value; } }
+    public ICommand NewProjectCommand { get { return newProjectCommand; } private set { newProjectCommand = value; } }
+    public ICommand OpenProjectCommand { get { return openProjectCommand; } private set { openProjectCommand = value; } }
+    public ICommand SaveProjectAsCommand { get { return saveProjectAsCommand; } private set { saveProjectAsCommand = value; } }
+    public ICommand SaveProjectCommand { get { return saveProjectCommand; } private set { saveProjectCommand = value; } }
 
-    public ICommand AddPositionCommand { get { return y599FYO7EU; } private set { y599FYO7EU = value; } }
-    public ICommand ClonePositionCommand { get { return krJ9S1j912; } private set { krJ9S1j912 = value; } }
-    public ICommand RemovePositionCommand { get { return uvh97x5UVj; } private set { uvh97x5UVj = value; } }
+    public ICommand AddPositionCommand { get { return addPositionCommand; } private set { addPositionCommand = value; } }
+    public ICommand ClonePositionCommand { get { return clonePositionCommand; } private set { clonePositionCommand = value; } }
+    public ICommand RemovePositionCommand { get { return removePositionCommand; } private set { removePositionCommand = value; } }
 
-    public ICommand CalculateAllPositionsCommand { get { return yfU9OE2VUA; } private set { yfU9OE2VUA = value; } }
-    public ICommand CalculatePositionCommand { get { return Kfa9P8Kbrt; } private set { Kfa9P8Kbrt = value; } }
+    public ICommand CalculateAllPositionsCommand { get { return calculateAllPositionsCommand; } private set { calculateAllPositionsCommand = value; } }
+    public ICommand CalculatePositionCommand { get { return calculatePositionCommand; } private set { calculatePositionCommand = value; } }
 
-    public ICommand EditProjectSettingsCommand { get { return X3W9KcUEAp; } private set { X3W9KcUEAp = value; } }
+    public ICommand EditProjectSettingsCommand { get { return editProjectSettingsCommand; } private set { editProjectSettingsCommand = value; } }
 
-    public ICommand OpenApprovalUrlCommand { get { return Cat9WpCKIe; } private set { Cat9WpCKIe = value; } }
-    public ICommand OpenEmailCommand { get { return stO9yEWrOC; } private set { stO9yEWrOC = value; } }
-    public ICommand OpenTechDocsUrlCommand { get { return qdm9cWewqA; } private set { qdm9cWewqA = value; } }
-    public ICommand OpenTenderTextUrlCommand { get { return Y2y9gKuSqk; } private set { Y2y9gKuSqk = value; } }
+    public ICommand OpenApprovalUrlCommand { get { return openApprovalUrlCommand; } private set { openApprovalUrlCommand = value; } }
+    public ICommand OpenEmailCommand { get { return openEmailCommand; } private set { openEmailCommand = value; } }
+    public ICommand OpenTechDocsUrlCommand { get { return openTechDocsUrlCommand; } private set { openTechDocsUrlCommand = value; } }
+    public ICommand OpenTenderTextUrlCommand { get { return openTenderTextUrlCommand; } private set { openTenderTextUrlCommand = value; } }
 
-    public ICommand ExitCommand { get { return PME9aB3V6X; } private set { PME9aB3V6X = value; } }
+    public ICommand ExitCommand { get { return exitCommand; } private set { exitCommand = value; } }
 
-    public ICommand CreatePositionDetailedReportCommand { get { return jl89xugWEa; } private set { jl89xugWEa = value; } }
-    public ICommand CreatePositionReportCommand { get { return QWP9BmgNPs; } private set { QWP9BmgNPs = value; } }
-    public ICommand CreatePositionShortReportCommand { get { return wAl90TsybW; } private set { wAl90TsybW = value; } }
-    public ICommand CreatePositionDxfCommand { get { return JrV9QMKfMD; } private set { JrV9QMKfMD = value; } }
-    public ICommand CreateProjectDetailedReportCommand { get { return nrP9sE7GLn; } private set { nrP9sE7GLn = value; } }
-    public ICommand CreateProjectReportCommand { get { return Vxn9J3csRB; } private set { Vxn9J3csRB = value; } }
-    public ICommand CreateProjectShortReportCommand { get { return Xb09j2iC1F; } private set { Xb09j2iC1F = value; } }
-    public ICommand CreateProjectDxfCommand { get { return pWZ9r3ehoa; } private set { pWZ9r3ehoa = value; } }
+    public ICommand CreatePositionDetailedReportCommand { get { return createPositionDetailedReportCommand; } private set { createPositionDetailedReportCommand = value; } }
+    public ICommand CreatePositionReportCommand { get { return createPositionReportCommand; } private set { createPositionReportCommand = value; } }
+    public ICommand CreatePositionShortReportCommand { get { return createPositionShortReportCommand; } private set { createPositionShortReportCommand = value; } }
+    public ICommand CreatePositionDxfCommand { get { return createPositionDxfCommand; } private set { createPositionDxfCommand = value; } }
+    public ICommand CreateProjectDetailedReportCommand { get { return createProjectDetailedReportCommand; } private set { createProjectDetailedReportCommand = value; } }
+    public ICommand CreateProjectReportCommand { get { return createProjectReportCommand; } private set { createProjectReportCommand = value; } }
+    public ICommand CreateProjectShortReportCommand { get { return createProjectShortReportCommand; } private set { createProjectShortReportCommand = value; } }
+    public ICommand CreateProjectDxfCommand { get { return createProjectDxfCommand; } private set { createProjectDxfCommand = value; } }
 
-    public ICommand CreateOrderListReportCommand { get { return AVg9bKJLdA; } private set { AVg9bKJLdA = value; } }
+    public ICommand CreateOrderListReportCommand { get { return createOrderListReportCommand; } private set { createOrderListReportCommand = value; } }
 
-    public ICommand CreateBimCommand { get { return tMs9uCaERU; } private set { tMs9uCaERU = value; } }
+    public ICommand CreateBimCommand { get { return createBimCommand; } private set { createBimCommand = value; } }
 
     public bool IsBusy
     {
-      get { return M9vXtSydYW; }
-      private set { Set(ref M9vXtSydYW, value); }
+      get { return isBusy; }
+      private set { Set(ref isBusy, value); }
     }
 
-    public bool IsDetailedReportEnabled { get { return txKXf0Voba != null && txKXf0Voba.EnableDetailedReport; } }
+    public bool IsDetailedReportEnabled { get { return appSettings != null && appSettings.EnableDetailedReport; } }
 
     public bool IncludeTitlePageInReport
     {
-      get { return RiqX6qih5o; }
-      set { Set(ref RiqX6qih5o, value); }
+      get { return includeTitlePageInReport; }
+      set { Set(ref includeTitlePageInReport, value); }
     }
 
     public FensanorProject Project
     {
-      get { return b8eXe3mwH2; }
+      get { return currentProject; }
       private set
       {
-        if (Set(ref b8eXe3mwH2, value))
+        if (Set(ref currentProject, value))
         {
-          ALQXRgEBTx.Clear();
-          FqTXYiSbLE.Clear();
-          foreach (var position in b8eXe3mwH2.Positions)
+          positionScopeCheckResults.Clear();
+          positionViewModels.Clear();
+          foreach (var position in currentProject.Positions)
           {
-            FqTXYiSbLE.Add(new NamedEntityViewModel<ProjectPosition>(position, ""));
+            positionViewModels.Add(new NamedEntityViewModel<ProjectPosition>(position, ""));
           }
           UpdateProjectPositionNames();
           OnScopeCheck(false);
-          SelectedProjectPosition = FqTXYiSbLE.FirstOrDefault();
-          gpkXVgnMrC = false;
+          SelectedProjectPosition = positionViewModels.FirstOrDefault();
+          isProjectModified = false;
           SelectedPageName = "pageProjectPosition";
           OnPropertyChanged(nameof(ProjectName));
           OnPropertyChanged(nameof(ProjectNumber));
@@ -90,8 +90,8 @@ namespace TelvoZo.Fensanor.ViewModels
 
     public string ProjectFileName
     {
-      get { return kYlX3JYxoe; }
-      set { if (Set(ref kYlX3JYxoe, value)) OnPropertyChanged(nameof(ViewTitle)); }
+      get { return projectFileName; }
+      set { if (Set(ref projectFileName, value)) OnPropertyChanged(nameof(ViewTitle)); }
     }
 
     public string ProjectName
@@ -101,7 +101,7 @@ namespace TelvoZo.Fensanor.ViewModels
       {
         if (Set(x => Project.ProjectName = x, Project.ProjectName, value, nameof(ProjectName)))
         {
-          gpkXVgnMrC = true;
+          isProjectModified = true;
           SendMessage("ModelChanged", new ModelChangedMessage(this, Project, nameof(ProjectName), false));
         }
       }
@@ -114,34 +114,34 @@ namespace TelvoZo.Fensanor.ViewModels
       {
         if (Set(x => Project.ProjectNumber = x, Project.ProjectNumber, value, nameof(ProjectNumber)))
         {
-          gpkXVgnMrC = true;
+          isProjectModified = true;
           SendMessage("ModelChanged", new ModelChangedMessage(this, Project, nameof(ProjectNumber), false));
         }
       }
     }
 
-    public ObservableCollection<NamedEntityViewModel<ProjectPosition>> ProjectPositions { get { return FqTXYiSbLE; } }
+    public ObservableCollection<NamedEntityViewModel<ProjectPosition>> ProjectPositions { get { return positionViewModels; } }
 
     public IEnumerable<RecentlyUsedFileViewModel> RecentlyUsedFiles
     {
       get
       {
-        if (txKXf0Voba == null)
+        if (appSettings == null)
           return null;
-        return txKXf0Voba.RecentlyUsedFiles.Select(x => new RecentlyUsedFileViewModel(x)).ToList();
+        return appSettings.RecentlyUsedFiles.Select(x => new RecentlyUsedFileViewModel(x)).ToList();
       }
     }
 
     public string SelectedPageName
     {
-      get { return UAHXZgRdU4; }
+      get { return selectedPageName; }
       set
       {
-        if (Set(ref UAHXZgRdU4, value))
+        if (Set(ref selectedPageName, value))
         {
           OnPropertyChanged(nameof(CurrentPageViewModel));
           Viewport3DViewModel.RequestAction(Viewport3DActionType.Select);
-          Viewport3DViewModel.ChangeViewType(GetActiveView(UAHXZgRdU4));
+          Viewport3DViewModel.ChangeViewType(GetActiveView(selectedPageName));
         }
       }
     }

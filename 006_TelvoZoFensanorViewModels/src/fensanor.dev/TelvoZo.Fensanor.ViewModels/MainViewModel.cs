@@ -18,30 +18,30 @@ namespace TelvoZo.Fensanor.ViewModels
     public partial class MainViewModel : ViewModelBase
     {
         private AppSettingsViewModel appSettingsViewModel;
-        FensanorAppSettings txKXf0Voba;
+        FensanorAppSettings appSettings;
         private string busyMessage;
-        private bool M9vXtSydYW;
+        private bool isBusy;
         bool isDisposed;
-        private ILocalizationProvider nmNXTV8PIy;
-        private MeasureConverter gNsXMo34Ef;
-        private Dictionary<string, ViewModelBase> PH9X2VQ8dl;
-        private FensanorProject b8eXe3mwH2;
-        private FensanorProjectFactory wcXXpfsCxk;
-        private FensanorProjectSerializer pwDXwYNRcK;
-        private string kYlX3JYxoe;
+        private ILocalizationProvider localizationProvider;
+        private MeasureConverter measureConverter;
+        private Dictionary<string, ViewModelBase> pageViewModels;
+        private FensanorProject currentProject;
+        private FensanorProjectFactory projectFactory;
+        private FensanorProjectSerializer projectSerializer;
+        private string projectFileName;
         private bool reloadFlag;
-        private ObservableCollection<NamedEntityViewModel<ProjectPosition>> FqTXYiSbLE;
-        private FensanorRepository RScXmEC7dp;
+        private ObservableCollection<NamedEntityViewModel<ProjectPosition>> positionViewModels;
+        private FensanorRepository repository;
         private ILocalizationProvider resourceProvider;
-        private ScopeCheckEngine a83X1Dk7yv;
-        private Dictionary<ProjectPosition, IEnumerable<ScopeCheckResult>> ALQXRgEBTx;
-        private string UAHXZgRdU4;
-        private NamedEntityViewModel<ProjectPosition> koCXUR46TY;
-        private IEnumerable<IWarningMessageViewModel> oeBXGfVbVA;
-        Viewport3DViewModel LqRXL9OXaU;
-        TrackingService JQNXoDoi3Y;
-        private bool gpkXVgnMrC;
-        private bool RiqX6qih5o;
+        private ScopeCheckEngine scopeCheckEngine;
+        private Dictionary<ProjectPosition, IEnumerable<ScopeCheckResult>> positionScopeCheckResults;
+        private string selectedPageName;
+        private NamedEntityViewModel<ProjectPosition> selectedProjectPosition;
+        private IEnumerable<IWarningMessageViewModel> warningMessages;
+        Viewport3DViewModel viewport3DViewModel;
+        TrackingService trackingService;
+        private bool isProjectModified;
+        private bool includeTitlePageInReport;
 
         public event EventHandler<ShowEditorEventArgs> AddingPosition;
 
@@ -72,7 +72,7 @@ namespace TelvoZo.Fensanor.ViewModels
             {
                 if (appSettingsViewModel == null)
                 {
-                    appSettingsViewModel = new AppSettingsViewModel(txKXf0Voba, RScXmEC7dp);
+                    appSettingsViewModel = new AppSettingsViewModel(appSettings, repository);
                 }
                 return appSettingsViewModel;
             }
@@ -92,7 +92,7 @@ namespace TelvoZo.Fensanor.ViewModels
         /// </summary>
         public string CountryName
         {
-            get => b8eXe3mwH2.Country.Name;
+            get => currentProject.Country.Name;
         }
 
         /// <summary>
@@ -102,9 +102,9 @@ namespace TelvoZo.Fensanor.ViewModels
         {
             get
             {
-                if (PH9X2VQ8dl.ContainsKey(UAHXZgRdU4))
+                if (pageViewModels.ContainsKey(selectedPageName))
                 {
-                    return PH9X2VQ8dl[UAHXZgRdU4];
+                    return pageViewModels[selectedPageName];
                 }
                 return null;
             }
