@@ -21,8 +21,8 @@ namespace TelvoZo.Fensanor.Data
         {
             var lightElement = Expression.Parameter(typeof (SollabexLightElement), $"element");
 
-            var ezi4kdpApp = Expression.Property(lightElement, typeof (SollabexLightElement).GetProperty("ApplicationType"));
-            var onsite = Expression.Convert(ezi4kdpApp, typeof (int));
+            var applicationType = Expression.Property(lightElement, typeof (SollabexLightElement).GetProperty("ApplicationType"));
+            var onsite = Expression.Convert(applicationType, typeof (int));
 
             var reqApp = Expression.Property(Expression.Constant(this), typeof (SollabexLightElementForDesignFilter).GetProperty("ApplicationType"));
             var app = Expression.Convert(reqApp, typeof (int));
