@@ -60,8 +60,7 @@ namespace torronia.Toolkit.Measurement
         {
             unchecked
 	        {
-	            var value = 17 * 23 + ValueAs(DensityUnit.KilogramsPerCubicMetre).GetHashCode();
-                return value;
+	            return 17 * 23 + ValueAs(DensityUnit.KilogramsPerCubicMetre).GetHashCode();
 	        }
         }
 
