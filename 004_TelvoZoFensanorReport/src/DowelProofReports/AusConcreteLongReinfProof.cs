@@ -12,7 +12,7 @@ namespace DowelProofReports
         /// A reference to a dataset prototype.
         /// </returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        protected virtual System.Data.DataTable CreateProofTable2()
+        protected virtual System.Data.DataTable CreateAusConcreteLongReinfProofTable()
         {
             #region Data prototype
             var DataTable = new System.Data.DataTable("AusConcreteLongReinfProof");

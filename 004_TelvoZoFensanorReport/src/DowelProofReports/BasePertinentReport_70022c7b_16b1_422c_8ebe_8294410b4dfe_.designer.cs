@@ -10,7 +10,7 @@ namespace DowelProofReports
 
     internal partial class DowelProofRowBuilder : ReportingCore.ProjectReportBase
     {
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] protected virtual System.Data.DataTable CreateProofTable5()
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] protected virtual System.Data.DataTable CreateConcreteLoopReinfProofTable()
         {
             System.Data.DataTable table = new System.Data.DataTable(@"ConcreteLoopReinfProof");
             AddDataColumn(GetDataTableColumns(table), "PositionId", GetTypeFromHandle(ResolveTypeHandle(16777219)));

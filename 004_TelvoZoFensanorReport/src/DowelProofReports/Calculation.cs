@@ -9,7 +9,7 @@ namespace DowelProofReports {
     internal partial class DowelProofRowBuilder : ProjectReportBase
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        protected virtual void FillProofRow3(DataTable table, int positionId, int jointSectionId, FaceOfWallProof rightProof, FaceOfWallProof leftProof, string proofName, DowelSystemType dowelSystemType)
+        protected virtual void FillFaceOfWallHorizontalRow(DataTable table, int positionId, int jointSectionId, FaceOfWallProof rightProof, FaceOfWallProof leftProof, string proofName, DowelSystemType dowelSystemType)
         {
             DataRow row = table.Rows.Add();
             row["PositionId"] = positionId;

@@ -78,7 +78,7 @@ namespace DowelProofReports
 		/// Get an empty table with the right columns
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected virtual System.Data.DataTable CreateProofTable14()
+		protected virtual System.Data.DataTable CreateConcreteLongReinfProofTable()
 		{
 			var tblConcreteNoReinfProof = new System.Data.DataTable("ConcreteLongReinfProof");
 			tblConcreteNoReinfProof.Columns.Add("JointSectionId", typeof(int));

@@ -6,7 +6,7 @@ namespace DowelProofReports
 {
     internal partial class DowelProofRowBuilder : ReportingCore.ProjectReportBase
     {
-        protected virtual System.Data.DataTable CreateProofTable6()
+        protected virtual System.Data.DataTable CreateDndConcreteNoReinfProofTable()
         {
             System.Data.DataTable table = new System.Data.DataTable("DNDConcreteNoReinfProof");
             table.Columns.Add("JointSectionId", typeof(int));

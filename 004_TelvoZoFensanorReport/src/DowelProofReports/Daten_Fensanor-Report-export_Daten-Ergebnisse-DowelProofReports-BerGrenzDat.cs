@@ -1,7 +1,7 @@
 namespace DowelProofReports {
     internal partial class DowelProofRowBuilder : ReportingCore.ProjectReportBase {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        protected virtual System.Data.DataTable CreateProofTable11() {
+        protected virtual System.Data.DataTable CreateSteelProofTable() {
             System.Data.DataTable e = new System.Data.DataTable("SteelProof");
             AddDataColumn(GetDataTableColumns(e), "PositionId", GetTypeFromHandle(ResolveTypeHandle(0x1000003)));
             AddDataColumn(GetDataTableColumns(e), "JointSectionId", GetTypeFromHandle(ResolveTypeHandle(0x1000003)));

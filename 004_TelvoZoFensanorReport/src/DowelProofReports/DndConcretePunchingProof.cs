@@ -13,7 +13,7 @@ namespace DowelProofReports
         /// <returns>The data table.</returns>
         [System.Runtime.CompilerServices.MethodImpl(
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        protected virtual DataTable CreateProofTable8()
+        protected virtual DataTable CreateDndConcretePunchingProofTable()
         {
             DataTable dataTable = new DataTable("DndConcretePunchingProof");
             AddDataColumn(GetDataTableColumns(dataTable), "PositionId", GetTypeFromHandle(ResolveTypeHandle(16777219)));

@@ -235,7 +235,7 @@ namespace DowelProofReports {
                         : "-");
         }
         
-        protected virtual System.Data.DataTable CreateProofTable15() {
+        protected virtual System.Data.DataTable CreateAusConcreteWebCrushingProofTable() {
             System.Data.DataTable tbl = new System.Data.DataTable("AusConcreteWebCrushingProof");
             tbl.Columns.Add("JointSectionId", typeof(int));
             tbl.Columns.Add("PositionId", typeof(int));

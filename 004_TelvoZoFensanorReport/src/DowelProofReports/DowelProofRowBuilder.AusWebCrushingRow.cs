@@ -70,7 +70,7 @@ namespace DowelProofReports
     
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected virtual DataTable CreateProofTable4()
+        protected virtual DataTable CreateAusConcretePunchingProofTable()
         {
             DataTable tblAusConcretePunchingProof = new DataTable("AusConcretePunchingProof");
             tblAusConcretePunchingProof.Columns.Add("PositionId", typeof(System.Int32));

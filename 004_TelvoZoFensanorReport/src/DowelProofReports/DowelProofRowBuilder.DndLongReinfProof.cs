@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
     internal partial class DowelProofRowBuilder : ReportingCore.ProjectReportBase
     {
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        protected virtual System.Data.DataTable CreateProofTable10()
+        protected virtual System.Data.DataTable CreateDndConcreteLongReinfProofTable()
         {
             System.Data.DataTable e = new System.Data.DataTable("DNDConcreteLongReinfProof");
             AddDataColumn(GetDataTableColumns(e), "JointSectionId", GetTypeFromHandle(ResolveTypeHandle(16777219)));

@@ -62,7 +62,7 @@ namespace DowelProofReports
         /// Define the DataTable for the steel proofs under the dynamic load amplitude
         /// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-        protected virtual DataTable CreateProofTable12()
+        protected virtual DataTable CreateDndSteelDynamicProofTable()
         {
             DataTable table = new DataTable("DndSteelDynamicProof");
             table.Columns.Add("PositionId", typeof(int));

@@ -9,7 +9,7 @@ namespace DowelProofReports
         #region protected methods
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        protected virtual DataTable BuildProofTable2()
+        protected virtual DataTable BuildEnConcreteShearReinfProofTable()
         {
 
 			DataTable result = new DataTable("EnConcreteShearReinfProof");

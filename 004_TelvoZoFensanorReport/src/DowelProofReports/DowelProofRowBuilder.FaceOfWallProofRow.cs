@@ -6,7 +6,7 @@ namespace DowelProofReports
 {
     internal partial class DowelProofRowBuilder : ProjectReportBase
     {
-        protected virtual void FillProofRow4(DataTable dtNew, int pos, int jointSecId, FaceOfWallProof proofLeft, FaceOfWallProof proofRight, string proofName, DowelSystemType dowelType)
+        protected virtual void FillFaceOfWallConcreteStrutRow(DataTable dtNew, int pos, int jointSecId, FaceOfWallProof proofLeft, FaceOfWallProof proofRight, string proofName, DowelSystemType dowelType)
         {
             var row = dtNew.Rows.Add();
             SetDataRowValue(row, "PositionId", pos);

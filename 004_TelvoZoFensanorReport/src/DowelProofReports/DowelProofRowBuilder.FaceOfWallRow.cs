@@ -9,7 +9,7 @@ namespace DowelProofReports
         /// Places the specified proofs in the passed table
         /// </summary>
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        protected virtual void FillProofRow2(global::System.Data.DataTable table, int positionId, int jointSectionId, global::TelvoZo.Fensanor.Entities.FaceOfWallProof rightProof, global::TelvoZo.Fensanor.Entities.FaceOfWallProof leftProof, string proofName, global::TelvoZo.Fensanor.Entities.DowelSystemType dowelSystemType)
+        protected virtual void FillFaceOfWallStructSafetyRow(global::System.Data.DataTable table, int positionId, int jointSectionId, global::TelvoZo.Fensanor.Entities.FaceOfWallProof rightProof, global::TelvoZo.Fensanor.Entities.FaceOfWallProof leftProof, string proofName, global::TelvoZo.Fensanor.Entities.DowelSystemType dowelSystemType)
         {
             DataRow row = (DataRow)AddDataRow(GetDataTableRows(table), Array.Empty<object>());
             SetDataRowValue(row, "PositionId", positionId);

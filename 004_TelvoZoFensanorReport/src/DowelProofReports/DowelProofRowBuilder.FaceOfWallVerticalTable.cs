@@ -8,7 +8,7 @@ namespace DowelProofReports
     {
         
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected virtual DataTable BuildProofTable3()
+        protected virtual DataTable BuildFaceOfWallVerticalProofTable()
         {
             // FaceofWallVerticalProof table
             var faceofWallVerticalProofTable = new DataTable(tableName: "FaceofWallVerticalProof");

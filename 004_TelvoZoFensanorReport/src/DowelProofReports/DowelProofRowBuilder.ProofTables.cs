@@ -179,13 +179,13 @@ namespace DowelProofReports {
                                 if (aj is TelvoZo.Fensanor.Entities.FaceOfWallProof) {
                                     if ((aj as TelvoZo.Fensanor.Entities.FaceOfWallProof).ProofType == TelvoZo.Fensanor.Entities.FaceOfWallProofType.ConcreteStrut) {
                                         ah1 = u.Tables["FaceofWallConcreteStrutProof"];
-                                        FillProofRow4(ah1, (v + 1), aa, aj as TelvoZo.Fensanor.Entities.FaceOfWallProof, al as TelvoZo.Fensanor.Entities.FaceOfWallProof, ak, w.DowelSystemType);
+                                        FillFaceOfWallConcreteStrutRow(ah1, (v + 1), aa, aj as TelvoZo.Fensanor.Entities.FaceOfWallProof, al as TelvoZo.Fensanor.Entities.FaceOfWallProof, ak, w.DowelSystemType);
                                     } else if ((aj as TelvoZo.Fensanor.Entities.FaceOfWallProof).ProofType == TelvoZo.Fensanor.Entities.FaceOfWallProofType.HorizontalReinf) {
                                         ah1 = u.Tables["FaceofWallHorizontalProof"];
-                                        FillProofRow3(ah1, (v + 1), aa, aj as TelvoZo.Fensanor.Entities.FaceOfWallProof, al as TelvoZo.Fensanor.Entities.FaceOfWallProof, ak, w.DowelSystemType);
+                                        FillFaceOfWallHorizontalRow(ah1, (v + 1), aa, aj as TelvoZo.Fensanor.Entities.FaceOfWallProof, al as TelvoZo.Fensanor.Entities.FaceOfWallProof, ak, w.DowelSystemType);
                                     } else if ((aj as TelvoZo.Fensanor.Entities.FaceOfWallProof).ProofType == TelvoZo.Fensanor.Entities.FaceOfWallProofType.StructSafety) {
                                         ah1 = u.Tables["FaceofWallStructSafetyProof"];
-                                        FillProofRow2(ah1, (v + 1), aa, aj as TelvoZo.Fensanor.Entities.FaceOfWallProof, al as TelvoZo.Fensanor.Entities.FaceOfWallProof, ak, w.DowelSystemType);
+                                        FillFaceOfWallStructSafetyRow(ah1, (v + 1), aa, aj as TelvoZo.Fensanor.Entities.FaceOfWallProof, al as TelvoZo.Fensanor.Entities.FaceOfWallProof, ak, w.DowelSystemType);
                                     } else if ((aj as TelvoZo.Fensanor.Entities.FaceOfWallProof).ProofType == TelvoZo.Fensanor.Entities.FaceOfWallProofType.VerticalReinf) {
                                         ah1 = u.Tables["FaceofWallVerticalProof"];
                                         FillProofRow(ah1, (v + 1), aa, aj as TelvoZo.Fensanor.Entities.FaceOfWallProof, al as TelvoZo.Fensanor.Entities.FaceOfWallProof, ak, w.DowelSystemType);
@@ -268,13 +268,13 @@ namespace DowelProofReports {
                                 if (aj is TelvoZo.Fensanor.Entities.FaceOfWallProof) {
                                     if ((aj as TelvoZo.Fensanor.Entities.FaceOfWallProof).ProofType == TelvoZo.Fensanor.Entities.FaceOfWallProofType.ConcreteStrut) {
                                         ah1 = u.Tables["FaceofWallConcreteStrutProof"];
-                                        FillProofRow4(ah1, (v + 1), aa, ai as TelvoZo.Fensanor.Entities.FaceOfWallProof, aj as TelvoZo.Fensanor.Entities.FaceOfWallProof, ah.Key, w.DowelSystemType);
+                                        FillFaceOfWallConcreteStrutRow(ah1, (v + 1), aa, ai as TelvoZo.Fensanor.Entities.FaceOfWallProof, aj as TelvoZo.Fensanor.Entities.FaceOfWallProof, ah.Key, w.DowelSystemType);
                                     } else if ((aj as TelvoZo.Fensanor.Entities.FaceOfWallProof).ProofType == TelvoZo.Fensanor.Entities.FaceOfWallProofType.HorizontalReinf) {
                                         ah1 = u.Tables["FaceofWallHorizontalProof"];
-                                        FillProofRow3(ah1, (v + 1), aa, ai as TelvoZo.Fensanor.Entities.FaceOfWallProof, aj as TelvoZo.Fensanor.Entities.FaceOfWallProof, ah.Key, w.DowelSystemType);
+                                        FillFaceOfWallHorizontalRow(ah1, (v + 1), aa, ai as TelvoZo.Fensanor.Entities.FaceOfWallProof, aj as TelvoZo.Fensanor.Entities.FaceOfWallProof, ah.Key, w.DowelSystemType);
                                     } else if ((aj as TelvoZo.Fensanor.Entities.FaceOfWallProof).ProofType == TelvoZo.Fensanor.Entities.FaceOfWallProofType.StructSafety) {
                                         ah1 = u.Tables["FaceofWallStructSafetyProof"];
-                                        FillProofRow2(ah1, (v + 1), aa, ai as TelvoZo.Fensanor.Entities.FaceOfWallProof, aj as TelvoZo.Fensanor.Entities.FaceOfWallProof, ah.Key, w.DowelSystemType);
+                                        FillFaceOfWallStructSafetyRow(ah1, (v + 1), aa, ai as TelvoZo.Fensanor.Entities.FaceOfWallProof, aj as TelvoZo.Fensanor.Entities.FaceOfWallProof, ah.Key, w.DowelSystemType);
                                     } else if ((aj as TelvoZo.Fensanor.Entities.FaceOfWallProof).ProofType == TelvoZo.Fensanor.Entities.FaceOfWallProofType.VerticalReinf) {
                                         ah1 = u.Tables["FaceofWallVerticalProof"];
                                         FillProofRow(ah1, (v + 1), aa, ai as TelvoZo.Fensanor.Entities.FaceOfWallProof, aj as TelvoZo.Fensanor.Entities.FaceOfWallProof, ah.Key, w.DowelSystemType);

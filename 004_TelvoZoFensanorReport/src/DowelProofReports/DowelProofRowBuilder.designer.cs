@@ -8,7 +8,7 @@ namespace DowelProofReports
 		#region Schema
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected virtual global::System.Data.DataTable BuildProofTable4()
+		protected virtual global::System.Data.DataTable BuildDndConcreteEdgeProofTable()
 		{
 			global::System.Data.DataTable dataTable;
 			dataTable = new global::System.Data.DataTable("DNDConcreteEdgeProof");

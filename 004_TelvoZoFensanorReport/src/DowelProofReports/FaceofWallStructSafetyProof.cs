@@ -6,7 +6,7 @@ namespace DowelProofReports
 	internal partial class DowelProofRowBuilder : ReportingCore.ProjectReportBase
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected virtual DataTable CreateProofTable13()
+		protected virtual DataTable CreateFaceOfWallStructSafetyProofTable()
 		{
 			DataTable dataTable = new DataTable("FaceofWallStructSafetyProof");
 			dataTable.Columns.Add("PositionId", typeof(int));

@@ -9,7 +9,7 @@ namespace DowelProofReports
 	{
         [System.Runtime.CompilerServices.MethodImpl(
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        protected virtual System.Data.DataTable BuildProofTable6()
+        protected virtual System.Data.DataTable BuildConcreteStrutEndOfWallProofTable()
         {
             var dataTable = new System.Data.DataTable("ConcreteStrutEndOfWallProof");
             AddDataColumn(GetDataTableColumns(dataTable), "PositionId", GetTypeFromHandle(ResolveTypeHandle(16777219)));

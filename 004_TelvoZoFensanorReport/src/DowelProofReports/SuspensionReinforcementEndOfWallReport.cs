@@ -86,7 +86,7 @@ namespace DowelProofReports {
 		/// Instantiates a DataTable object, then define a table schema.
 		/// </summary>
 		/// <returns>The DataTable object.</returns>
-		protected virtual DataTable CreateProofTable9() {
+		protected virtual DataTable CreateSuspReinfEndOfWallProofTable() {
 
 			DataTable srcTable = new DataTable(@"SuspReinfEndOfWallProof");
 

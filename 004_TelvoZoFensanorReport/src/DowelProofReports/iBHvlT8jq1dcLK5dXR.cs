@@ -4,7 +4,7 @@ namespace DowelProofReports {
     
     internal partial class DowelProofRowBuilder : ReportingCore.ProjectReportBase {
         
-        protected virtual global::System.Data.DataTable CreateProofTable7() {
+        protected virtual global::System.Data.DataTable CreateSiaConcreteLongReinfProofTable() {
             global::System.Data.DataTable table = new global::System.Data.DataTable("SiaConcreteLongReinfProof");
             table.Columns.Add("JointSectionId", global::System.Type.GetType("System.Decimal"));
             table.Columns.Add("PositionId", global::System.Type.GetType("System.Decimal"));

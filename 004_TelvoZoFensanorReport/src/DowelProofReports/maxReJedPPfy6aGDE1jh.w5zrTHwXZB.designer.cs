@@ -11,7 +11,7 @@ namespace DowelProofReports {
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        protected virtual System.Data.DataTable BuildProofTable5() {
+        protected virtual System.Data.DataTable BuildConcretePunchingProofTable() {
             System.Data.DataTable table = new System.Data.DataTable("ConcretePunchingProof");
             AddDataColumn(GetDataTableColumns(table), "PositionId", GetTypeFromHandle(ResolveTypeHandle(16777219)));
             AddDataColumn(GetDataTableColumns(table), "JointSectionId", GetTypeFromHandle(ResolveTypeHandle(16777219)));
