@@ -1,7 +1,7 @@
 using devDept.Eyeshot.Entities;
 using devDept.Geometry;
 using TelvoZo.Fensanor.Entities;
-using Dimensions = zwHiQCiAeJvIH5WsIa.ElementDimensions;
+using Dimensions = ElementDimensions.ElementDimensions;
 
 namespace ElementDimensions
 {

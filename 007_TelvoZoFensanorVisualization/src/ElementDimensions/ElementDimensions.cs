@@ -2,7 +2,7 @@ using static System.Runtime.CompilerServices.MethodImplOptions;
 using TelvoZo.Fensanor.Entities;
 using System.Runtime.CompilerServices;
 
-namespace zwHiQCiAeJvIH5WsIa {
+namespace ElementDimensions {
     static class ElementDimensions {
         #region Methods
 
