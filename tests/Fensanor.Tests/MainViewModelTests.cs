@@ -64,8 +64,16 @@ namespace Fensanor.Tests
 
 		private static void Logged(string action)
 		{
-			for (int i = 0; i < 100 && !(File.Exists(SessionLog) && File.ReadAllText(SessionLog).Contains($"\"{action}\"")); i++)
+			for (int i = 0; i < 100 && !ReadSessionLog().Contains($"\"{action}\""); i++)
 				System.Threading.Thread.Sleep(50);
+		}
+
+		// read so that the background writer may still open the log: a reading that keeps it out makes Mono truncate the file and lose the entry
+		internal static string ReadSessionLog()
+		{
+			if (!File.Exists(SessionLog)) return "";
+			using (var reader = new StreamReader(new FileStream(SessionLog, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete)))
+				return reader.ReadToEnd();
 		}
 
 		[Fact]
@@ -340,7 +348,7 @@ namespace Fensanor.Tests
 			Assert.True(closed);
 			Assert.True(File.Exists(settingsFile));
 			Logged("exit");
-			Assert.Equal(new[] { "start", "exit" }, Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(SessionLog)).Select(o => (string)o["action"]));
+			Assert.Equal(new[] { "start", "exit" }, Newtonsoft.Json.Linq.JArray.Parse(ReadSessionLog()).Select(o => (string)o["action"]));
 		}
 	}
 }

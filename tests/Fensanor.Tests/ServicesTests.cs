@@ -411,14 +411,14 @@ namespace Fensanor.Tests
 			void Logged(Action log, string action)
 			{
 				log();
-				for (int i = 0; i < 100 && !(File.Exists(logFile) && File.ReadAllText(logFile).Contains($"\"{action}\"")); i++)
+				for (int i = 0; i < 100 && !MainViewModelTests.ReadSessionLog().Contains($"\"{action}\""); i++)
 					System.Threading.Thread.Sleep(50);
 			}
 			Logged(tracking.LogApplicationStartup, "start");
 			Logged(tracking.LogCalculation, "calculation");
 			Logged(tracking.LogApplicationExit, "exit");
 
-			var entries = Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(logFile));
+			var entries = Newtonsoft.Json.Linq.JArray.Parse(MainViewModelTests.ReadSessionLog());
 			Assert.Equal(new[] { "start", "calculation", "exit" }, entries.Select(o => (string)o["action"]));
 			Assert.All(entries, o => DateTime.Parse((string)o["datetime"]));
 
