@@ -343,6 +343,11 @@ namespace Fensanor.Tests
 			main.Closing += (sender, e) => closed = true;
 			main.ExitCommand.Execute(null);
 			Assert.False(closed);
+			// saving confirmed, but its file dialog cancelled: the unsaved project stays too
+			answer = e => e.IsConfirmed = true;
+			main.SavingProject += (sender, e) => e.PerformOperation = false;
+			main.ExitCommand.Execute(null);
+			Assert.False(closed);
 			answer = e => e.IsConfirmed = false;
 			main.ExitCommand.Execute(null);
 			Assert.True(closed);
