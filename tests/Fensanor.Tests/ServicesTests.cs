@@ -333,6 +333,11 @@ namespace Fensanor.Tests
 				Assert.Equal("de-DE", loaded.LanguageUi.Name);
 				Assert.Equal(("Plan & Bau", "info@plan.example"), (loaded.DefaultCompanyData.CompanyName, loaded.DefaultCompanyData.Email));
 				Assert.Equal(new[] { "a.fensanor", "b.fensanor" }, loaded.RecentlyUsedFiles);
+
+				// a language id this system has no culture for (a custom culture's) leaves the language to the system's, the rest loads
+				File.WriteAllText(fileName, File.ReadAllText(fileName).Replace(">1031<", ">4096<"));
+				loaded.LoadFromFile(fileName);
+				Assert.Equal((System.Globalization.CultureInfo.CurrentCulture, LengthUnit.Millimetre), (loaded.LanguageUi, loaded.LengthDisplayUnit));
 			}
 			finally
 			{
