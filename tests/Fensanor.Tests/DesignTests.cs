@@ -115,6 +115,20 @@ namespace Fensanor.Tests
 		}
 
 		[Fact]
+		public void ShearReinforcementIsDesignedForTheAllowedUtilization()
+		{
+			// the project allows 45 %: its slab's shear reinforcement is designed for that, and the design ends
+			var position = Position(new SlabToGirderPosition { GirderWidth = 600 }, "DE", DowelSystemType.Fensanor, 60);
+			var service = Service("DE");
+			service.MaxAllowedUtilization = 45;
+
+			var design = System.Threading.Tasks.Task.Run(() => service.Calculate(position).DowelConnectionResults.Single().SelectedElementResult);
+
+			Assert.True(design.Wait(TimeSpan.FromSeconds(60)));
+			Assert.True(design.Result.GetMaxUtilization(ReinforcementResultType.Shear) <= 45);
+		}
+
+		[Fact]
 		public void WallAndGirderSidesCarryTheirOwnProofs()
 		{
 			var wall = Position(new WallToFaceOfWallPosition { WallLength = 5000, WallThickness = 350, JointPosition = 2500 }, "DE", DowelSystemType.Fensanor, 0, 300);

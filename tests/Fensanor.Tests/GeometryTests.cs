@@ -53,6 +53,7 @@ namespace Fensanor.Tests
 			Assert.Equal(5.0, line.DistanceToPoint(new Point2d(13, 4)), 9);        // beyond the end
 			Assert.True(line.IsPointOnLine(new Point2d(6, 0)));
 			Assert.False(line.IsPointOnLine(new Point2d(11, 0)));
+			Assert.False(new Line2d(0, 0, 1, 0).IsPointOnLine(new Point2d(0.5, 0.5)));   // off a short line
 		}
 	}
 }

@@ -32,6 +32,8 @@ namespace Fensanor.Tests
 			protected override void FillGeometryRows(DataTable table, FensanorProject project, IEnumerable<ProjectPosition> selectedPositions) => UpToTheViewport(() => base.FillGeometryRows(table, project, selectedPositions));
 			protected override void FillPictureRows(DataTable source, FensanorProject project, IEnumerable<ProjectPosition> visiblePositions, DataTable jointSections) => UpToTheViewport(() => base.FillPictureRows(source, project, visiblePositions, jointSections));
 
+			public DataTable PointLoads(FensanorProject project) => BuildPointLoadTable(project, project.Positions);
+
 			private static void UpToTheViewport(Action fill)
 			{
 				try { fill(); }
@@ -109,6 +111,18 @@ namespace Fensanor.Tests
 				Assert.Equal(string.Format("{0:P0}", proof.Utilization / 100), row["Utilization_" + side]);
 				Assert.Equal(State(proof), row["ProofState_" + side]);
 			}
+		}
+
+		[Fact]
+		public void PointLoadTableHoldsThePointLoadsOfThePositions()
+		{
+			var position = Position("SlabToSlab", "DE", DowelSystemType.Fensanor);
+			position.ExpansionJoint.Sections[0].DowelConnection.AddLoad(new PointLoad { Position = 1000, DesignLoad = 20000 });
+			var project = new FensanorProjectFactory(DesignTests.Repository).CreateProject(DesignTests.Country("DE"), new CompanyData(), "Report", "1", position);
+
+			var row = Assert.Single(new ReportData { MeasureConverter = converter }.PointLoads(project).Rows.Cast<DataRow>());
+
+			Assert.Equal(converter.ConvertForce(20000, true), row["DesignLoad"]);
 		}
 
 		[Fact]

@@ -451,7 +451,7 @@ namespace TelvoZo.Fensanor.Calculation
                 }
 
                 if (maximumUtilizationShear + 0.001 > MaxAllowedUtilization) {
-                    if (governingShearProof.V_Ed > governingShearProof.V_Rd_max) {
+                    if (governingShearProof.V_Ed > governingShearProof.V_Rd_max * Math.Min(MaxAllowedUtilization, 100.0) / 100.0) {
                         shearReinforcement = null;
                         desPlate.ShearReinforcement = null;
                         maximumUtilizationShear = 0.0;
@@ -478,7 +478,7 @@ namespace TelvoZo.Fensanor.Calculation
                                 out innerLeverArm
                             );
 
-                            requiredShearReinfArea = governingShearProof.V_Ed * tslshEgoD0Dot * Math.Tan(governingShearProof.Phi * Math.PI / 180.0) /
+                            requiredShearReinfArea = governingShearProof.V_Ed * 100.0 / Math.Min(MaxAllowedUtilization, 100.0) * tslshEgoD0Dot * Math.Tan(governingShearProof.Phi * Math.PI / 180.0) /
                                                 (innerLeverArm * governingShearProof.F_yd);
                             shearReinfDiaEgo = Math.Sqrt(requiredShearReinfArea / nq * 4.0 / Math.PI);
                             diameterEgo = this.GetNextReinforcementDiameter(Convert.ToUInt32(Math.Floor(shearReinfDiaEgo)));

@@ -12,7 +12,7 @@ namespace DowelProofReports
     internal partial class DowelProofRowBuilder : ReportingCore.ProjectReportBase
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected virtual void BuildPointLoadTable(FensanorProject project, IEnumerable<ProjectPosition> positions)
+        protected virtual DataTable BuildPointLoadTable(FensanorProject project, IEnumerable<ProjectPosition> positions)
         {
             DataTable ds = CreatePointLoadTable();
 
@@ -70,6 +70,8 @@ namespace DowelProofReports
                     }
                 }
             }
+
+            return ds;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -72,10 +72,10 @@ namespace SalesforceCLI.Auth
                 FormUrlEncodedContent content = new FormUrlEncodedContent(new Dictionary<string, string>
                 {
                     { "grant_type", "password" },
-                    { "client_id", "<client-id>" },
-                    { "client_secret", "<client-secret>" },
-                    { "username", "api.user@tenant.example" },
-                    { "password", "<password>" }
+                    { "client_id", Environment.GetEnvironmentVariable("FENSANOR_SF_CLIENT_ID") },
+                    { "client_secret", Environment.GetEnvironmentVariable("FENSANOR_SF_CLIENT_SECRET") },
+                    { "username", Environment.GetEnvironmentVariable("FENSANOR_SF_USERNAME") },
+                    { "password", Environment.GetEnvironmentVariable("FENSANOR_SF_PASSWORD") }
                 });
 
                 var response = await httpClient.PostAsync("https://login.salesforce.com/services/oauth2/token", content);

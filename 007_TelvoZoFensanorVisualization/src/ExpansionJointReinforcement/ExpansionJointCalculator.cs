@@ -306,6 +306,8 @@ namespace ExpansionJointReinforcement {
                         value = hairpin.Spacing_0 + (2 * hairpin.Diameter);
                     } else if (double.IsNaN(hairpin.Spacing_2)) {
                         value = hairpin.Spacing_0 + (2 * hairpin.Diameter) + hairpin.Spacing_1 + (2 * hairpin.Diameter);
+                    } else {
+                        value = hairpin.Spacing_0 + (2 * hairpin.Diameter) + hairpin.Spacing_1 + (2 * hairpin.Diameter) + ((hairpin.NumberOfBars - 4) * (hairpin.Spacing_2 + hairpin.Diameter));
                     }
                 } else {
                     value = 0d;

@@ -396,7 +396,7 @@ namespace torronia.Toolkit.Geometry
             var num = (_end.X - _start.X)*(o.Y - _start.Y);
             var num2 = (o.X - _start.X)*(_end.Y - _start.Y);
             var flag = false;
-            if (Math.Abs(num - num2) < 1.0)
+            if (Math.Abs(num - num2) <= Tolerance)
             {
                 flag = true;
             }
